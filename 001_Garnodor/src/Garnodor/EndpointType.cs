@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Garnodor
+{
+    public enum EndpointType
+    {
+        /// <summary>
+        /// Tells Endpoint implementations apart through GetLoggerType.
+        /// </summary>
+        Bigquery,
+        DeltaDNA
+    }
+}

@@ -1,0 +1,26 @@
+namespace Runtime.Controller.AnalyticsCommands
+{
+    using Model.AnalyticsModel;
+    using Helpers;
+    using MVC.Base.Runtime.Concrete.Controller;
+    using Model.Player;
+    using Runtime.Controller.Level.ControlCommands;
+    using Command.Tutorial;
+
+    /// <summary>
+    /// Command run when a level is won; the framework creates it and fills its injected members
+    /// before Execute is called.
+    /// </summary>
+    public class LevelSuccessLog : MVCCommand
+    {
+        /// <summary>
+        /// Injected by property, so the property must keep a setter for the injector to assign.
+        /// </summary>
+        [Inject]
+        IPlayerModel playerModel { get; set; }
+        public override void Execute()
+        {
+
+        }
+    }
+}

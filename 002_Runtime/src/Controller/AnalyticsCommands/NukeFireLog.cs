@@ -1,0 +1,31 @@
+namespace Runtime.Controller.AnalyticsCommands
+{
+    using Model.AnalyticsModel;
+    using Helpers;
+    using MVC.Base.Runtime.Concrete.Controller;
+    using Model.Player;
+    using Runtime.Controller.Level.ControlCommands;
+    using Command.Tutorial;
+    using Model.Headquarters;
+
+    /// <summary>
+    /// Command run when a nuke is fired; receives headquarters, player and analytics models through
+    /// injection.
+    /// </summary>
+    public class NukeFireLog : MVCCommand
+    {
+        /// <summary>
+        /// All three properties need setters, since the injector assigns them before Execute.
+        /// </summary>
+        [Inject]
+        IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject]
+        IPlayerModel playerModel { get; set; }
+        [Inject]
+        IAnalyticsModel analyticsModel { get; set; }
+        public override void Execute()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,35 @@
+namespace Runtime.Controller.AnalyticsCommands
+{
+    using Model.AnalyticsModel;
+    using Helpers;
+    using Model.Player;
+    using MVC.Base.Runtime.Concrete.Controller;
+    using Runtime.Controller.Level.ControlCommands;
+    using Command.Tutorial;
+    using Model.Level;
+    using Model.Headquarters;
+
+    /// <summary>
+    /// Command run when a section is cleared; it is the only one here that also gets runtime level
+    /// data.
+    /// </summary>
+    public class SectionCompleteLog : MVCCommand
+    {
+        [Inject]
+        IPlayerModel playerModel { get; set; }
+        /// <summary>
+        /// Runtime level data sits alongside the player, analytics and headquarters models, and the
+        /// injector sets all four before Execute.
+        /// </summary>
+        [Inject]
+        IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+        [Inject]
+        IAnalyticsModel analyticsModel { get; set; }
+        [Inject]
+        IRuntimeHqModel runtimeHqModel { get; set; }
+        public override void Execute()
+        {
+           
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Commands.Interfaces;
+using Runtime.Data;
+using Runtime.Model.AnalyticsModel;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Player;
+using WelbeDex.Base;
+using Runtime.Model;
+using Runtime.Model.Level;
+using Runtime.Model.Player;
+using UnityEngine;
+
+namespace Runtime.Controller.AnalyticsCommands
+{
+    /// <summary>
+    /// Its four models are filled by property injection, so they need the private setters; Execute
+    /// does nothing with them.
+    /// </summary>
+    public class SectionStartLog:MVCCommand
+    {
+        [Inject]
+        private IPlayerModel playerModel {get; set;}
+        [Inject]
+        private IRuntimeLevelDataModel runtimeLevelDataModel {get; set;}
+        [Inject]
+        private IAnalyticsModel analyticsModel {get; set;}
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel {get; set;}
+        public override void Execute()
+        {
+           
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Linq;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Buildings;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Unit;
+using Zenject;
+
+namespace Runtime.Controller.GameplayCommands.BuildingCommands
+{
+    public class ChangePlayerWeaponUsingAmmoBuildingCommand : MVCCommand
+    {
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject]
+        private IRuntimeUnitModel runtimeUnitModel { get; set; }
+
+        public override void Execute()
+        {
+            // Takes the first ammo pack entry only; with none, the result is null and the
+            // dereference below throws.
+            HqBuildingVo TheHqBuildingVo = runtimeHqModel.currentHqData.HerHqBuildingVo.FirstOrDefault(vo =>
+            {
+                return vo is AmmoPackWrapper;
+            });
+            
+            AmmoPackWrapper ammoPackWrapper = TheHqBuildingVo as AmmoPackWrapper;
+            
+            // Looks up WeaponBuilding on the same object as the model, not its children or
+            // parents.
+            runtimeUnitModel.runtimeUnitData.playerWeaponBuilding = ammoPackWrapper.hqBuildingModel.GetComponent<WeaponBuilding>();
+        }
+    }
+}

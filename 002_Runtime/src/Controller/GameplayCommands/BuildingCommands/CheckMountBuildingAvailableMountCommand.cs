@@ -1,0 +1,49 @@
+using System.Linq;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Data.UnityObject;
+using Runtime.Entity.Buildings;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Runtime.Controller.GameplayCommands.BuildingCommands
+{
+    public class CheckMountBuildingAvailableMountCommand : MVCCommand
+    {
+        [Inject] 
+        private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] 
+        private ModelSignals modelSignals { get; set; }
+        
+        public override void Execute()
+        {
+            ILevelControllerFirstTime levelData =
+                (ILevelControllerFirstTime)runtimeLevelDataModel.runTimeLevelData.PopOutFirstBuilding();
+
+            // The null check does not guard the cast above: an object that does not implement
+            // ILevelControllerFirstTime throws instead.
+            if (levelData != null)
+            {
+                // Uses the first arrow holder across all buildings; with none, arrowHolder is null
+                // and the next line throws.
+                var arrowHolder = runtimeHqModel.currentHqData.HerHqBuildingVo.SelectMany(vo => vo.Entity.GetComponentsInChildren<BuildingArrowHolder>()).FirstOrDefault();;
+                var mountersForLevelOne = arrowHolder.buildingArrowWrappers.ToList().FindAll((wrapper =>
+                {
+                    return wrapper.useType == BuildingArrowWrapper.UseTypes.MountOnlyFirstTime;
+                }));
+                
+                // Every first-time mounter is moved to the holder's first building model position.
+                mountersForLevelOne.ForEach((building => building.localPosition = arrowHolder.buildingModels[1 - 1].localPosition));
+
+                StepVo stepVo = new StepVo(levelData.StepCount);
+                
+                // The step count is sent only when a first-time level entry was popped.
+                modelSignals.onMoneyBuildingStepCount.Dispatch(stepVo);
+            }
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using System.Linq;
+using DG.Tweening;
+using Runtime.Controller.GameplayCommands.BuildingCommands.Base;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.Utilities;
+using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+
+namespace Runtime.Controller.GameplayCommands.BuildingCommands
+{
+    /// <summary>
+    /// Each frame recomputes whether each mount building is enabled and rewrites its fire rates and
+    /// damage.
+    /// </summary>
+    public class MountBuildingUpdaterCommand : BaseUpdaterCommand
+    {
+        [UnityEngine.Scripting.Preserve]
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+
+        [UnityEngine.Scripting.Preserve]
+        [Inject] private ModelSignals modelSignals { get; set; }
+
+        [UnityEngine.Scripting.Preserve]
+        [Inject] private MountSignals mountSignals { get; set; }
+
+        private List<MountBuildingVo> _mountBuildingVo;
+
+        protected override void OnUpdate()
+        {
+            if (_mountBuildingVo == null)
+                _mountBuildingVo = _hqBuildingsController.GetMountBuildings();
+
+            foreach (var mountVo in _mountBuildingVo)
+            {
+                var mountMono = mountVo.MountBuildingGO.GetComponent<IMountBuildingMono>();
+                
+                // Once any local mount has attacked, the building is flagged and forced on.
+                if (mountMono.LocalMountVoList.Any(x => (x as MountVo).IsAttackingOnce))
+                {
+                    mountMono.Enabled = true;
+                    mountVo.IsAttackingOnce = true;
+                }
+                else
+                    mountMono.Enabled = mountVo.MountBuildingGO.activeSelf && (mountVo.IsAttackingOnce && _model.GetRunningGameMode() == GameModes.PVP) || _model.GetRunningGameMode() == GameModes.PVE;
+
+                // Every fire-frequency entry is overwritten with the building's single
+                // FireFrequency each frame.
+                mountMono.FireFrequencies.ForEach(i => i.fireRate = mountMono.FireFrequency);
+                // Damage scales with mount count, so three mounts at 10 base damage each deal 30.
+                mountMono.LocalMountVoList.ForEach(m => (m as MountVo).Damage = mountMono.LocalMountVoList.Count * mountMono.Damage);
+            }
+        }
+
+        protected override void OnInit()
+        {
+            _mountBuildingVo = _hqBuildingsController.GetMountBuildings();
+        }
+
+        protected override void OnRemove()
+        {
+            
+        }
+    }
+}

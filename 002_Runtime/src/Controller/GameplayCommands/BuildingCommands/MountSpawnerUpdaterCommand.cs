@@ -1,0 +1,97 @@
+using System.Linq;
+using Runtime.Controller.GameplayCommands.BuildingCommands.Base;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Teams;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Unit;
+using Runtime.Services;
+using Runtime.Signals;
+using Runtime.Utilities;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.BuildingCommands
+{
+    /// <summary>
+    /// In PVE, equips the player soldier with the spawner's current weapon and applies the next
+    /// mount upgrade.
+    /// </summary>
+    public class MountSpawnerUpdaterCommand : BaseUpdaterCommand
+    {
+        [UnityEngine.Scripting.Preserve]
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+
+        [UnityEngine.Scripting.Preserve]
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+
+        [UnityEngine.Scripting.Preserve]
+        [Inject] private ModelSignals modelSignals { get; set; }
+
+        private PlayerSoldier _playerSoldier;
+        private MountHqBuildingMono _mountHqBuildingMono;
+
+        protected override void OnUpdate()
+        {
+            // Runs only when a MountSpawner building exists and the mode is PVE.
+            if (_hqBuildingVoList.Any(b => b.Type == typeof(MountSpawner) && _model.GetRunningGameMode() == GameModes.PVE))
+            {
+                if (_playerSoldier == null)
+                {
+                    var clusterVo = _unitsController.GetClusterOfTeam(TeamTypes.Player);
+                    // Takes the first mono of the player cluster; assumes that cluster is
+                    // non-empty and its first unit is a PlayerSoldier.
+                    _playerSoldier = _unitsController.GetClusterMonos(clusterVo, TeamTypes.Player).First() as PlayerSoldier;
+                }
+
+                if (_mountHqBuildingMono == null)
+                {
+                    var mountSpawner = _hqBuildingVoList.First(b => b.Type == typeof(MountSpawner));
+                    _mountHqBuildingMono = (mountSpawner as MountSpawnerHqBuildingVo)?.MountSpawnerHqBuildingGO.GetComponent<MountHqBuildingMono>();
+                }
+                
+                
+                
+                var unitSlot = _playerSoldier.GetComponent<UnitSlotMono>();
+                // Enum.Parse throws if the equipped mount name is not a MountsEnum member.
+                var currentMount = (MountsEnum)System.Enum.Parse(typeof(MountsEnum), unitSlot.GetCurrentlyEquippedMounts());
+            
+                // The next upgrade is the first mount that has not attacked; when all have,
+                // nothing further is equipped or upgraded.
+                var nextMount = _mountHqBuildingMono.LocalMountVoList.FirstOrDefault(m => !(m as MountVo).IsAttackingOnce) as MountVo;
+                if (nextMount == null)
+                    return;
+                
+                var toEquip = _mountHqBuildingMono.GetCurrentActiveWeapon();                
+                    
+                unitSlot.EquipWeapon(toEquip);
+
+                // init growth factor
+                if ((currentMount == MountsEnum.MountM60 || currentMount == MountsEnum.MountMG34) &&
+                    nextMount.MountId == MountsEnum.HeavyMachineGun.ToString())
+                {
+                    // Applies when moving from an M60 or MG34 to the heavy machine gun.
+                    _mountHqBuildingMono.GrowthFactor = 8.5f;
+                }
+                else if (toEquip == MountsEnum.KM50.ToString() && (currentMount == MountsEnum.KM50 || currentMount == MountsEnum.HeavyMachineGun))
+                {
+                    // Applies when the weapon to equip is KM50 and the current mount is KM50 or
+                    // the heavy machine gun.
+                    _mountHqBuildingMono.GrowthFactor = 1.55f;
+                }
+
+                // Upgrade dispatch runs after the growth factor is set, so it sees the new value.
+                nextMount.ApplyDispatchUpdate();
+                _mountHqBuildingMono.MountGO.GetComponent<IMountBuildingMono>().OnMountUpgradeApplyDispatchUpdate();
+            }
+        }
+
+        protected override void OnInit()
+        {
+            var mountHqVos = _hqBuildingVoList.FindAll(b => b.Type == typeof(MountSpawner))
+                .Select(x => x as MountSpawnerHqBuildingVo);
+        }
+    }
+}

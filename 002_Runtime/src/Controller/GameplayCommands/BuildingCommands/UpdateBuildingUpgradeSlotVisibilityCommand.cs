@@ -1,0 +1,20 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.MVC;
+
+namespace Runtime.Controller.GameplayCommands.BuildingCommands
+{
+    /// <summary>
+    /// The unlock config, player and headquarters models are injected for every execution, so keep
+    /// the property types matching their bindings.
+    /// </summary>
+    public class UpdateBuildingUpgradeSlotVisibilityCommand : MVCCommand
+    {
+        [Inject] private Model.Unlock.IHqUnlockConfigModel hqUnlockConfigModel { get; set; }
+        [Inject] private Model.Player.IPlayerModel playerModel { get; set; }
+        [Inject] private Model.Headquarters.IRuntimeHqModel runtimeHqModel { get; set; }
+
+        public override void Execute()
+        {
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Player;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Signals;
+using Structs;
+
+namespace Runtime.Controller.GameplayCommands.BuildingCommands
+{
+    /// <summary>
+    /// Command that updates whether the statue building is available, using the player and
+    /// headquarters models.
+    /// </summary>
+    public class UpdateStatueBuildingAvailabilityCommand : MVCCommand
+    {
+        [Inject] private IPlayerModel playerModel { get; set; }
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
+        public override void Execute()
+        {
+        }
+        /// <summary>
+        /// Returns whether any building has an upgrade; with the current body it always returns
+        /// false.
+        /// </summary>
+        private bool DoesBuildingsHaveAnyUpgrade()
+        {
+            return default;
+        }
+
+    }
+}

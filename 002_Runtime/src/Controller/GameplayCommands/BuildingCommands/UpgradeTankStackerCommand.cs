@@ -1,0 +1,29 @@
+using Runtime.Controller.CommonCommands;
+using Runtime.Data.ValueObject;
+using Runtime.Entity;
+using Runtime.Entity.OverLayCanvases.Configs;
+using Runtime.Enums;
+using Runtime.Model.Headquarters;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Signals;
+using Runtime.Views;
+using Runtime.Views.Level;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.BuildingCommands
+{
+    /// <summary>
+    /// Command that upgrades the tank stacker for the injected headquarters building value object
+    /// and raises model signals.
+    /// </summary>
+    public class UpgradeTankStackerCommand : MVCCommand
+    {
+        [Inject] private HqBuildingVo hqBuildingVo { get; set; }
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
+
+        public override void Execute()
+        {
+        }
+    }
+}

@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity;
+using Runtime.Entity.Units;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Model.Mechanics;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.CombatHandlers
+{
+    /// <summary>
+    /// Per-frame combat driver: OnInit collects the player units and hooks their death events,
+    /// OnUpdate checks for defeat and gives orders once readyToStart is set.
+    /// </summary>
+    public class StartCombatCommand : BaseUpdaterCommand
+    {
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private IUnitStackModel unitStackModel { get; set; }
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+
+        public bool isClosestUnitClusterValid => _closestUnitCluster is { IsValid: true };
+
+        /// <summary>
+        /// Divides by the full list count, dead soldiers included; with an empty list the division
+        /// yields NaN components rather than throwing.
+        /// </summary>
+        public Vector3 playerSoldiersAverage =>
+            _playerFootSoldiers.Aggregate(Vector3.zero, (allSum, i) => allSum + i.transform.position) /
+            _playerFootSoldiers.Count;
+
+        private List<UnitClusterVo> _enemyClusters;
+
+        private List<FootSolider> _playerFootSoldiers;
+        private List<TankUnit> _playerTanks;
+
+        private int _deadPlayerUnitCount;
+        private int _maxPlayerUnitCount;
+        private int _deadEnemyUnitCount;
+        private UnitClusterVo _closestUnitCluster;
+        private bool readyToStart;
+        private bool _hasAttackOrderGiven;
+
+        /// <summary>
+        /// Enemy start points keyed by unit; StopAttackOrder indexes this directly, so every enemy
+        /// in a cluster needs an entry or the lookup throws.
+        /// </summary>
+        private readonly Dictionary<CombatUnit, Vector3> _allEnemyStartPosition = new();
+
+        protected override void OnUpdate()
+        {
+            // Checks living units directly, so defeat is detected even if a death event was
+            // missed.
+            var isAnyPlayerFootSoldiers = _playerFootSoldiers.Any(unit => unit.State != UnitState.Dead);
+            var isAnyPlayerTanks = _playerTanks.Any(unit => unit.State != UnitState.Dead);
+
+            if (!isAnyPlayerFootSoldiers && !isAnyPlayerTanks)
+            {
+                OnCombatComplete(false);
+                return;
+            }
+
+            if (readyToStart)
+                GiveAttackOrder();
+        }
+
+        private void StopAttackOrder()
+        {
+            for (var index = 0; index < _playerFootSoldiers.Count; index++)
+            {
+                var footSolider = _playerFootSoldiers[index];
+                footSolider.FootSoliderMovement.SetDestination(footSolider.transform.position);
+                footSolider.TargetEntity = null;
+            }
+
+            for (var index = 0; index < _playerTanks.Count; index++)
+            {
+                var tankUnit = _playerTanks[index];
+                tankUnit.Tank.CanShoot = false;
+                tankUnit.Tank.Target = null;
+                tankUnit.Tank.PointEntity(null);
+            }
+
+            for (var index = 0; index < _enemyClusters.Count; index++)
+            {
+                var unitCluster = _enemyClusters[index];
+                for (var i = 0; i < unitCluster.UnitIds.Count; i++)
+                {
+                    var unitId = unitCluster.UnitIds[i];
+                    var unit = unitStackModel.MainPlayStack.Units[unitId].GetComponent<CombatUnit>();
+                    var startPoint = _allEnemyStartPosition[unit];
+                    unit.SetDestination(startPoint);
+                    unit.TargetEntity = null;
+                }
+            }
+        }
+
+        private void GiveAttackOrder()
+        {
+            // The cluster total and the living count are both ints, so the division truncates
+            // before CeilToInt: 10 enemies over 4 living soldiers gives 2, not 3. Zero living
+            // soldiers throws DivideByZeroException.
+            var footStackedCount = Mathf.CeilToInt(_enemyClusters.Sum(_ => _.CountInCluster) /
+                                                   _playerFootSoldiers.Count(_ =>
+                                                       _.State != UnitState.Dead));
+
+            var stackedIndex = _playerFootSoldiers.Select(_ => _.GetComponent<FootSolider>())
+                .Where(_ => _.State != UnitState.Dead)
+                .OrderBy(_ => (_.transform.position - _closestUnitCluster.ClusterCenter).sqrMagnitude)
+                .ToList();
+
+            var stackedFootSoldiers = new List<FootSolider>();
+            // Counts dead soldiers, not living ones, divided into groups of four: 12 soldiers with
+            // 10 alive gives ceil(2/4) = 1.
+            var stackCount = Mathf.CeilToInt((float)(_playerFootSoldiers.Count - stackedIndex.Count) / 4);
+            for (var i = 0; i < stackCount; i++)
+            {
+                stackedFootSoldiers.Add(stackedIndex[i]);
+                // Removing at i while i grows skips an element each pass; with stackCount above
+                // about half the list, stackedIndex[i] goes out of range.
+                stackedIndex.Remove(stackedIndex[i]);
+            }
+
+            // Counts all tanks, dead included: 7 tanks gives 2 attackers, and fewer than 3 gives
+            // none.
+            var tankCount = Mathf.FloorToInt(_playerTanks.Count / 3.0f);
+            var unstackedTank = _playerTanks.Where(_ => _.State != UnitState.Dead)
+                .OrderBy(_ => (_.transform.position - _closestUnitCluster.ClusterCenter).sqrMagnitude).Take(tankCount)
+                .ToList();
+
+            var tankIndex = 0;
+            for (var index = 0; index < _closestUnitCluster.UnitIds.Count; index++)
+            {
+                var unitId = _closestUnitCluster.UnitIds[index];
+                var enemyUnitStack = unitStackModel.MainPlayStack.Units[unitId];
+                var enemyClusterUnit = enemyUnitStack.GetComponent<CombatUnit>();
+                // Every enemy in the cluster targets its nearest player soldier, dead or alive;
+                // First throws if the list is empty.
+                enemyClusterUnit.TargetEntity = _playerFootSoldiers.OrderBy(_ =>
+                    (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).First();
+                // footStackedCount of zero makes the modulo throw when fewer enemies than living
+                // soldiers remain.
+                var isStacked = stackCount > 0 && _playerFootSoldiers.Count > 0 &&
+                                index % footStackedCount == 0;
+                if (isStacked)
+                {
+                    // Needs at least three soldiers left in the pool, and stackCount is
+                    // decremented only when the pool check passes.
+                    if (stackedFootSoldiers.Count <= 2 || stackCount-- <= 0) continue;
+                    var selectedFootSoldier = stackedFootSoldiers.First();
+                    stackedFootSoldiers.Remove(selectedFootSoldier);
+                    selectedFootSoldier.FootSoliderMovement.SetDestination(enemyClusterUnit.transform.position);
+                    selectedFootSoldier.TargetEntity = enemyClusterUnit;
+                }
+                else if (tankIndex < unstackedTank.Count)
+                {
+                    var selectedTankUnit = unstackedTank[tankIndex++];
+                    selectedTankUnit.Tank.CanShoot = true;
+                    selectedTankUnit.Tank.PointEntity(enemyClusterUnit);
+                    selectedTankUnit.Tank.Target = enemyClusterUnit.transform;
+                }
+
+                else
+                {
+                    if (stackedFootSoldiers.Count <= 2 || stackCount-- <= 0) continue;
+                    var selectedFootSoldier = stackedFootSoldiers.First();
+                    stackedFootSoldiers.Remove(selectedFootSoldier);
+                    selectedFootSoldier.FootSoliderMovement.SetDestination(enemyClusterUnit.transform.position);
+                    selectedFootSoldier.TargetEntity = enemyClusterUnit;
+                }
+
+                // Set inside the loop, so it stays false when the closest cluster has no units.
+                _hasAttackOrderGiven = true;
+            }
+        }
+
+        /// <summary>
+        /// Returns the first valid cluster, then any later one at an equal or smaller distance, or
+        /// default when the list is null or empty.
+        /// </summary>
+        private UnitClusterVo FindClosestUnitCluster(Vector3 toPoint)
+        {
+            if (_enemyClusters == null || _enemyClusters.Count <= 0) return default;
+            UnitClusterVo closestUnitClusterVo = default;
+            for (var index = 0; index < _enemyClusters.Count; index++)
+            {
+                UnitClusterVo unitClusterVo = _enemyClusters[index];
+                if (closestUnitClusterVo is not { IsValid: true })
+                {
+                    if (!unitClusterVo.IsValid) continue;
+                    // Removing while iterating forward shifts the next cluster into the current
+                    // index, so it is skipped on this pass.
+                    _enemyClusters.Remove(unitClusterVo);
+                    closestUnitClusterVo = unitClusterVo;
+                    continue;
+                }
+
+                var minDistance = (closestUnitClusterVo.ClusterCenter - toPoint).sqrMagnitude;
+                var currentDistance = (unitClusterVo.ClusterCenter - toPoint).sqrMagnitude;
+                if (currentDistance > minDistance) continue;
+                _enemyClusters.Remove(unitClusterVo);
+                closestUnitClusterVo = unitClusterVo;
+            }
+
+            return closestUnitClusterVo;
+        }
+
+        private void OnEnemyClustersCalculated(List<UnitClusterVo> obj)
+        {
+            _enemyClusters = obj;
+        }
+
+        protected override void OnInit()
+        {
+            var allUnitsInStack = runtimeUnitModel.AllUnitsInStack;
+
+            _playerFootSoldiers = GetAllPlayerUnits(allUnitsInStack);
+            _playerTanks = GetAllPlayerTanks(allUnitsInStack);
+
+            // Fixed at init; the defeat check in OnBaseUnitDead counts deaths against this total.
+            _maxPlayerUnitCount = _playerFootSoldiers.Count + _playerTanks.Count;
+
+            AddOnDeadListeners(_playerFootSoldiers);
+            AddOnDeadListeners(_playerTanks);
+        }
+
+        private void MarkUnitsAsInjured(List<FootSolider> footSoliders, int count)
+        {
+            for (var index = 0; index < count; index++)
+            {
+                var footSolider = footSoliders[index];
+                footSolider.IsInjured = true;
+            }
+        }
+
+        private List<FootSolider> GetAllPlayerUnits(
+            Dictionary<string, List<UnitVo>> allUnitsInStack)
+        {
+            // Only the active unit of each stack entry is taken; entries whose active unit is
+            // another type are dropped.
+            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.ActiveUnit).OfType<FootSolider>()
+                .ToList();
+        }
+
+        private List<TankUnit> GetAllPlayerTanks(
+            Dictionary<string, List<UnitVo>> allUnitsInStack)
+        {
+            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.ActiveUnit).OfType<TankUnit>().ToList();
+        }
+
+        private void OnCombatComplete(bool hasPlayerWon)
+        {
+            // Stopped first so OnUpdate cannot report a second result after this one.
+            OnStop();
+            if (hasPlayerWon)
+            {
+                // Reward rounds up per group: 9 soldiers and 4 tanks give 3*2 + 2*3 = 12 units of
+                // id "1".
+                var playerFootStackedCount = Mathf.CeilToInt((float)_playerFootSoldiers.Count / 4);
+                var playerTankCount = Mathf.CeilToInt((float)_playerTanks.Count / 3);
+                var playerUnitRewardCount = playerFootStackedCount * 2 + playerTankCount * 3;
+                gameplaySignals.onUnitsRewarded?.Invoke(new RewardUnitEvent
+                {
+                    unitId = "1",
+                    count = playerUnitRewardCount,
+                });
+
+                // Union drops duplicate references, so a unit in both lists is upgraded once.
+                var allPlayerUnits = _playerFootSoldiers.Union<BaseUnitMono>(_playerTanks).ToList();
+                for (var index = 0; index < allPlayerUnits.Count; index++)
+                {
+                    var unit = allPlayerUnits[index];
+                    var unitStackVo = unitStackModel.GetUnitStackForUnit(unit.Vo);
+                    // Dead units and units already at their stack's last level are not upgraded.
+                    if (unit.Vo.IsDead || unit.Vo.UnitLevel >= unitStackVo.LastUnitLevelById) continue;
+
+                    unit.Vo.UnitLevel++;
+
+                    gameplaySignals.onUnitUpgraded?.Invoke(unit, unit.Vo.UnitLevelId);
+                }
+
+                gameplaySignals.onLevelComplete?.Invoke();
+                return;
+            }
+
+            gameplaySignals.onLevelFailed?.Invoke();
+        }
+
+        private void OnBaseUnitDead(BaseEntityMono arg0)
+        {
+            switch (arg0)
+            {
+                // Units not from the host stack count as the player's; the result fires once
+                // deaths reach the counted total.
+                case BaseUnitMono baseUnitMono when !baseUnitMono.IsFromHostStack:
+                    _deadPlayerUnitCount++;
+                    if (_maxPlayerUnitCount - _deadPlayerUnitCount <= 0)
+                        OnCombatComplete(false);
+                    break;
+                case BaseUnitMono baseUnitMono when baseUnitMono.IsFromHostStack:
+                    _deadEnemyUnitCount++;
+                    // Victory compares against the level's enemy total, not the cluster lists, so
+                    // every enemy must die.
+                    if (runtimeLevelDataModel.EnemyUnitCountOnLevel - _deadEnemyUnitCount <= 0)
+                        OnCombatComplete(true);
+                    break;
+            }
+        }
+
+        private void AddOnDeadListeners(List<FootSolider> footSoliders)
+        {
+            for (var index = 0; index < footSoliders.Count; index++)
+            {
+                var footSolider = footSoliders[index];
+                footSolider.OnDead += OnBaseUnitDead;
+            }
+        }
+
+        /// <summary>
+        /// No call in this class uses this overload; the foot soldier and tank overloads are used
+        /// instead.
+        /// </summary>
+        private void AddOnDeadListeners(List<BaseUnitMono> units)
+        {
+            for (var index = 0; index < units.Count; index++)
+            {
+                var basePlayerUnitMono = units[index];
+                basePlayerUnitMono.OnDead += OnBaseUnitDead;
+            }
+        }
+
+        private void AddOnDeadListeners(List<TankUnit> tankUnits)
+        {
+            for (var index = 0; index < tankUnits.Count; index++)
+            {
+                var tank = tankUnits[index];
+                tank.OnDead += OnBaseUnitDead;
+            }
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.Collections;
+using MVC.Base.Runtime.Abstract.Injectable.Provider;
+using MVC.Base.Runtime.Concrete.Controller;
+using MVC.Base.Runtime.Signals;
+using Runtime.Behaviours.Collectables.DropBox;
+using Runtime.Behaviours.WaveLogic.All;
+using Runtime.Behaviours.WaveLogic.Init.All;
+using Runtime.Entity.Units;
+using Runtime.MiniBehaviours.ShootLogic.Bridges;
+using Runtime.Model.Unit;
+using Runtime.Model.Wave;
+using Runtime.Signals;
+using Runtime.SubSystems.Pool;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands
+{
+    public class DisableAllManagersCommand : MVCCommand
+    {
+        [Inject] private GameObject context { get; set; }
+        [Inject] private ScreenSignals screenSignals { get; set; }
+        [Inject] private IUpdateProvider updateProvider { get; set; }
+
+        public override void Execute()
+        {
+            // Only direct children of context are switched off, and deeper descendants go inactive
+            // through their parent.
+            foreach (Transform child in context.transform)
+            {
+                child.gameObject.SetActive(false);
+            }
+
+            screenSignals.CloseAll.Dispatch(true);
+            updateProvider.StarCoroutine(DestroyOnNextFrame());
+        }
+
+        /// <summary>
+        /// Runs one frame after Execute so that the CloseAll dispatch and the manager deactivation
+        /// have gone through before the scene is scanned.
+        /// </summary>
+        private IEnumerator DestroyOnNextFrame()
+        {
+            yield return null;
+
+            // FindObjectsOfType only returns active objects, so anything already disabled is left
+            // alone.
+            var allPlayerSoldier = UnityEngine.Object.FindObjectsOfType<PlayerSoldier>();
+            var allProjectileBridge = UnityEngine.Object.FindObjectsOfType<ProjectileBridge>();
+            var allDropBox = UnityEngine.Object.FindObjectsOfType<Box>();
+
+            for (int i = 0; i < allPlayerSoldier.Length; i++)
+            {
+                allPlayerSoldier[i].gameObject.SetActive(false);
+            }
+
+            for (int i = 0; i < allProjectileBridge.Length; i++)
+            {
+                allProjectileBridge[i].gameObject.SetActive(false);
+            }
+
+            // Drop boxes go back to the pool while soldiers and projectiles are only deactivated.
+            for (int i = 0; i < allDropBox.Length; i++)
+            {
+                allDropBox[i].ReturnToPool();
+            }
+        }
+    }
+}

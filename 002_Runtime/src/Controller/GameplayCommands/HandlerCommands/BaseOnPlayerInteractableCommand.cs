@@ -1,0 +1,61 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using MVC.Base.Runtime.Signals;
+using Runtime.Entity.Interaction;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Managers;
+using Runtime.Model.Level;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Cinemachine;
+using Sirenix.Serialization;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.HandlerCommands
+{
+    /// <summary>
+    /// Base for commands that react to the player entering or leaving interactable areas;
+    /// subclasses override the two handlers.
+    /// </summary>
+    public class BaseOnPlayerInteractableCommand : BaseUpdaterCommand
+    {
+        [Inject] protected IRuntimeUnitModel unitModel { get; set; }
+
+        protected IInteractable currentInteractablePlayerIsIn;
+        protected BaseUnitMono playerUnit;
+
+        public override void Execute()
+        {
+        }
+
+        protected override void OnInit()
+        {
+            // The player unit is taken from the unit list at the index of UnitType.Player, so the
+            // list must be ordered by unit type.
+            playerUnit = unitModel.RuntimeUnitList[(int)UnitType.Player];
+            // Requires an object tagged FurtherCinematicTrigger with a virtual camera; it is set
+            // to follow the player's camera point.
+            GameObject.FindWithTag("FurtherCinematicTrigger").GetComponent<CinemachineVirtualCamera>()
+                .Follow = playerUnit.cameraFollowPoint;
+            unitSignals.onInteractableEnter.AddListener(OnInteractableEnter);
+            unitSignals.onInteractableExit.AddListener(OnInteractableExit);
+        }
+
+        /// <summary>
+        /// Listeners are removed here so handlers do not keep firing after the command is removed.
+        /// </summary>
+        protected override void OnRemove()
+        {
+            unitSignals.onInteractableEnter.RemoveListener(OnInteractableEnter);
+            unitSignals.onInteractableExit.RemoveListener(OnInteractableExit);
+        }
+
+        protected virtual void OnInteractableExit(IInteractable interactable)
+        {
+        }
+
+        protected virtual void OnInteractableEnter(IInteractable interactable)
+        {
+        }
+    }
+}

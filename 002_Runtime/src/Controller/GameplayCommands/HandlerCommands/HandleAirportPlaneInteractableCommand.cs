@@ -1,0 +1,159 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Actions;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Collectables;
+using Runtime.Entity.Interaction;
+using Runtime.Entity.Mounts;
+using Runtime.Entity.Pickup;
+using Runtime.Entity.Stack;
+using Runtime.Model.Item;
+using Runtime.Model.Level;
+using Runtime.Model.Mount;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.Utilities;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.HandlerCommands
+{
+    /// <summary>
+    /// Reacts to the player entering an airport HQ area by running one plane spawn coroutine at a
+    /// time; the coroutine itself does the spawning across several frames.
+    /// </summary>
+    public class HandleAirportPlaneInteractableCommand : BaseOnPlayerInteractableCommand
+    {
+
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
+
+        /// <summary>
+        /// Set at the start of SpawnAndSetupPlane and cleared at its end, so entering again while a
+        /// delivery is still yielding starts no second routine.
+        /// </summary>
+        private bool _isSpawnRoutinePlaying = false;
+
+        private IEnumerator SpawnAndSetupPlane(AirportHqBuildingMono airportHqBuildingMono)
+        {
+            _isSpawnRoutinePlaying = true;
+            AirportHqBuildingType buildingType = airportHqBuildingMono.AirportHqBuildingType;
+            AirportHqBuildingVo airportHqBuildingVo =
+                runtimeUnitModel.AirportHqBuildingVo.Get(x => x.AirportHqBuildingType == buildingType);
+
+            var itemRequirementVo = airportHqBuildingVo.CurrentItemRequirementVo;
+            var planeMount = airportHqBuildingMono.PlaneMount;
+
+            // With no current item requirement, planes already carried in the player's stack are
+            // matched against spawned plane mounts by type and upgrade level.
+            if (itemRequirementVo == null)
+            {
+                bool isPlaneExist = runtimeUnitModel.PlaneMountVo.Exist(x => x.IsSpawned);
+                if (isPlaneExist)
+                {
+                    var collectables = planeMount.AttachedPlayerCollectableStack.Collectables;
+                    foreach (var collectable in collectables)
+                    {
+                        var itemData = (PlaneCollectableMono)collectable;
+                        var currentPlaneMount = runtimeUnitModel.PlaneMountVo.Get(x =>
+                            x.IsSpawned && x.PlaneCollectableVo.PlaneType == itemData.PlaneType &&
+                            x.PlaneCollectableVo.PlaneUpgradeLevel == itemData.PlaneLevel);
+                        // A spawned mount of the same type and level is reused as the building's
+                        // current plane instead of spawning a duplicate.
+                        if (currentPlaneMount != null)
+                        {
+                            airportHqBuildingVo.CurrentPlaneCollectableVo = currentPlaneMount.PlaneCollectableVo;
+                        }
+                        else
+                        {
+
+                            // Otherwise an unspawned mount value is claimed, filled with the
+                            // carried plane's type and level and marked spawned before its
+                            // controller is created.
+                            var planeMountVo = runtimeUnitModel.PlaneMountVo.GetUnSpawnedVo();
+
+                            planeMountVo.PlaneCollectableVo.PlaneType = itemData.PlaneType;
+                            planeMountVo.PlaneCollectableVo.PlaneUpgradeLevel = itemData.PlaneLevel;
+                            planeMountVo.IsSpawned = true;
+                            var mountController = GameObjectFactory.Instantiate<MountController>
+                                (runtimeUnitModel.UnitMonoRefs.MountControllerMono, Vector3.zero, Quaternion.identity);
+                            mountController.Init(runtimeUnitModel.UnitMonoRefs.MountControllerMono.MountConfigs);
+                            planeMountVo.MountController = mountController;
+                            gameplaySignals.OnPlaneBuildingInteracted.Dispatch(planeMountVo);
+                        }
+                    }
+
+                    // The player's stack is cleared only after every carried plane has been
+                    // matched or spawned.
+                    planeMount.AttachedPlayerCollectableStack.ResetAll();
+                }
+                
+            }
+            else
+            {
+                // Only the first required item decides the plane type and level that mounts are
+                // filtered by.
+                var firstPlaneItemVo = itemRequirementVo.ItemVos[0]
+                    .To<PlaneCollectableMono>();
+                PlaneItemHolderVo tempPlaneItemHolderVo = new PlaneItemHolderVo
+                {
+                    ItemHolderRemote = runtimeUnitModel.RuntimeLevelDataModel.PlaneItemHolderRemoteVo,
+                    IProp = new PropData(firstPlaneItemVo.PlaneType, firstPlaneItemVo.PlaneLevel)
+                };
+
+                var itemDatas =
+                    runtimeUnitModel.PlaneMountVo.GetList(x =>
+                        x.PlaneCollectableVo.PlaneType == tempPlaneItemHolderVo.IProp.Type &&
+                        x.PlaneCollectableVo.PlaneUpgradeLevel == tempPlaneItemHolderVo.IProp.UpgradeLevel);
+
+                foreach (var planeMountVo in itemDatas)
+                {
+                    var collactableMono = planeMountVo.CurrentCollectableMono.To<PlaneCollectableMono>();
+                    var pointerRemote = itemRequirementVo[x =>
+                        (x as PlaneCollectableMono).PlaneType == collactableMono.PlaneType &&
+                        (x as PlaneCollectableMono).PlaneLevel == collactableMono.PlaneLevel];
+
+                    // A requirement pointer with no children is skipped; its first child supplies
+                    // the scale copied onto the new mount controller.
+                    if (pointerRemote.ChildCount != 0)
+                    {
+                        Transform scaleHolder = (Transform)pointerRemote.Children[0];
+                        var mountController = GameObjectFactory.Instantiate<MountController>
+                            (runtimeUnitModel.UnitMonoRefs.MountControllerMono, Vector3.zero, Quaternion.identity);
+                        mountController.transform.localScale = scaleHolder.localScale;
+                        mountController.Init(runtimeUnitModel.UnitMonoRefs.MountControllerMono.MountConfigs);
+                        planeMountVo.MountController = mountController;
+                        gameplaySignals.FireOnPlaneBuildingInteracted(planeMountVo);
+                        // Waiting here spaces out deliveries, so each plane appears
+                        // DeliverWorldItemInterval seconds after the one before.
+                        yield return new WaitForSeconds(runtimeUnitModel.UnitConfigs.DeliverWorldItemInterval);
+                        planeMountVo.CurrentCollectableMono.DeductFromStackAnimated();
+                        gameplaySignals.FireOnRemainingDelivery(5f);
+                    }
+                }
+
+                planeMount.AttachedPlayerCollectableStack.ResetAll();
+                yield return null;
+            }
+
+            // Reached only when the coroutine runs to the end; if it stops early the flag stays
+            // true and later entries are ignored.
+            _isSpawnRoutinePlaying = false;
+        }
+
+        protected override void OnInteractableEnter(IInteractable interactable)
+        {
+            if (interactable is AirportHqBuildingMono airportHqBuildingMono &&
+                _isSpawnRoutinePlaying == false)
+            {
+                // The coroutine is hosted on gameplaySignals, since this command has no
+                // MonoBehaviour of its own to run it.
+                gameplaySignals.StartCoroutine(SpawnAndSetupPlane(airportHqBuildingMono));
+            }
+        }
+
+    }
+}

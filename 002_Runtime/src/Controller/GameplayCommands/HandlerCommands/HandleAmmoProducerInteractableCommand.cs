@@ -1,0 +1,98 @@
+using DG.Tweening;
+using MVC.Base.Runtime.Extensions;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Interaction;
+using Runtime.Entity.Mounts;
+using Runtime.Entity.Stack;
+using Runtime.Entity.Static;
+using Runtime.Entity.Unit;
+using Runtime.Model.Configs.HealthConfigs;
+using Runtime.Model.GameData;
+using Runtime.Model.Player;
+using Runtime.Model.Quest;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.Static;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.HandlerCommands
+{
+    /// <summary>
+    /// Hands produced ammo to the player's stack at fixed intervals while the player stands at an
+    /// ammo HQ building.
+    /// </summary>
+    public class HandleAmmoProducerInteractableCommand : BaseOnPlayerInteractableCommand
+    {
+        [Inject] private IPlayerModel playerModel { get; set; }
+
+        private AmmoHqBuildingMono _ammoHqBuildingMono;
+        private float _lastDrawTime;
+
+        protected override void OnUpdate()
+        {
+            // Drawing happens only when the building's raycast within 1.5 units gives a result of
+            // -0.15 or lower; any other result skips this frame.
+            if (_ammoHqBuildingMono != null && _ammoHqBuildingMono.TryNonAllocRaycast(out var result, 1.5f,
+                    StaticData.ObstacleLayerMask) && result <= -.15f)
+            {
+                var time = Time.time;
+                var interval = TempVariables.AmmoStackDrawInterval;
+                
+                // Time-gated: with an interval of 0.2, a draw at t=3.0 blocks the next one until
+                // t>=3.2.
+                if (time - _lastDrawTime >= interval)
+                {
+                    _lastDrawTime = time;
+                    var attachedPlayerCollectableStack = _ammoHqBuildingMono.AttachedPlayerCollectableStack;
+                    var attachedProductionStack = _ammoHqBuildingMono.AttachedProductionStack;
+
+                    // A single-combat building with an empty production stack is turned off and
+                    // gives out nothing.
+                    if (!_ammoHqBuildingMono.IsMultiCombat && !attachedProductionStack.Collectables.HasAny())
+                    {
+                        _ammoHqBuildingMono.IsActive = false;
+                        return;
+                    }
+                    
+                    // A full player-side stack stops the draw, but the timer has already been
+                    // reset, so the next attempt waits a full interval.
+                    if (attachedPlayerCollectableStack.Count >=
+                        attachedPlayerCollectableStack.Capacity) return;
+
+                    var anim = attachedProductionStack.DrawStack();
+
+                    // The attach animation lasts exactly one draw interval, so one draw finishes
+                    // as the next begins.
+                    attachedPlayerCollectableStack.AttachWithAnimation(new[]{anim},interval);
+
+                    // Each drawn ammo item uses up the first item in the player's own attachable
+                    // stack, which is then destroyed.
+                    playerModel.PlayerAttachableStack.Collectables.RemoveFirstItem(out var item);
+                    item.OrbitCollectableMono.Destroy();
+                }
+            }
+        }
+
+        protected override void OnInteractableExit(IInteractable interactable)
+        {
+            if (interactable is AmmoHqBuildingMono ammoHqBuildingMono)
+            {
+                _ammoHqBuildingMono = null;
+                // Resetting to zero makes the first draw on the next entry happen right away.
+                _lastDrawTime = 0f;
+            }
+        }
+
+        protected override void OnInteractableEnter(IInteractable interactable)
+        {
+            if (interactable is AmmoHqBuildingMono ammoHqBuildingMono)
+            {
+                _ammoHqBuildingMono = ammoHqBuildingMono;
+                // The building is turned off on entry while the player is drawing from it.
+                _ammoHqBuildingMono.IsActive = false;
+            }
+        }
+    }
+}

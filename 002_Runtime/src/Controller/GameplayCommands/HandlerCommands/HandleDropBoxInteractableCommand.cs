@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using DG.Tweening;
+using Runtime.Definitions;
+using Runtime.Entity.Interaction;
+using Runtime.Enums;
+using Runtime.Game.Scripts.Buildings;
+using Runtime.Model.Player;
+using Runtime.Services;
+using Runtime.Services.View;
+using Runtime.Signals;
+using Sirenix.Utilities;
+using UnityEngine;
+using Runtime.Controller.Services;
+using Runtime.Entity.Buildings.Player;
+using Runtime.Entity.Buildings.Special;
+using Object = UnityEngine.Object;
+
+namespace Runtime.Controller.GameplayCommands.HandlerCommands
+{
+    /// <summary>
+    /// Handles the player entering and leaving drop box buildings. Any other interactable is
+    /// ignored.
+    /// </summary>
+    public class HandleDropBoxInteractableCommand : BaseOnPlayerInteractableCommand
+    {
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
+
+        private HashSet<DropBoxBuildingMono> _currentDropBoxes = new HashSet<DropBoxBuildingMono>();
+
+        protected override void OnUpdate()
+        {
+            base.OnUpdate();
+        }
+
+        /// <summary>
+        /// Other interactables return before the base call, so the base never sees their exit.
+        /// </summary>
+        protected override void OnInteractableExit(IInteractable interactable)
+        {
+            if (interactable is not DropBoxBuildingMono mono) return;
+            // Removing a box that is not in the set does nothing, so a repeated exit is harmless.
+            _currentDropBoxes.Remove(mono);
+
+            base.OnInteractableExit(interactable);
+        }
+
+        protected override void OnInteractableEnter(IInteractable interactable)
+        {
+            // Non-drop-box interactables stop here and never reach the base enter logic.
+            if (interactable is not DropBoxBuildingMono mono) return;
+            base.OnInteractableEnter(interactable);
+        }
+    }
+}

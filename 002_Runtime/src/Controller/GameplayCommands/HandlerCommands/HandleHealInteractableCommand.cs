@@ -1,0 +1,44 @@
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Interaction;
+using Runtime.Enums;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.HandlerCommands
+{
+    /// <summary>
+    /// Tracks whether the player is inside a healing building zone and when the last heal happened.
+    /// </summary>
+    public class HandleHealInteractableCommand : BaseOnPlayerInteractableCommand
+    {
+        private bool _isInHealZone;
+        private float _lastHealTime;
+
+        protected override void OnInteractableExit(IInteractable interactable)
+        {
+            // Only building interactables can end the heal zone. Other exits leave the flag
+            // unchanged.
+            if (interactable is not BaseBuildingMono) return;
+
+            _isInHealZone = false;
+            base.OnInteractableExit(interactable);
+        }
+
+        protected override void OnInteractableEnter(IInteractable interactable)
+        {
+            if (interactable is not BaseBuildingMono) return;
+
+            _isInHealZone = true;
+            // Resets the timer on entry, so heal intervals count from the moment of entering, not
+            // from an earlier visit.
+            _lastHealTime = Time.time;
+            base.OnInteractableEnter(interactable);
+        }
+
+        protected override void OnUpdate()
+        {
+            // Outside a heal zone the base update is skipped entirely.
+            if (!_isInHealZone) return;
+            base.OnUpdate();
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System.Linq;
+using Runtime.Controller.Audio;
+using Runtime.Data.ValueObject;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Interaction;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Mechanics;
+
+namespace Runtime.Controller.GameplayCommands.HandlerCommands
+{
+    /// <summary>
+    /// Hands healed soldiers stored in the medic tent to the soldier stack while the player stands
+    /// in the tent's zone.
+    /// </summary>
+    public class HandleMedicTentGetSoldiersInteractableCommand : BaseOnPlayerInteractableCommand
+    {
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private IUnitStackModel unitStackModel { get; set; }
+
+        private MedicTentHqBuildingMono _medicTentHqBuildingMono;
+        private UnitStackingHqBuildingMono _soliderStackHqBuilding;
+
+        private bool _isPlayerPresent;
+
+        protected override void OnUpdate()
+        {
+            // Only sends soldiers when the player is inside the zone and the tent's
+            // remaining-production text reads "0".
+            if (_isPlayerPresent && _medicTentHqBuildingMono.ProductionRemainingCountText.text == "0")
+            {
+                TryToSendSoldiersToStack();
+                _medicTentHqBuildingMono.ProductionRemainingCountText.text = "0";
+            }
+        }
+
+        private void TryToSendSoldiersToStack()
+        {
+            // The stack building is looked up once and cached. If no soldier stack exists yet,
+            // this returns and tries again on a later update.
+            if (_soliderStackHqBuilding == null)
+            {
+                var soliderStack = unitStackModel.unitStacks.Values
+                    .Where(vo => vo.HqBuildingType == HqBuildingType.SolderStack).FirstOrDefault();
+
+                if (soliderStack == null)
+                {
+                    return;
+                }
+
+                _soliderStackHqBuilding = runtimeHqModel.HqUnitStackMonoList[soliderStack.HqBuildingId];
+            }
+
+            if (_medicTentHqBuildingMono.StoredSoliders.Count > 0)
+            {
+                // Walks backwards so that removing the current soldier does not shift the ones
+                // still waiting to be moved.
+                for (int i = _medicTentHqBuildingMono.StoredSoliders.Count - 1; i >= 0; i--)
+                {
+                    var unitMono = _medicTentHqBuildingMono.StoredSoliders[i];
+                    // Each soldier is pushed onto the stack before it is removed from the tent, so
+                    // it is never held by neither.
+                    _soliderStackHqBuilding.Push(unitMono);
+                    _medicTentHqBuildingMono.StoredSoliders.Remove(unitMono);
+                }
+            }
+        }
+
+        protected override void OnInteractableExit(IInteractable interactable)
+        {
+            if (interactable.BaseInteractableMono == _medicTentHqBuildingMono)
+            {
+                _isPlayerPresent = false;
+                AudioController.PlayAudio(24);
+            }
+        }
+
+        protected override void OnInteractableEnter(IInteractable interactable)
+        {
+            if (interactable.BaseInteractableMono == _medicTentHqBuildingMono)
+            {
+                _isPlayerPresent = true;
+                AudioController.PlayAudio(25);
+            }
+        }
+    }
+}

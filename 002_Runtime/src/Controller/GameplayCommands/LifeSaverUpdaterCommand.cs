@@ -1,0 +1,239 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Runtime.Cinemachine;
+using Runtime.Data.ValueObject;
+using Runtime.Entity.Animations;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Extensions;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.StaticData;
+using Sirenix.OdinInspector;
+using UnityEngine;
+using Random = UnityEngine.Random;
+using Runtime.Controller.StatsSystem;
+using Runtime.Managers.FlockManagement;
+using Runtime.Model.Level;
+using Runtime.Model.Movement;
+
+namespace Runtime.Controller.GameplayCommands
+{
+    public class LifeSaverUpdaterCommand : BaseUpdaterCommand
+    {
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
+
+        MedicTentHqBuildingMono _medicTentHqBuilding;
+        List<LifeSaverUnit> _lifeSaverUnits;
+        Queue<CombatUnit> _unitsThatAreMarkedForRecovery;
+
+        Dictionary<LifeSaverUnit, Coroutine> _lifeSaverUnitRoutines;
+
+        protected override void OnUpdate()
+        {
+            if (_unitsThatAreMarkedForRecovery.Count == 0) return;
+
+            // The count is taken before the loop so the queue is walked at most once per frame;
+            // units that find no free life saver stay queued for later frames.
+            int unitCount = _unitsThatAreMarkedForRecovery.Count;
+
+            for (int i = 0; i < unitCount; i++)
+            {
+                // Stops at the first shortage, since later entries would find no free life saver
+                // either this frame.
+                if (!GetFreeLifeSaver(out var lifeSaverUnit)) break;
+                var deadUnit = _unitsThatAreMarkedForRecovery.Dequeue();
+                FetchWoundedSolider(lifeSaverUnit, deadUnit); // triggers a state change on that life saver
+            }
+        }
+
+        /// <summary>
+        /// Sets a task for the given life saver unit to find and revive the dead/wounded unit on the map
+        /// </summary>
+        /// <param name="lifeSaverUnit"></param>
+        /// <param name="woundedSolider"></param>
+        void FetchWoundedSolider(LifeSaverUnit lifeSaverUnit, CombatUnit woundedSolider)
+        {
+            // The routine runs on the life saver's own MonoBehaviour, so it stops if that object
+            // is destroyed or disabled.
+            _lifeSaverUnitRoutines[lifeSaverUnit] = lifeSaverUnit.Left.StartCoroutine(CommandE(lifeSaverUnit, woundedSolider));
+        }
+
+        void MoveAllLifeSaversToStandPos()
+        {
+            foreach (var lifeSaver in _lifeSaverUnits)
+            {
+                lifeSaver.MoveTransform(_medicTentHqBuilding.standPos);
+            }
+        }
+
+        /// <summary>
+        /// It will find life savers that are idle waiting at their stand pos and have not been assigned to a task yet.
+        /// </summary>
+        /// <param name="lifeSaverUnit"></param>
+        /// <returns>Returns true if it has found an available life saver</returns>
+        private bool GetFreeLifeSaver(out LifeSaverUnit lifeSaverUnit)
+        {
+            lifeSaverUnit = null;
+
+            for (int i = 0; i < _lifeSaverUnits.Count; i++)
+            {
+                var curLifeSaver = _lifeSaverUnits[i];
+                //this life saver can be used to fetch a wounded unit
+                if (!curLifeSaver.isAssignedToTheTask && curLifeSaver.IsInState(EntityState.Idle))
+                {
+                    lifeSaverUnit = curLifeSaver;
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// When a player unit dies reserve a position for the given amount of time ( given life saver ? ) and
+        /// then allow to use the given life saver to fetch the unit and respawn it and heal to full
+        /// </summary>
+        /// <param name="obj"></param>
+        void OnUnitDied(UnitVo obj)
+        {
+            if (obj.faction != Faction.Player) return;
+            // Life savers are never queued for revival; their bodies are cleared by the dead unit
+            // manager instead.
+            if (obj.reference is not CombatUnit combatUnit || combatUnit is LifeSaverUnit) return;
+            _unitsThatAreMarkedForRecovery.Enqueue(combatUnit);
+        }
+
+        /// <summary>
+        /// It must be called when section (re)loaded!
+        /// </summary>
+        void FindAlreadyDeadUnits()
+        {
+            var deadUnits = runtimeUnitModel.GetPlayerUnitsByIds(UnitStates.Dead);
+            foreach (var deadUnit in deadUnits)
+            {
+                if (deadUnit.reference is not CombatUnit combatUnit || combatUnit is LifeSaverUnit) continue;
+
+                Debug.Log("LSDBG | Found already dead unit: " + deadUnit.uniqueId);
+                _unitsThatAreMarkedForRecovery.Enqueue(combatUnit);
+            }
+        }
+
+        /// <summary>
+        /// It must be called when section (re)loaded!
+        /// </summary>
+        void FindAlreadyPresentLifeSavers()
+        {
+            var lifeSaverVos = runtimeUnitModel.GetPlayerUnits(u => u.IsType(UnitType.PlayerUnit) && u.ids.Contains(UnitStates.LifeSaver));
+
+            foreach (var lifeSaverVo in lifeSaverVos)
+            {
+                OnLifeSaverSpawned(lifeSaverVo); // This method can be called multiple times for the same unit!
+            }
+
+            Debug.Log("LSDBG | Count of life savers loaded: " + lifeSaverVos.Count);
+        }
+        
+        void OnLifeSaverSpawned(UnitVo obj)
+        {
+            // The Contains check keeps the list free of duplicates, because the same unit can
+            // arrive both from the spawn signal and from the section load scan.
+            if (obj.reference is LifeSaverUnit lifeSaverUnit && !_lifeSaverUnits.Contains(lifeSaverUnit))
+            {
+                Debug.Log("LSDBG | Found already spawned life saver: " + obj.uniqueId);
+                _lifeSaverUnits.Add(lifeSaverUnit);
+            }
+        }
+
+        void OnCombatCompleted(bool result)
+        {
+            if (result) MoveAllLifeSaversToStandPos(); // combat finished, move them to the stand pos
+        }
+
+        void OnSectionComplete()
+        {
+            // do nothing
+        }
+
+        void OnNewSectionLoaded()
+        {
+            // section (re)loaded, find already dead units and mark them for a revive.
+            FindAlreadyPresentLifeSavers(); // no need to find and dequeue already spawned life savers! 
+            FindAlreadyDeadUnits();
+        }
+        
+        protected override void OnInit()
+        {
+            _lifeSaverUnits = new();
+            _unitsThatAreMarkedForRecovery = new Queue<CombatUnit>();
+            _lifeSaverUnitRoutines = new Dictionary<LifeSaverUnit, Coroutine>();
+
+            // Assumes the medic tent entry exists; a null lookup result here throws during init,
+            // and a reference of another type leaves the building null.
+            _medicTentHqBuilding = runtimeHqModel.GetVoByIds(HqUnlockId.MedicTent).reference as MedicTentHqBuildingMono;
+
+            gameplaySignals.onSectionCompleted += OnSectionComplete;
+            gameplaySignals.onNewSectionLoaded += OnNewSectionLoaded;
+            gameplaySignals.onUnitDied += OnUnitDied;
+            gameplaySignals.onLifesaverSpawned += OnLifeSaverSpawned;
+            gameplaySignals.onCombatCompleted += OnCombatCompleted;
+        }
+
+        protected override void OnRemove()
+        {
+            gameplaySignals.onSectionCompleted -= OnSectionComplete;
+            gameplaySignals.onNewSectionLoaded -= OnNewSectionLoaded;
+            gameplaySignals.onUnitDied -= OnUnitDied;
+            gameplaySignals.onLifesaverSpawned -= OnLifeSaverSpawned;
+            gameplaySignals.onCombatCompleted -= OnCombatCompleted;
+        }
+
+        private IEnumerator CommandE(LifeSaverUnit lifeSaver, CombatUnit wounded)
+        {
+            // Set first so GetFreeLifeSaver skips this unit from the very first frame, even before
+            // it starts moving.
+            lifeSaver.isAssignedToTheTask = true;
+
+            lifeSaver.isMovable = true;
+
+            // Waits until the life saver is free and the wounded unit can move again before
+            // walking out.
+            while (lifeSaver.IsBusy() || !wounded.CanMove())
+            {
+                yield return null;
+            }
+
+            lifeSaver.SetMoveState(MoveState.Moving);
+            // MoveToPoint is called each frame and returns true only on arrival, so the target
+            // position is re-read every frame.
+            while (!lifeSaver.EntityMover.MoveToPoint(wounded.Pos))
+            {
+                yield return null;
+            }
+            
+            // Attaches the life saver's child object to the wounded unit for the revive animation;
+            // it is detached again below.
+            lifeSaver.FakeChild.SetParent(wounded.transform);
+            
+            //wait to animation covers the bullet comes to unit and cover it.
+            yield return CoroutineConstants.WaitForSeconds(0.5f);
+
+            var teleportCameraTarget = wounded;
+
+            CinemachineSignals.Instance.onTeleport?.Invoke(teleportCameraTarget);
+
+            // Revival restores health to the maximum rather than to any partial amount.
+            wounded.SetHealth(wounded.healthControllerComponent.entityModel.maxHealth);
+            
+            lifeSaver.FakeChild.ResetParent();
+            lifeSaver.SetMoveState(MoveState.Moving);
+            // Cleared last, so the life saver only becomes free once the revive has finished.
+            lifeSaver.isAssignedToTheTask = false;
+        }
+    }
+}

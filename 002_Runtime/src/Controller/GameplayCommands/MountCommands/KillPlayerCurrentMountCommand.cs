@@ -1,0 +1,40 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using Runtime.Factory.PlayerGroupAgent;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.View.Spawners.PlayerGroupSpawners;
+using Runtime.View.Units.PlayerGroups;
+using Runtime.View.Units.PlayerGroups.Ragdoll;
+using UnityEngine;
+using Random = UnityEngine.Random;
+using DG.Tweening;
+using Runtime.Agents.ViewAgents.PlayerAgents;
+using Runtime.Agents.ViewAgents.PlayerGroupAgents;
+using Runtime.LocalTimer;
+
+namespace Runtime.Controller.GameplayCommands.MountCommands
+{
+    /// <summary>
+    /// The UnitVo passed at dispatch selects which unit's mount is killed, so every dispatch of
+    /// this command must supply one.
+    /// </summary>
+    public class KillPlayerCurrentMountCommand : MVCCommand<UnitVo>
+    {
+        #region Injected Properties
+
+        [Inject] private MountSignals mountSignals { get; set; }
+        /// <summary>
+        /// The headquarters runtime model is injected here and in none of the other mount commands.
+        /// </summary>
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+
+        #endregion
+
+        public override void Execute(UnitVo executeParameter)
+        {
+        }
+    }
+}

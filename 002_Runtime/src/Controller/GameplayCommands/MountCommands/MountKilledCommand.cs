@@ -1,0 +1,54 @@
+using System.Linq;
+using Runtime.Cinematic;
+using Runtime.Entity.Gates;
+using Runtime.Entity.Interaction;
+using Runtime.Entity.Mounts;
+using Runtime.Entity.Units;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Signals;
+using Cinemachine;
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using Runtime.Managers;
+using Runtime.SoundSystem;
+using Runtime.Tutorial;
+using MVC.Base.Runtime.Concrete.Controller;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Runtime.Controller.GameplayCommands.MountCommands
+{
+    /// <summary>
+    /// Runs when a rideable mount dies: plays its destroy effect, then ends the level only if no
+    /// mount in the Barn is still usable.
+    /// </summary>
+    public class MountKilledCommand : MVCCommand
+    {
+        [Inject] private BaseMount baseMount { get; set; }
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
+
+        public override void Execute()
+        {
+            var baseMountDestroyEffect = baseMount.mountVo.BaseMountDestroyEffect;
+            var instance = Object.Instantiate(baseMountDestroyEffect, baseMount.transform.position,
+                baseMountDestroyEffect.transform.rotation);
+            // The effect instance is destroyed after one main duration of its particle system, so
+            // looping effects are cut off at that point.
+            Object.Destroy(instance, instance.main.duration);
+
+            // Any false in the Barn's mount status means another mount remains usable, so the
+            // level continues and no fail reason is recorded.
+            if (MountManager.Instance.GetMountsStatus(runtimeHqModel,
+                    runtimeHqModel.HqBuildingModelList.Where(vo => vo.BuildingId == "Barn").FirstOrDefault()).Contains(false))
+                return;
+
+            // FailReason is set before onPlayerLose is dispatched so listeners of the loss can
+            // read why the level failed.
+            runtimeLevelDataModel.FailReason = FailReason.HorseDied;
+            modelSignals.onPlayerLose.Dispatch();
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Linq;
+using Runtime.Cinematic;
+using Runtime.Data.ValueObject;
+using Runtime.Entity.Cargos;
+using Runtime.Enums;
+using Runtime.Entity.Gates;
+using Runtime.Entity.Interaction;
+using Runtime.Entity.Mounts;
+using Runtime.Entity.Units;
+using Runtime.Managers;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Signals;
+using Runtime.SoundSystem;
+using Runtime.Tutorial;
+using Runtime.ValueObject;
+using Cinemachine;
+using MVC.Base.Runtime.Concrete.Controller;
+using MVC.Base.Runtime.Signals;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Runtime.Controller.GameplayCommands.MountCommands
+{
+    /// <summary>
+    /// Runs when the plane mount dies: plays its destroy effect, then either ends the level or
+    /// sends the player to the cargo view.
+    /// </summary>
+    public class PlaneMountKilledCommand : MVCCommand
+    {
+        [Inject] private BaseMount baseMount { get; set; }
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
+        [Inject] private CameraSignals cameraSignals { get; set; }
+        [Inject] private ScreenSignals screenSignals { get; set; }
+
+        public override void Execute()
+        {
+            var baseMountDestroyEffect = baseMount.mountVo.BaseMountDestroyEffect;
+            var instance = Object.Instantiate(baseMountDestroyEffect, baseMount.transform.position,
+                baseMountDestroyEffect.transform.rotation);
+            Object.Destroy(instance, instance.main.duration);
+            
+            var stableBuildingVo = runtimeHqModel.HqBuildingModelList.Where(vo => vo.BuildingId == "Stable")
+                .FirstOrDefault();
+            var hqBuildingVos = MountManager.Instance.GetMountsStatus(runtimeHqModel, stableBuildingVo);
+            // Returns early when a Stable mount is still usable, or when materials have been
+            // collected and CheckLock reports the stable as not locked.
+            if (hqBuildingVos.Contains(false)
+                || (stableBuildingVo is {CollectedMaterialVoNumber: {Count: > 0}} &&
+                    !MountManager.Instance.CheckLock(stableBuildingVo)))
+                return;
+            // Only Timer and Material locks act here; any other lock reason leaves the level
+            // running with no screen change.
+            switch (MountManager.Instance.CheckLockType(stableBuildingVo))
+            {
+                case LockedReason.Timer:
+                    modelSignals.onPlayerLose.Dispatch();
+                    break;
+                case LockedReason.Material:
+                    // The cargo camera is found from an object tagged CargoRoot, which must exist
+                    // in the scene for this branch.
+                    var cargoRoot = GameObject.FindWithTag("CargoRoot");
+
+                    cameraSignals.onCameraChanged.Dispatch(MountManager.Instance.GetCargoCamera(cargoRoot),
+                        Consts.CamLBlendTime);
+                    screenSignals.onScreenActivated.Dispatch(Key.TitleScreen, true);
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using Bindings;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Model.Unit;
+using Runtime.Model.Player;
+using Runtime.Data.ValueObject;
+using Runtime.Signals;
+using Signals;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
+{
+    public class SyncPlayerRankWithRankAreaCommand : MVCCommand
+    {
+        [Inject] private HqBuildingVo buildingVo { get; set; }
+        [Inject] private IPlayerModel playerModel { get; set; }
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
+
+        public override void Execute()
+        {
+
+            var value = buildingVo.buildingSaveString;
+
+            var buyedCrewCountWithoutBase = value.Value;
+            
+            // The increase count is the stored value minus one, rounded. For example, 4 gives 3
+            // increases and 2.6 gives RoundToInt(1.6) = 2. A value of 1.5 or less gives none, and
+            // the rank is never lowered.
+            for (int i = 0; i < Mathf.RoundToInt(buyedCrewCountWithoutBase - 1); i++)
+            {
+                playerModel.IncreaseRank();
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Bindings;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Rank;
+using Runtime.Model.Unlock;
+
+
+namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
+{
+    public class UpdateBuildingVisualsForUnlockLevelCommand : MVCCommand
+    {
+        [Inject] private IRankDataModel rankDataModel { get; set; }
+        [Inject] private IHqUnlockConfigModel hqUnlockConfigModel { get; set; }
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+
+        public override void Execute()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using MVC.Base.Runtime.Abstract.Controller;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Controller.GameplayCommands.SpecialEventCommands;
+using Runtime.Enums;
+using Runtime.Signals;
+using Runtime.UI.Screens.Gameplay.SpecialEvents;
+using Zenject;
+
+namespace Runtime.Controller.GameplayCommands.RewardedCommands
+{
+    public class RewardedAirSupportCommand : MVCCommand
+    {
+        [Inject] private AdSignals adSignals { get; set; }
+
+        /// <summary>
+        /// The listener is attached before the request so that a result dispatched synchronously
+        /// during the request is still received.
+        /// </summary>
+        public override void Execute()
+        {
+            adSignals.OnRewardedAdResult.AddListener(OnRewardedResult);
+            adSignals.OnRequestRewarded.Dispatch("RearmNuke");
+        }
+
+        private void OnRewardedResult(string source, bool result)
+        {
+            // The result signal is shared by every rewarded request, so results tagged with
+            // another source are ignored and the listener stays attached.
+            if (source != "RearmNuke") return;
+
+            // Detached on the first matching result, success or failure, so one ad grants at most
+            // one reward.
+            adSignals.OnRewardedAdResult.RemoveListener(OnRewardedResult);
+
+            if (result)
+            {
+                var panel = UnityEngine.Object.FindObjectOfType<AirSupportActorPanel>();
+                panel?.OnBuyButtonClicked();
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using DG.Tweening;
+using MVC.Base.Runtime.Abstract.Controller;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Controller.SpawnCommands;
+using Runtime.Controller.SpawnCommands.SpawnFunctions;
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using Runtime.Extentions;
+using Runtime.Helper;
+using Runtime.Model.EntityData;
+using Runtime.Model.Headquarters;
+using Runtime.Model.RuntimeBuildingModel;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
+{
+    /// <summary>
+    /// Command for the air-support special event; its injected models and signals are not used by
+    /// the current Execute.
+    /// </summary>
+    public class SpawnAirSupportCommand : MVCCommand
+    {
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private IEntityDataModel entityDataModel { get; set; }
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
+
+        public override void Execute()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Runtime.Signals;
+using MVC.Base.Runtime.Signals;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Handlers;
+using Runtime.Enums;
+using MVC.Base.Runtime.ViewController;
+using MVC.Base.Runtime.Concrete.ViewController;
+using Runtime.Model.Towers;
+using Runtime.Model.Managers;
+using Runtime.Controller.Scoring;
+using Runtime.Model.Scoring;
+using DBSCAN;
+using Runtime.Utilities;
+using Runtime.Model.Mechanics;
+using Runtime.Data.Keys;
+using Sirenix.Serialization;
+
+namespace Runtime.Controller.GameplayCommands
+{
+    /// <summary>
+    /// Starts a round. It closes the open panel, then raises the tutorial blockers.
+    /// </summary>
+    public class StartGameCommand : MVCCommand
+    {
+        [Inject]
+        private TutorialSignals tutorialSignals { get; set; }
+
+        [Inject]
+        private ScreenSignals screenSignals{ get; set; }
+    
+        
+        public override void Execute()
+        { 
+            // The panel is closed before the blockers are raised.
+            screenSignals.ClosePanelSignal.Dispatch();    
+            // Passing true switches the tutorial blockers on.
+            tutorialSignals.Blockers.Dispatch(true);
+        }
+    }
+}

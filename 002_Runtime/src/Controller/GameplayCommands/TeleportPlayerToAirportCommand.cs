@@ -1,0 +1,44 @@
+#region Library Namespaces
+
+using UnityEngine;
+using UnityEngine.AI;
+
+#endregion
+
+#region Project Namespaces
+
+
+using Runtime.Enums;
+using Sirenix.Utilities;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Enums.PoolType;
+using Runtime.Data.ValueObject;
+using Runtime.ScriptableObjects;
+using Runtime.View;
+using Runtime.View.Pools;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Unit;
+#endregion
+namespace Runtime.Controller.GameplayCommands
+{
+    /// <summary>
+    /// Command for moving the player to the airport. It takes the HQ and unit runtime models by
+    /// injection.
+    /// </summary>
+    public class TeleportPlayerToAirportCommand : MVCCommand
+    {
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel { get; set; }
+
+        [Inject]
+        private IRuntimeUnitModel runtimeUnitModel { get; set; }
+
+        /// <summary>
+        /// Both injected models are set before Execute runs.
+        /// </summary>
+        public override void Execute()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,41 @@
+#region Library Namespaces
+
+using UnityEngine;
+using UnityEngine.AI;
+
+#endregion
+
+#region Project Namespaces
+
+using Runtime.Enums;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Model.Building;
+using Runtime.Data.ValueObject;
+using Runtime.ScriptableObjects;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Unit;
+using Runtime.View.Characters.Units;
+using Runtime.View.Pools;
+#endregion
+namespace Runtime.Controller.GameplayCommands
+{
+    /// <summary>
+    /// Command for moving the player to the nuke site. It takes the HQ and unit runtime models by
+    /// injection.
+    /// </summary>
+    public class TeleportPlayerToNukeCommand : MVCCommand
+    {
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel { get; set; }
+
+        [Inject]
+        private IRuntimeUnitModel runtimeUnitModel { get; set; }
+
+        /// <summary>
+        /// Both injected models are set before Execute runs.
+        /// </summary>
+        public override void Execute()
+        {
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using UnityEngine;
+using Runtime.Handlers;
+using Runtime.Model.Cash;
+using Runtime.Model.Character;
+using Runtime.Model.Level;
+using Runtime.Model.Managers;
+using Runtime.Model.Mechanics;
+using Runtime.Model.Headquarters;
+using Runtime.Model.PlayerBuilder;
+using Runtime.ScriptableObjects;
+using Runtime.Signals;
+using Runtime.Model.Player;
+using Runtime.View;
+using Runtime.View.CharacterEffects;
+using DG.Tweening;
+using Runtime.View.ObjectTransporters.Hq;
+using Runtime.View.Pools;
+
+
+
+namespace Runtime.Controller.GameplayCommands
+{
+    /// <summary>
+    /// Command for handing grounded tags to the dispenser. It takes the HQ and level data runtime
+    /// models by injection.
+    /// </summary>
+    public class TransferGroundedTagsToDispenserCommand : MVC.Base.Runtime.Concrete.Controller.MVCCommand
+    {
+        #region Inject Properties
+
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject]
+        private IRuntimeLevelDataModel runtimeLevelDataModel{ get; set; }
+
+        #endregion
+        
+        /// <summary>
+        /// Both injected models are set before Execute runs.
+        /// </summary>
+        public override void Execute()
+        {
+
+        }
+
+    }
+}

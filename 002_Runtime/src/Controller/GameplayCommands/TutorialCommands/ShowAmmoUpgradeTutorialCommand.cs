@@ -1,0 +1,31 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Data.ValueObject;
+using Runtime.Model.Headquarters;
+using Runtime.Model.TutorialModel;
+using Runtime.Signals;
+using strange.extensions.injector.api;
+using UnityEngine;
+
+namespace Runtime.Controller.GameplayCommands.TutorialCommands
+{
+    /// <summary>
+    /// StrangeIoC creates this command and fills its [Inject] properties before Execute, never in
+    /// the constructor.
+    /// </summary>
+    public class ShowAmmoUpgradeTutorialCommand : MVCCommand
+    {
+        /// <summary>
+        /// Injected by type, so it comes from the triggering signal's payload when that signal
+        /// carries an HqBuildingVo.
+        /// </summary>
+        [Inject] private HqBuildingVo updatedBuilding { get; set; }
+        [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private ITutorialModel tutorialModel { get; set; }
+        [Inject] private CameraSignals cameraSignals { get; set; }
+        
+        public override void Execute()
+        {
+         
+        }
+    }
+}

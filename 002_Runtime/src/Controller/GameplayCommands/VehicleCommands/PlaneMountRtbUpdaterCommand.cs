@@ -1,0 +1,345 @@
+using System.Linq;
+using DG.Tweening;
+using Runtime.Data.ValueObject;
+using Runtime.Entity.Buildings;
+using Runtime.DataFlow.Extensions;
+using Runtime.Entity.Mounts;
+using Runtime.Entity.Units;
+using Runtime.Enums.Element;
+using Runtime.Enums.Units;
+using Runtime.Extensions;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Model.Player;
+using Runtime.Model.Weapon;
+using Runtime.Signals;
+using Runtime.Utility;
+using Runtime.Utility.TutorialHelpers;
+using Runtime.Widgets;
+using Signals;
+using MVC.Base.Runtime.Signals.Signals;
+using UnityEngine;
+using UnityEngine.AI;
+using Cinemachine;
+using Runtime.Controller;
+using Runtime.Controller.Commands;
+using Runtime.Controller.Signals;
+using Runtime.Data.ValueObject.UI;
+using Runtime.Entity;
+using Runtime.Enums.Audio;
+using Runtime.Model.Building;
+using Runtime.Utility.VFX;
+using Runtime.Utility.Vibration;
+using Runtime.View;
+using System.Collections;
+using System.Collections.Generic;
+using Runtime.Enums.Locations;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.DataFlow.Utility;
+using Runtime.DataFlow.Values;
+using Infra.Utils;
+using Runtime.Signals.InGameMechanicalSignals;
+using Runtime.Model.Headquarters.HqWeapon;
+
+namespace Runtime.Controller.GameplayCommands.VehicleCommands
+{
+    /// <summary>
+    /// Each update, checks whether a grounded purchased plane is at the airport HQ with the player
+    /// beside it, and if so starts the return-to-base sequence once.
+    /// </summary>
+    public class PlaneMountRtbUpdaterCommand: BaseUpdaterCommand
+    {
+        [Inject]
+        private MountSignals mountSignals { get; set; }
+        [Inject]
+        private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+        [Inject]
+        private GameplaySignals gameplaySignals { get; set; }
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject]
+        private ModelSignals modelSignals { get; set; }
+        [Inject]
+        private CameraSignals cameraSignals { get; set; }
+        [Inject]
+        private MVC.Base.Runtime.Signals.ScreenSignals screenSignals { get; set; }
+
+        private AirportHqBuildingMono _airportHqBuildingMono;
+        private PlaneMount                   _plane;
+        private bool                         _isRTBRoutineRunning;
+
+        protected override void OnUpdate()
+        {
+            // Stays true from the start of the camera sweep until the departing plane's tween
+            // completes, so the sequence can't restart while one is running.
+            if (_isRTBRoutineRunning) return;
+            var planeMounts = runtimeHqModel.HqPurchasedMounts;
+            var planeMount = (PlaneMount) null;
+            var planeMountOnGround = false;
+
+            // After the loop, planeMount is the last PlaneMount in the collection.
+            // planeMountOnGround is true if any plane met was on the ground.
+            foreach (var pair in planeMounts)
+            {
+                if (pair.Value == null) continue;
+                if (pair.Value is not PlaneMount mount) continue;
+
+                planeMount = mount;
+                if (planeMount.StateManager.CurrentStateEnum == MountStateEnum.OnGround)
+                {
+                    planeMountOnGround = true;
+                }
+            }
+
+            if (!planeMountOnGround ||planeMount == null) return;
+
+            // The player must be within 2.5 world units of the airport's mount position.
+            if (Vector3.Distance(MainPlayerBaseMono._instance.transform.position,
+                    _airportHqBuildingMono.mountBehaviorMono.mountPositionMono.transform.position) > 2.5f)
+            {
+                return;
+            }
+            // Without selection data there are no level commands to run, so the sequence doesn't
+            // start.
+            if (runtimeLevelDataModel.PlaneMountSelectionLevelDatas == null)
+                return;
+
+            var startCommands = runtimeLevelDataModel.PlaneMountSelectionLevelDatas
+                .startCommandVos;
+            var mountOnGroundCommands = runtimeLevelDataModel.PlaneMountSelectionLevelDatas
+                .mountOnGroundCommandVos;
+            // Start commands always run before the on-ground commands.
+            foreach (var commandVo in startCommands)
+            {
+                commandVo.executeCommand.Invoke();
+            }
+
+            foreach (var commandVo in mountOnGroundCommands)
+            {
+                commandVo.executeCommand.Invoke();
+            }
+
+            _isRTBRoutineRunning = true;
+
+            // Camera sweep: 7 units forward over 1.5 s, reparent to the player-following
+            // transform, then 30 more units over 1.5 s. The routine starts only after about 3 s,
+            // once the camera is unparented again.
+            var levelManagement = FindObjectOfType<LevelManagementSceneMono>();
+            var tweenA = levelManagement.lobbyCameraTransform
+                .DOBlendableLocalMoveBy(Vector3.forward * 7.0f, 1.5f)
+                .SetEase(Ease.InOutSine)
+                .SetUpdate(UpdateType.Fixed)
+                .onComplete = (() =>
+            {
+                // Reparenting here makes the second move happen relative to the player-following
+                // transform.
+                levelManagement.lobbyCameraTransform.transform.parent =
+                    levelManagement.lobbyMoveWithPlayerTransform;
+
+                var teenB = levelManagement.lobbyCameraTransform
+                    .DOBlendableLocalMoveBy(Vector3.forward * 30.0f, 1.5f)
+                    .SetEase(Ease.InOutSine)
+                    .SetUpdate(UpdateType.Fixed)
+                    .onComplete = (() =>
+                {
+                    levelManagement.lobbyCameraTransform.transform.parent = null;
+                    StartCoroutine(RTBRoutine());
+                });
+            });
+        }
+
+        /// <summary>
+        /// Drops the player from the plane, sends that plane away, resets the airport HQ, then
+        /// sends another plane to the nearest HQ.
+        /// </summary>
+        private IEnumerator RTBRoutine()
+        {
+            var hqBuildingVos = runtimeHqModel.HqBuildingVos;
+            // This assumes the dictionary has a Plane entry; a missing key throws.
+            var planeMount = (PlaneMount)runtimeHqModel
+                .HqPurchasedMounts[MountIDEnum.Plane];
+            gameplaySignals.OnDisableObjective?.Invoke();
+            runtimeLevelDataModel.AirstrikeState = false;
+            var playerLevelTransforms = runtimeLevelDataModel.PlayerLevelTransforms;
+            PlayerMono.playerMono.ActivatePlayerParachute(false);
+            // The detach handler removes itself on its first call. The attach handler stays
+            // subscribed until OnRemove.
+            mountSignals.OnDetachCurrentPlayerMount += OnDetachCurrentPlayerMount;
+            mountSignals.OnAttachCurrentPlayerMount += OnAttachCurrentPlayerMount;
+            PlayerMono.playerMono.transform.parent = null;
+            // The exit point is moved to the sky point, so the player leaves the plane from the
+            // air.
+            playerLevelTransforms.playerExitPlaneTransform.transform.position =
+                playerLevelTransforms.playerExitPlaneSkyTransform.transform.position;
+            _plane.MountStateManager.ChangeState(MountStateEnum.Interpolating);
+
+            modelSignals.OnLevelPurchaseSkinRenderSet?.Invoke(
+                (SkinIDEnum)_plane.MountPropertyVo.skinID, false);
+
+            var headBoneRotX = PlayerMono.playerMono.headMeshBoneMono.headBone
+                .rotation;
+            var characterModelRot =
+                PlayerMono.playerMono.characterModelMono.transform.rotation;
+
+            const float spinTime = 0.8f;
+            var spinCount = 0;
+
+            // spinCount is an int compared with 0.8, so this loop runs one fixed step. Its lerp
+            // factor is 1 / 0.8 = 1.25, which Quaternion.Lerp clamps to 1.
+            while (spinCount < spinTime)
+            {
+                spinCount++;
+                yield return new WaitForFixedUpdate();
+                PlayerMono.playerMono.headMeshBoneMono.headBone.Rotate(0, 10, 0);
+                PlayerMono.playerMono.characterModelMono.transform.rotation =
+                    Quaternion.Lerp(characterModelRot, headBoneRotX,
+                        spinCount / spinTime);
+            }
+            
+            spinCount = 0;
+            
+            // This loop also runs once. The factor is computed before the increment, so the lerp
+            // is 0 / 0.8 = 0.
+            while (spinCount < spinTime)
+            {
+                yield return new WaitForFixedUpdate();
+                PlayerMono.playerMono.headMeshBoneMono.headBone.Rotate(0, 10, 0);
+                PlayerMono.playerMono.characterModelMono.transform.rotation =
+                    Quaternion.Lerp(characterModelRot, headBoneRotX,
+                        spinCount / spinTime);
+                spinCount++;
+            }
+
+            PlayerMono.playerMono.animatorMono.SetPlayerAnim(PlayerAnimStateEnum.StopParachute);
+            PlayerMono.playerMono.playerAnimatorEndStateMono.ActivateRightWeapon();
+            PlayerMono.playerMono.playerAnimatorEndStateMono.ActivateLeftWeapon();
+            // Priority 0 lets another virtual camera take over from the plane's follow camera.
+            planeMount.CameraSmoothFollowMono.GetComponent<CinemachineVirtualCamera
+                >().Priority = 0;
+
+            var playerMount = runtimeLevelDataModel.PlaneMount;
+            
+            PlayerMono.playerMono.transform.parent =
+                playerLevelTransforms.playerExitPlaneTransform.transform;
+
+            // The plane is unparented before its local move, so local Z is measured in world
+            // space.
+            planeMount.transform.parent = null;
+
+            PlayerMono.playerMono.interpolationMono.RenewTracking(previousTransformArray:new Transform[]
+                {playerLevelTransforms.playerExitPlaneTransform});
+            planeMount.transform.DOLocalRotate(new Vector3(0, 90, 0), 0.6f);
+
+            planeMount.playerChoiceInteractionMono.GetComponent<CollisionDetector>().enabled = false;
+
+            // The plane travels 730 units in 19 s, about 38.4 units per second.
+            var tweenA = planeMount.transform.DOLocalMoveZ(730, 19).SetEase
+                (Ease.Linear).onComplete = (() =>
+            {
+                _airportHqBuildingMono.gameObject.SetActive(true);
+
+                // First throws if no AirportHQ entry exists, unlike the FirstOrDefault lookup
+                // below.
+                modelSignals.OnInitHqBuildingMono?.Invoke(runtimeHqModel.HqBuildingVos.First(vo =>
+                    vo.BuildingEnumID == BuildingEnumID.AirportHQ));
+
+                modelSignals.GetBuildingMono
+                    ?.Invoke(_airportHqBuildingMono,
+                        BuildingEnumID.AirportHQ);
+
+                // The building is re-activated and initialized first so it can then be destroyed
+                // and unregistered.
+                _airportHqBuildingMono.DestroyBuilding();
+                _airportHqBuildingMono.RemoveReferences();
+
+                var hqBuildingVo = hqBuildingVos.FirstOrDefault(vo =>
+                    vo.BuildingEnumID == _airportHqBuildingMono.buildingEnumID);
+
+                // Marking the entry inactive and unpurchased resets the airport. A missing entry
+                // is skipped.
+                if (hqBuildingVo != null)
+                {
+                    hqBuildingVo.IsActiveState = false;
+                    hqBuildingVo.IsPurchasedState = false;
+                }
+
+                gameplaySignals.OnFocusNextBuilding?.Invoke();
+                playerMount.MountPoolMono.Push();
+
+                cameraSignals.OnResetInitialCameraRot?.Invoke(0.2f);
+                _plane =  (PlaneMount)cameraSignals.OnTargetAllMountRtb.Invoke();
+                // The returning plane waits 0.8 s, then moves to the nearest HQ mount position
+                // over 9.8 s.
+                _plane.transform.DOMove(mountSignals.OnGetNearHqMount.Invoke().mountBehaviorMono.mountPositionMono.transform.position,
+                    9.8f).SetEase(Ease.InOutSine).SetDelay(0.8f).OnComplete(()=>
+                {
+                    // On arrival the mount is activated as purchased again and the plane object
+                    // goes back to the pool.
+                    modelSignals.OnActivatePurchasedMount.Invoke(_plane.MountPropertyVo.mountEnumID);
+                    _plane.MountPoolMono.Push();
+                }).OnStepComplete(() =>
+                {
+                    _plane.MountStateManager.ChangeState(MountStateEnum.TakingDown);
+                });
+
+                gameplaySignals.OnIsPlaneRtbFalse?.Invoke();
+
+                runtimeLevelDataModel.PlaneMount = null;
+    
+                // Cleared last, so the next OnUpdate may start another sequence.
+                _isRTBRoutineRunning = false;
+            });
+        }
+
+        /// <summary>
+        /// Places the player at the mount's player transform, restores aiming, weapon and decision
+        /// control, and hides the plane's interaction, center mesh and radar.
+        /// </summary>
+        private void OnDetachCurrentPlayerMount(BaseMount baseMount)
+        {
+            // The cast throws if a non-plane mount is detached while subscribed.
+            var pmm = (PlaneMount) baseMount;
+            runtimeLevelDataModel.AirstrikeState = true;
+            mountSignals.OnDetachCurrentPlayerMount -= OnDetachCurrentPlayerMount;
+            PlayerMono.playerMono.transform.position = baseMount.playerMountData.Value.playerTransform.position;
+            PlayerMono.playerMono.animatorMono.IsAiming = false;
+            PlayerMono.playerMono.transform.parent = null;
+            PlayerMono.playerMono.playerWeaponHandlerMono.enabled = true;
+            PlayerMono.playerMono.playerDecisionMakerMono.enabled = true;
+            PlayerMono.playerMono.playerPrimaryWeaponSwitcherMono.enabled = true;
+            
+            pmm.CameraSmoothFollowMono.GetComponent<CinemachineVirtualCamera
+                >().Priority = 0;
+            pmm.playerChoiceInteractionMono.GetComponent<CollisionDetector>().enabled = false;
+            pmm.EndChoiceInteractionCanvasVisualHolderChild.OnDisableChild.Invoke();
+            pmm.CenterMeshRendererHolderChild.OnDisableChild.Invoke();
+            pmm.radarHolderPoolable.poolableEntityMono.DestroyPoolable(0);
+        }
+
+        private void OnAttachCurrentPlayerMount(BaseMount baseMount)
+        {
+            // Records the current mount type. Only ships change extra state.
+            runtimeHqModel.CurrentPlayerMountType  = baseMount.mountTypeID;
+            switch (baseMount.mountTypeID)
+            {
+                case MountTypeEnum.Ship:
+                    runtimeLevelDataModel.ExplosionState = false;
+                    break;
+            }
+        }
+
+        protected override void OnInit()
+        {
+            _isRTBRoutineRunning = false;
+            // Looked up once at init. The update assumes the scene has an AirportHqBuildingMono.
+            _airportHqBuildingMono = FindObjectOfType<AirportHqBuildingMono>();
+        }
+
+        protected override void OnRemove()
+        {
+            // Unsubscribing when the handler isn't attached is harmless for C# events.
+            mountSignals.OnDetachCurrentPlayerMount -= OnDetachCurrentPlayerMount;
+            mountSignals.OnAttachCurrentPlayerMount -= OnAttachCurrentPlayerMount;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using DG.Tweening;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Model.IAP;
+using Runtime.Signals;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+
+namespace Runtime.Controller.IAPCommands
+{
+    /// <summary>
+    /// Buys the ad-free option; the purchase source arrives as a plain injected string.
+    /// </summary>
+    public class PurchaseNoAdsCommand : MVCCommand
+    {
+        [Inject] private string source        { get; set; }
+        [Inject] private IIAPModel             IAPModel            { get; set; }
+        [Inject] private IAPSignals            IAPSignals          { get; set; }
+
+        public override void Execute()
+        {
+
+        }
+
+        /// <summary>
+        /// Receives whether the purchase succeeded, together with the product involved.
+        /// </summary>
+        private void OnPurchaseCompleted(bool result, Product product)
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Model.Headquarters;
+using Sirenix.OdinInspector;
+
+namespace Runtime.Controller.LevelCommands
+{
+    /// <summary>
+    /// Execute does nothing; the injected headquarters model is not read.
+    /// </summary>
+    public class ApplyHqBuildingSectionPositionsCommand : MVCCommand
+    {
+        [Inject] IRuntimeHqModel runtimeHqModel { get; set; }
+
+        public override void Execute()
+        {
+        }
+    }
+}

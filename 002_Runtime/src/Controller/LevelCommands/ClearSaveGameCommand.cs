@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Assets.ModularUISystem.Scripts;
+using Dreamteck.Splines;
+using I2.Loc;
+using Runtime.Controller.Commands;
+using Runtime.Interfaces;
+using Runtime.Model.DeliverySystem;
+using Runtime.Model.Mechanics;
+using Runtime.Model.Unit;
+using Runtime.Scriptable;
+using Runtime.Views.GatherClaimController;
+using Runtime.Views.Terrain.Level.Loader.WayGenerator;
+using Runtime.Views.UI.HQ.Coin_UI.Eye_Exchange;
+using Runtime.Views.UI.HQ.Tutorial_UI.Crystal_Exchange.Signals;
+using Runtime.Views.UI.Scripts;
+using Runtime.Views.UI.Signals;
+using Runtime.Views.UnitDeliveryConveyor;
+using strange.extensions.command.impl;
+using UnityEngine;
+using Runtime.Wrappers;
+using Sirenix.Utilities;
+using Data.ValueObject;
+using Dreamteck.Splines.Primitives;
+using Runtime.Configs;
+using Runtime.Data;
+using Runtime.Enums;
+using Runtime.Model.Runtime;
+using Runtime.Model.UI;
+using Runtime.Views.Shared.GlowingObjectController;
+using Runtime.Views.Terrain.LevelTransitionSystem.Component;
+using Runtime.Views.Terrain.Level.Utility;
+using Runtime.Views.Terrain.Level.Loader;
+using Runtime.Views.Terrain.LevelActivationHandler.Signals;
+using Runtime.Views.Terrain.LevelCommands;
+using Runtime.Views.UI;
+using Runtime.Model.Constructable;
+using Runtime.Model.Headquarters;
+using Runtime.Model.PlayerStat;
+using Runtime.Persistence;
+using Runtime.Views.UI.Experience_UI.Signals;
+using Runtime.Model.RuntimeBuildingModel;
+using Runtime.Views.GameManager;
+using Runtime.Views.Shared.Cameras;
+using Runtime.Views.Tutorials.Signals;
+
+namespace Runtime.Controller.LevelCommands
+{
+	using MVC.Base.Runtime.Concrete.Controller;
+	using Model.Level;
+
+	[Obsolete]
+	public class ClearSaveGameCommand : MVCCommand
+	{
+		[Inject]
+		private IRuntimeUnitModel runtimeUnitModel { get; set; }
+		[Inject]
+		private IRuntimeHqModel runtimeHqModel { get; set; }
+		[Inject]
+		private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+
+		public override void Execute()
+		{
+			// Keys are copied to a list so entries can be changed while iterating without altering
+			// the dictionary being enumerated.
+			var list = runtimeHqModel.RuntimeHqData.Keys.ToList();
+			for (int i = 0; i < list.Count; i++)
+			{
+				// Every HQ's placements are emptied first; GeneratePlayerFromConfig then refills
+				// only the HQs listed for the level.
+				runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData.Clear();
+			}
+
+			var list2 = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
+			for (int j = 0; j < list2.Count; j++)
+			{
+				runtimeUnitModel.RuntimeUnitModel[list2[j]].Dispose();
+			}
+
+			runtimeUnitModel.RuntimeUnitModel.Clear();
+
+			// Resets progress to level 0; both generators below read this index, so it must be set
+			// before they run.
+			runtimeLevelDataModel.CurrentLevel = 0;
+			UISignals.Instance.onUpdateLevelText?.Invoke();
+			// Runs after the unit map is cleared, so its unit loop finds no keys on this path and
+			// only the HQ data is rebuilt.
+			GeneratePlayerFromConfig();
+			GenerateEnemyDataFromConfig();
+		}
+		
+		/// <summary>
+		/// The spawner index i is the unit key and the placement index j is the placement key, e.g.
+		/// spawner 2's fourth placement is stored at [2][3].
+		/// </summary>
+		private void GenerateEnemyDataFromConfig()
+		{
+			var vos = GameData.LevelVo;
+			for (int i = 0; i < vos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData.Count; i++)
+			{
+				for (int j = 0; j < vos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData[i].placements.Count;
+				     j++)
+				{
+					var placementData = vos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData[i].placements[j];
+					// Marks the placement to run its Collect state; this writes into the shared
+					// level configuration object, not a copy.
+					placementData.ExecuteCommand[BuildingStates.Collect] = true;
+					if (runtimeUnitModel.RuntimeUnitModel.ContainsKey(i))
+					{
+						// An existing placement at j is replaced, so running this again does not
+						// add duplicates.
+						if (runtimeUnitModel.RuntimeUnitModel[i].RuntimePlacementModel.ContainsKey(j))
+							runtimeUnitModel.RuntimeUnitModel[i].RuntimePlacementModel[j].PlacementData =
+								placementData;
+						else
+							runtimeUnitModel.RuntimeUnitModel[i].RuntimePlacementModel.Add(j, placementData);
+					}
+					else
+					{
+						var runtimePlacementModels = new Dictionary<int, PlacementData>
+							{
+								{
+									j, placementData
+								}
+							};
+						var enemyRuntimeModel =
+							new EnemyRuntimeModel(runtimePlacementModels);
+						// This branch is reached only when key i is absent, so the Add path is the
+						// one taken.
+						if (runtimeUnitModel.RuntimeUnitModel.ContainsKey(i))
+							runtimeUnitModel.RuntimeUnitModel[i] = enemyRuntimeModel;
+						else
+							runtimeUnitModel.RuntimeUnitModel.Add(i, enemyRuntimeModel);
+					}
+				}
+			}
+		}
+
+		private void GeneratePlayerFromConfig()
+		{
+			var levelVo = GameData.LevelVo[runtimeLevelDataModel.CurrentLevel];
+			var list = runtimeHqModel.RuntimeHqData.Keys.ToList();
+			for (int i = 0; i < list.Count; i++)
+			{
+				// HQs not listed for the level have their placements cleared rather than kept.
+				if (levelVo.HQLevelStates.Contains(list[i]))
+				{
+					// Assumes every HQ in HQLevelStates has a matching entry in HQBuildingVos; a
+					// missing one makes vo null and the loop throws.
+					var vo = levelVo.HQBuildingVos.Find(vo => vo.BuildingType == list[i]);
+					for (int j = 0; j < vo.PlacementData.Count; j++)
+					{
+						vo.PlacementData[j].ExecuteCommand[BuildingStates.Collect] = true;
+					}
+					// The HQ takes the configuration's list itself, so later edits to its
+					// placements change the configuration too.
+					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData = vo.PlacementData;
+				}
+				else
+				{
+					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData.Clear();
+				}
+			}
+
+			var list2 = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
+			for (int j = 0; j < list2.Count; j++)
+			{
+				if (levelVo.UnitModels.Contains(list2[j]))
+				{
+					var list3 = runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel.Keys.ToList();
+					for (int i = 0; i < list3.Count; i++)
+					{
+						// Each placement of a unit listed for the level is switched out of Idle
+						// and into Collect.
+						runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel[list3[i]].ExecuteCommand[
+							BuildingStates.Idle] = false;
+						runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel[list3[i]].ExecuteCommand[
+							BuildingStates.Collect] = true;
+					}
+				}
+				else
+				{
+					// Units not listed for the level keep their entry but lose all placements.
+					runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel.Clear();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Enums;
+using Runtime.Model.AnalyticsModel;
+using Runtime.Model.HarvestStack;
+using Runtime.Model.Player;
+using Runtime.Monetization.Multiplier;
+using Runtime.Signals;
+
+namespace Runtime.Controller.LevelCommands
+{
+    /// <summary>
+    /// Command bound to level success. Its only effect is the success sound.
+    /// </summary>
+    public class LevelSuccessCommand : MVCCommand
+    {
+        [Inject]
+        private IPlayerModel playerModel { get; set; }
+        [Inject]
+        private GameSignals gameSignals { get; set; }
+
+        public override void Execute()
+        {
+            // The null-conditional call plays nothing when no sound handler is set.
+            gameSignals.onSoundPlay?.Invoke(FMODEvents.OnSuccess);
+        }
+    }
+}

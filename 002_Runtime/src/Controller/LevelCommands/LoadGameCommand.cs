@@ -1,0 +1,46 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using MVC.Base.Runtime.Concrete.Data.Prefs;
+using Runtime.Data.ScriptableObjects;
+using Runtime.Data.ValueObject;
+using Runtime.Game.Utils;
+using Runtime.InputHandling;
+using Runtime.Model.AnalyticsModel;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Model.Mechanics;
+using Runtime.Model.Navigation;
+using Runtime.Model.Player;
+using Runtime.Model.RuntimeBuildingModel;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.UI;
+using Runtime.Monetization.Multiplier;
+
+namespace Runtime.Controller.LevelCommands
+{
+    /// <summary>
+    /// Command for loading saved progress. It receives the unit, headquarters, building, player,
+    /// stack, level and analytics models by injection, but Execute reads and writes none of them.
+    /// </summary>
+    public class LoadGameCommand : MVCCommand
+    {
+        [Inject]
+        private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject]
+        private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject]
+        private IRuntimeBuildingModel runtimeBuildingModel { get; set; }
+        [Inject]
+        private IPlayerModel playerModel { get; set; }
+        [Inject]
+        private IUnitStackModel unitStackModel { get; set; }
+        [Inject]
+        private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+        [Inject]
+        private IAnalyticsModel analyticsModel { get; set; }
+
+        public override void Execute()
+        {
+        }
+    }
+}

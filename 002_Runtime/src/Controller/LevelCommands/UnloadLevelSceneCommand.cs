@@ -1,0 +1,60 @@
+using System;
+using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Commands.DataCommand;
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using Runtime.Keys;
+using Runtime.Model.Level;
+using Runtime.Model.Player;
+using Runtime.Presenter.Generic;
+using Runtime.Signals;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Environment = Runtime.Enums.Environment;
+
+namespace Runtime.Controller.LevelCommands
+{
+    /// <summary>
+    /// Command that unloads a finished level's scene. It uses the player model, the level config
+    /// and the game signals.
+    /// </summary>
+    public class UnloadLevelSceneCommand : MVCCommand
+    {
+        #region Self Variables
+
+        #region Private Variables
+
+        /// <summary>
+        /// Holds level data across the unload, so the scene-unloaded callback can use it after
+        /// Execute has returned.
+        /// </summary>
+        private LevelVo _levelVo;
+
+        #endregion
+
+        #endregion
+
+        #region Injection
+
+        [Inject] private IPlayerModel playerModel { get; set; }
+        [Inject] private ILevelConfigDataModel levelConfigDataModel { get; set; }
+        [Inject] private GameSignals gameSignals { get; set; }
+
+        #endregion
+
+        public override void Execute()
+        {
+           
+        }
+        
+        /// <summary>
+        /// Scene-unload callback, keyed by scene name. It runs after Execute, once the unload has
+        /// finished.
+        /// </summary>
+        private void OnSceneUnloaded(string sceneName)
+        {
+            
+        }
+      
+    }
+}

@@ -1,0 +1,21 @@
+using MVC.Base.Runtime.Concrete.Controller;
+using DebugSROptionsHelper;
+using Zenject;
+
+namespace Runtime.Controller
+{
+    public class SROptionsUnRegisterModelCommand<TModel> : MVCCommand where TModel : class
+    {
+	    /// <summary>
+	    /// Which model is injected depends on the type argument TModel.
+	    /// </summary>
+	    [Inject]
+	    public TModel Model { get; set; }
+
+	    // Methods
+
+	    public override void Execute()
+	    {
+	    }
+    }
+}

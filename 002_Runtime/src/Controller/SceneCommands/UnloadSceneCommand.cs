@@ -1,0 +1,38 @@
+using System.Collections;
+using Runtime.Signals;
+using UnityEngine.SceneManagement;
+using MVC.Base.Runtime.Abstract.Injectable.Provider;
+using MVC.Base.Runtime.Concrete.Controller;
+using Sirenix.OdinInspector;
+
+namespace Runtime.Controller.SceneCommands
+{
+    /// <summary>
+    /// Unloads a scene asynchronously, dispatching a start signal before and a completion signal
+    /// after.
+    /// </summary>
+    public class UnloadSceneCommand : MVCCommand
+    {
+        [Inject] private string sceneName { get; set; }
+        [Inject] private IUpdateProvider updateProvider { get; set; }
+        [Inject] private GameSignals gameSignals { get; set; }
+        
+        public override void Execute()
+        {
+            updateProvider.StartUpdate(UnloadScene(sceneName));
+        }
+
+        private IEnumerator UnloadScene(string name)
+        {
+            gameSignals.onUnloadSceneStarted.Dispatch();
+            var async = SceneManager.UnloadSceneAsync(name);
+            while (async.isDone==false)
+            {
+                yield return null;
+            }
+            // The load-complete signal is dispatched here too, so listeners of that signal also
+            // react when an unload finishes.
+            gameSignals.onLoadSceneComplete.Dispatch();
+        }
+    }
+}

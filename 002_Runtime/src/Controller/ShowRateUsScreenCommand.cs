@@ -1,0 +1,24 @@
+using MVC.Base.Runtime.Abstract.Controller;
+using MVC.Base.Runtime.Concrete.Controller;
+using MVC.Base.Runtime.Signals;
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using UnityEngine;
+using Zenject;
+
+namespace Runtime.Controller
+{
+    public class ShowRateUsScreenCommand : MVCCommand
+    {
+        /// <summary>
+        /// Zenject injects this private property even without a public setter.
+        /// </summary>
+        [Inject]
+        private ScreenSignals screenSignals { get; set; }
+    // Methods
+
+    public override void Execute()
+	{
+		}
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Runtime.Enums;
+using Sirenix.OdinInspector;
+using Sirenix.Serialization;
+using UnityEngine;
+
+namespace Runtime.Data.UnityObject
+{
+    [CreateAssetMenu(fileName  = "CD_SoundList", menuName = "ScriptableObjects/Config/CD_SoundList",order = 0)]
+    public class CD_SoundList : SerializedScriptableObject
+    {
+        /// <summary>
+        /// OdinSerialize lets Odin save this dictionary. Each SoundType maps to one clip only.
+        /// </summary>
+        [OdinSerialize] public Dictionary<SoundType, AudioClip> sounds;
+    }
+}

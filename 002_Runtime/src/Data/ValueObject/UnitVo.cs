@@ -1,0 +1,41 @@
+using System;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Enums;
+using UnityEngine;
+
+namespace Runtime.Data.ValueObject
+{
+    [Serializable]
+    public class UnitVo : BaseGameEntityVo
+    {
+        public UnitType unitType;
+        public UnitStatsVo unitStatsVo;
+        public WeaponType weaponType;
+
+        public bool markedAsInjured;
+
+        /// <summary>
+        /// Inspector headers only group fields; they do not change behaviour.
+        /// </summary>
+        [Header("Only for cluster manager")] public bool isCombatUnit;
+
+        [Header("Only for cluster manager")]
+        public bool canBeTargeted;
+
+        public bool shouldBeConsideredInCluster;
+        public bool canEngageNonThreatUnits;
+
+        public bool isLeaderEffect;
+
+        /// <summary>
+        /// Threat status comes only from these hard-coded ids; any id containing "VehicleGun"
+        /// matches, the others must match exactly.
+        /// </summary>
+        public bool isConsideredThreat =>
+            id.Equals("BuildingA0") ||
+            id.Equals("E0") ||
+            id.Equals("MTF0") ||
+            id.Contains("VehicleGun") ||
+            id.Equals("SeniorUnitGun");
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using Runtime.Enums;
+
+namespace Runtime.Data.ValueObject
+{
+    /// <summary>
+    /// Per-weapon combat stats. bulletKey selects the pooled projectile prefab.
+    /// </summary>
+    [Serializable]
+    public class WeaponVo
+    {
+        public WeaponType weaponType;
+        public PoolKey bulletKey;
+        public float damageChance;
+        public float fireDelay;
+        public int damage;
+        public float projectileSpeed;
+        public float damageRange;
+        public float shootRange;
+        /// <summary>
+        /// Min and max bounds of a random offset; min should not exceed max.
+        /// </summary>
+        public float randRangOffsetMin;
+        public float randRangOffsetMax;
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+
+namespace Runtime.Data.ValueObject.Wrapper
+{
+    [Serializable]
+    public class AirportHqBuildingVo : HqBuildingVo
+    {
+        /// <summary>
+        /// Will not be serialized as it's supposed to be in items persistent state instead of base game entity
+        /// </summary>
+        [NonSerialized] public bool hasPlayerGrabbedPlane;
+        
+        /// <summary>
+        /// These repair and bomb timers are saved with the building, unlike hasPlayerGrabbedPlane.
+        /// </summary>
+        public bool isPlaneDestroyed;
+        public int bombCount;
+
+        public float planeRemainingTimeToRepair;
+
+        public float bombNextSpawnRemainingTime;
+        
+        public float planeRepairTime;
+        public float bombSpawnTimePerItem;
+
+        public int[] maxBombsPerLevel;
+
+
+        public bool hasSetLevelInitialValues;
+
+        /// <summary>
+        /// Despite the name, there is no clamping: a level at or beyond the array length throws.
+        /// </summary>
+        public int GetCurrentLevelMaxBombClamped()
+        {
+            return maxBombsPerLevel[buildingStatsVo.buildingLevel];
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using Runtime.Entity.CurrencyStacker;
+using Runtime.Enums;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace Runtime.Data.ValueObject.Wrapper
+{
+    /// <summary>
+    /// Wallet of per-type balances. Lookups find the first item matching a currency type, so each
+    /// type should appear once in the list.
+    /// </summary>
+    [Serializable]
+    public class CurrencyVo : ICloneable
+    {
+        /// <summary>
+        /// Raised once per unit added past the filled capacity, with the world transform the
+        /// currency came from.
+        /// </summary>
+        public UnityAction<CurrencyVo, CurrencyType, TransformVo, CurrencySource> OnCurrencyAdd;
+        public UnityAction<CurrencyVo, CurrencyType, CurrencySource> OnCurrencySpend;
+        [SerializeField]
+        public List<CurrencyItemVo> currencies = new List<CurrencyItemVo>();
+
+        /// <summary>
+        /// Runtime link to the stacker that displays this wallet, kept out of serialization.
+        /// </summary>
+        [NonSerialized]
+        public BaseCurrencyStacker baseCurrencyStackerRef;
+        
+        public bool hasCapacity;
+        public int totalCapacity;
+
+        public void Clear() => currencies.Clear();
+        
+        /// <summary>
+        /// Checks every listed cost against the current balance; an empty cost list returns true.
+        /// </summary>
+        public bool HasEnoughCurrency(List<CurrencyItemVo> currencyItems)
+        {
+            var hasEnoughCurrency = true;
+
+            foreach (var currencyItem in currencyItems)
+            {
+                if (GetCurrency(currencyItem.currencyType) < currencyItem.currencyAmount)
+                {
+                    hasEnoughCurrency = false;
+                }
+            }
+
+            return hasEnoughCurrency;
+        }
+        
+        public bool IsCapacityFull() => hasCapacity && totalCapacity >= currencies.Count;
+        
+        /// <summary>
+        /// Lowers the balance for this type by amount, then notifies listeners. There is no floor
+        /// check here, so callers check HasEnoughCurrency first.
+        /// </summary>
+        public void SpendCurrency(CurrencyType currencyType, int amount, CurrencySource currencySource)
+        {
+            var currencyVo = currencies.Find(_currency => _currency.currencyType == currencyType);
+            currencyVo.currencyAmount -= amount;
+            
+            OnCurrencySpend?.Invoke(this, currencyType, currencySource);
+        }
+
+        /// <summary>
+        /// Zero or negative amounts are ignored before any capacity bookkeeping or events.
+        /// </summary>
+        public void AddCurrency(CurrencyType currencyType, int amount, TransformVo source, CurrencySource currencySource)
+        {
+            if (amount <= 0) return;
+            
+            if (IsCapacityFull())
+            {
+                totalCapacity += amount;
+                AddCurrency(currencyType, amount, currencySource);
+            }
+            else
+            {
+                // Example: with a capacity of 5, 3 items and an amount of 4, this fills 2 now and
+                // the other 2 each raise OnCurrencyAdd.
+                var amountToBeFilled = totalCapacity - currencies.Count;
+                AddCurrency(currencyType, amountToBeFilled, currencySource);
+
+                totalCapacity += amount - amountToBeFilled;
+                
+                for (int i = amountToBeFilled; i < amount; i++)
+                {
+                    OnCurrencyAdd?.Invoke(this, currencyType, source,currencySource);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds without capacity handling or events; the final balance is the old amount plus
+        /// amount.
+        /// </summary>
+        public void AddCurrency(CurrencyType currencyType, int amount, CurrencySource currencySource)
+        {
+            var currencyVo = currencies.Find(_currency => _currency.currencyType == currencyType);
+            var currentAmount = currencyVo.currencyAmount;
+            currencyVo.currencyAmount += amount;
+            SetCurrency(currencyType, currentAmount + amount);
+        }
+
+        public int GetCurrency(CurrencyType currencyType) => currencies.Find(_currency => _currency.currencyType == currencyType).currencyAmount;
+        public void SetCurrency(CurrencyType currencyType, int amount)
+        {
+            currencies.Find(_currency => _currency.currencyType == currencyType).currencyAmount = amount;
+        }
+
+        /// <summary>
+        /// Copies the list but not the items in it, so the clone and the original share
+        /// CurrencyItemVo entries and event subscribers.
+        /// </summary>
+        public object Clone()
+        {
+            CurrencyVo clonedVo  = new CurrencyVo()
+            {
+                currencies      =  new List<CurrencyItemVo>(currencies),
+                hasCapacity     =  hasCapacity,
+                totalCapacity   =  totalCapacity,
+                OnCurrencyAdd   =  OnCurrencyAdd,
+                OnCurrencySpend =  OnCurrencySpend
+            };
+            return clonedVo;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using DG.Tweening;
+using UnityEngine;
+
+namespace Runtime.Entity.Animations
+{
+    public class Parachute : MonoBehaviour
+    {
+        // Fields
+        [SerializeField] private SkinnedMeshRenderer _skinnedMeshRenderer; // 0x18
+        /// <summary>
+        /// Kept so Open or Close can replace a tween that is still running.
+        /// </summary>
+        private Tween _tween; // 0x20
+
+        // RVA: 0xAAD938 Offset: 0xAAD938 VA: 0xAAD938
+        public void Open(float duration) { }
+
+        // RVA: 0xAADA2C Offset: 0xAADA2C VA: 0xAADA2C
+        public void Close(float duration) { }
+    }
+}

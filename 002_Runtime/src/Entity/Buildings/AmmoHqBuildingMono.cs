@@ -1,0 +1,305 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Coffee.UIEffects;
+using DG.Tweening;
+using MVC.Base.Runtime.Manager;
+using Runtime.CameraEx;
+using Runtime.Controller;
+using Runtime.Controller.Game;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Animations;
+using Runtime.Entity.CurrencyStacker;
+using Runtime.Game.Signals;
+using Runtime.Manager;
+using Runtime.Utility;
+using TMPro;
+using UnityEngine;
+
+namespace Runtime.Entity.Buildings
+{
+    /// <summary>
+    /// Ammo building whose stock lives in countText itself; every capacity check and visual tier
+    /// parses that text back to an int, so the text must always hold a plain integer.
+    /// </summary>
+    public class AmmoHqBuildingMono : BaseHqBuildingMono
+    {
+        [SerializeField] private MeshRenderer[] ammoVisuals;
+        [SerializeField] private Material[] ammoMaterials;
+        [SerializeField] private GameObject variablesRoot;
+        [SerializeField] private TextMeshPro countText;
+        [SerializeField] private GameObject pfCoinTagRef;
+        private List<GameObject> tagVisuals;
+        [SerializeField] private Transform stackPointA;
+        [SerializeField] private Transform stackPointB;
+        /// <summary>
+        /// The setter casts to AmmoBuildingVo, so setting any other HqBuildingVo subtype throws
+        /// InvalidCastException.
+        /// </summary>
+        public override HqBuildingVo hqBuildingVo
+        {
+            get => ammoBuildingVo;
+            protected set => ammoBuildingVo = (AmmoBuildingVo)value;
+        }
+        public AmmoBuildingVo ammoBuildingVo;
+        [SerializeField] private Transform animationStartRefPoint;
+        [SerializeField] private Transform pressStick;
+        [SerializeField] private Transform press;
+        public float[] weaponGenerateTime;
+        public int[] maxTagCapacity;
+        public int[] maxWeaponCapacity;
+
+
+        private void Awake()
+        {
+        }
+
+        public bool TempHasCapacity()
+        {
+            // Compares strings, not numbers: a count that jumps past maxWeaponCapacity[0] never
+            // matches and reads as still having capacity.
+            return countText.text != maxWeaponCapacity[0].ToString();
+        }
+
+        private IEnumerator TempUpdateRoutine()
+        {
+            // Runs on realtime waits, so it keeps ticking while timeScale is zero.
+            var duration = 0.6f;
+            var durationSeconds = new WaitForSecondsRealtime(duration);
+            int currentIndex = 0;
+            while (true)
+            {
+                if (TempHasCapacity())
+                {
+                    DoGrabCoinAnimation(.6f);
+                    // The ammo animation lands 4.9 s after each grab, so with a 0.6 s tick several
+                    // delayed calls are in flight at once.
+                    Extensions.DelayedCallAction(4.9f, () =>
+                    {
+                        DoAmmoMoveAnimation(1f, 0.1f);
+                        currentIndex++;
+                    });
+                }
+
+                yield return durationSeconds;
+            }
+        }
+
+        private void DoGrabCoinAnimation(float duration)
+        {
+            countText.transform.DOScale(1.3f, duration).SetEase(Ease.OutFlash);
+            var currency = Instantiate(pfCoinTagRef, transform);
+            currency.gameObject.SetActive(true);
+            currency.transform.DOScale(currency.transform.localScale * 1.2f, duration).SetEase(Ease.InOutQuad)
+                .SetDelay(0.1f);
+            currency.transform.DOMove(transform.position + transform.TransformDirection(Vector3.forward),
+                duration / 2).OnComplete(() =>
+            {
+                currency.transform.DOScale(currency.transform.localScale / 1.2f, duration).SetEase(Ease.OutBack)
+                    .SetDelay(0.1f);
+                currency.transform.DOMove(animationStartRefPoint.position, duration)
+                    .OnComplete(() => { Destroy(currency.gameObject); });
+            });
+        }
+
+        /// <summary>
+        /// part1 and part2 are not read; timings are fixed below.
+        /// </summary>
+        private void DoAmmoMoveAnimation(float part1, float part2)
+        {
+            var ammo = ammoVisuals.GetRandomFromArray();
+            ammo.gameObject.SetActive(true);
+            // The original position is captured before the move so the pooled visual can be put
+            // back after reaching the press.
+            var ammoOrjPos = ammo.transform.position;
+            ammo.transform.DOScale(ammo.transform.localScale * 0.62f, 0.1f);
+            ammo.transform.DOMove(press.position, 0.5f).SetDelay(0.5f).OnComplete(() =>
+            {
+                ammo.transform.position = ammoOrjPos;
+                // localScale here is already the shrunk value (0.62x), so this tween does not
+                // restore the starting size.
+                ammo.transform.DOScale(ammo.transform.localScale, 0.1f);
+                ammo.gameObject.SetActive(false);
+                var textOrjScale = countText.transform.localScale;
+                countText.transform.DOScale(1.3f, 0.2f).SetEase(Ease.OutSine).OnComplete(()=>
+                {
+                    UpdateAmmoVisuals();
+                    countText.transform.DOScale(textOrjScale,0.2f).SetEase(Ease.OutSine);
+                });
+            });
+            // The stick swings to zero after 0.4 s and snaps back to -90 in 0.1 s, finishing near
+            // the 0.5 s delayed press arrival.
+            pressStick.transform.DOLocalRotate(Vector3.zero, 0.4f).SetDelay(0.4f).OnComplete(() =>
+            {
+                pressStick.transform.DOLocalRotate(new Vector3(-90f, 0f, 0f), 0.1f);
+            });
+        }
+
+        public void TempUpdateCoins()
+        {
+        }
+
+
+        protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
+        {
+            base.OnUnitVoSet(baseGameEntityVo);
+            // Set again after the base class has assigned it, so the subclass cast runs on this
+            // path too.
+            hqBuildingVo = (HqBuildingVo)baseGameEntityVo;
+            FindPressTransforms();
+        }
+
+        /// <summary>
+        /// Loads the press and mechanism prefabs from Resources each call; calling twice spawns
+        /// duplicates and repoints press and pressStick to the newest ones.
+        /// </summary>
+        private void FindPressTransforms()
+        {
+            press = Instantiate(Resources.Load<GameObject>("FBX/Modular_Barracks_Ammo_Station/RealPress"),
+                this.transform).transform;
+            press.localPosition = new Vector3(-0.2673344f, 3.159119f, 0.7256312f);
+            var mecanic = Instantiate(Resources.Load<GameObject>("FBX/Modular_Barracks_Ammo_Station/RealAnim"),
+                this.transform).transform;
+            mecanic.localPosition = Vector3.zero;
+            mecanic.localRotation = Quaternion.Euler(-90, 0, 0);
+            // Press_Stick must exist under this transform once RealAnim is instantiated, or
+            // pressStick is null and later tweens fail.
+            pressStick = FindChildRecursive(this.transform, "Press_Stick");
+            pressStick.localEulerAngles = new Vector3(-90f, 0, 0);
+        }
+
+        private void GenerateTagVisuals()
+        {
+            // Builds only once and only after a value object is bound.
+            if (tagVisuals is not null || baseGameEntityVo is null) return;
+            tagVisuals = new List<GameObject>();
+
+            pfCoinTagRef.gameObject.SetActive(false);
+
+            // One hidden tag per unit level; level 0 or below creates none.
+            for (int i = 0; i < baseGameEntityVo.unitLevel.Value; i++)
+            {
+                var newTag = Instantiate(pfCoinTagRef, variablesRoot.transform);
+                newTag.gameObject.SetActive(false);
+                newTag.transform.localScale = pfCoinTagRef.transform.localScale * 0.5f;
+                tagVisuals.Add(newTag);
+            }
+            // Resets the stock to 1 rather than 0.
+            countText.text = "1";
+        }
+
+        public override void OnUnitVoUpdated()
+        {
+            base.OnUnitVoUpdated();
+        }
+
+        public void TempAddGreyTag(TransformVo positionToCopy, bool isInstant = false)
+        {
+            // Each delivered tag adds maxTagCapacity[0] to the count, e.g. count 10 with capacity
+            // 5 becomes 15.
+            countText.text = (int.Parse(countText.text) + maxTagCapacity[0]).ToString();
+            if (!isInstant) AnimateAddedCurrency(positionToCopy);
+        }
+
+        private void AnimateAddedCurrency(TransformVo from)
+        {
+            var duration = 0.3f;
+            // Picks either side of stackPointB at random, then scatters by up to 1.5 vertically
+            // and 2.5 along z.
+            var targetSide = UnityEngine.Random.Range(0, 2) == 0 ? stackPointB.right : -stackPointB.right;
+            var target = targetSide + stackPointB.position +
+                         new Vector3(0f, UnityEngine.Random.Range(-1.5f, 1.5f), UnityEngine.Random.Range(-2.5f, 2.5f));
+
+
+            var fromPos = (Vector3)from.position;
+
+            var currency = Instantiate(pfCoinTagRef, transform);
+            currency.gameObject.SetActive(true);
+            // Position is captured before moving to fromPos so the hidden copy returns to its
+            // spawn point.
+            var orjPos = currency.transform.position;
+            currency.transform.position = fromPos;
+            currency.transform.DOMove(target, duration).onComplete += () =>
+            {
+                AddGreyTag(new TransformVo(target, transform.rotation, Vector3.one));
+                currency.gameObject.SetActive(false);
+                currency.transform.position = orjPos;
+            };
+        }
+
+        private void AddGreyTag(TransformVo positionToCopy)
+        {
+            // With cap 1 the divisions leave scale at one.
+            const int cap = 1;
+            var newTag = Instantiate(pfCoinTagRef, transform).gameObject;
+            newTag.gameObject.SetActive(false);
+            newTag.transform.SetPositionAndRotation(positionToCopy.position, positionToCopy.rotation);
+            // Kills any tweens carried over so the set position and scale stay put.
+            newTag.transform.DOKill();
+            var localScale = Vector3.one;
+            localScale.x /= cap;
+            localScale.y /= cap;
+            localScale.z /= cap;
+            newTag.transform.localScale = localScale;
+            newTag.SetActive(true);
+        }
+
+        public void UpdateAmmoVisuals()
+        {
+            // Tiers: 14 to 67 shows visual 0, 68 to 120 visual 1, 121 and up visual 2; 13 or less
+            // hides all. Needs at least three ammoVisuals.
+            var currentNumeric = int.Parse(countText.text);
+            if (currentNumeric >= 121)
+            {
+                ammoVisuals[2].gameObject.SetActive(true);
+                ammoVisuals[1].gameObject.SetActive(false);
+                ammoVisuals[0].gameObject.SetActive(false);
+            }
+
+            else if (currentNumeric is > 67 and < 121)
+            {
+                ammoVisuals[2].gameObject.SetActive(false);
+                ammoVisuals[1].gameObject.SetActive(true);
+                ammoVisuals[0].gameObject.SetActive(false);
+            }
+
+            else if (currentNumeric is > 13 and < 68)
+            {
+                ammoVisuals[2].gameObject.SetActive(false);
+                ammoVisuals[1].gameObject.SetActive(false);
+                ammoVisuals[0].gameObject.SetActive(true);
+            }
+
+            else
+            {
+                foreach (var visual in ammoVisuals)
+                {
+                    visual.gameObject.SetActive(false);
+                }
+            }
+        }
+
+        public override void OnGetFromPool()
+        {
+            this.gameObject.SetActive(true);
+
+            // Requires ammoBuildingVo to be bound before the pool hands this out, or reading
+            // batchValue throws.
+            var currency = Instantiate(pfCoinTagRef, transform);
+            currency.transform.position = animationStartRefPoint.position;
+            currency.SetActive(false);
+            var textMeshPro = currency.GetComponentInChildren<TextMeshPro>();
+            textMeshPro.text = ammoBuildingVo.batchValue.ToString();
+        }
+
+
+        public override void OnReturnFromPool()
+        {
+        }
+
+        public void ShowUpgradeHint()
+        {
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using MVC.Base.Runtime.Abstract.Function;
+using Runtime.CameraEx;
+using Runtime.Controller.Game;
+using Runtime.CustomSlicedFilledImage.Runtime;
+using Runtime.Data.Enum;
+using Runtime.Data.ValueObject;
+using Runtime.Entity.Animations;
+using Runtime.Entity.CurrencyStacker;
+using Runtime.Entity.SislerEffect;
+using Runtime.Game.Signals;
+using Runtime.Manager;
+using Runtime.Utility;
+using Runtime.Utility.Signals;
+using UnityEngine;
+
+namespace Runtime.Entity.Buildings
+{
+    /// <summary>
+    /// Shared base for pooled HQ buildings; each subclass supplies where its HqBuildingVo is
+    /// stored.
+    /// </summary>
+    public abstract class BaseHqBuildingMono : BaseEntityMono, IPoolable
+    {
+        public bool refreshSameVisualWhenUpdated, autoFindParticlesToPlay;
+        public Transform[] levelVisualRoots;
+        public BaseCurrencyStacker baseBaseCurrencyStacker;
+        
+        /// <summary>
+        /// Read-only view over hqBuildingVo, so the entity value and the HQ value are always the
+        /// same object.
+        /// </summary>
+        public override BaseGameEntityVo baseGameEntityVo {
+            get { return hqBuildingVo; }
+        }
+        public abstract HqBuildingVo hqBuildingVo { get;  protected set; }
+        public string PoolKey { get; set; }
+
+
+        protected virtual void OnEnable()
+        {
+        }
+
+        /// <summary>
+        /// Order matters: the base binds first, then the typed property is set, then OnUnitVoSet
+        /// runs so overrides see a bound value.
+        /// </summary>
+        public override void SetVo(BaseGameEntityVo baseGameEntityVo)
+        {
+            base.SetVo(baseGameEntityVo);
+            // Casts to HqBuildingVo; a non-HQ value throws InvalidCastException here.
+            hqBuildingVo = (HqBuildingVo) baseGameEntityVo;
+            
+            OnUnitVoSet(baseGameEntityVo);
+        }
+        
+        protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
+        {
+        }
+        
+        public override void OnUnitVoUpdated()
+        {
+            base.OnUnitVoUpdated();
+        }
+
+
+        public override void TakeDamage(int amount)
+        {
+        }
+
+        public override void Heal(int amount)
+        {
+        }
+
+        public virtual void OnGetFromPool()
+        {
+        }
+
+        public virtual void OnReturnFromPool()
+        {
+        }
+        
+        
+    }
+}

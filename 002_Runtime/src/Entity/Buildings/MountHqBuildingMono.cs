@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using Runtime.Cash;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.CurrencyStacker;
+using Runtime.Enums;
+using Runtime.Manager;
+using Runtime.Managers;
+using Runtime.Signals;
+using UnityEngine;
+using Sirenix.OdinInspector;
+
+namespace Runtime.Entity.Buildings
+{
+    public class MountHqBuildingMono : BaseHqBuildingMono
+    {
+        [SerializeField] public  MountBuildingVo              mountBuildingVo;
+        [SerializeField] private List<MountVisualMap>         mountVisualMaps;
+        public                   float                        spawnMountDistance;
+
+        [Header("Purchase")] 
+        public BaseCurrencyStacker purchaseMountCurrencyStacker;
+
+        [Serializable]
+        private struct MountVisualMap
+        {
+            public MountType mountType;
+            public GameObject visualRoot;
+        }
+
+        public override HqBuildingVo hqBuildingVo
+        {
+            get => mountBuildingVo;
+            protected set => mountBuildingVo = value as MountBuildingVo;
+        }
+
+        #region BaseEntityVo
+        protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
+        {
+            base.OnUnitVoSet(baseGameEntityVo);
+            SetMountPurchaseAreaEnabled();
+            SetMountVisualActive();
+        }
+
+        public override void OnUnitVoUpdated()
+        {
+            base.OnUnitVoUpdated();
+            SetMountPurchaseAreaEnabled();
+            SetMountVisualActive();
+        }
+        #endregion
+
+        void SetMountPurchaseAreaEnabled()
+        {
+            var isMountItemEnabled = mountBuildingVo.mountBuildingState == MountBuildingState.MountDoesntExist;
+            purchaseMountCurrencyStacker.enabled = isMountItemEnabled;
+        }
+        
+        void SetMountVisualActive()
+        {
+            foreach (var mountVisualMap in mountVisualMaps)
+            {
+                var isMountActive       = mountVisualMap.mountType == mountBuildingVo.mountType;
+                mountVisualMap.visualRoot.SetActive(isMountActive);
+            }
+        }
+
+        void OnDrawGizmos()
+        {
+            foreach (var mountVisualMap in mountVisualMaps)
+            {
+                var isMountActive = mountVisualMap.mountType == mountBuildingVo.mountType;
+                if (isMountActive)
+                {
+                    var itemVo         = CashController.Instance.GetMountItemVo(mountVisualMap.mountType);
+
+                    Gizmos.color = Color.cyan;
+                    Gizmos.DrawWireSphere(mountVisualMap.visualRoot.transform.TransformPoint(itemVo.standOffset), 1f);
+#if UNITY_EDITOR
+                    UnityEditor.Handles.Label(mountVisualMap.visualRoot.transform.TransformPoint(itemVo.standOffset) + new Vector3(0,1,0), mountVisualMap.mountType.ToString());
+#endif
+                    break;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Enums;
+using Runtime.Inventory;
+using Runtime.Inventory.Wrapper;
+using TMPro;
+using UnityEngine;
+
+namespace Runtime.Entity.Buildings
+{
+    public class StorageHqBuildingMono : BaseHqBuildingMono
+    {
+        [SerializeField] public StorageHqBuildingVo storageHqBuildingVo;
+
+        [SerializeField] private TextMeshPro inventoryCountText;
+        
+        public override HqBuildingVo hqBuildingVo
+        {
+            get => storageHqBuildingVo;
+            protected set => storageHqBuildingVo = (StorageHqBuildingVo)value;
+        }
+
+        public bool isCapacityFull
+        {
+            // Full when usage reaches capacity, not just when it exceeds it. A usage of 10 with a
+            // capacity of 10 counts as full.
+            get => RankUpgradeInventoryManager.CurrentRankUpgradeUsage >= storageHqBuildingVo.storageCapacity;
+        }
+        
+        /// <summary>
+        /// Each subscription must be paired with RemoveCallbacks. Otherwise a pooled instance keeps
+        /// receiving currency events from the singleton.
+        /// </summary>
+        private void InitCallbacks()
+        {
+            RankUpgradeInventoryManager.Instance.OnCurrencySpend += OnCurrencySpend;
+            RankUpgradeInventoryManager.Instance.OnCurrencyAdd += OnCurrencyAdd;
+        }
+
+        private void RemoveCallbacks()
+        {
+            RankUpgradeInventoryManager.Instance.OnCurrencySpend -= OnCurrencySpend;
+            RankUpgradeInventoryManager.Instance.OnCurrencyAdd -= OnCurrencyAdd;
+        }
+
+        private void UpdateText()
+        {
+            // Shown as "used / capacity", for example "7 / 20".
+            inventoryCountText.text =
+                $"{RankUpgradeInventoryManager.CurrentRankUpgradeUsage} / {storageHqBuildingVo.storageCapacity}";
+        }
+
+        private void OnCurrencySpend(CurrencyVo arg0, CurrencyType arg1, CurrencySource currencySource)
+        {
+        }
+
+        private void OnCurrencyAdd(CurrencyVo arg0, CurrencyType arg1, TransformVo arg2, CurrencySource arg3)
+        {
+        }
+
+        protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
+        {
+            // The cast throws if the entity vo is not a StorageHqBuildingVo.
+            storageHqBuildingVo = (StorageHqBuildingVo)baseGameEntityVo;
+        }
+
+        public override void OnUnitVoUpdated()
+        {
+            UpdateText();
+        }
+
+        public override void OnReturnFromPool()
+        {
+            // Handlers are detached when the object goes back to the pool, so a reused instance
+            // does not subscribe twice.
+            base.OnReturnFromPool();
+            RemoveCallbacks();
+        }
+    }
+}

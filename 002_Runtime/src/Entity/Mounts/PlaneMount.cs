@@ -1,0 +1,109 @@
+using Runtime.Entity.Animations.Vehicles;
+using Runtime.Entity.Controls;
+using Runtime.Entity.Units;
+using Runtime.Entity.Weapons;
+using Runtime.Manager;
+using UnityEngine;
+
+namespace Runtime.Entity.Mounts
+{
+    /// <summary>
+    /// Plane the player can ride. Attaching hides the rider's controls and moves the camera to the
+    /// plane; detaching returns both.
+    /// </summary>
+    public class PlaneMount : BaseMount
+    {
+        [SerializeField] private Transform ridePoint;
+
+        [SerializeField] private Transform driverRootPos;
+        [SerializeField] private DestroyedVehicle pfDestroyed;
+
+        [SerializeField] public PlaneController planeController;
+        [SerializeField] private BaseWeapon baseWeapon;
+
+        public int bombCount;
+
+        public float speed;
+        public float detectRadius;
+
+        protected PlayerSoldier currentDriver;
+
+        public bool allowControl;
+
+        [SerializeField] private Transform hitPointIndicator;
+
+        public override bool hasDriver => currentDriver != null;
+
+        protected override void OnUnitDied()
+        {
+            base.OnUnitDied();
+
+            // The wreck copies the plane's position and rotation. Detaching last means the driver
+            // is still set when OnDriverRemoved runs.
+            var planeInstance = pfDestroyed.Spawn(transform.position);
+            planeInstance.transform.rotation = transform.rotation;
+            hitPointIndicator.gameObject.SetActive(false);
+            rigidbody.isKinematic = false;
+            DetachCurrentDriver();
+        }
+
+        public override void Move(Vector3 direction)
+        {
+            // The fixed value 10 is used and both direction and speed are ignored.
+            planeController.Forward(10);
+        }
+
+        private void Update()
+        {
+        }
+
+        public override void AttachDriver(PlayerSoldier playerSoldier)
+        {
+            OnDriverAttached(playerSoldier);
+            // OnDriverAttached runs before currentDriver is set, so it still sees the previous
+            // state.
+            currentDriver = playerSoldier;
+            UiManager.instance.InGamePanel.playerAttacksButtonController.AddAttackBut(this);
+            playerSoldier.playerControls.SetActive(false);
+            playerSoldier.events.FireEvent(new PlayerSoldier.PlayerInputEvent.CancelAllInputs());
+            CameraManager.instance.ChangeTarget(ridePoint, ridePoint);
+            playerSoldier.SetAnimator(driverRootPos);
+            // Parenting makes the rider move with the plane until it is detached.
+            playerSoldier.transform.SetParent(transform);
+        }
+
+        public override void DetachCurrentDriver()
+        {
+            // currentDriver must not be null here. Every later line dereferences it before it is
+            // cleared.
+            OnDriverRemoved(currentDriver);
+
+            currentDriver.healthController.canTakeDamage = true;
+            UiManager.instance.InGamePanel.playerAttacksButtonController.RemoveAttackBut(this);
+            currentDriver.playerControls.SetActive(true);
+            // The warp is applied first, then the parent is changed to the grandparent and the
+            // local pose is zeroed. The last write decides where the rider ends up.
+            currentDriver.Warp(EntryPoints.zero.position);
+            currentDriver.transform.parent = transform.parent?.parent;
+
+            currentDriver.SetAnimator();
+            currentDriver.transform.localRotation = Quaternion.identity;
+            currentDriver.transform.localPosition = Vector3.zero;
+            CameraManager.instance.ChangeTarget(currentDriver.transform, currentDriver.transform);
+            // Resends the rider's current action state so its animator resumes after SetAnimator
+            // resets it.
+            currentDriver.events.FireEvent(new PlayerSoldier.InputEvents.AnimationStated(currentDriver.actionState));
+            currentDriver = null;
+            hitPointIndicator.gameObject.SetActive(false);
+            rigidbody.isKinematic = true;
+        }
+
+        public override void OnGetFromPool()
+        {
+        }
+
+        public override void OnReturnFromPool()
+        {
+        }
+    }
+}

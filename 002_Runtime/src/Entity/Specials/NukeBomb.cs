@@ -1,0 +1,12 @@
+using Cinemachine;
+using UnityEngine;
+
+namespace Runtime.Entity.Specials {
+    /// <summary>
+    /// Holds the nuke's dedicated camera and the radius of its blast.
+    /// </summary>
+    public class NukeBomb : MonoBehaviour{
+        public CinemachineVirtualCamera bombCamera;
+        public float nukeRadius;
+    }
+}

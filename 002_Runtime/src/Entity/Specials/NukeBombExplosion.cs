@@ -1,0 +1,57 @@
+using Cinemachine;
+using DG.Tweening;
+using DG.Tweening.Core;
+using Runtime.Manager;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace Runtime.Entity.Specials
+{
+    /// <summary>
+    /// Spawns a copy of the pooled prefab that shakes its own camera and can stop its particles
+    /// after a delay.
+    /// </summary>
+    public class NukeBombExplosion : MonoBehaviour
+    {
+        [SerializeField] private ParticleSystem particleRoot;
+        public CinemachineVirtualCamera nukeCamera;
+        public float duration;
+        private Tween _delayTween;
+
+        public void NukeGoBrrr()
+        {
+            var instantiate = Instantiate(ManagerProvider.Instance.PoolManager.GetPrefab<NukeBombExplosion>(),
+                transform.position, transform.rotation);
+            instantiate.gameObject.SetActive(true);
+            const float fixedDuration = 5;
+            // The shake acts on the new instance's camera, not this one's.
+            var multiChannelPerlin = instantiate.nukeCamera
+                .GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>();
+            DOSetter<float> setAmplitude = value => multiChannelPerlin.m_AmplitudeGain = value;
+            // Amplitude rises 0 to 60 over 2.5 s, then the second tween, delayed 2.5 s, falls back
+            // to 0, about 5 s in all whatever duration is set.
+            DOTween.To(setAmplitude, 0, 60, fixedDuration / 2);
+            DOTween.To(setAmplitude, 60, 0, fixedDuration / 2)
+                .SetDelay(fixedDuration / 2)
+                .OnComplete(() => multiChannelPerlin.m_AmplitudeGain = 0);
+            // A duration of 0 or less leaves the particles running, with no stop call.
+            if (instantiate.duration > 0)
+            {
+                instantiate._delayTween = DOVirtual.DelayedCall(instantiate.duration,
+                    instantiate.particleRoot.Stop);
+            }
+            else
+            {
+                instantiate._delayTween = null;
+            }
+        }
+
+        /// <summary>
+        /// Kills the pending stop call so it cannot fire on a disabled object.
+        /// </summary>
+        private void OnDisable()
+        {
+            _delayTween?.Kill();
+        }
+    }
+}

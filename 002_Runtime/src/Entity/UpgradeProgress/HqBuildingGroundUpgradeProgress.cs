@@ -1,0 +1,102 @@
+using Dreamteck.Splines;
+using Runtime.Entity.Animations;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Player;
+using Runtime.Entity.Tools;
+using Runtime.Enums;
+using Runtime.Manager.HQ;
+using Runtime.Manager.Statistic;
+using UnityEngine;
+
+namespace Runtime.Entity.UpgradeProgress
+{
+    /// <summary>
+    /// Subscribes to the building's value-object updates while enabled and keeps the progress view
+    /// in step.
+    /// </summary>
+    public class HqBuildingGroundUpgradeProgress : MonoBehaviour
+    {
+        [SerializeField]
+        private BaseHqBuildingMono baseHqBuildingMono;
+        private void AutoFind()
+        {
+            if (baseHqBuildingMono == null)
+                baseHqBuildingMono = GetComponentInParent<BaseHqBuildingMono>();
+        }
+        
+        [SerializeField]
+        private RectangleProgress rectangleProgress;
+        
+        /// <summary>
+        /// The first enable runs the full set-up; later enables only refresh.
+        /// </summary>
+        private bool _hasInited;
+
+        public void Validate()
+        {
+            AutoFind();
+        }
+
+        private void OnEnable()
+        {
+            Validate();
+            if (_hasInited == false)
+            {
+                _hasInited = true;
+                OnVoSet();
+            }
+            else
+            {
+                UpdateProgress();
+            }
+        }
+
+        /// <summary>
+        /// Assumes the building reference was found; a missing parent throws here.
+        /// </summary>
+        private void OnDisable()
+        {
+            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
+            // The progress view is disposed on every disable, not only on destroy.
+            rectangleProgress.Dispose();
+            Remove();
+        }
+
+        private void Init()
+        {
+        }
+
+        private void UpdateProgress()
+        {
+        }
+
+        private void Remove()
+        {
+            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
+        }
+        
+        /// <summary>
+        /// Unused parameters follow the currency event signature so the method can serve as a
+        /// handler.
+        /// </summary>
+        private void OnCurrencyAdd(Data.ValueObject.Wrapper.CurrencyVo a, CurrencyType __,
+            Data.ValueObject.Wrapper.TransformVo ___, CurrencySource arg3)
+        {
+            UpdateProgress();
+        }
+
+        private void OnBaseEntityVoUpdated()
+        {
+            OnVoSet();
+        }
+        
+        private void OnVoSet()
+        {
+            // Removing before adding keeps exactly one subscription when this runs again on every
+            // update.
+            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnVoUpdated += OnBaseEntityVoUpdated;
+            Init();
+        }
+    }
+}

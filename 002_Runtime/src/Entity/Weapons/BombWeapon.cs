@@ -1,0 +1,9 @@
+namespace Runtime.Entity.Weapons
+{
+    /// <summary>
+    /// Weapon with only the base timing and animation, no fire effect.
+    /// </summary>
+    public class BombWeapon : BaseWeapon
+    {
+    }
+}

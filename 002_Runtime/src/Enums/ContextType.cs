@@ -1,0 +1,11 @@
+namespace Runtime.Enums
+{
+    /// <summary>
+    /// NONE is the default value for an unset field.
+    /// </summary>
+    public enum ContextType
+    {
+        NONE,
+        LEVEL_CONTEXT,
+    }
+}

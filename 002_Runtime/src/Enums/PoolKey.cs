@@ -1,0 +1,61 @@
+namespace Runtime.Enums {
+    /// <summary>
+    /// Pool keys are serialized by index in PoolHelperVo and WeaponVo, so inserting or reordering
+    /// members remaps existing assets. Append new keys only. Misspelled names are part of the
+    /// stored key names and must stay as they are. Suffixes _F and _E mark paired variants of the
+    /// same unit.
+    /// </summary>
+    public enum PoolKey
+    {
+        None,
+        TestUnit,
+        Test_Building,
+        Solider_Rifle_F,
+        Solider_Rifle_E,
+        PlayerPrefab,
+        HQ_Tent_1,
+        DogTag,
+        HQ_Dispanser_1,
+        HQ_RankArea_1,
+        HQ_TankHangar_1,
+        HQ_ChargeArea_1,
+        HQ_SoliderStack_1,
+        Flag_Enemy_1,
+        Tank_1_F,
+        Tank_1_E,
+        Bullet_Mauser,
+        HQ_AmmoProducer_1,
+        HQ_Tank_Stack_1,
+        Bullet_Tank,
+        HQ_Heal_Zone_1,
+        Soldier_Big_F,
+        Soldier_Big_E,
+        HQ_NukeBuilding_1,
+        HQ_MedicTent_1,
+        Solider_LifeSaver_F,
+        HQ_StorageBox_1,
+        Building_DropBox_1,
+        HQ_Mortart_1,
+        Bullet_Mortar,
+        Bullet_Flamethrower,
+        Mount_Horse_1,
+        Mount_Jeep_1,
+        Mount_Motorcycle_1,
+        Mount_MotorcycleSingle_1,
+        HQ_MountBuilding_1,
+        Mount_Plane_1,
+        HQ_Airport_1,
+        Bullet_Bomb,
+        HQ_ExchangeBuilding_1,
+        Unit_Static_Gate_1,
+        Unit_Static_Tower_1,
+        Unit_Static_Wall_1,
+        Unit_Static_Mine,
+        HQ_Tent_2,
+        HQ_Tent_3,
+        HQ_Tent_4,
+        Static_Barrier,
+        HQ_Statue_1,
+        Helicopter_1_F,
+    }
+}

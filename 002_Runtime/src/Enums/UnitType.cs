@@ -1,0 +1,17 @@
+namespace Runtime.Enums
+{
+ /// <summary>
+ /// Kinds of units; FOOT_SOLIDER is spelled this way and other code refers to that name.
+ /// </summary>
+ public enum UnitType
+ {
+  BASE,
+  FOOT_SOLIDER,
+  TANK,
+  BUNKER,
+  STATIC,
+  LIFE_SAVER,
+  MOUNT,
+  HELICOPTER,
+ } 
+}

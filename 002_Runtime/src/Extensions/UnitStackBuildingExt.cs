@@ -1,0 +1,14 @@
+using System;
+using Runtime.Entity.Buildings;
+
+namespace Runtime.Extensions
+{
+    public static class UnitStackBuildingExt
+    {
+        [Obsolete]
+        public static int GetMaxUnitCount(this UnitStackingHqBuildingMono unitStackingHqBuildingMono)
+        {
+            return 0;
+        }
+    }
+}

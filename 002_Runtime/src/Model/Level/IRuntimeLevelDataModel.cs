@@ -1,0 +1,14 @@
+using Runtime.Data.ValueObject.Wrapper;
+
+namespace Runtime.Model.Level
+{
+ /// <summary>
+ /// Progress of the level in play, including the dog tags left on the ground, persisted through
+ /// ISaveLoad.
+ /// </summary>
+ public interface IRuntimeLevelDataModel : ISaveLoad
+ {
+  RuntimeLevelDataVo runtimeLevelDataVo { get; }
+  GroundedDogTagsVo groundedDogTags { get; }
+ } 
+}

@@ -1,0 +1,54 @@
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+
+namespace Runtime.Model.Level
+{
+    public class RuntimeLevelDataModel : IRuntimeLevelDataModel, ISaveLoad
+    {
+        /// <summary>
+        /// These strings are the stored preference keys; renaming either makes existing saved
+        /// progress unreachable.
+        /// </summary>
+        private const string levelDataKey = "runtime_level_data";
+        private const string groundedTagDataKey = "runtime_level_data_ground_tags";
+        private RuntimeLevelDataVo _runtimeLevelDataVo = new();
+        private GroundedDogTagsVo _groundedDogTagsVo = new();
+
+        public bool HasSavedProgress { get; }
+
+        public void Save()
+        {
+            this.SavePlayerPrefs(levelDataKey, _runtimeLevelDataVo);
+            this.SavePlayerPrefs(groundedTagDataKey, _groundedDogTagsVo);
+        }
+
+        public void Load()
+        {
+            this.LoadPlayerPrefs<RuntimeLevelDataVo>(
+                levelDataKey,
+                out var loadedLevelData
+            );
+            this.LoadPlayerPrefs<GroundedDogTagsVo>(
+                groundedTagDataKey,
+                out var loadedGroundedDogTagsVo
+            );
+
+            // Loaded values replace the in-memory ones outright.
+            _runtimeLevelDataVo = loadedLevelData!;
+            _groundedDogTagsVo = loadedGroundedDogTagsVo!;
+        }
+
+        public void Clear()
+        {
+            // Only in-memory collections are emptied; preferences keep the old data until Save
+            // runs. The null checks allow fields a Load left null.
+            _runtimeLevelDataVo?.levelRuntimeDataVos?.Clear();
+            _runtimeLevelDataVo?.currentLevelDataToken?.Clear();
+
+            _groundedDogTagsVo?.dogTags?.Clear();
+        }
+
+        public RuntimeLevelDataVo runtimeLevelDataVo => _runtimeLevelDataVo;
+        public GroundedDogTagsVo groundedDogTags => _groundedDogTagsVo;
+    }
+}

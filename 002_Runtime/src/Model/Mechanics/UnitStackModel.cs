@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Runtime.Data.ValueObject;
+using UnityEngine;
+
+namespace Runtime.Model.Mechanics
+{
+    public class UnitStackModel : IUnitStackModel, ISaveLoad
+    {
+        /// <summary>
+        /// Ordinal comparer, so stack ids match by exact characters with no culture rules.
+        /// </summary>
+        private readonly Dictionary<string, List<UnitVo>> _stackUnitMap = new(
+            StringComparer.Ordinal
+        );
+        public bool HasSavedProgress { get; }
+
+        [Serializable]
+        private struct UnitStackMap
+        {
+            public string unitId;
+            public string stackId;
+        }
+
+        public void Save()
+        {
+        }
+
+        public void Load()
+        {
+        }
+
+        public void Clear()
+        {
+            _stackUnitMap.Clear();
+            PlayerPrefs.DeleteKey(DataKey.PlayerPrefsSaveSlotKey + DataKey.UnitStackData);
+            PlayerPrefs.Save();
+        }
+
+        public void AddUnitStack(UnitVo unitVo, string stackId)
+        {
+        }
+
+        public void RemoveAllUnits()
+        {
+            _stackUnitMap.Clear();
+        }
+
+        public List<UnitVo> GetAllUnitsIn(string stackId)
+        {
+            // An unknown stack id yields an empty list, and the result is a copy, so callers can
+            // edit it without touching stored stacks.
+            return _stackUnitMap.GetValueOrDefault(stackId, new List<UnitVo>()).ToList();
+        }
+
+        public Dictionary<string, List<UnitVo>> GetAllUnits()
+        {
+            // Each stack list is copied into a new dictionary, so adding or removing entries there
+            // leaves the model intact.
+            return _stackUnitMap.ToDictionary(x => x.Key, x => x.Value.ToList());
+        }
+
+        public void LoadUnits(List<UnitVo> allUnits)
+        {
+            // Replaces rather than merges, so units from an earlier load never linger.
+            RemoveAllUnits();
+            foreach (var unitVo in allUnits)
+            {
+                AddUnitStack(unitVo, unitVo.stackId);
+            }
+        }
+
+        public string FindUnitStack(UnitVo unitVo)
+        {
+            if (!unitVo.IsValid())
+                return default!;
+            // Both unitId and stackId must match; the result is null when no stack holds the unit.
+            var stackId = _stackUnitMap.FirstOrDefault(x => x.Value.Any(y => unitVo.unitId == y.unitId && unitVo.stackId == y.stackId)).Key;
+            return stackId;
+        }
+
+        public int FindUnitPositionInStack(UnitVo unitVo)
+        {
+            var res = FindUnitStack(unitVo);
+            // -1 covers an invalid unit, an unknown unit and an empty stack alike.
+            if (string.IsNullOrEmpty(res))
+                return -1;
+            var x = _stackUnitMap.GetValueOrDefault(res);
+            if (x.IsNullOrEmpty())
+                return -1;
+            return x!.IndexOf(unitVo);
+        }
+    }
+}

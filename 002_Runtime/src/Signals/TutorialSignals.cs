@@ -1,0 +1,17 @@
+using strange.extensions.signal.impl;
+using UnityEngine;
+
+namespace Runtime.Signals
+{
+    /// <summary>
+    /// Each tutorial prompt has its own signal with no payload.
+    /// </summary>
+    public class TutorialSignals
+    {
+        public readonly Signal ShowFirstTentTutorial = new Signal();
+        public readonly Signal ShowRankAreaTutorial = new Signal();
+        public readonly Signal ShowCaptureFlagTutorial = new Signal();
+        public readonly Signal UseNukeTutorial = new Signal();
+        public readonly Signal UseAirportTutorial = new Signal();
+    }
+}

@@ -1,0 +1,48 @@
+using DBSCAN;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Cluster;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.Signals.UI;
+using strange.extensions.mediation.impl;
+
+namespace Runtime.Views.Managers.ClusterManager
+{
+    /// <summary>
+    /// Mediator that connects EnemyClusterManagerView to the level and gameplay signals, so
+    /// clusters are rebuilt when a level starts or a section loads.
+    /// </summary>
+    public class EnemyClusterManagerMediator : Mediator
+    {
+        #region Injects
+
+        [Inject] private EnemyClusterManagerView view { get; set; }
+        [Inject] private LevelSignals levelSignals { get; set; }
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
+
+        #endregion
+
+        private void OnLevelStart()
+        {
+        }
+
+        private void OnSectionLoaded()
+        {
+        }
+
+        /// <summary>
+        /// StrangeIoC calls this after injection. Listeners added here must be removed in OnRemove.
+        /// </summary>
+        public override void OnRegister()
+        {
+        }
+
+        public override void OnRemove()
+        {
+        }
+    }
+}

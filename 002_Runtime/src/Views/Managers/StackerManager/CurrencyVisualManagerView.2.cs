@@ -1,0 +1,268 @@
+using System.Collections.Generic;
+using DG.Tweening;
+using Runtime.Data.ValueObject.Mergables;
+using Runtime.Entity.CurrencyStacker;
+using Runtime.Entity.Tags;
+using Runtime.Enums;
+using Runtime.Helper;
+using Runtime.Signals;
+using static Runtime.Signals.GameplaySignals;
+using MVC.Base.Runtime.Abstract.View;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace Runtime.Views.Managers.StackerManager
+{
+    /// <summary>
+    /// Bridges stackers and the currency pool: it hands pooled pickups to stackers on request and
+    /// tracks pickups lying on the ground so they can be animated, untagged and returned to the
+    /// pool.
+    /// </summary>
+    public class CurrencyVisualManagerView : MVCPoolView
+    {
+        public UnityAction<StackableCurrency> OnCurrencySpawnedToGround;
+        private List<BaseCurrencyStacker> _currentStackers;
+        private HashSet<StackableCurrency> _groundedCurrencies;
+
+        /// <summary>
+        /// Resets both collections, so calling Init again drops the stackers and grounded
+        /// currencies it tracked before.
+        /// </summary>
+        public void Init(List<BaseCurrencyStacker> baseCurrencyStackers)
+        {
+            _currentStackers = new List<BaseCurrencyStacker>();
+            _groundedCurrencies = new HashSet<StackableCurrency>();
+
+            foreach (BaseCurrencyStacker baseCurrencyStacker in baseCurrencyStackers)
+            {
+                AddStacker(baseCurrencyStacker);
+            }
+        }
+
+        /// <summary>
+        /// The stacker is subscribed before it is stored, so it can request visuals right away.
+        /// Adding the same stacker twice subscribes its events twice.
+        /// </summary>
+        public void AddStacker(BaseCurrencyStacker baseCurrencyStacker)
+        {
+            baseCurrencyStacker.OnRequestNewCurrencyVis += OnRequestNewCurrencyVis;
+            baseCurrencyStacker.OnRemoveCurrencyVis += OnRemoveCurrencyVis;
+
+            _currentStackers.Add(baseCurrencyStacker);
+          
+        }
+
+        public void RemoveStacker(BaseCurrencyStacker baseCurrencyStacker)
+        {
+            baseCurrencyStacker.OnRequestNewCurrencyVis -= OnRequestNewCurrencyVis;
+            baseCurrencyStacker.OnRemoveCurrencyVis -= OnRemoveCurrencyVis;
+
+            _currentStackers.Remove(baseCurrencyStacker);
+        }
+
+        /// <summary>
+        /// Order matters here. RemoveSignals walks both collections, so it must run before they are
+        /// set to null.
+        /// </summary>
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+
+            ResetAll();
+            RemoveSignals();
+
+            _currentStackers = null;
+            _groundedCurrencies = null;
+        }
+
+        /// <summary>
+        /// Grounded currencies are hidden and reset by hand rather than despawned, because the
+        /// pool's data was already disposed by ResetAll.
+        /// </summary>
+        public void RemoveSignals()
+        {
+            foreach (var currency in _groundedCurrencies)
+            {
+                currency.transform.DOKill();
+                currency.transform.SetParent(null);
+                currency.MovableCurrency = false;
+                currency.OnCurrencyDisabledEvent -= OnCurrencyDisabled;
+                currency.gameObject.SetActive(false);
+                currency.transform.localScale = Vector3.one;
+            }
+
+            // Loops over a copy because RemoveStacker removes from _currentStackers while the loop
+            // runs.
+            foreach (var baseCurrencyStacker in new List<BaseCurrencyStacker>(_currentStackers))
+            {
+                RemoveStacker(baseCurrencyStacker);
+            }
+        }
+
+        private void OnRemoveCurrencyVis(BaseCurrencyStacker baseCurrencyStacker, GameObject arg0)
+        {
+            RemoveCurrency(arg0);
+        }
+
+        private void OnRequestNewCurrencyVis(BaseCurrencyStacker baseCurrencyStacker, CurrencyType currencyType)
+        {
+            // Pool keys are the enum names, so each CurrencyType needs a pool entry with exactly
+            // that name.
+            var currency = _pool.Spawn(currencyType.ToString());
+            baseCurrencyStacker.AddCurrency(currency);
+        }
+
+        private void OnCurrencyDisabled(StackableCurrency obj)
+        {
+            _pool.Despawn(obj.gameObject);
+        }
+
+        private void InitAll()
+        {
+            _pool.CreatePool();
+        }
+
+        private void ResetAll()
+        {
+            foreach (PooledObjectData pod in _pool.Pods.Values) pod.Dispose();
+
+            _pool.Root = null;
+            _pool.Pods.Clear();
+        }
+
+        public void SpawnDeadUnitCurrency(DeadUnitCurrencySpawnArgs args)
+        {
+            // Spawns one pickup for every two units of Amount, and plays one poof effect per
+            // pickup.
+            int currencyCount = Mathf.RoundToInt(args.Amount / 2);
+            // Pins the spawn height just above the ground plane.
+            args.Position.y = 0.04f;
+            for (int i = 0; i < currencyCount; i++)
+            {
+                var newCurrency = _pool.Spawn(args.CurrencyType.ToString());
+                newCurrency.transform.position = args.Position;
+                newCurrency.transform.localScale = Vector3.one;
+
+                ShapePool shapePool = PoolRepository.Instance.GetPool(PoolArgs.Pool_Poofs);
+                shapePool.transform.position = args.Position;
+                shapePool.Spawn(args.Position, Quaternion.identity);
+            }
+        }
+
+        public void SpawnCurrencyToGround(UnitCurrencySpawnArgs args)
+        {
+            // Each call places one pickup; the caller's Amount is ignored.
+            var signalArgs = new UnitCurrencySpawnArgs() { Position = args.Position, CurrencyType = args.CurrencyType,Amount = 1 };
+            var currency = _pool.Spawn(signalArgs.CurrencyType.ToString()).GetComponent<StackableCurrency>();
+
+            var currencyCount = _groundedCurrencies.Count;
+            // currencyCount / 100 is integer division, so the scatter radius grows in steps. For
+            // example, 0 to 99 pickups give 0.1, and 250 pickups give 2.1.
+            currency.transform.position = Calculations.GetRandomPosOnCircle(signalArgs.Position.SetNewY(0.04f), 0.1f + (currencyCount / 100));
+            currency.transform.localScale = Vector3.one;
+
+            // Subscribing to the disable event lets a pickup return itself to the pool when
+            // something else turns it off.
+            _groundedCurrencies.Add(currency);
+            currency.OnCurrencyDisabledEvent += OnCurrencyDisabled;
+            currency.MovableCurrency = true;
+            currency.gameObject.tag = Tags.Tag_Collectable;
+            currency.gameObject.layer = Layers.Layer_Interactables;
+            OnCurrencySpawnedToGround?.Invoke(currency);
+        }
+
+        public void RemoveCurrency(StackableCurrency currency)
+        {
+            currency.transform.DOKill();
+            currency.transform.SetParent(null);
+            currency.MovableCurrency = false;
+            _groundedCurrencies.Remove(currency);
+            currency.OnCurrencyDisabledEvent -= OnCurrencyDisabled;
+            _pool.Despawn(currency.gameObject);
+            currency.transform.localScale = Vector3.one;
+        }
+
+        /// <summary>
+        /// For objects without a StackableCurrency, this only returns them to the pool. There is no
+        /// tracking or event cleanup to undo.
+        /// </summary>
+        public void RemoveCurrency(GameObject go)
+        {
+            if (go.TryGetComponent(out StackableCurrency stackableCurrency))
+            {
+                stackableCurrency.transform.DOKill();
+                stackableCurrency.transform.SetParent(null);
+                stackableCurrency.MovableCurrency = false;
+                _groundedCurrencies.Remove(stackableCurrency);
+                stackableCurrency.OnCurrencyDisabledEvent -= OnCurrencyDisabled;
+                _pool.Despawn(stackableCurrency.gameObject);
+                stackableCurrency.transform.localScale = Vector3.one;
+            }
+            else _pool.Despawn(go);
+        }
+
+        public void ClearAllGroundedTags()
+        {
+            List<StackableCurrency> disabledCurrencies = new List<StackableCurrency>();
+            foreach (StackableCurrency stackableCurrency in _groundedCurrencies)
+            {
+                // Inactive entries are collected and removed after the loop, because a HashSet
+                // cannot be changed while it is being enumerated.
+                if (!stackableCurrency.gameObject.activeInHierarchy)
+                {
+                    disabledCurrencies.Add(stackableCurrency);
+                    continue;
+                }
+                
+                stackableCurrency.gameObject.tag = Tags.Tag_Untagged;
+                stackableCurrency.gameObject.layer = Layers.Default;
+            }
+
+            foreach (StackableCurrency stackableCurrency in disabledCurrencies) _groundedCurrencies.Remove(stackableCurrency);
+        }
+
+        /// <summary>
+        /// Pulses every grounded pickup in turn. The sequence is built step by step, so one pass
+        /// lasts about count × 3 × Delay.
+        /// </summary>
+        public void DoCurrencyMoveAnimation(CurrencyMoveAnimationArgs args)
+        {
+            var sequence = DOTween.Sequence();
+            var currencyCount = _groundedCurrencies.Count;
+            float scaleMultiplier;
+
+            // Bigger piles pulse larger so they stay readable. For example, 120 pickups scale by
+            // args.Scale × 3.
+            switch (currencyCount)
+            {
+                case >= 300: scaleMultiplier = 5; break;
+                case >= 200: scaleMultiplier = 4; break;
+                case >= 100: scaleMultiplier = 3; break;
+                case >= 50: scaleMultiplier = 2; break;
+                default: scaleMultiplier = 1; break;
+            }
+
+            foreach (var currency in _groundedCurrencies)
+            {
+                // Sinks the pickup a little toward the ground for the pulse.
+                var pos = currency.transform.position.SetNewY(0.01f);
+                var scale = args.Scale * scaleMultiplier;
+                sequence.Append(currency.transform.DOMove(pos, args.Delay));
+                sequence.Join(currency.transform.DOScale(scale, args.Delay));
+                sequence.AppendInterval(args.Delay);
+                sequence.Append(currency.transform.DOScale(Vector3.one, args.Delay));
+                // The return target is the position read while the sequence is built, so each
+                // pickup moves back to where it started.
+                sequence.Join(currency.transform.DOMove(currency.transform.position, args.Delay));
+            }
+
+            sequence.Play();
+            // With looping, this runs only after all loops finish.
+            sequence.OnComplete(() =>
+            {
+                ClearAllGroundedTags();
+            });
+            sequence.SetLoops(args.Loop);
+        }
+    }
+}

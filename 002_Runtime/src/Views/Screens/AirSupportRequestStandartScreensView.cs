@@ -1,0 +1,83 @@
+using System.Collections;
+using MVC.Base.Runtime.Abstract.Model;
+using MVC.Base.Runtime.Abstract.View;
+using Runtime.Signals;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using strange.extensions.mediation.impl;
+
+namespace Runtime.Views.Screens
+{
+    public class AirSupportRequestScreensMediator: Mediator
+    {
+        [Inject]
+        private AirSupportRequestScreensView _view { get; set; }
+        [Inject]
+        private GameplaySignals gameplaySignals { get; set; }
+        [Inject]
+        private UISignals uiSignals { get; set; }
+        
+        /// <summary>
+        /// Release start is dispatched before the menu is removed.
+        /// </summary>
+        private void OnAirSupportSpawned()
+        {
+            gameplaySignals.OnReleaseStarted.Dispatch();
+            RemoveMenu();
+        }
+
+        public override void OnRegister()
+        {
+            _view.OnRewardedClick += OnAirSupportSpawned;
+        }
+
+        public override void OnRemove()
+        {
+            // Assigning null drops every handler on the public field, not only this mediator's.
+            _view.OnRewardedClick = null;
+        }
+    }
+    public class AirSupportRequestScreensView : MVCScreenView
+    {
+        public UnityAction OnRewardedClick;
+        [SerializeField] private CanvasGroup canvasGroup;
+        [SerializeField] private Image timerImage;
+        [SerializeField] private AudioSource ringSource;
+
+        public float visibleFor;
+
+        protected override void Awake()
+        {
+            base.Awake();
+        }
+
+        private IEnumerator RingSoundRoutine()
+        {
+            // WaitForSeconds uses scaled time, so a lowered timeScale delays the ring.
+            yield return new WaitForSeconds(4);
+            ringSource.Play();
+        }
+
+        /// <summary>
+        /// Empty override: the base OnDisable is not called.
+        /// </summary>
+        protected override void OnDisable()
+        {
+           
+        }
+
+        protected override void Start()
+        {
+            
+        }
+
+        /// <summary>
+        /// Meant for a UI button; does nothing when no handler is attached.
+        /// </summary>
+        public void RewardedClick()
+        {
+            OnRewardedClick?.Invoke();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using strange.extensions.mediation.impl;
+
+namespace Runtime.Views.Screens {
+	public class CaptureEnemyFlagHintScreensMediator : Mediator {
+		[Inject]
+		private CaptureEnemyFlagHintScreensView _view { get; set; }
+		[Inject]
+		private Runtime.Model.Level.IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
+		public override void OnRegister() {}
+		public override void OnRemove() {}
+	}
+}

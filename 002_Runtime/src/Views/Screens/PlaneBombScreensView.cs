@@ -1,0 +1,18 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Runtime.Views.Screens
+{
+    public class PlaneBombScreensView : BaseMVCScreenView
+    {
+        [SerializeField] TextMeshProUGUI bombeCount;
+
+        /// <summary>
+        /// Writes the bomb count as plain text, without animation.
+        /// </summary>
+        public void SetBombeCount(int bombe){
+            bombeCount.text = bombe.ToString();
+        }
+    }
+}
