@@ -49,12 +49,12 @@ namespace Runtime.Context
             // Resolved from the injection binder on first use and kept after that.
             _IAPSignals ??= injectionBinder.GetInstance<IAPSignals>();
             _iapModel ??= injectionBinder.GetInstance<IIAPModel>();
-            _iapModel.HasNoAds = false;
+            _iapModel.SetNoAdsPurchased(false);
             
 
 
             // Dispatched after HasNoAds is written, so listeners see the new value.
-            _IAPSignals.restored.Dispatch();
+            _IAPSignals.UpdatedPurchases.Dispatch();
         }
         
         

@@ -1,15 +1,8 @@
-using Runtime.Commands.DiContainer;
-using Runtime.Commands.LevelSelection;
-using Runtime.Commands.Is;
-using Runtime.Commands.Gameplay;
-using Runtime.Commands.LevelProgression;
 using MVC.Base.Runtime.Concrete.Context;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Runtime.Signals;
-using Runtime.Model.MonetizationConfigs;
 using Runtime.Model.IAP;
-using Runtime.Commands.AddressablesLoading;
 
 namespace Runtime.Context
 {

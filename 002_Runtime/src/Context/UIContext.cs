@@ -1,4 +1,3 @@
-using Runtime.Commands.UI;
 using Runtime.Signals;
 using MVC.Base.Runtime.Concrete.Context;
 

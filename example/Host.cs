@@ -1,0 +1,103 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using MVC.Base.Runtime.Abstract.View;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Example
+{
+    /// <summary>
+    /// Plays Unity's part for the game: runs the start methods, builds the first scene, registers the others, runs the
+    /// frame loop and carries out the typed commands.
+    /// </summary>
+    public static class Host
+    {
+        /// <summary>Starts the game from nothing, as the player does.</summary>
+        public static void Boot()
+        {
+            PlayerLoop.Reset();
+            Scenes.Register();
+            RunStartMethods(RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded,
+                RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad);
+            SceneManager.Load(Scenes.Game);
+            RunStartMethods(RuntimeInitializeLoadType.AfterSceneLoad);
+        }
+
+        private static void RunStartMethods(params RuntimeInitializeLoadType[] loadTypes)
+        {
+            var methods = typeof(Runtime.Context.GameContext).Assembly.GetTypes()
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Select(m => (method: m, attribute: m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>()))
+                .Where(m => m.attribute != null && loadTypes.Contains(m.attribute.loadType));
+            foreach (var (method, _) in methods) method.Invoke(null, null);
+        }
+
+        /// <summary>Carries out one typed command; false when it is "quit".</summary>
+        public static bool Execute(string line, TextWriter output)
+        {
+            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
+            switch (words[0])
+            {
+                case "step":
+                    PlayerLoop.Step(words.Length > 1 ? int.Parse(words[1]) : 1);
+                    output.WriteLine($"frame {Time.frameCount}, {Time.time.ToString("0.00", CultureInfo.InvariantCulture)} s");
+                    return true;
+                case "axis":
+                    Input.SetAxis("Horizontal", float.Parse(words[1], CultureInfo.InvariantCulture));
+                    Input.SetAxis("Vertical", float.Parse(words[2], CultureInfo.InvariantCulture));
+                    return true;
+                case "click":
+                    Click(string.Join(" ", words.Skip(1)), output);
+                    return true;
+                case "screen":
+                    PrintScreens(output);
+                    return true;
+                case "quit":
+                    return false;
+                default:
+                    output.WriteLine("commands: step N | axis X Y | click NAME | screen | quit");
+                    return true;
+            }
+        }
+
+        public static void Quit() => PlayerLoop.Quit();
+
+        private static void Click(string name, TextWriter output)
+        {
+            var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable);
+            if (button == null)
+            {
+                output.WriteLine("no button named " + name);
+                return;
+            }
+
+            button.onClick.Invoke();
+        }
+
+        /// <summary>Prints each active screen with the texts and values of its controls.</summary>
+        private static void PrintScreens(TextWriter output)
+        {
+            var screens = UnityEngine.Object.FindObjectsOfType<MVCScreenView>();
+            output.WriteLine($"scenes: {string.Join(", ", Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name))}");
+            output.WriteLine(screens.Length == 0 ? "no active screens" : $"{screens.Length} active screens");
+            foreach (var screen in screens)
+            {
+                output.WriteLine("screen " + screen.name);
+                foreach (var go in screen.GetComponentsInChildren<Transform>().Select(t => t.gameObject))
+                foreach (var component in go.GetComponents<Component>())
+                {
+                    var values = new[] { "text", "value", "fillAmount", "isOn" }
+                        .Select(p => component.GetType().GetProperty(p, BindingFlags.Instance | BindingFlags.Public))
+                        .Where(p => p != null && component.GetType().Namespace is "UnityEngine.UI" or "TMPro")
+                        .Select(p => $"{p.Name}={p.GetValue(component)}").ToArray();
+                    if (values.Length > 0) output.WriteLine($"  {go.name}: {string.Join(" ", values)}");
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,74 @@
+// Stand-in for UnityEngine.AI.NavMeshAgent: no navigation mesh; an agent moves straight to its destination at its speed.
+using System.Linq;
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour
+    {
+        private Vector3 _destination;
+
+        public float speed { get; set; } = 3.5f;
+        public float stoppingDistance { get; set; }
+        public bool updateRotation { get; set; } = true;
+        public bool isStopped { get; set; }
+        public bool hasPath { get; private set; }
+        public bool isOnNavMesh => isActiveAndEnabled;
+        public Vector3 velocity { get; set; }
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, _destination) : 0f;
+
+        public Vector3 destination
+        {
+            get => _destination;
+            set => SetDestination(value);
+        }
+
+        public bool SetDestination(Vector3 target)
+        {
+            _destination = target;
+            hasPath = true;
+            return true;
+        }
+
+        public void ResetPath()
+        {
+            hasPath = false;
+            velocity = Vector3.zero;
+        }
+
+        public bool Warp(Vector3 newPosition)
+        {
+            transform.position = newPosition;
+            ResetPath();
+            return true;
+        }
+
+        internal static void StepAll(float deltaTime)
+        {
+            foreach (var agent in GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<NavMeshAgent>()).ToArray())
+                agent.Step(deltaTime);
+        }
+
+        private void Step(float deltaTime)
+        {
+            if (!enabled || !hasPath || isStopped)
+            {
+                velocity = Vector3.zero;
+                return;
+            }
+
+            var position = transform.position;
+            var offset = _destination - position;
+            if (offset.magnitude <= Mathf.Max(stoppingDistance, 0.001f))
+            {
+                velocity = Vector3.zero;
+                return;
+            }
+
+            var next = Vector3.MoveTowards(position, _destination, speed * deltaTime);
+            velocity = (next - position) / deltaTime;
+            transform.position = next;
+            if (updateRotation && new Vector3(offset.x, 0f, offset.z).sqrMagnitude > 1e-6f)
+                transform.rotation = Quaternion.LookRotation(new Vector3(offset.x, 0f, offset.z));
+        }
+    }
+}

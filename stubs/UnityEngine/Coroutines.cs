@@ -1,0 +1,133 @@
+// Stand-in for Unity's coroutine types: Coroutine, the yield instructions and AsyncOperation.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal enum Phase
+        {
+            Update,
+            Fixed,
+            EndOfFrame
+        }
+
+        internal readonly MonoBehaviour owner;
+        internal readonly IEnumerator root;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal bool done;
+        internal Phase phase;
+        private Func<bool> _ready;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            this.owner = owner;
+            root = routine;
+            stack.Push(routine);
+        }
+
+        internal bool Ready() => _ready();
+
+        internal void Wait(object instruction)
+        {
+            phase = Phase.Update;
+            var frame = Time.frameCount;
+            switch (instruction)
+            {
+                case WaitForSeconds w:
+                    var until = Time.time + w.seconds;
+                    _ready = () => Time.time >= until - 1e-5f;
+                    break;
+                case WaitForEndOfFrame _:
+                    phase = Phase.EndOfFrame;
+                    break;
+                case WaitForFixedUpdate _:
+                    phase = Phase.Fixed;
+                    break;
+                case Coroutine other:
+                    _ready = () => other.done;
+                    break;
+                case AsyncOperation operation:
+                    _ready = () => operation.isDone;
+                    break;
+                default:
+                    _ready = () => Time.frameCount > frame;
+                    break;
+            }
+        }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    public sealed class WaitForFixedUpdate : YieldInstruction
+    {
+    }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+
+        public virtual void Reset()
+        {
+        }
+    }
+
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        public float waitTime { get; set; }
+        private readonly float _until;
+
+        public WaitForSecondsRealtime(float time)
+        {
+            waitTime = time;
+            _until = Time.unscaledTime + time;
+        }
+
+        public override bool keepWaiting => Time.unscaledTime < _until - 1e-5f;
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> _predicate;
+        public WaitUntil(Func<bool> predicate) => _predicate = predicate;
+        public override bool keepWaiting => !_predicate();
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        private readonly Func<bool> _predicate;
+        public WaitWhile(Func<bool> predicate) => _predicate = predicate;
+        public override bool keepWaiting => _predicate();
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress => isDone ? 1f : 0f;
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+        public event Action<AsyncOperation> completed;
+
+        internal void Complete()
+        {
+            isDone = true;
+            completed?.Invoke(this);
+        }
+    }
+}

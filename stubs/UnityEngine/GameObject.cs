@@ -1,0 +1,169 @@
+// Stand-in for UnityEngine.GameObject: components, activation, tags and layers, lookup by name and tag, scene membership.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        private static readonly List<GameObject> Live = new List<GameObject>();
+        internal readonly List<Component> components = new List<Component>();
+        private bool _activeSelf = true;
+        internal SceneData sceneData;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            sceneData = SceneManager.CreationTarget;
+            Live.Add(this);
+            transform = new Transform();
+            Attach(transform);
+            foreach (var type in components) AddComponent(type);
+        }
+
+        public Transform transform { get; }
+        public GameObject gameObject => this;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool activeSelf => _activeSelf;
+        public bool activeInHierarchy => _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public Scene scene => new Scene(sceneData);
+        public bool isStatic { get; set; }
+
+        internal static IEnumerable<GameObject> AllLive() => Live.ToArray().Where(g => g && g.sceneData != null && !g.sceneData.isAsset);
+
+        internal static void ResetAll() => Live.Clear();
+
+        public bool CompareTag(string value) => tag == value;
+
+        public void SetActive(bool value)
+        {
+            if (_activeSelf == value) return;
+            var wasActive = activeInHierarchy;
+            _activeSelf = value;
+            if (wasActive != activeInHierarchy) PlayerLoop.ActiveChanged(this, activeInHierarchy);
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
+        {
+            foreach (var required in type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>())
+                foreach (var r in required.Types)
+                    if (r != null && GetComponent(r) == null && !r.IsAbstract)
+                        AddComponent(r);
+            var component = (Component)Activator.CreateInstance(type, true);
+            Attach(component);
+            PlayerLoop.ComponentAdded(component);
+            return component;
+        }
+
+        private void Attach(Component component)
+        {
+            component.Bind(this);
+            components.Add(component);
+        }
+
+        internal void RemoveComponent(Component component)
+        {
+            PlayerLoop.ComponentRemoved(component);
+            components.Remove(component);
+            component.destroyed = true;
+        }
+
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+
+        public Component GetComponent(Type type) => components.FirstOrDefault(c => c && type.IsInstanceOfType(c));
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
+        public T[] GetComponents<T>() => components.Where(c => c && c is T).Cast<T>().ToArray();
+
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+
+        public Component GetComponentInChildren(Type type, bool includeInactive = false) =>
+            Descendants(includeInactive).SelectMany(g => g.components).FirstOrDefault(c => c && type.IsInstanceOfType(c));
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
+            Descendants(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+
+        public T GetComponentInParent<T>(bool includeInactive = false) => GetComponentsInParent<T>(includeInactive).FirstOrDefault();
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var found = new List<T>();
+            for (var t = transform; t != null; t = t.parent)
+                if (includeInactive || t.gameObject.activeInHierarchy)
+                    found.AddRange(t.gameObject.GetComponents<T>());
+            return found.ToArray();
+        }
+
+        internal IEnumerable<GameObject> Descendants(bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) yield break;
+            yield return this;
+            foreach (var child in transform.children.ToArray())
+            foreach (var g in child.gameObject.Descendants(includeInactive))
+                yield return g;
+        }
+
+        public void SendMessage(string methodName, object value = null) => PlayerLoop.Send(this, methodName, value);
+
+        public static GameObject Find(string name) =>
+            AllLive().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || name.Contains('/') && PathOf(g).EndsWith(name)));
+
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+
+        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) => AllLive().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+
+        private static string PathOf(GameObject g) => g.transform.parent == null ? "/" + g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
+
+        internal void MoveToScene(SceneData target)
+        {
+            foreach (var g in Descendants(true)) g.sceneData = target;
+        }
+
+        internal GameObject CloneHierarchy(Dictionary<Object, Object> map, Transform parent = null)
+        {
+            var copy = new GameObject(name) { tag = tag, layer = layer, _activeSelf = _activeSelf, sceneData = SceneData.Building };
+            map[this] = copy;
+            map[transform] = copy.transform;
+            copy.transform.SetParent(parent, false);
+            copy.transform.localPosition = transform.localPosition;
+            copy.transform.localRotation = transform.localRotation;
+            copy.transform.localScale = transform.localScale;
+            foreach (var c in components.Where(c => c && !(c is Transform)))
+            {
+                var clone = (Component)Activator.CreateInstance(c.GetType(), true);
+                copy.Attach(clone);
+                map[c] = clone;
+            }
+
+            foreach (var child in transform.children.ToArray()) child.gameObject.CloneHierarchy(map, copy.transform);
+            return copy;
+        }
+
+        internal void DestroyHierarchy()
+        {
+            if (destroyed) return;
+            foreach (var child in transform.children.ToArray()) child.gameObject.DestroyHierarchy();
+            foreach (var c in components.ToArray()) PlayerLoop.ComponentRemoved(c);
+            transform.SetParent(null, false);
+            foreach (var c in components) c.destroyed = true;
+            destroyed = true;
+            Live.Remove(this);
+        }
+    }
+}

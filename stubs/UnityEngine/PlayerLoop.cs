@@ -1,0 +1,342 @@
+// Stand-in for the Unity player loop: the frame loop the host advances, MonoBehaviour messages in Unity's order,
+// coroutines, Invoke, delayed Destroy, application quit, and a reset for tests that boot the game more than once.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class PlayerLoop
+    {
+        internal const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        public const float FrameTime = 1f / 60f;
+
+        private static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
+        private static readonly List<Coroutine> Coroutines = new List<Coroutine>();
+        private static readonly List<Invocation> Invocations = new List<Invocation>();
+        private static readonly List<(Object target, float due)> Destroys = new List<(Object, float)>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
+
+        /// <summary>Raised by Reset, so other stand-ins drop their static state too.</summary>
+        public static event Action Resetting;
+
+        public static bool IsQuitting { get; private set; }
+
+        /// <summary>Advances the game by the given number of frames.</summary>
+        public static void Step(int frames = 1)
+        {
+            for (var i = 0; i < frames; i++) Frame();
+        }
+
+        private static void Frame()
+        {
+            Time.Advance(FrameTime);
+            SceneManager.ProcessPending();
+            foreach (var b in Behaviours.ToArray())
+            {
+                if (b.started || !b.awakened || !b.isActiveAndEnabled) continue;
+                b.started = true;
+                Call(b, "Start");
+            }
+
+            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
+            {
+                Time.BeginFixed();
+                Broadcast("FixedUpdate");
+                Physics.Simulate();
+                Resume(c => c.phase == Coroutine.Phase.Fixed);
+                Time.EndFixed();
+            }
+
+            Broadcast("Update");
+            Resume(c => c.phase == Coroutine.Phase.Update && c.Ready());
+            RunInvocations();
+            AI.NavMeshAgent.StepAll(Time.deltaTime);
+            Broadcast("LateUpdate");
+            Resume(c => c.phase == Coroutine.Phase.EndOfFrame);
+            RunDestroys(Time.time);
+        }
+
+        /// <summary>Quits the way Unity does: OnApplicationQuit on every behaviour, prefs saved, then everything destroyed.</summary>
+        public static void Quit()
+        {
+            if (IsQuitting) return;
+            IsQuitting = true;
+            foreach (var b in Behaviours.ToArray())
+                if (b && b.gameObject.activeInHierarchy)
+                    Call(b, "OnApplicationQuit");
+            PlayerPrefs.Save();
+            foreach (var go in GameObject.AllLive().Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
+        }
+
+        /// <summary>Sends OnApplicationPause to every active behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var b in Behaviours.ToArray())
+                if (b && b.gameObject.activeInHierarchy)
+                    Call(b, "OnApplicationPause", paused);
+        }
+
+        /// <summary>Drops every object, scene, timer and cache, as a fresh start of the player.</summary>
+        public static void Reset()
+        {
+            Behaviours.Clear();
+            Coroutines.Clear();
+            Invocations.Clear();
+            Destroys.Clear();
+            GameObject.ResetAll();
+            Time.Reset();
+            SceneManager.Reset();
+            Resources.Reset();
+            PlayerPrefs.Reload();
+            IsQuitting = false;
+            Resetting?.Invoke();
+        }
+
+        internal static void Broadcast(string message)
+        {
+            foreach (var b in Behaviours.ToArray())
+                if (b.started && b.isActiveAndEnabled)
+                    Call(b, message);
+        }
+
+        internal static void Send(GameObject go, string message, object value)
+        {
+            foreach (var b in go.GetComponents<MonoBehaviour>())
+                if (b.awakened && b.isActiveAndEnabled)
+                    Call(b, message, value, true);
+        }
+
+        internal static void SendTrigger(GameObject go, string message, Collider other)
+        {
+            foreach (var b in go.GetComponents<MonoBehaviour>())
+                if (b.awakened && b.isActiveAndEnabled)
+                    Call(b, message, other, true);
+        }
+
+        private static MethodInfo Find(Type type, string message, int parameters)
+        {
+            var key = (type, message, parameters);
+            if (Methods.TryGetValue(key, out var found)) return found;
+            for (var t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+                found = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == message && m.GetParameters().Length == parameters && !m.IsGenericMethodDefinition);
+            return Methods[key] = found;
+        }
+
+        internal static void Call(MonoBehaviour b, string message, object value = null, bool hasValue = false)
+        {
+            var method = Find(b.GetType(), message, hasValue ? 1 : 0) ?? (hasValue ? Find(b.GetType(), message, 0) : null);
+            if (method == null) return;
+            try
+            {
+                var result = method.Invoke(b, method.GetParameters().Length == 1 ? new[] { value } : null);
+                if (result is IEnumerator routine && b.gameObject.activeInHierarchy) StartCoroutine(b, routine);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
+        }
+
+        // ---- component lifetime -------------------------------------------------------------------------------------
+
+        internal static void ComponentAdded(Component c)
+        {
+            var go = c.gameObject;
+            if (!(c is MonoBehaviour b) || go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading) return;
+            if (go.activeInHierarchy) Wake(b);
+        }
+
+        /// <summary>Wakes a hierarchy that was built or copied as a whole: Awake and OnEnable once every part exists.</summary>
+        internal static void Activate(GameObject root)
+        {
+            if (root.sceneData == null || root.sceneData.isAsset || root.sceneData.isLoading) return;
+            foreach (var go in root.Descendants(false).ToArray())
+            foreach (var b in go.GetComponents<MonoBehaviour>())
+                if (go.activeInHierarchy)
+                    Wake(b);
+        }
+
+        private static void Wake(MonoBehaviour b)
+        {
+            if (b.awakened || !b) return;
+            b.awakened = true;
+            Behaviours.Add(b);
+            Call(b, "Awake");
+            if (b && b.enabled && b.gameObject.activeInHierarchy) Enable(b);
+        }
+
+        private static void Enable(MonoBehaviour b)
+        {
+            if (b.onEnableCalled) return;
+            b.onEnableCalled = true;
+            Call(b, "OnEnable");
+        }
+
+        private static void Disable(MonoBehaviour b)
+        {
+            if (!b.onEnableCalled) return;
+            b.onEnableCalled = false;
+            Call(b, "OnDisable");
+        }
+
+        internal static void ActiveChanged(GameObject go, bool nowActive)
+        {
+            if (go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading) return;
+            foreach (var g in go.Descendants(true).ToArray())
+            {
+                if (g.activeInHierarchy != nowActive) continue;
+                foreach (var b in g.GetComponents<MonoBehaviour>())
+                {
+                    if (nowActive)
+                    {
+                        if (!b.awakened) Wake(b);
+                        else if (b.enabled) Enable(b);
+                    }
+                    else if (b.awakened)
+                    {
+                        Disable(b);
+                        StopCoroutines(b);
+                    }
+                }
+            }
+        }
+
+        internal static void EnabledChanged(Behaviour behaviour)
+        {
+            if (!(behaviour is MonoBehaviour b) || !b.awakened || !b.gameObject.activeInHierarchy) return;
+            if (b.enabled) Enable(b);
+            else Disable(b);
+        }
+
+        internal static void ComponentRemoved(Component c)
+        {
+            if (!(c is MonoBehaviour b) || !b.awakened) return;
+            Disable(b);
+            Call(b, "OnDestroy");
+            StopCoroutines(b);
+            CancelInvoke(b, null);
+            Behaviours.Remove(b);
+        }
+
+        internal static void ScheduleDestroy(Object target, float delay) => Destroys.Add((target, Time.time + delay));
+
+        private static void RunDestroys(float now)
+        {
+            var due = Destroys.Where(d => d.due <= now).ToArray();
+            Destroys.RemoveAll(d => d.due <= now);
+            foreach (var d in due) Object.DestroyNow(d.target);
+        }
+
+        // ---- coroutines ---------------------------------------------------------------------------------------------
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            var c = new Coroutine(owner, routine);
+            Coroutines.Add(c);
+            Advance(c);
+            return c;
+        }
+
+        internal static void StopCoroutine(MonoBehaviour owner, Coroutine coroutine, IEnumerator routine)
+        {
+            foreach (var c in Coroutines.Where(c => c.owner == owner && (c == coroutine || routine != null && c.root == routine)).ToArray())
+                Finish(c);
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (var c in Coroutines.Where(c => ReferenceEquals(c.owner, owner)).ToArray()) Finish(c);
+        }
+
+        private static void Finish(Coroutine c)
+        {
+            c.done = true;
+            Coroutines.Remove(c);
+        }
+
+        private static void Resume(Func<Coroutine, bool> due)
+        {
+            foreach (var c in Coroutines.Where(c => !c.done && due(c)).ToArray())
+                if (!c.done)
+                    Advance(c);
+        }
+
+        private static void Advance(Coroutine c)
+        {
+            while (c.stack.Count > 0)
+            {
+                var top = c.stack.Peek();
+                bool moved;
+                try
+                {
+                    moved = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    Finish(c);
+                    return;
+                }
+
+                if (c.done) return;
+                if (!moved)
+                {
+                    c.stack.Pop();
+                    continue;
+                }
+
+                var current = top.Current;
+                if (current is IEnumerator nested && !(current is Coroutine))
+                {
+                    c.stack.Push(nested);
+                    continue;
+                }
+
+                c.Wait(current);
+                return;
+            }
+
+            Finish(c);
+        }
+
+        // ---- Invoke -------------------------------------------------------------------------------------------------
+
+        private sealed class Invocation
+        {
+            public MonoBehaviour owner;
+            public string method;
+            public float due;
+            public float repeat;
+        }
+
+        internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat) =>
+            Invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + delay, repeat = repeat });
+
+        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
+            Invocations.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
+
+        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
+            Invocations.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
+
+        private static void RunInvocations()
+        {
+            foreach (var i in Invocations.Where(i => i.due <= Time.time).ToArray())
+            {
+                if (i.repeat > 0f) i.due += i.repeat;
+                else Invocations.Remove(i);
+                if (!i.owner)
+                {
+                    Invocations.Remove(i);
+                    continue;
+                }
+
+                Call(i.owner, i.method);
+            }
+        }
+    }
+}

@@ -1,0 +1,188 @@
+// Stand-in for UnityEngine.Transform: the hierarchy, local and world space.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum Space
+    {
+        World,
+        Self
+    }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        private Transform _parent;
+        private Vector3 _localScale = Vector3.one;
+        private Quaternion _localRotation = Quaternion.identity;
+
+        public Vector3 localPosition { get; set; }
+
+        public Quaternion localRotation
+        {
+            get => _localRotation;
+            set => _localRotation = value;
+        }
+
+        public Vector3 localScale
+        {
+            get => _localScale;
+            set => _localScale = value;
+        }
+
+        public bool hasChanged { get; set; }
+
+        public Transform parent
+        {
+            get => _parent;
+            set => SetParent(value, true);
+        }
+
+        public Transform root => _parent == null ? this : _parent.root;
+        public int childCount => children.Count;
+
+        public Vector3 position
+        {
+            get => _parent == null ? localPosition : _parent.TransformPoint(localPosition);
+            set => localPosition = _parent == null ? value : _parent.InverseTransformPoint(value);
+        }
+
+        public Quaternion rotation
+        {
+            get => _parent == null ? _localRotation : _parent.rotation * _localRotation;
+            set => _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+        }
+
+        public Vector3 eulerAngles
+        {
+            get => rotation.eulerAngles;
+            set => rotation = Quaternion.Euler(value);
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get => _localRotation.eulerAngles;
+            set => _localRotation = Quaternion.Euler(value);
+        }
+
+        public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
+
+        public Vector3 forward
+        {
+            get => rotation * Vector3.forward;
+            set => rotation = Quaternion.LookRotation(value);
+        }
+
+        public Vector3 right => rotation * Vector3.right;
+        public Vector3 up => rotation * Vector3.up;
+
+        public void SetParent(Transform newParent) => SetParent(newParent, true);
+
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            if (newParent == _parent) return;
+            var worldPosition = position;
+            var worldRotation = rotation;
+            var worldScale = lossyScale;
+            var wasActive = gameObject != null && gameObject.activeInHierarchy;
+            _parent?.children.Remove(this);
+            _parent = newParent;
+            if (newParent != null)
+            {
+                newParent.children.Add(this);
+                if (gameObject.sceneData != newParent.gameObject.sceneData) gameObject.MoveToScene(newParent.gameObject.sceneData);
+            }
+
+            if (worldPositionStays)
+            {
+                position = worldPosition;
+                rotation = worldRotation;
+                var parentScale = _parent == null ? Vector3.one : _parent.lossyScale;
+                _localScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
+            }
+
+            if (gameObject != null && wasActive != gameObject.activeInHierarchy)
+                PlayerLoop.ActiveChanged(gameObject, gameObject.activeInHierarchy);
+        }
+
+        private static float Divide(float a, float b) => b == 0f ? a : a / b;
+
+        public void SetPositionAndRotation(Vector3 newPosition, Quaternion newRotation)
+        {
+            position = newPosition;
+            rotation = newRotation;
+        }
+
+        public Transform GetChild(int index) => children[index];
+
+        public Transform Find(string path)
+        {
+            var current = this;
+            foreach (var part in path.Split('/'))
+            {
+                current = current?.children.FirstOrDefault(c => c.name == part);
+                if (current == null) return null;
+            }
+
+            return current;
+        }
+
+        public int GetSiblingIndex() => _parent?.children.IndexOf(this) ?? 0;
+
+        public void SetSiblingIndex(int index)
+        {
+            if (_parent == null) return;
+            _parent.children.Remove(this);
+            _parent.children.Insert(Mathf.Clamp(index, 0, _parent.children.Count), this);
+        }
+
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+
+        public Vector3 TransformPoint(Vector3 point)
+        {
+            var local = localPosition + _localRotation * Vector3.Scale(_localScale, point);
+            return _parent == null ? local : _parent.TransformPoint(local);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 point)
+        {
+            var inParent = _parent == null ? point : _parent.InverseTransformPoint(point);
+            var unrotated = Quaternion.Inverse(_localRotation) * (inParent - localPosition);
+            return new Vector3(Divide(unrotated.x, _localScale.x), Divide(unrotated.y, _localScale.y), Divide(unrotated.z, _localScale.z));
+        }
+
+        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
+        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
+            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+
+        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        {
+            var delta = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) _localRotation *= delta;
+            else rotation = delta * rotation;
+        }
+
+        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
+
+        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
+        {
+            var delta = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis);
+            rotation = delta * rotation;
+        }
+
+        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
+        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
+        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            var direction = worldPosition - position;
+            if (direction.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(direction, worldUp);
+        }
+
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+    }
+}
