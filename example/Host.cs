@@ -20,6 +20,7 @@ namespace Example
         public static void Boot()
         {
             PlayerLoop.Reset();
+            MLServer.Server.Start(5057);
             Scenes.Register();
             RunStartMethods(RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded,
                 RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad);

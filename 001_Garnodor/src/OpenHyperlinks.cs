@@ -9,5 +9,5 @@ using UnityEngine.EventSystems;
 public class OpenHyperlinks: MonoBehaviour, IPointerClickHandler
 {
     public string url;
-    public void OnPointerClick(PointerEventData eventData) { }
+    public void OnPointerClick(PointerEventData eventData) => Application.OpenURL(url);
 }

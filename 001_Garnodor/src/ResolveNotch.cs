@@ -12,6 +12,7 @@ public class ResolveNotch : MonoBehaviour
     
     void Awake()
     {
+        panel = GetComponent<RectTransform>();
         Refresh();
     }
 

@@ -12,6 +12,8 @@ public class ToggleButton : MonoBehaviour
     bool isOn;
     public void ToggleState(bool isButtonOn)
     {
-
+        isOn = isButtonOn;
+        onObject.SetActive(isOn);
+        offObject.SetActive(!isOn);
     }
 }

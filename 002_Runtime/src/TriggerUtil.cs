@@ -1,5 +1,7 @@
+using GarnoDor.Attributes;
 using System;
 using System.Linq;
+using GarnoDor.Attributes;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,4 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): the product types the code names. Billing answers unpaid.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine.Purchasing
 {
     public enum ProductType
@@ -18,5 +21,30 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; set; }
+    }
+
+    /// <summary>
+    /// The store. Billing answers unpaid: a purchase fails and a restore brings nothing, unless a
+    /// test sets PurchasesSucceed; products bought then are what a restore brings back.
+    /// </summary>
+    public static class Store
+    {
+        public static bool PurchasesSucceed;
+        private static readonly List<Product> Owned = new List<Product>();
+
+        static Store() => PlayerLoop.Resetting += () =>
+        {
+            PurchasesSucceed = false;
+            Owned.Clear();
+        };
+
+        public static void Purchase(string productId, Action<bool, Product> onCompleted)
+        {
+            var product = new Product(productId) { hasReceipt = PurchasesSucceed };
+            if (PurchasesSucceed) Owned.Add(product);
+            onCompleted(PurchasesSucceed, product);
+        }
+
+        public static void RestorePurchases(Action<List<Product>> onRestored) => onRestored(new List<Product>(Owned));
     }
 }

@@ -63,6 +63,7 @@ namespace UnityEngine
     {
         public readonly Type[] Types;
         public RequireComponent(params Type[] types) => Types = types;
+        public RequireComponent(Type requiredComponent) => Types = new[] { requiredComponent };
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool _enabled = true;
+        [SerializeField] private bool _enabled = true;
         internal bool awakened;
         internal bool started;
         internal bool onEnableCalled;

@@ -38,7 +38,17 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> AllLive() => Live.ToArray().Where(g => g && g.sceneData != null && !g.sceneData.isAsset);
 
-        internal static void ResetAll() => Live.Clear();
+        /// <summary>Drops the scene objects as a fresh start does: references kept from before read as destroyed.</summary>
+        internal static void ResetAll()
+        {
+            foreach (var g in AllLive())
+            {
+                g.destroyed = true;
+                foreach (var c in g.components) c.destroyed = true;
+            }
+
+            Live.Clear();
+        }
 
         public bool CompareTag(string value) => tag == value;
 

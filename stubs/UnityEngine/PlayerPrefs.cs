@@ -14,7 +14,7 @@ namespace UnityEngine
         private static Dictionary<string, object> Values => _values ??= Read();
 
         private static Dictionary<string, object> Read() =>
-            File.Exists(FilePath) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath)) ?? new Dictionary<string, object>()
+            File.Exists(FilePath) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }) ?? new Dictionary<string, object>()
                 : new Dictionary<string, object>();
 
         internal static void Reload() => _values = null;

@@ -17,8 +17,8 @@ namespace Garnodor
 
         public static event Action OnMaxReady;
 
-        public void SetInterstitialCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) { }
-        public void SetRewardedCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) { }
+        public void SetInterstitialCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) => customInterstitialAdUnitDelegate = adUnitDelegate;
+        public void SetRewardedCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) => customRewardedAdUnitDelegate = adUnitDelegate;
 
         /// <summary>
         /// Wraps the private static event so outside code can only subscribe or unsubscribe, never
@@ -46,12 +46,26 @@ namespace Garnodor
         [field: NonSerialized]
         public bool DoesConsentApply { get; set; }
 
+        /// <summary>
+        /// Seconds an interstitial waits after the last one.
+        /// </summary>
+        public float TimeToNextInterAd = 60;
+
         [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSplashScreen)]
-        private static void InitializeAfterLoad() { }
+        private static void InitializeAfterLoad()
+        {
+            if (!GarnodorSettings.FindSettings().ManualAdManagerInit) CheckAndCreateInstance();
+        }
 
         private GameObject dataPermissionPanel;
 
         private static AdManager _instance;
+        internal static AdManager instance => _instance;
+
+        /// <summary>
+        /// Interstitials and rewarded ads watched on this install.
+        /// </summary>
+        public int adsWatched => PlayerPrefs.GetInt("WatchInterstitial") + PlayerPrefs.GetInt("WatchRewarded");
 
         /// <summary>
         /// Every read goes through CheckAndCreateInstance before returning the static field.
@@ -92,83 +106,221 @@ namespace Garnodor
         private static CustomAdUnitDelegate customInterstitialAdUnitDelegate;
         private static CustomAdUnitDelegate customRewardedAdUnitDelegate;
         
-        private static void CheckAndCreateInstance() { }
-
-        public void InitializeBanner(Color bgColor, MaxSdkBase.BannerPosition bannerPos = MaxSdkBase.BannerPosition.BottomCenter) { }
-
-        private void Init() { }
-
-        public static void SetHasUserConsent(bool isGranted) { }
-
-        private void CheckConsent() { }
-
-        public void DisplayConsentScreen(int pageNumber = 2) { }
-
-        private void Setup() { }
-
-        private void OnRewardedRevenue(string adunit, MaxSdkBase.AdInfo adinfo) { }
-
-        private void OnBannerRevenue(string adunit, MaxSdkBase.AdInfo adinfo) { }
-
-        private void OnInterstitialRevenue(string adunit, MaxSdkBase.AdInfo adinfo) { }
-
-        private void OnInterstitialDisplayedEvent(string obj, MaxSdkBase.AdInfo info) { }
-
-        private void CheckCurrentRewardedLoadStatus() { }
-
-        private void OnInterstitialClickedEvent(string obj, MaxSdkBase.AdInfo adInfo) { }
-        private void IncrementAutomaticEvent(string playerPrefsName, List<EventTokenInfo> list) { }
-
-        private void OnRewardedAdLoadedEvent(string obj, MaxSdkBase.AdInfo adInfo) { }
-
-        private void OnInterstitialLoadedEvent(string obj, MaxSdkBase.AdInfo adInfo) { }
-
-        private void OnRewardedAdLoadFailedEvent(string arg1, MaxSdkBase.ErrorInfo errorInfo) { }
-
-        private void OnRewardedAdDisplayedEvent(string obj, MaxSdkBase.AdInfo info) { }
-
-        private void OnRewardedAdClickedEvent(string obj, MaxSdkBase.AdInfo adInfo) { }
-
-        private void OnRewardedAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo arg3) { }
-
-        private void OnRewardedAdReceivedRewardEvent(string adUnitId, MaxSdkBase.Reward reward, MaxSdkBase.AdInfo arg3) { }
-
-        private void OnRewardedAdHiddenEvent(string adUnitId, MaxSdkBase.AdInfo adInfo) { }
-
-        private void OnInterstitialLoadFailedEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo) { }
-
-        private void OnInterstitialAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo arg3) { }
-
-        private void OnInterstitialHiddenEvent(string adUnitId, MaxSdkBase.AdInfo adInfo) { }
-
-        private void LoadInterstitial() { }
-
-        private void LoadRewardedAd() { }
-
-        public void ShowMediationDebugger() { }
-
-        public void ShowRewardedAd(string source, Action<bool> rewardedCallback, Action closedCallback = null) { }
-
-        public void ShowBanner(string levelId) { }
-
-        public void HideBanner() { }
-
-        public void ShowInterstitialAd(string source, Action closedCallback = null) { }
-
-        /// <summary>
-        /// Reports true whatever the load state.
-        /// </summary>
-        public bool IsRewardedAdAvailable()
+        private static void CheckAndCreateInstance()
         {
-            return true;
+            if (_instance != null) return;
+            _instance = new GameObject("AdManager").AddComponent<AdManager>();
+            DontDestroyOnLoad(_instance.gameObject);
+            // A new instance hooks its own handlers up in Setup.
+            isEventSetupComplete = false;
+            _instance.Init();
         }
 
+        public void InitializeBanner(Color bgColor, MaxSdkBase.BannerPosition bannerPos = MaxSdkBase.BannerPosition.BottomCenter)
+        {
+            MaxSdk.CreateBanner(GetBannerAdUnitId(), bannerPos);
+            MaxSdk.SetBannerBackgroundColor(GetBannerAdUnitId(), bgColor);
+        }
+
+        private void Init()
+        {
+            OnConsentScreenVisibilityChanged += HideCrossPromoOnConsentScreen;
+            MaxSdkCallbacks.OnSdkInitializedEvent += () =>
+            {
+                CheckConsent();
+                Setup();
+                OnMaxReady?.Invoke();
+            };
+            MaxSdk.SetSdkKey(GarnodorSettings.FindSettings().ApplovinSDKKey);
+            MaxSdk.InitializeSdk();
+        }
+
+        public static void SetHasUserConsent(bool isGranted) => MaxSdk.SetHasUserConsent(isGranted);
+
+        private void CheckConsent()
+        {
+            if (DoesConsentApply && !PlayerPrefs.HasKey(Constants.Keys.advertisingConsent)) DisplayConsentScreen(1);
+        }
+
+        public void DisplayConsentScreen(int pageNumber = 2)
+        {
+            if (dataPermissionPanel == null) dataPermissionPanel = Instantiate(Resources.Load<GameObject>("Garnodor/DataPermissionPanel"));
+            dataPermissionPanel.SetActive(true);
+            dataPermissionPanel.GetComponent<DataPermissionPanel>().SetPage(pageNumber);
+        }
+
+        private void Setup()
+        {
+            if (!isEventSetupComplete)
+            {
+                isEventSetupComplete = true;
+                MaxSdkCallbacks.Interstitial.OnAdLoadedEvent += OnInterstitialLoadedEvent;
+                MaxSdkCallbacks.Interstitial.OnAdLoadFailedEvent += OnInterstitialLoadFailedEvent;
+                MaxSdkCallbacks.Interstitial.OnAdDisplayedEvent += OnInterstitialDisplayedEvent;
+                MaxSdkCallbacks.Interstitial.OnAdDisplayFailedEvent += OnInterstitialAdFailedToDisplayEvent;
+                MaxSdkCallbacks.Interstitial.OnAdClickedEvent += OnInterstitialClickedEvent;
+                MaxSdkCallbacks.Interstitial.OnAdHiddenEvent += OnInterstitialHiddenEvent;
+                MaxSdkCallbacks.Interstitial.OnAdRevenuePaidEvent += OnInterstitialRevenue;
+                MaxSdkCallbacks.Rewarded.OnAdLoadedEvent += OnRewardedAdLoadedEvent;
+                MaxSdkCallbacks.Rewarded.OnAdLoadFailedEvent += OnRewardedAdLoadFailedEvent;
+                MaxSdkCallbacks.Rewarded.OnAdDisplayedEvent += OnRewardedAdDisplayedEvent;
+                MaxSdkCallbacks.Rewarded.OnAdDisplayFailedEvent += OnRewardedAdFailedToDisplayEvent;
+                MaxSdkCallbacks.Rewarded.OnAdClickedEvent += OnRewardedAdClickedEvent;
+                MaxSdkCallbacks.Rewarded.OnAdReceivedRewardEvent += OnRewardedAdReceivedRewardEvent;
+                MaxSdkCallbacks.Rewarded.OnAdHiddenEvent += OnRewardedAdHiddenEvent;
+                MaxSdkCallbacks.Rewarded.OnAdRevenuePaidEvent += OnRewardedRevenue;
+                MaxSdkCallbacks.Banner.OnAdRevenuePaidEvent += OnBannerRevenue;
+            }
+
+            LoadInterstitial();
+            LoadRewardedAd();
+        }
+
+        private void OnRewardedRevenue(string adunit, MaxSdkBase.AdInfo adinfo) => Analytics.LogAdRevenue(AdType.REWARDED, adunit, adinfo.NetworkName, adinfo.Revenue);
+
+        private void OnBannerRevenue(string adunit, MaxSdkBase.AdInfo adinfo) => Analytics.LogAdRevenue(AdType.BANNER, adunit, adinfo.NetworkName, adinfo.Revenue);
+
+        private void OnInterstitialRevenue(string adunit, MaxSdkBase.AdInfo adinfo) => Analytics.LogAdRevenue(AdType.INTERSTITIAL, adunit, adinfo.NetworkName, adinfo.Revenue);
+
+        private void OnInterstitialDisplayedEvent(string obj, MaxSdkBase.AdInfo info)
+        {
+            Analytics.LogAdDisplayed(AdType.INTERSTITIAL, interstitialSource);
+            Analytics.LogAdStarted(AdType.INTERSTITIAL, interstitialSource, info.NetworkName, info.Revenue);
+            IncrementAutomaticEvent("WatchInterstitial", IOS ? Settings.WatchInterstitialEventsiOS : Settings.WatchInterstitialEventsAndroid);
+        }
+
+        private void CheckCurrentRewardedLoadStatus() => OnRewardedVideoAvailableEvent?.Invoke(isRewardedReady);
+
+        private void OnInterstitialClickedEvent(string obj, MaxSdkBase.AdInfo adInfo) =>
+            IncrementAutomaticEvent("ClickInterstitial", IOS ? Settings.ClickInterstitialEventsiOS : Settings.ClickInterstitialEventsAndroid);
+
         /// <summary>
-        /// Reports true whatever the load state.
+        /// Counts the event in PlayerPrefs; an entry whose count is reached sends its Adjust and Firebase tokens.
         /// </summary>
+        private void IncrementAutomaticEvent(string playerPrefsName, List<EventTokenInfo> list)
+        {
+            var count = PlayerPrefs.GetInt(playerPrefsName) + 1;
+            PlayerPrefs.SetInt(playerPrefsName, count);
+            foreach (var info in list)
+            {
+                if (info.count != count) continue;
+                Analytics.LogAdjustEvent(info.adjustToken);
+                Analytics.LogFirebaseEvent(info.firebaseToken);
+            }
+        }
+
+        private void OnRewardedAdLoadedEvent(string obj, MaxSdkBase.AdInfo adInfo)
+        {
+            loadedRewardedNetwork = adInfo.NetworkName;
+            isRewardedReady = true;
+            CheckCurrentRewardedLoadStatus();
+        }
+
+        private void OnInterstitialLoadedEvent(string obj, MaxSdkBase.AdInfo adInfo) => loadedInterstitialNetwork = adInfo.NetworkName;
+
+        private void OnRewardedAdLoadFailedEvent(string arg1, MaxSdkBase.ErrorInfo errorInfo)
+        {
+            isRewardedReady = false;
+            CheckCurrentRewardedLoadStatus();
+            Invoke(nameof(LoadRewardedAd), Settings.InterstitialReloadAttemptInterval);
+        }
+
+        private void OnRewardedAdDisplayedEvent(string obj, MaxSdkBase.AdInfo info)
+        {
+            Analytics.LogAdDisplayed(AdType.REWARDED, rewardedSource);
+            Analytics.LogAdStarted(AdType.REWARDED, rewardedSource, info.NetworkName, info.Revenue);
+            IncrementAutomaticEvent("WatchRewarded", IOS ? Settings.WatchRewardedEventsiOS : Settings.WatchRewardedEventsAndroid);
+        }
+
+        private void OnRewardedAdClickedEvent(string obj, MaxSdkBase.AdInfo adInfo) =>
+            IncrementAutomaticEvent("ClickRewarded", IOS ? Settings.ClickRewardedEventsiOS : Settings.ClickRewardedEventsAndroid);
+
+        private void OnRewardedAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo arg3)
+        {
+            curRewardedAdRewardedCallback?.Invoke(false);
+            RewardedClosed();
+            LoadRewardedAd();
+        }
+
+        private void OnRewardedAdReceivedRewardEvent(string adUnitId, MaxSdkBase.Reward reward, MaxSdkBase.AdInfo arg3) => curRewardedAdRewardedCallback?.Invoke(true);
+
+        private void OnRewardedAdHiddenEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
+        {
+            StartCoroutine(OnRewardedVideoAdClosedDelayedRoutine());
+            LoadRewardedAd();
+        }
+
+        private void OnInterstitialLoadFailedEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo) => Invoke(nameof(LoadInterstitial), Settings.InterstitialReloadAttemptInterval);
+
+        private void OnInterstitialAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo arg3)
+        {
+            OnInterstitialHiddenEvent(adUnitId, arg3);
+        }
+
+        private void OnInterstitialHiddenEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
+        {
+            Time.timeScale = oldTimeScale;
+            AudioListener.volume = oldVolume;
+            var closedCallback = curInterstitialAdClosedCallback;
+            curInterstitialAdClosedCallback = null;
+            closedCallback?.Invoke();
+            LoadInterstitial();
+        }
+
+        private void LoadInterstitial() => MaxSdk.LoadInterstitial(GetInterstitialAdUnitId());
+
+        private void LoadRewardedAd()
+        {
+            isRewardedReady = false;
+            MaxSdk.LoadRewardedAd(GetRewardedAdUnitId());
+        }
+
+        public void ShowMediationDebugger() => MaxSdk.ShowMediationDebugger();
+
+        public void ShowRewardedAd(string source, Action<bool> rewardedCallback, Action closedCallback = null)
+        {
+            if (!IsRewardedAdAvailable())
+            {
+                rewardedCallback?.Invoke(false);
+                closedCallback?.Invoke();
+                return;
+            }
+
+            rewardedSource = source;
+            curRewardedAdRewardedCallback = rewardedCallback;
+            curRewardedAdClosedCallback = closedCallback;
+            PauseForAd();
+            Analytics.LogAdWillDisplay(AdType.REWARDED, source, loadedRewardedNetwork);
+            MaxSdk.ShowRewardedAd(GetRewardedAdUnitId());
+        }
+
+        public void ShowBanner(string levelId) => MaxSdk.ShowBanner(GetBannerAdUnitId());
+
+        public void HideBanner() => MaxSdk.HideBanner(GetBannerAdUnitId());
+
+        public void ShowInterstitialAd(string source, Action closedCallback = null)
+        {
+            if (!IsInterstitialAvailable())
+            {
+                closedCallback?.Invoke();
+                return;
+            }
+
+            interstitialSource = source;
+            curInterstitialAdClosedCallback = closedCallback;
+            PauseForAd();
+            Analytics.LogAdWillDisplay(AdType.INTERSTITIAL, source, loadedInterstitialNetwork);
+            MaxSdk.ShowInterstitial(GetInterstitialAdUnitId());
+        }
+
+        public bool IsRewardedAdAvailable()
+        {
+            return MaxSdk.IsRewardedAdReady(GetRewardedAdUnitId());
+        }
+
         public bool IsInterstitialAvailable()
         {
-            return true;
+            return MaxSdk.IsInterstitialReady(GetInterstitialAdUnitId());
         }
 
         /// <summary>
@@ -177,9 +329,32 @@ namespace Garnodor
         private IEnumerator OnRewardedVideoAdClosedDelayedRoutine()
         {
             yield return null;
+            RewardedClosed();
         }
 
-        private void RewardedClosed() { }
+        private void RewardedClosed()
+        {
+            Time.timeScale = oldTimeScale;
+            AudioListener.volume = oldVolume;
+            var closedCallback = curRewardedAdClosedCallback;
+            curRewardedAdRewardedCallback = null;
+            curRewardedAdClosedCallback = null;
+            closedCallback?.Invoke();
+        }
+
+        /// <summary>
+        /// Keeps the time scale and volume from before the ad and stops both while it shows.
+        /// </summary>
+        private void PauseForAd()
+        {
+            oldTimeScale = Time.timeScale;
+            oldVolume = AudioListener.volume;
+            Time.timeScale = 0f;
+            AudioListener.volume = 0f;
+        }
+
+        private static GarnodorSettings Settings => GarnodorSettings.FindSettings();
+        private static bool IOS => Application.platform == RuntimePlatform.IPhonePlayer;
 
         private string GetRewardedAdUnitId()
         {
@@ -226,21 +401,24 @@ namespace Garnodor
             return Singleton.Instance.ApplicationData.InterstitialAdUnitId + "219f@" + levelId;
         }
 
-        public static void ConsentScreenVisibilityChanged(bool visible) { }
+        public static void ConsentScreenVisibilityChanged(bool visible) => OnConsentScreenVisibilityChangedEvent?.Invoke(visible);
 
         #region CrossPromo
 
-        public void ShowCrossPromo(RectTransform crossPromoImage) { }
+        public void ShowCrossPromo(RectTransform crossPromoImage) => isCrossPromoVisible = true;
 
         public void ShowCrossPromo(float xPercentage,
                                    float yPercentage,
                                    float widthPercentage,
                                    float heightPercentage,
-                                   float rotation) { }
+                                   float rotation) => isCrossPromoVisible = true;
         
-        private void HideCrossPromoOnConsentScreen(bool visible) { }
+        private void HideCrossPromoOnConsentScreen(bool visible)
+        {
+            if (visible) HideCrossPromo();
+        }
 
-        public void HideCrossPromo() { }
+        public void HideCrossPromo() => isCrossPromoVisible = false;
 
         private bool isCrossPromoVisible;
 

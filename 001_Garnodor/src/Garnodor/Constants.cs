@@ -21,6 +21,8 @@ namespace Garnodor{
             /// it under exactly this name.
             /// </summary>
             static public string installDate = "install_date";
+            static public string analyticsConsent = "GarnoDor_AnalyticsConsent";
+            static public string advertisingConsent = "GarnoDor_AdvertisingConsent";
         }
         static internal class Paths{
             /// <summary>

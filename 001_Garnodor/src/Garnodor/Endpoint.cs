@@ -23,5 +23,21 @@ namespace Garnodor
         /// deltaTime is passed in, so implementations keep their own timers from it.
         /// </summary>
         void Update(float deltaTime);
+
+        void LogEvent(string eventName, Dictionary<string, object> parameters);
+
+        void LogEvent(object analyticsEvent);
+
+        void LogInterstitialShow();
+
+        void LogRewardVideoStart();
+
+        void Tick();
+
+        void Pause();
+
+        void Resume();
+
+        void Quit();
     }
 }

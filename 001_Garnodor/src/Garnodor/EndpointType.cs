@@ -8,6 +8,7 @@ namespace Garnodor
         /// Tells Endpoint implementations apart through GetLoggerType.
         /// </summary>
         Bigquery,
+        All,
         DeltaDNA
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace Garnodor
 {
     public enum LevelEventType { STARTED, FAILED, SUCCEEDED, RESUMED }
-    public enum AdType { INTERSTITIAL, REWARDED, BANNER }
+    public enum AdType { INTERSTITIAL, REWARDED, BANNER, AppOpen }
     /// <summary>
     /// Listed from lowest to highest severity.
     /// </summary>

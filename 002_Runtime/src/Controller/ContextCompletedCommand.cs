@@ -1,20 +1,14 @@
-using Base.Scripts.Runtime.Manager.Analytics.AppsFlyer;
 using DG.Tweening;
-using GoogleMobileAds.Api;
 using JetBrains.Annotations;
-using Lean.Pool;
-using ModestTree;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Abstract.Model;
 using MVC.Base.Runtime.Abstract.View;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Common;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Model.SceneContextModel;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller
 {
@@ -27,10 +21,11 @@ namespace Runtime.Controller
         private GameSignals gameSignals { get; set; }
 
         /// <summary>
-        /// Execute does nothing, so finishing a context sends no signal through gameSignals.
+        /// Reports through gameSignals that the context has finished.
         /// </summary>
         public override void Execute()
         {
+            gameSignals.OnContextDone.Dispatch();
         }
     }
 }

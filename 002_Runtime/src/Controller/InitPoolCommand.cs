@@ -2,14 +2,9 @@ using System;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Abstract.Model;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Config;
-using Runtime.Manager.ObjectPool;
-using Runtime.ObjectGeneralBehaviour;
 using UnityEngine;
-using Zenject;
 using Object = UnityEngine.Object;
 using Runtime.Model;
-using Runtime.Soldier;
 
 namespace Runtime.Controller
 {

@@ -5,7 +5,6 @@ using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Model.SceneContextModel;
 using Runtime.Signals;
-using Zenject;
 
 namespace Runtime.Controller
 {

@@ -1,6 +1,4 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using DebugSROptionsHelper;
-using Zenject;
 
 namespace Runtime.Controller
 {

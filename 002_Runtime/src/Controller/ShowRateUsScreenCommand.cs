@@ -4,7 +4,6 @@ using MVC.Base.Runtime.Signals;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller
 {

@@ -1,17 +1,10 @@
 using DG.Tweening;
-using Runtime.Controller.UI;
 using Runtime.Data.ValueObject;
-using Runtime.Data.ValueObject.TransformTargetVo;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Interaction;
-using Runtime.Entity.Weapon.Projectile;
 using Runtime.Extensions;
-using Runtime.GameIntents;
 using Runtime.Model;
-using Runtime.SceneView;
-using Runtime.Services;
 using Runtime.Signals;
-using Runtime.Utilities;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.Events;
@@ -58,26 +51,30 @@ namespace Runtime.Entity
         }
 
         /// <summary>
-        /// Both transform-cache methods currently have no effect.
+        /// Both transform-cache methods go through the value object, in local space.
         /// </summary>
         public void CacheTransformToVo()
         {
+            baseGameEntityVo.CacheLocalTransformToVo();
         }
 
         public void ApplyCachedTransformFromVo()
         {
+            baseGameEntityVo.ApplyCachedTransformFromVo();
         }
 
         /// <summary>
-        /// The trigger hooks do nothing here; a subclass must override them to raise the
-        /// interactable events.
+        /// The trigger hooks raise the interactable events for colliders that carry an
+        /// IInteractable; a subclass may override them.
         /// </summary>
         protected virtual void OnTriggerEnter(Collider other)
         {
+            if (other.TryGetComponent(out IInteractable interactable)) OnInteractableEnter?.Invoke(interactable);
         }
 
         protected virtual void OnTriggerExit(Collider other)
         {
+            if (other.TryGetComponent(out IInteractable interactable)) OnInteractableExit?.Invoke(interactable);
         }
     }
 }

@@ -9,5 +9,10 @@ namespace Runtime.Enums
         PAN_CAMERA,
         CUT_CAMERA,
         PLANE_CAMERA,
+        IntroCamera,
+        IntroCameraStart,
+        VictoryCamera,
+        LevelComplete,
+        LevelFail,
     }
 }

@@ -7,6 +7,7 @@ namespace Runtime.Enums
     {
         NONE,
         UNIT,
-        BUILDING
+        BUILDING,
+        StackableCurrency
     }
 }

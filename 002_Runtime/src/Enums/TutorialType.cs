@@ -11,5 +11,6 @@ namespace Runtime.Enums
   USE_NUKE,
   USE_AIRPORT,
   AMMO_UPGRADE,
+  Collect,
  } 
 }

@@ -13,5 +13,6 @@ namespace Runtime.Enums
   LIFE_SAVER,
   MOUNT,
   HELICOPTER,
+  Field,
  } 
 }

@@ -46,10 +46,10 @@ namespace Runtime.Extensions
 
         public static void ApplyPlacementData(this HqBuildingVo hqBuildingVo, BuildingPlacement buildingPlacement)
         {
-            hqBuildingVo.BuildingType = buildingPlacement.BuildingType;
-            hqBuildingVo.Level = buildingPlacement.Level;
-            hqBuildingVo.CenterPosition = buildingPlacement.Position;
-            hqBuildingVo.InitialAngleEuler = buildingPlacement.AngleEuler;
+            hqBuildingVo.poolKey = buildingPlacement.buildingPoolKey;
+            hqBuildingVo.buildingStatsVo.buildingLevel = buildingPlacement.buildingStatsVo.buildingLevel;
+            hqBuildingVo.cachedPosition = buildingPlacement.localPosition;
+            hqBuildingVo.cachedRotation = buildingPlacement.localRotation;
         }
 
         public static bool HasValidData(this HqBuildingVo buildingVo, bool logError = true)
@@ -74,9 +74,16 @@ namespace Runtime.Extensions
                 , out result, logError);
         }
 
+        /// <summary>
+        /// Per currency of the next level's price, the amount the building still lacks.
+        /// </summary>
         public static List<CurrencyItemVo> NextLevelRemainingCurrency(this HqBuildingVo hqBuildingVo)
         {
-            return new List<CurrencyItemVo>();
+            return hqBuildingVo.buildingStatsVo.GetNextLevelPrices().Select(price => new CurrencyItemVo
+            {
+                currencyType = price.currencyType,
+                amount = Mathf.Max(price.amount - hqBuildingVo.currencyVo.GetCurrency(price.currencyType), 0)
+            }).ToList();
         }
 
         public static float NextLevelProgressRatio(this HqBuildingVo hqBuildingVo)
@@ -183,6 +190,32 @@ namespace Runtime.Extensions
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Valid when the vo has an id; WithMonoBaseClass also needs its scene object to carry T.
+        /// </summary>
+        private static bool Valid<T>(HqBuildingVo buildingVo, HqBuildingValidityCheckType checkType, out string error,
+            out T result, bool logError) where T : BaseHqBuildingMono
+        {
+            result = null;
+            error = buildingVo == null || string.IsNullOrEmpty(buildingVo.id) ? "Hq building vo has no id" : null;
+            if (error == null && checkType == HqBuildingValidityCheckType.WithMonoBaseClass &&
+                (!buildingVo.gameObjectRef || !buildingVo.gameObjectRef.TryGetComponent(out result)))
+                error = "Hq building vo has no " + typeof(T).Name;
+            if (error != null && logError) Debug.LogError(error);
+            return error == null;
+        }
+
+        private static bool Valid(HqBuildingVo buildingVo, HqBuildingValidityCheckType checkType, out string error,
+            out BaseHqBuildingMono result, bool logError)
+        {
+            return Valid<BaseHqBuildingMono>(buildingVo, checkType, out error, out result, logError);
+        }
+
+        public static bool ShouldBeBuild(this HqBuildingVo buildingVo, CD_HqUnlockConfig.UnlockConfig unlockConfig)
+        {
+            return buildingVo.buildingStatsVo.shouldBeUnlocked;
         }
     }
 }

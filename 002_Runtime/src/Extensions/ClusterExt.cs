@@ -29,6 +29,14 @@ namespace Runtime.Extensions
         {
             private readonly Point _point;
             public int index;
+
+            public VectorPointData(Point point, int index)
+            {
+                _point = point;
+                this.index = index;
+            }
+
+            public Point Point => _point;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Runtime.Extensions
         [Obsolete]
         public static int GetMaxUnitCount(this UnitStackingHqBuildingMono unitStackingHqBuildingMono)
         {
-            return 0;
+            return unitStackingHqBuildingMono.unitStackBuildingVo.GetUnitCountLevelClamped();
         }
     }
 }

@@ -10,10 +10,10 @@ namespace Runtime.Extensions
         /// </summary>
         public static void ApplyPlacementData(this UnitVo unitVo, EnemyPlacement enemyPlacement)
         {
-            unitVo.UnitType = enemyPlacement.UnitType;
-            unitVo.Level = enemyPlacement.Level;
-            unitVo.CenterPosition = enemyPlacement.Position;
-            unitVo.InitialAngleEuler = enemyPlacement.AngleEuler;
+            unitVo.poolKey = enemyPlacement.enemyPoolKey;
+            unitVo.unitStatsVo.unitLevel = enemyPlacement.overrideUnitLevel;
+            unitVo.cachedPosition = enemyPlacement.localPosition;
+            unitVo.cachedRotation = enemyPlacement.localRotation;
         }
     }
 }

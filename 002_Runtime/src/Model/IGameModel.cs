@@ -10,5 +10,12 @@ namespace Runtime.Model
   RD_GameStatus Status { get; }
   RD_PoolHelper PoolHelper { get; }
   void Clear();
+  /// <summary>
+  /// Whether the save of that name holds the key.
+  /// </summary>
+  bool HasSaveData(string saveName, string key);
+  int MechanicalGoldAmount { get; }
+  int MechanicalGemAmount { get; }
+  int MechanicalElBisAmount { get; }
  }
 }

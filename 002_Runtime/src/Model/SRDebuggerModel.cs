@@ -3,7 +3,7 @@ namespace Runtime.Model
     using Cinemachine;
     using System;
     using Runtime.Controller;
-    using Runtime.Data.ScriptableObjectEditor;
+    using Runtime.Data.ValueObject;
     using Runtime.Model.Headquarters;
     using Runtime.Model.Level;
     using Runtime.Model.Player;
@@ -97,18 +97,18 @@ namespace Runtime.Model
         public void Add10Grey()
         {
             // Only collects level 1 enemy units; nothing is added or changed.
-            var greyBalloons = runtimeUnitModel.UnitSummary.FindAll(vo =>
+            var greyBalloons = runtimeUnitModel.AllUnits.FindAll(vo =>
             {
-                return vo.UnitLevel == 1 && vo.UnitType == RuntimeUnitType.Enemy;
+                return vo.unitStatsVo.unitLevel == 1 && IsEnemy(vo);
             });
         }
 
         [Category("BattleSimulator")]
         public void Add10Yellow()
         {
-            var greyBalloons = runtimeUnitModel.UnitSummary.FindAll(vo =>
+            var greyBalloons = runtimeUnitModel.AllUnits.FindAll(vo =>
             {
-                return vo.UnitLevel == 2 && vo.UnitType == RuntimeUnitType.Enemy;
+                return vo.unitStatsVo.unitLevel == 2 && IsEnemy(vo);
             });
         }
 
@@ -124,12 +124,12 @@ namespace Runtime.Model
         {
             // Only the first match is taken: an enabled enemy with UnitLevel above 0. When there
             // is none, nothing happens and nothing is saved.
-            var unit = runtimeUnitModel.UnitSummary.Find(x =>
-                x.UnitType == RuntimeUnitType.Enemy && x.IsEnabled && x.UnitLevel > 0);
+            var unit = runtimeUnitModel.AllUnits.Find(x =>
+                IsEnemy(x) && x.gameObjectRef && x.gameObjectRef.activeSelf && x.unitStatsVo.unitLevel > 0);
             if (unit != null)
             {
                 // Saved straight after, so the kill is still in place on the next load.
-                unit.UnitState = RuntimeUnitState.Dead;
+                unit.unitStatsVo.ApplyDamage(unit.unitStatsVo.currentHealth);
                 runtimeUnitModel.Save();
             }
         }
@@ -138,7 +138,7 @@ namespace Runtime.Model
         {
             // Upper bound is exclusive, so rand is 0 to 3.
             int rand = Random.Range(0, 4);
-            modelSignals.onRequestAirSupport.Dispatch(rand);
+            debuggerSignals.OnSpawnAirSupportClick.Dispatch();
         }
 
         [Category("Game Setting")]
@@ -147,11 +147,16 @@ namespace Runtime.Model
             // Only overwrites the stored version string and saves nothing itself.
             Settings.appCurrentVersion = "11.1";
         }
+        /// <summary>
+        /// An enemy is a unit of another team than the player's.
+        /// </summary>
+        private bool IsEnemy(UnitVo unitVo) => unitVo.team != runtimeUnitModel.GetPlayer().team;
+
         public void ClearAllPlayerSave()
         {
             // Quits right after so no live model can write its old state back into the cleared
             // prefs.
-            PlayerPrefsExtended.DeleteAll();
+            PlayerPrefs.DeleteAll();
             Application.Quit();
         }
 

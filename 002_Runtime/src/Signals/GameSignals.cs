@@ -27,5 +27,11 @@ namespace Runtime.Signals
   /// true when the application pauses, false when it resumes.
   /// </summary>
   public readonly Signal<bool> OnApplicationPause = new Signal<bool>();
+
+  public readonly Signal OnCloseLoadingCanvas = new Signal();
+  /// <summary>
+  /// Payload is the FMOD event path of the sound to play.
+  /// </summary>
+  public readonly Signal<string> onSoundPlay = new Signal<string>();
  }
 }

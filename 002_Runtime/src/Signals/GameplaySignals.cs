@@ -92,7 +92,10 @@ namespace Runtime.Signals
         /// Takes a string and a bool; the bool decides the state the interaction is set to.
         /// </summary>
         public readonly Signal<string, bool> DisableBuildingInteraction = new();
+        public readonly Signal<EnemyRole> OnPlayerRoleChanged = new();
+        public readonly Signal<CameraActionStatus> OnCameraActionStatusChange = new();
         public readonly Signal<LocationIndicatorScreensView.IndicateLocationArgs> IndicateLocation = new();
+        public readonly Signal<bool> CompleteSectionSignal = new();
         
         
         
@@ -106,6 +109,7 @@ namespace Runtime.Signals
             public Quaternion spawnRotation;
             public PoolKey poolKey;
             public CurrencyType currencyType;
+            public int Amount;
         }
         
         public struct UnitCurrencySpawnArgs
@@ -114,6 +118,7 @@ namespace Runtime.Signals
             public Quaternion spawnRotation;
             public PoolKey poolKey;
             public CurrencyType currencyType;
+            public int Amount;
         }
 
         /// <summary>
@@ -125,6 +130,8 @@ namespace Runtime.Signals
             public TransformVo finish;
             public float duration;
             public CurrencyType currencyType;
+            public float Scale;
+            public int Loop;
         }
 
         /// <summary>

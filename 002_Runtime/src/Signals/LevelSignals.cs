@@ -21,9 +21,14 @@ namespace Runtime.Signals
         /// Raised after a level ends, to say the switch to the next level can go ahead.
         /// </summary>
         public readonly Signal ReadyToSwitchNextLevel = new Signal();
+        /// <summary>
+        /// Debug: the level index to switch to.
+        /// </summary>
+        public readonly Signal<int> SetTempLevel = new Signal<int>();
 
         public readonly Signal OnSectionComplete = new Signal();
         public readonly Signal OnNewSectionLoaded = new Signal();
+        public readonly Signal<LevelFinishedEventProperties> LevelFinishedEvent = new Signal<LevelFinishedEventProperties>();
         
     }
 }

@@ -34,6 +34,7 @@ namespace Runtime.Signals
 		public readonly Signal<GameStatus> OnGameStatusChanged = new Signal<GameStatus>();
 		public readonly Signal<PlayerCurrencyChangeArgs> OnPlayerCurrencyChanged = new Signal<PlayerCurrencyChangeArgs>();
 		public readonly Signal OnPlayerCurrencyMaxCapacity = new Signal();
+		public readonly Signal<StepVo> onMoneyBuildingStepCount = new Signal<StepVo>();
 		
 		/// <summary>
 		/// newAmount is the amount after the change, not the difference; isSpend marks whether the

@@ -13,5 +13,9 @@ namespace Runtime.Signals
         public readonly Signal ShowCaptureFlagTutorial = new Signal();
         public readonly Signal UseNukeTutorial = new Signal();
         public readonly Signal UseAirportTutorial = new Signal();
+        /// <summary>
+        /// True raises the tutorial blockers over the game, false takes them down.
+        /// </summary>
+        public readonly Signal<bool> Blockers = new Signal<bool>();
     }
 }

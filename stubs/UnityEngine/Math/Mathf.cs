@@ -14,6 +14,16 @@ namespace UnityEngine
             return Math.Abs(f);
         }
 
+        public static float Sin(float f)
+        {
+            return (float)Math.Sin(f);
+        }
+
+        public static float Cos(float f)
+        {
+            return (float)Math.Cos(f);
+        }
+
         public static float Sign(float f)
         {
             return f >= 0f ? 1f : -1f;

@@ -16,6 +16,7 @@ namespace UnityEngine
             this.y = y;
         }
 
+        public static Vector2 zero => new Vector2(0f, 0f);
         public static Vector2 up => new Vector2(0f, 1f);
 
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t)

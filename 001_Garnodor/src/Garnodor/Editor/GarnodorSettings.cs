@@ -117,6 +117,29 @@ namespace Garnodor.Editor
         [SerializeField] public List<EventTokenInfo> LevelAchievedEventsAndroid;
         [SerializeField] public List<EventTokenInfo> RetentionEventsAndroid;
 
+        [SerializeField] public string ADJUST_SESSION;
+        [SerializeField] public string ADJUST_INTERSTITIAL;
+        [SerializeField] public string ADJUST_REWARDED;
+
+        [SerializeField] public string PackageName;
+        [SerializeField] public bool NeedTranslate;
+
+        [SerializeField] public string MachineLearningFeatureEndpoint;
+        [SerializeField] public string MachineLearningRevenueEndpoint;
+
+        [SerializeField] public List<ABTest> abTests = new List<ABTest>();
+
+        /// <summary>
+        /// Written at run time, once the device reports it.
+        /// </summary>
+        [System.NonSerialized] public string advertisingIdentifier;
+
+        public string ADJUST_APP_TOKEN => Application.platform == RuntimePlatform.IPhonePlayer ? AdjustIOSToken : AdjustAndroidToken;
+        public string BUNDLE_ID => string.IsNullOrEmpty(CustomBundleID) ? Application.identifier : CustomBundleID;
+        public string applicationVersion => Application.version;
+
+        public static GarnodorSettings FindSettings() => Resources.Load<GarnodorSettings>(Constants.Paths.settingsFile);
+
 
 
         /// <summary>

@@ -1,16 +1,9 @@
-using I2.Loc;
 using MVC.Base.Runtime.Concrete.Controller;
-using Rateus.Scripts;
 using Runtime.Context;
-using Runtime.Controller.Analytics_Ctrl;
-using Runtime.Controller.UICommands;
 using Runtime.Data;
-using Runtime.Data.UI.Game.Popups;
-using Runtime.Data.UI.PopupTypes;
 using Runtime.Model.IAP;
 using Runtime.Signals;
-using WelbeDex.Base;
-using Ufo.Pritavik.Scripts;
+using Garnodor;
 using UnityEngine;
 
 namespace Runtime.Controller.AdCommands
@@ -33,16 +26,16 @@ namespace Runtime.Controller.AdCommands
             Debug.LogError("--> "+state);
             // The banner shows only when no-ads was not bought and showing was asked for. Any
             // other case hides it, so a bought no-ads hides it even on a true request.
-            if (!IAPModel.HasNoAds && state)
+            if (!IAPModel.HasNoAdsPurchased() && state)
             {
              
                 
-                MaxSdk.ShowBanner(IronSourceConstants.BANNER_AD_UNIT);
+                AdManager.Instance.ShowBanner(PlayerPrefs.GetString("MainLevelId"));
             }
             else
             {
          
-                MaxSdk.HideBanner(IronSourceConstants.BANNER_AD_UNIT);
+                AdManager.Instance.HideBanner();
                
 
             }
@@ -51,7 +44,7 @@ namespace Runtime.Controller.AdCommands
 
         private void CreateBanner()
         {
-          MaxSdk.ShowBanner(IronSourceConstants.BANNER_AD_UNIT);
+          AdManager.Instance.ShowBanner(PlayerPrefs.GetString("MainLevelId"));
             
         }
     }

@@ -1,11 +1,13 @@
 using System.Collections;
 using Runtime.Controller.GameplayCommands;
 using Runtime.Data;
-using Runtime.Data.UI.PopupTypes;
 using Runtime.Model.IAP;
+using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using WelbeDex.Services;
+using WelbeDex.Utilities;
+using Garnodor;
 using UnityEngine;
 
 namespace Runtime.Controller.AdCommands
@@ -16,6 +18,8 @@ namespace Runtime.Controller.AdCommands
         private IPlayerModel playerModel { get; set; }
         [Inject]
         private IIAPModel IAPModel { get; set; }
+        [Inject]
+        private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
         
         [Inject]
         private AdSignals adSignals { get; set; }
@@ -32,8 +36,8 @@ namespace Runtime.Controller.AdCommands
         private void CloseCallBack()
         {
             _shouldBeRemoved = true;
-            if(!IAPModel.HasNoAds)
-                adSignals.setBanner.Dispatch(true);
+            if(!IAPModel.HasNoAdsPurchased())
+                adSignals.SetBanner.Dispatch(true);
 
             if (_coroutine != null) ManagerFacade.GetManager<CoroutineManager>().StopCoroutine(_coroutine);
 
@@ -51,22 +55,22 @@ namespace Runtime.Controller.AdCommands
                   
 
                 // Read again on every pass so an interstitial shown elsewhere restarts the wait.
-                _lastInterTime = PlayerPrefs.GetFloat(AdType.Interstitial.ToString()) ;
+                _lastInterTime = PlayerPrefs.GetFloat(AdType.INTERSTITIAL.ToString()) ;
                 // The checks run about once a second, not every frame.
                 yield return new WaitForSeconds(1);
 
                 // Example: last inter at 100 s and TimeToNextInterAd of 60 means an ad is due once
                 // Time.time passes 160. It also needs the section to have reached AD_SECTION and
                 // the timer flag set.
-                if (Time.time >_lastInterTime + ManagerFacade.GetManager<AdManager>().TimeToNextInterAd && playerModel.RuntimeData.LevelData.CurrentSection >= GameConstants.AD_SECTION&& playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer &&!hasClosedAd)
+                if (Time.time >_lastInterTime + AdManager.Instance.TimeToNextInterAd && runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex >= GameConstants.AD_SECTION&& playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer &&!hasClosedAd)
                 {
                     _shouldBeRemoved = true;
-                    Debug.LogError("--> "+Time.time+" "+PlayerPrefs.GetFloat(AdType.Interstitial.ToString())+" "+ManagerFacade.GetManager<AdManager>().TimeToNextInterAd);
+                    Debug.LogError("--> "+Time.time+" "+PlayerPrefs.GetFloat(AdType.INTERSTITIAL.ToString())+" "+AdManager.Instance.TimeToNextInterAd);
                     Debug.LogError("completed in coroutine");
-                    ManagerFacade.GetManager<AdManager>().ShowInterstitial();
-                    // Subscribed after the show call. CloseCallBack brings the banner back and
-                    // turns the timer on again.
-                    ManagerFacade.GetManager<AdManager>().IntersitialClosedEvent += CloseCallBack;
+                    // The show time is stored so the next interstitial waits TimeToNextInterAd
+                    // again. CloseCallBack brings the banner back and turns the timer on again.
+                    PlayerPrefs.SetFloat(AdType.INTERSTITIAL.ToString(), Time.time);
+                    AdManager.Instance.ShowInterstitialAd("interstitial_timer", CloseCallBack);
 
                   
                 }
@@ -84,6 +88,11 @@ namespace Runtime.Controller.AdCommands
         protected override void OnInit()
         {
             Start();
+        }
+
+        private void Start()
+        {
+            _coroutine = ManagerFacade.GetManager<CoroutineManager>().StartCoroutine(AdRoutine());
         }
 
         /// <summary>

@@ -1,20 +1,13 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Controller.Analytics_Ctrl;
 using Runtime.Context;
 using Runtime.Controller.Popup_Ctrl;
-using Runtime.Controller.UICommands;
 using Runtime.Data;
-using Runtime.Data.UI.Game.Popups;
 using Runtime.Data.UI.PopupTypes;
-using Runtime.Data.UI.SellerVille;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using WelbeDex.Utilities;
-using WelbeDex.Commands;
-using WelbeDex.Extensions;
-using WelbeDex.Services;
-using Ufo.Pritavik.Scripts;
 using UnityEngine;
+using Garnodor;
 
 
 namespace Runtime.Controller.AdCommands
@@ -36,7 +29,7 @@ namespace Runtime.Controller.AdCommands
             // over it.
             playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer = false;
             playerModel.RuntimeData.AdTimerController.CoroutineIsBusy = true;
-            ManagerFacade.GetManager<AdManager>().ShowRewardedVideoAd((result =>ClosedCallback()));
+            AdManager.Instance.ShowRewardedAd(source, RewardedCallback, ClosedCallback);
             
             // Taps that close tabs are ignored for one second after the show call, except when the
             // main popup asked for the video.
@@ -47,29 +40,24 @@ namespace Runtime.Controller.AdCommands
         }
 
         /// <summary>
-        /// Hides the banner, clears WatchedCallback and lets the interstitial timer run again once
-        /// the video closes.
+        /// Hides the banner and lets the interstitial timer run again once the video closes.
         /// </summary>
         private void ClosedCallback()
         {
-            MaxSdk.HideBanner(IronSourceConstants.BANNER_AD_UNIT);
-            ManagerFacade.GetManager<AdManager>().WatchedCallback = null;
+            AdManager.Instance.HideBanner();
             playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer = true;
             RewardedCallback(false);
         }
 
         /// <summary>
-        /// A reward is built from source and dispatched only when result is true. The close handler
-        /// is unsubscribed either way.
+        /// The reward for source is dispatched only when result is true.
         /// </summary>
         private void RewardedCallback(bool result)
         {
             if (result)
             {
-                AdReward reward = new AdReward(source);
-                adSignals.adWatched.Dispatch(reward);
+                adSignals.OnRewardedResult.Dispatch(source, true);
             }
-            ManagerFacade.GetManager<AdManager>().RewardClosedEvent -= ClosedCallback;
         }
       
     }

@@ -1,10 +1,8 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Context;
-using Runtime.Controller.UICommands;
 using Runtime.Model.IAP;
 using Runtime.Signals;
-using WelbeDex.Base;
-using Ufo.Pritavik.Scripts;
+using Garnodor;
 using UnityEngine;
 
 namespace Runtime.Controller.AdCommands
@@ -15,17 +13,24 @@ namespace Runtime.Controller.AdCommands
         [Inject]
         private IIAPModel IAPModel { get; set; }
         
+        /// <summary>
+        /// Hides the banner once no-ads was bought, otherwise shows it.
+        /// </summary>
         public override void Execute()
         {
+            if (IAPModel.HasNoAdsPurchased())
+                AdManager.Instance.HideBanner();
+            else
+                CreateBanner();
         }
 
 
         /// <summary>
-        /// Shows the MAX banner on the shared banner ad unit id.
+        /// Shows the banner through the SDK's ad manager.
         /// </summary>
         private void CreateBanner()
         {
-           MaxSdk.ShowBanner(IronSourceConstants.BANNER_AD_UNIT);
+           AdManager.Instance.ShowBanner(PlayerPrefs.GetString("MainLevelId"));
         }
     }
 }

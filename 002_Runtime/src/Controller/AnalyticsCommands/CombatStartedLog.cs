@@ -3,6 +3,8 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using strange.extensions.injector;
+using System.Collections.Generic;
+using Garnodor;
 
 namespace Runtime.Controller.AnalyticsCommands
 {
@@ -23,6 +25,12 @@ namespace Runtime.Controller.AnalyticsCommands
 
         public override void Execute()
         {
+            Analytics.LogEvent("combat_started", new Dictionary<string, object>
+            {
+                { "level", playerModel.currentLevelIndex },
+                { "section", runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex },
+                { "combat", runtimeLevelDataModel.runtimeLevelDataVo.combatCount }
+            });
         }
     }
 }

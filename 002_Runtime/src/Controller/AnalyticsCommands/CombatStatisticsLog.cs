@@ -1,8 +1,10 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
-using Runtime.Signals.GameplaySignals;
+using static Runtime.Signals.GameplaySignals;
 using strange.extensions.injector;
+using System.Collections.Generic;
+using Garnodor;
 
 namespace Runtime.Controller.AnalyticsCommands
 {
@@ -23,6 +25,13 @@ namespace Runtime.Controller.AnalyticsCommands
 
         public override void Execute()
         {
+            Analytics.LogEvent("combat_finished", new Dictionary<string, object>
+            {
+                { "level", playerModel.currentLevelIndex },
+                { "won", combatStatisticsArgs.hasWon },
+                { "dead_player_units", combatStatisticsArgs.deadPlayerUnitCount },
+                { "dead_enemy_units", combatStatisticsArgs.deadEnemyUnitCount }
+            });
         }
     }
 }

@@ -4,6 +4,9 @@ using Runtime.Enums;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using strange.extensions.injector;
+using System;
+using Garnodor;
+using UnityEngine;
 
 namespace Runtime.Controller.AnalyticsCommands
 {
@@ -37,23 +40,57 @@ namespace Runtime.Controller.AnalyticsCommands
         private Dictionary<CurrencyType, int> _lastRealValue;
         private Dictionary<CurrencyType, int> _totalDiff;
 
+        /// <summary>
+        /// Seconds without a change after which the grouped changes are sent.
+        /// </summary>
+        private const float FlushDelay = 2f;
+
         private void OnPlayerCurrencyChanged(ModelSignals.PlayerCurrencyChangeArgs obj)
         {
+            _totalDiff[obj.currencyType] = _totalDiff.GetValueOrDefault(obj.currencyType) + obj.newAmount - _lastRealValue.GetValueOrDefault(obj.currencyType);
+            _lastRealValue[obj.currencyType] = obj.newAmount;
+            _lastCurrencySource = obj.currencySource;
+            _lastChangeTime = Time.time;
+            _isDirty = true;
         }
 
         private void FlushCurrent()
         {
+            foreach (var diff in _totalDiff)
+            {
+                if (diff.Value == 0) continue;
+                Analytics.LogEvent("currency_changed", new Dictionary<string, object>
+                {
+                    { "level", playerModel.currentLevelIndex },
+                    { "currency", diff.Key.ToString() },
+                    { "amount", diff.Value },
+                    { "balance", _lastRealValue[diff.Key] },
+                    { "source", _lastCurrencySource.ToString() }
+                });
+            }
+
+            _totalDiff.Clear();
+            _isDirty = false;
         }
 
         protected override void OnUpdate()
-        { }
+        {
+            if (_isDirty && Time.time - _lastChangeTime >= FlushDelay) FlushCurrent();
+        }
 
         protected override void OnInit()
         {
+            _lastRealValue = new Dictionary<CurrencyType, int>();
+            _totalDiff = new Dictionary<CurrencyType, int>();
+            foreach (CurrencyType currencyType in Enum.GetValues(typeof(CurrencyType)))
+                _lastRealValue[currencyType] = playerModel.PlayerCurrency.GetCurrency(currencyType);
+            modelSignals.OnPlayerCurrencyChanged.AddListener(OnPlayerCurrencyChanged);
         }
 
         protected override void OnRemove()
         {
+            modelSignals.OnPlayerCurrencyChanged.RemoveListener(OnPlayerCurrencyChanged);
+            if (_isDirty) FlushCurrent();
         }
     }
 }

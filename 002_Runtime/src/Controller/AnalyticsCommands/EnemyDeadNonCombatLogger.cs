@@ -5,6 +5,10 @@ using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using strange.extensions.injector;
+using System.Collections.Generic;
+using Garnodor;
+using Runtime.Enums;
+using UnityEngine;
 
 namespace Runtime.Controller.AnalyticsCommands
 {
@@ -31,24 +35,45 @@ namespace Runtime.Controller.AnalyticsCommands
         private float _lastDeadEnemyTime;
         private int _deadEnemyCount;
 
+        /// <summary>
+        /// Seconds without a death after which the grouped deaths are sent.
+        /// </summary>
+        private const float FlushDelay = 2f;
+
         private void OnUnitDied(UnitVo obj)
         {
+            if (model.Status.Value.HasFlag(GameStatus.ON_COMBAT)) return;
+            _deadEnemyCount++;
+            _lastDeadEnemyTime = Time.time;
+            _isDirty = true;
         }
 
         private void Flush()
         {
+            Analytics.LogEvent("enemy_dead_non_combat", new Dictionary<string, object>
+            {
+                { "level", playerModel.currentLevelIndex },
+                { "section", runtimeLevelData.runtimeLevelDataVo.currentSectionIndex },
+                { "count", _deadEnemyCount }
+            });
+            _deadEnemyCount = 0;
+            _isDirty = false;
         }
 
         protected override void OnUpdate()
         {
+            if (_isDirty && Time.time - _lastDeadEnemyTime >= FlushDelay) Flush();
         }
 
         protected override void OnInit()
         {
+            gameplaySignals.OnUnitDied.AddListener(OnUnitDied);
         }
 
         protected override void OnRemove()
         {
+            gameplaySignals.OnUnitDied.RemoveListener(OnUnitDied);
+            if (_isDirty) Flush();
         }
     }
 }

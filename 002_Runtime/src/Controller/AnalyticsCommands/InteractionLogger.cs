@@ -2,6 +2,8 @@ using Runtime.Controller.GameplayCommands;
 using Runtime.Model.AnalyticsModel;
 using Runtime.Signals;
 using strange.extensions.injector;
+using System.Collections.Generic;
+using Garnodor;
 
 namespace Runtime.Controller.AnalyticsCommands
 {
@@ -21,18 +23,39 @@ namespace Runtime.Controller.AnalyticsCommands
         /// </summary>
         private void OnUpgrade(InteractionArgs obj)
         {
+            var id = obj.level_id + "_" + obj.game_id;
+            if (analyticsModel.HasUpdatedBefore(id)) return;
+            analyticsModel.SetUpdated(id);
+            Log("first_upgrade", obj);
         }
 
         private void OnUpgradeInteract(InteractionArgs obj)
         {
+            var id = obj.level_id + "_" + obj.game_id;
+            if (analyticsModel.HasInteractedBefore(id)) return;
+            analyticsModel.SetInteracted(id);
+            Log("first_upgrade_interact", obj);
+        }
+
+        private static void Log(string eventName, InteractionArgs obj)
+        {
+            Analytics.LogEvent(eventName, new Dictionary<string, object>
+            {
+                { "level_id", obj.level_id },
+                { "game_id", obj.game_id }
+            });
         }
 
         protected override void OnInit()
         {
+            analyticsSignals.OnUpgrade.AddListener(OnUpgrade);
+            analyticsSignals.OnUpgradeInteract.AddListener(OnUpgradeInteract);
         }
 
         protected override void OnRemove()
         {
+            analyticsSignals.OnUpgrade.RemoveListener(OnUpgrade);
+            analyticsSignals.OnUpgradeInteract.RemoveListener(OnUpgradeInteract);
         }
     }
 }

@@ -1,6 +1,7 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model.Player;
 using strange.extensions.injector;
+using Garnodor;
 
 namespace Runtime.Controller.AnalyticsCommands
 {
@@ -14,6 +15,7 @@ namespace Runtime.Controller.AnalyticsCommands
 
         public override void Execute()
         {
+            Analytics.LogLevelStarted(playerModel.currentLevelIndex);
         }
     }
 }

@@ -1,11 +1,9 @@
 namespace Runtime.Controller.AnalyticsCommands
 {
     using Model.AnalyticsModel;
-    using Helpers;
     using MVC.Base.Runtime.Concrete.Controller;
+    using Garnodor;
     using Model.Player;
-    using Runtime.Controller.Level.ControlCommands;
-    using Command.Tutorial;
 
     /// <summary>
     /// Command run when a level is won; the framework creates it and fills its injected members
@@ -20,7 +18,7 @@ namespace Runtime.Controller.AnalyticsCommands
         IPlayerModel playerModel { get; set; }
         public override void Execute()
         {
-
+            Analytics.LogLevelSucceeded(playerModel.currentLevelIndex);
         }
     }
 }

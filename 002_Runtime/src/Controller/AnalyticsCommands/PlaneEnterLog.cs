@@ -1,11 +1,10 @@
 namespace Runtime.Controller.AnalyticsCommands
 {
     using Model.AnalyticsModel;
-    using Helpers;
     using MVC.Base.Runtime.Concrete.Controller;
+    using System.Collections.Generic;
+    using Garnodor;
     using Model.Player;
-    using Runtime.Controller.Level.ControlCommands;
-    using Command.Tutorial;
     using Model.Headquarters;
 
     /// <summary>
@@ -25,7 +24,10 @@ namespace Runtime.Controller.AnalyticsCommands
         IAnalyticsModel analyticsModel { get; set; }
         public override void Execute()
         {
-
+            Analytics.LogEvent("plane_entered", new Dictionary<string, object>
+            {
+                { "level", playerModel.currentLevelIndex }
+            });
         }
     }
 }

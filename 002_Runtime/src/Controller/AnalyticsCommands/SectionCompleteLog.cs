@@ -1,11 +1,10 @@
 namespace Runtime.Controller.AnalyticsCommands
 {
     using Model.AnalyticsModel;
-    using Helpers;
     using Model.Player;
     using MVC.Base.Runtime.Concrete.Controller;
-    using Runtime.Controller.Level.ControlCommands;
-    using Command.Tutorial;
+    using System.Collections.Generic;
+    using Garnodor;
     using Model.Level;
     using Model.Headquarters;
 
@@ -29,7 +28,11 @@ namespace Runtime.Controller.AnalyticsCommands
         IRuntimeHqModel runtimeHqModel { get; set; }
         public override void Execute()
         {
-           
+            Analytics.LogEvent("section_completed", new Dictionary<string, object>
+            {
+                { "level", playerModel.currentLevelIndex },
+                { "section", runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex }
+            });
         }
     }
 }

@@ -1,14 +1,14 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Commands.Interfaces;
 using Runtime.Data;
 using Runtime.Model.AnalyticsModel;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
-using WelbeDex.Base;
 using Runtime.Model;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using UnityEngine;
+using System.Collections.Generic;
+using Garnodor;
 
 namespace Runtime.Controller.AnalyticsCommands
 {
@@ -28,7 +28,11 @@ namespace Runtime.Controller.AnalyticsCommands
         private IRuntimeHqModel runtimeHqModel {get; set;}
         public override void Execute()
         {
-           
+            Analytics.LogEvent("section_started", new Dictionary<string, object>
+            {
+                { "level", playerModel.currentLevelIndex },
+                { "section", runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex }
+            });
         }
     }
 }

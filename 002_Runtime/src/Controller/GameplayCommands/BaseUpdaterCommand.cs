@@ -16,11 +16,16 @@ namespace Runtime.Controller.GameplayCommands
         [Inject] protected LevelSignals   levelSignals    { get; [UsedImplicitly] set; }
         [Inject] protected IGameModel     gameModel       { get; [UsedImplicitly] set; }
 
+        /// <summary>
+        /// Set by a subclass whose timers count only while it returns true.
+        /// </summary>
+        protected System.Func<bool> _checkIsTimeToCountDelegate;
+
         public override void Execute()
         {
             // The listener is added before the per-frame callbacks are registered.
-            levelSignals.Success.AddListener(OnLevelSuccess);
-            // OnUpdate is registered before OnInit, so the provider holds them in that order.
+            levelSignals.LevelSuccess.AddListener(OnLevelSuccess);
+            // OnUpdate is registered, then OnInit runs once, before the first OnUpdate.
             Update();
             Init();
         }
@@ -36,7 +41,7 @@ namespace Runtime.Controller.GameplayCommands
 
         protected void Init()
         {
-            updateProvider.Add(OnInit);
+            OnInit();
         }
 
         protected virtual void OnInit()
@@ -48,18 +53,49 @@ namespace Runtime.Controller.GameplayCommands
         }
 
         /// <summary>
-        /// Unregisters every callback this base may have registered; the level success listener
-        /// stays attached.
+        /// Unregisters every callback this base registered, the level success listener too, and
+        /// runs OnRemove.
         /// </summary>
         protected void Remove()
         {
             updateProvider.Remove(OnUpdate);
-            updateProvider.Remove(OnInit);
-            updateProvider.Remove(OnRemove);
+            levelSignals.LevelSuccess.RemoveListener(OnLevelSuccess);
+            OnRemove();
+        }
+
+        private readonly System.Collections.Generic.Dictionary<System.Delegate, System.Delegate> _coolDowns =
+            new System.Collections.Generic.Dictionary<System.Delegate, System.Delegate>();
+
+        /// <summary>
+        /// Wraps a handler so it runs at most once a frame; the same handler always gives the same
+        /// wrapper, so it can be removed again.
+        /// </summary>
+        protected System.Action<T> CoolDown<T>(System.Action<T> handler)
+        {
+            if (_coolDowns.TryGetValue(handler, out var wrapper)) return (System.Action<T>)wrapper;
+            var lastFrame = -1;
+            System.Action<T> coolDown = value =>
+            {
+                if (lastFrame == UnityEngine.Time.frameCount) return;
+                lastFrame = UnityEngine.Time.frameCount;
+                handler(value);
+            };
+            _coolDowns[handler] = coolDown;
+            return coolDown;
+        }
+
+        protected System.Action CoolDown(System.Action handler)
+        {
+            if (_coolDowns.TryGetValue(handler, out var wrapper)) return (System.Action)wrapper;
+            System.Action<bool> coolDown = CoolDown<bool>(_ => handler());
+            System.Action unwrapped = () => coolDown(true);
+            _coolDowns[handler] = unwrapped;
+            return unwrapped;
         }
 
         protected virtual void OnLevelSuccess()
         {
+            Remove();
         }
     }
 }

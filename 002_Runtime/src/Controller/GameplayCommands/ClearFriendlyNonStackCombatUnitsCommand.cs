@@ -1,5 +1,6 @@
+using System.Linq;
 using Runtime.Data.ValueObject;
-using Runtime.Data.ValueObject.Gameplay;
+using Runtime.Enums;
 using Runtime.Model.Mechanics;
 using Runtime.Model.Unit;
 using MVC.Base.Runtime.Concrete.Controller;
@@ -13,6 +14,7 @@ namespace Runtime.Controller.GameplayCommands
 
         public override void Execute()
         {
+            foreach (var unitVo in runtimeUnitModel.AllUnits.Where(Predicate).ToList()) runtimeUnitModel.RemoveUnit(unitVo);
         }
 
         /// <summary>
@@ -20,9 +22,9 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         private bool Predicate(UnitVo vo)
         {
-            var unit = runtimeUnitModel.GetCombatUnitByID(vo.ID);
+            var unit = runtimeUnitModel.FindUnitById(vo.id);
             // Leaders and hostile units are always kept.
-            if (unitStackModel.IsLeader(unit).OR(unit.IsFriendly.NOT())) return false;
+            if (unitStackModel.IsLeader(unit) || unit.faction != Faction.Player) return false;
             var unitState = unitStackModel.GetState(unit);
             // For example, a friendly unit in pursuit returns false, and the same unit in the
             // stack queue returns true.

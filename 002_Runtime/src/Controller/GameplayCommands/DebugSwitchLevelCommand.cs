@@ -1,11 +1,7 @@
-using Il2CppDummyDll;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Behaviours.WaveLogic.All;
-using Runtime.Behaviours.WaveLogic.Init.All;
 using Runtime.Entity.Units;
 using Runtime.Model.Player;
 using Runtime.Model.Unit;
-using Runtime.Model.Wave;
 using Runtime.Signals;
 
 namespace Runtime.Controller.GameplayCommands

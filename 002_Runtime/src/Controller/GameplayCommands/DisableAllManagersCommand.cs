@@ -3,14 +3,10 @@ using MVC.Base.Runtime.Abstract.Injectable.Provider;
 using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Signals;
 using Runtime.Behaviours.Collectables.DropBox;
-using Runtime.Behaviours.WaveLogic.All;
-using Runtime.Behaviours.WaveLogic.Init.All;
+using Runtime.Entity.Animations;
 using Runtime.Entity.Units;
-using Runtime.MiniBehaviours.ShootLogic.Bridges;
 using Runtime.Model.Unit;
-using Runtime.Model.Wave;
 using Runtime.Signals;
-using Runtime.SubSystems.Pool;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands
@@ -31,7 +27,7 @@ namespace Runtime.Controller.GameplayCommands
             }
 
             screenSignals.CloseAll.Dispatch(true);
-            updateProvider.StarCoroutine(DestroyOnNextFrame());
+            updateProvider.StartCoroutine(DestroyOnNextFrame());
         }
 
         /// <summary>
@@ -45,7 +41,7 @@ namespace Runtime.Controller.GameplayCommands
             // FindObjectsOfType only returns active objects, so anything already disabled is left
             // alone.
             var allPlayerSoldier = UnityEngine.Object.FindObjectsOfType<PlayerSoldier>();
-            var allProjectileBridge = UnityEngine.Object.FindObjectsOfType<ProjectileBridge>();
+            var allProjectileBridge = UnityEngine.Object.FindObjectsOfType<BulletHolder>();
             var allDropBox = UnityEngine.Object.FindObjectsOfType<Box>();
 
             for (int i = 0; i < allPlayerSoldier.Length; i++)

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using MVC.Base.Runtime.Abstract.Controller;
-using Runtime.Behaviours.Collectables.DropBox;
-using Runtime.Behaviours.WaveLogic.All;
-using Runtime.Behaviours.WaveLogic.Init.All;
+using Runtime.Factory;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Units;
-using Runtime.Factory;
 using Runtime.Model.Level;
 using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Model.Unit;
@@ -31,7 +28,7 @@ namespace Runtime.Controller.GameplayCommands
             for (int i = 0; i < count; i++)
             {
                 var box = BoxFactory.Spawn(_playerSoldier.transform.position, Quaternion.identity,
-                    transform);
+                    null);
                 // Always uses the first building's Money and index 0, so this fails when no
                 // currency building exists.
                 box.Init(mvcFunctionBinder, _dropBoxVos[0].Money, runtimeBuildingModel, 0);
@@ -40,13 +37,13 @@ namespace Runtime.Controller.GameplayCommands
 
         private void FindAlreadyPresentDropBoxes()
         {
-            _dropBoxVos = runtimeBuildingModel.Structures
+            _dropBoxVos = runtimeBuildingModel.AllBuildings
                 .Where(vo => vo is CurrencyHolderBuildingVo)
                 .Select(vo => vo as CurrencyHolderBuildingVo)
                 .ToList();
 
-            // Requires at least one player head unit, since index 0 throws on an empty list.
-            _playerSoldier = runtimeUnitModel.AllPlayerHeadUnits[0];
+            // Requires the player's unit to have its entity.
+            _playerSoldier = runtimeUnitModel.GetPlayer().reference;
 
             for (var i = 0; i < _dropBoxVos.Count; i++)
             {
@@ -62,7 +59,7 @@ namespace Runtime.Controller.GameplayCommands
 
         private void SpawnDropBoxAt(Vector3 position, int count)
         {
-            var box = BoxFactory.Spawn(position, Quaternion.identity, transform);
+            var box = BoxFactory.Spawn(position, Quaternion.identity, null);
 
             box.Init(mvcFunctionBinder, _dropBoxVos[count].Money, runtimeBuildingModel, count);
         }

@@ -1,9 +1,7 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Data.Enums;
 using Runtime.Data.Keys;
 using Runtime.Model;
 using Runtime.Signals;
-using Runtime.SubSystems.SaveLoadSubSystem;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands

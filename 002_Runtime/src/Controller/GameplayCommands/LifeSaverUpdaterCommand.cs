@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Runtime.Cinemachine;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Animations;
 using Runtime.Entity.Buildings;
@@ -11,14 +10,10 @@ using Runtime.Extensions;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.StaticData;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Runtime.Controller.StatsSystem;
-using Runtime.Managers.FlockManagement;
 using Runtime.Model.Level;
-using Runtime.Model.Movement;
 
 namespace Runtime.Controller.GameplayCommands
 {
@@ -27,6 +22,7 @@ namespace Runtime.Controller.GameplayCommands
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
         [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private CameraSignals cameraSignals { get; set; }
 
         MedicTentHqBuildingMono _medicTentHqBuilding;
         List<LifeSaverUnit> _lifeSaverUnits;
@@ -61,14 +57,14 @@ namespace Runtime.Controller.GameplayCommands
         {
             // The routine runs on the life saver's own MonoBehaviour, so it stops if that object
             // is destroyed or disabled.
-            _lifeSaverUnitRoutines[lifeSaverUnit] = lifeSaverUnit.Left.StartCoroutine(CommandE(lifeSaverUnit, woundedSolider));
+            _lifeSaverUnitRoutines[lifeSaverUnit] = lifeSaverUnit.StartCoroutine(CommandE(lifeSaverUnit, woundedSolider));
         }
 
         void MoveAllLifeSaversToStandPos()
         {
             foreach (var lifeSaver in _lifeSaverUnits)
             {
-                lifeSaver.MoveTransform(_medicTentHqBuilding.standPos);
+                lifeSaver.MoveTo(_medicTentHqBuilding.GetLifeSaverStandPosition(_lifeSaverUnits.IndexOf(lifeSaver)));
             }
         }
 
@@ -85,7 +81,7 @@ namespace Runtime.Controller.GameplayCommands
             {
                 var curLifeSaver = _lifeSaverUnits[i];
                 //this life saver can be used to fetch a wounded unit
-                if (!curLifeSaver.isAssignedToTheTask && curLifeSaver.IsInState(EntityState.Idle))
+                if (!curLifeSaver.isAssignedToTheTask && curLifeSaver.isFree)
                 {
                     lifeSaverUnit = curLifeSaver;
                     return true;
@@ -114,12 +110,12 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         void FindAlreadyDeadUnits()
         {
-            var deadUnits = runtimeUnitModel.GetPlayerUnitsByIds(UnitStates.Dead);
+            var deadUnits = runtimeUnitModel.AllUnits.FindAll(u => u.faction == Faction.Player && u.unitStatsVo.isDead);
             foreach (var deadUnit in deadUnits)
             {
                 if (deadUnit.reference is not CombatUnit combatUnit || combatUnit is LifeSaverUnit) continue;
 
-                Debug.Log("LSDBG | Found already dead unit: " + deadUnit.uniqueId);
+                Debug.Log("LSDBG | Found already dead unit: " + deadUnit.id);
                 _unitsThatAreMarkedForRecovery.Enqueue(combatUnit);
             }
         }
@@ -129,7 +125,7 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         void FindAlreadyPresentLifeSavers()
         {
-            var lifeSaverVos = runtimeUnitModel.GetPlayerUnits(u => u.IsType(UnitType.PlayerUnit) && u.ids.Contains(UnitStates.LifeSaver));
+            var lifeSaverVos = runtimeUnitModel.AllUnits.FindAll(u => u.unitType == UnitType.LIFE_SAVER);
 
             foreach (var lifeSaverVo in lifeSaverVos)
             {
@@ -145,7 +141,7 @@ namespace Runtime.Controller.GameplayCommands
             // arrive both from the spawn signal and from the section load scan.
             if (obj.reference is LifeSaverUnit lifeSaverUnit && !_lifeSaverUnits.Contains(lifeSaverUnit))
             {
-                Debug.Log("LSDBG | Found already spawned life saver: " + obj.uniqueId);
+                Debug.Log("LSDBG | Found already spawned life saver: " + obj.id);
                 _lifeSaverUnits.Add(lifeSaverUnit);
             }
         }
@@ -174,23 +170,23 @@ namespace Runtime.Controller.GameplayCommands
             _lifeSaverUnitRoutines = new Dictionary<LifeSaverUnit, Coroutine>();
 
             // Assumes the medic tent entry exists; a null lookup result here throws during init,
-            // and a reference of another type leaves the building null.
-            _medicTentHqBuilding = runtimeHqModel.GetVoByIds(HqUnlockId.MedicTent).reference as MedicTentHqBuildingMono;
+            // and a tent not placed yet leaves the building null.
+            _medicTentHqBuilding = runtimeHqModel.GetBuildingByType(BuildingType.MEDIC_TENT).gameObjectRef?.GetComponent<MedicTentHqBuildingMono>();
 
-            gameplaySignals.onSectionCompleted += OnSectionComplete;
-            gameplaySignals.onNewSectionLoaded += OnNewSectionLoaded;
-            gameplaySignals.onUnitDied += OnUnitDied;
-            gameplaySignals.onLifesaverSpawned += OnLifeSaverSpawned;
-            gameplaySignals.onCombatCompleted += OnCombatCompleted;
+            levelSignals.OnSectionComplete.AddListener(OnSectionComplete);
+            levelSignals.OnNewSectionLoaded.AddListener(OnNewSectionLoaded);
+            gameplaySignals.OnUnitDied.AddListener(OnUnitDied);
+            gameplaySignals.OnLifeSaverSpawned.AddListener(OnLifeSaverSpawned);
+            gameplaySignals.OnCombatDone.AddListener(OnCombatCompleted);
         }
 
         protected override void OnRemove()
         {
-            gameplaySignals.onSectionCompleted -= OnSectionComplete;
-            gameplaySignals.onNewSectionLoaded -= OnNewSectionLoaded;
-            gameplaySignals.onUnitDied -= OnUnitDied;
-            gameplaySignals.onLifesaverSpawned -= OnLifeSaverSpawned;
-            gameplaySignals.onCombatCompleted -= OnCombatCompleted;
+            levelSignals.OnSectionComplete.RemoveListener(OnSectionComplete);
+            levelSignals.OnNewSectionLoaded.RemoveListener(OnNewSectionLoaded);
+            gameplaySignals.OnUnitDied.RemoveListener(OnUnitDied);
+            gameplaySignals.OnLifeSaverSpawned.RemoveListener(OnLifeSaverSpawned);
+            gameplaySignals.OnCombatDone.RemoveListener(OnCombatCompleted);
         }
 
         private IEnumerator CommandE(LifeSaverUnit lifeSaver, CombatUnit wounded)
@@ -203,35 +199,35 @@ namespace Runtime.Controller.GameplayCommands
 
             // Waits until the life saver is free and the wounded unit can move again before
             // walking out.
-            while (lifeSaver.IsBusy() || !wounded.CanMove())
+            while (!lifeSaver.isFree || !wounded.canMove)
             {
                 yield return null;
             }
 
-            lifeSaver.SetMoveState(MoveState.Moving);
+            lifeSaver.isFree = false;
             // MoveToPoint is called each frame and returns true only on arrival, so the target
             // position is re-read every frame.
-            while (!lifeSaver.EntityMover.MoveToPoint(wounded.Pos))
+            while (!lifeSaver.MoveToPoint(wounded.transform.position))
             {
                 yield return null;
             }
             
             // Attaches the life saver's child object to the wounded unit for the revive animation;
             // it is detached again below.
-            lifeSaver.FakeChild.SetParent(wounded.transform);
+            lifeSaver.fakeChild.SetFakeParent(wounded.transform);
             
             //wait to animation covers the bullet comes to unit and cover it.
-            yield return CoroutineConstants.WaitForSeconds(0.5f);
+            yield return new WaitForSeconds(0.5f);
 
             var teleportCameraTarget = wounded;
 
-            CinemachineSignals.Instance.onTeleport?.Invoke(teleportCameraTarget);
+            cameraSignals.CutToObject.Dispatch(teleportCameraTarget.transform);
 
             // Revival restores health to the maximum rather than to any partial amount.
-            wounded.SetHealth(wounded.healthControllerComponent.entityModel.maxHealth);
+            wounded.SetHealth(wounded.maxHealthPoint);
             
-            lifeSaver.FakeChild.ResetParent();
-            lifeSaver.SetMoveState(MoveState.Moving);
+            lifeSaver.fakeChild.SetFakeParent(null);
+            lifeSaver.MoveTo(_medicTentHqBuilding.GetLifeSaverStandPosition(_lifeSaverUnits.IndexOf(lifeSaver)));
             // Cleared last, so the life saver only becomes free once the revive has finished.
             lifeSaver.isAssignedToTheTask = false;
         }

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Runtime.Controller.StatsSystem;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Units;
 using Runtime.Enums;
@@ -10,6 +9,7 @@ using Runtime.Model.Unit;
 using Runtime.Signals;
 using Sirenix.OdinInspector;
 using UnityEngine;
+using Runtime.Controller.StatsSystem;
 
 namespace Runtime.Controller.GameplayCommands
 {
@@ -28,14 +28,14 @@ namespace Runtime.Controller.GameplayCommands
 
         protected override void OnInit()
         {
-            gameplaySignals.onSectionCompleted += OnSectionCompleted;
-            gameplaySignals.onUnitDied += OnUnitDied;
+            levelSignals.OnSectionComplete.AddListener(OnSectionCompleted);
+            gameplaySignals.OnUnitDied.AddListener(OnUnitDied);
         }
 
         protected override void OnRemove()
         {
-            gameplaySignals.onSectionCompleted -= OnSectionCompleted;
-            gameplaySignals.onUnitDied -= OnUnitDied;
+            levelSignals.OnSectionComplete.RemoveListener(OnSectionCompleted);
+            gameplaySignals.OnUnitDied.RemoveListener(OnUnitDied);
         }
 
         void OnSectionCompleted()
@@ -63,7 +63,7 @@ namespace Runtime.Controller.GameplayCommands
             if (_unitsWaitingToBeRemoved.Count == 0 || Time.time - _unitsWaitingToBeRemoved.Peek().deathTime < UnitConstants.aliveTimeInSecond) return;
 
             // At most one body is removed per frame, even when several have expired.
-            runtimeUnitModel.RemoveUnit(_unitsWaitingToBeRemoved.Dequeue().deadUnit.uniqueId);
+            runtimeUnitModel.RemoveUnit(_unitsWaitingToBeRemoved.Dequeue().deadUnit);
         }
 
         struct DeadUnitContainer
@@ -73,8 +73,8 @@ namespace Runtime.Controller.GameplayCommands
 
             public override bool Equals(object obj)
             {
-                // Equality compares only the dead unit's uniqueId; death time is ignored.
-                return ((DeadUnitContainer)obj).deadUnit.uniqueId == deadUnit.uniqueId;
+                // Equality compares only the dead unit's id; death time is ignored.
+                return ((DeadUnitContainer)obj).deadUnit.id == deadUnit.id;
             }
         }
     }

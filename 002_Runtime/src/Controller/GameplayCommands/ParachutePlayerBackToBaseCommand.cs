@@ -1,6 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using MVC.Base.Runtime.Abstract.Injectable.InterfaceList;
 using MVC.Base.Runtime.Abstract.Injectable.Provider;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Entity.Animations;
@@ -30,7 +29,7 @@ namespace Runtime.Controller.GameplayCommands
         {
             // The spawn point is a Vector3, so it is copied here; moving the spawn point after
             // this call does not change where the parachute lands.
-            updateProvider.StartCoroutine(ParachuteRoutine(baseMount.PlayerSoldier, baseMount.Parachute,
+            updateProvider.StartCoroutine(ParachuteRoutine(baseMount.riderSoldier, baseMount.Parachute,
                 baseMount.SpawnPoint));
             // The state switches to Landing right away, not when the parachute arrives.
             runtimeUnitModel.PlayerState = PlayerState.Landing;
@@ -44,7 +43,7 @@ namespace Runtime.Controller.GameplayCommands
             // deactivates the parachute.
             yield return new WaitWhile(() => tween.IsActive());
 
-            parachute.Deactivate();
+            parachute.Close(0.5f);
         }
     }
 }

@@ -1,11 +1,9 @@
-using Common;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Client;
 using Runtime.Enums;
 using Runtime.Model.Player;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Signals.UISignals.Gameplay;
+using Runtime.Views.Screens;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands
@@ -15,10 +13,11 @@ namespace Runtime.Controller.GameplayCommands
         [Inject] private IRuntimeUnitModel runtimeUnit { get; set; }
         [Inject] private MVC.Base.Runtime.Signals.ScreenSignals screenSignals { get; set; }
         [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
 
         public override void Execute()
         {
-            gameplaySignals.OnPlayerRoleChanged(EnemyRole.Scout);
+            gameplaySignals.OnPlayerRoleChanged.Dispatch(EnemyRole.Scout);
             UpgradeRank();
         }
 
@@ -36,10 +35,10 @@ namespace Runtime.Controller.GameplayCommands
             // Unsubscribe first so this handler runs once per command and the delegate stops
             // holding this command.
             ForceClientSignals.Instance.onUpgradeComplete -= OnUpgradeRankComplete;
-            screenSignals.OpenSignal.Dispatch(new ScreenSignalOpenContext(ScreenName.MainScreen));
+            screenSignals.Open.Dispatch(typeof(RankUpgradedScreensView));
 
-            // The main screen is opened before the game goes back to Running.
-            gameplaySignals.GameStateChanged(GameStatus.Running);
+            // The screen is opened before the game goes back to idle.
+            modelSignals.OnGameStatusChanged.Dispatch(GameStatus.ON_IDLE);
         }
     }
 }

@@ -6,8 +6,8 @@ using MVC.Base.Runtime.Signals;
 using Runtime.Model.Player;
 using Runtime.Enums;
 using Runtime.Data.ValueObject;
-using MVC.Base.Runtime.ViewController;
 using Runtime.View.Screens.AirSupport.Rewarded;
+using Runtime.Views.Screens;
 
 
 #endregion
@@ -41,7 +41,7 @@ namespace Runtime.Controller.GameplayCommands
             // opens, and the instance is not kept.
             new AirSupportPackageRequirementVo(runtimeLevelDataModel);
             // Screens are opened by their mediator type, not by an instance.
-            screenSignals.Open.Dispatch(typeof(AirSupportRewardedScreenMediator));
+            screenSignals.Open.Dispatch(typeof(AirSupportRequestScreensMediator));
         }
         
         #endregion

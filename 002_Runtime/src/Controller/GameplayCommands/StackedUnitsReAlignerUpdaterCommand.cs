@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.ScriptableObjects;
 using Runtime.Model.Mechanics;
-using Runtime.View;
 using Runtime.Model.Headquarters;
 using UnityEngine;
 using UnityEngine.AI;
@@ -33,7 +31,7 @@ namespace Runtime.Controller.GameplayCommands
             _lastCheckTime = Time.time + 0.5f;
             
             // An empty dictionary skips the realign.
-            if (unitStackModel.StackedUnitsDictionary.Count <= 0) return;
+            if (unitStackModel.GetAllUnits().Count <= 0) return;
 
             ReAlign();
         }
@@ -44,13 +42,14 @@ namespace Runtime.Controller.GameplayCommands
             // enumerating the dictionary would throw.
             var nullKeys = new List<string>();
             
-            foreach (var keyValuePair in unitStackModel.StackedUnitsDictionary)
+            foreach (var keyValuePair in unitStackModel.GetAllUnits())
             {
                 var unitVoList = keyValuePair.Value;
                 
-                // If every unit in a stack has lost its animator, the stack is queued for removal
-                // and not realigned.
-                if (unitVoList.All(x => x.animator == null))
+                // If every unit in a stack has lost its view, the stack is queued for removal and
+                // not realigned. A stack's id is its building's id.
+                var building = runtimeHqModel.GetBuildingById(keyValuePair.Key)?.gameObjectRef;
+                if (unitVoList.All(x => x.gameObjectRef == null) || building == null)
                 {
                     nullKeys.Add(keyValuePair.Key);
                     continue;
@@ -58,30 +57,22 @@ namespace Runtime.Controller.GameplayCommands
                 
                 foreach (var unitVo in unitVoList)
                 {
-                    if (unitVo.animator == null) continue;
+                    if (unitVo.gameObjectRef == null) continue;
                     
                     // The unit sits 1.5 units ahead of the building along its forward and 1 unit
                     // up. For example, a building at (0,0,0) facing +Z puts the unit at (0,1,1.5).
-                    unitVo.animatorView.transform.position = 
-                        unitVo.breakableVo.transform.position + 
-                        unitVo.breakableVo.transform.forward * 1.5f + Vector3.up;
+                    unitVo.gameObjectRef.transform.position = 
+                        building.transform.position + 
+                        building.transform.forward * 1.5f + Vector3.up;
                     
-                    unitVo.animatorView.transform.rotation = 
-                        unitVo.breakableVo.transform.rotation;
+                    unitVo.gameObjectRef.transform.rotation = 
+                        building.transform.rotation;
                 }
             }
 
             foreach (var nullKey in nullKeys)
             {
-                // Removes the building entries that share the GameObject name of the stack's first
-                // breakable, in the list keyed by that breakable's t.
-                runtimeHqModel.RuntimeBuildingDataStack[unitStackModel.StackedUnitsDictionary[nullKey][0]
-                    .breakableVo.t].RemoveAll(x => 
-                    x.gameObject.name == unitStackModel.StackedUnitsDictionary[nullKey][0].breakableVo
-                        .gameObject.name);
-                // Removed only after its building entries are cleared, because the line above
-                // reads this entry.
-                unitStackModel.StackedUnitsDictionary.Remove(nullKey);
+                unitStackModel.GetAllUnits().Remove(nullKey);
             }
         }
     }

@@ -1,18 +1,8 @@
 using Runtime.Signals;
 using MVC.Base.Runtime.Signals;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Handlers;
 using Runtime.Enums;
-using MVC.Base.Runtime.ViewController;
-using MVC.Base.Runtime.Concrete.ViewController;
-using Runtime.Model.Towers;
-using Runtime.Model.Managers;
-using Runtime.Controller.Scoring;
-using Runtime.Model.Scoring;
-using DBSCAN;
-using Runtime.Utilities;
 using Runtime.Model.Mechanics;
-using Runtime.Data.Keys;
 using Sirenix.Serialization;
 
 namespace Runtime.Controller.GameplayCommands

@@ -11,11 +11,7 @@ using UnityEngine.AI;
 using Runtime.Enums;
 using Sirenix.Utilities;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Enums.PoolType;
 using Runtime.Data.ValueObject;
-using Runtime.ScriptableObjects;
-using Runtime.View;
-using Runtime.View.Pools;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
 #endregion

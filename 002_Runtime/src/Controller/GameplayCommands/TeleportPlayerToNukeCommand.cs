@@ -9,13 +9,9 @@ using UnityEngine.AI;
 
 using Runtime.Enums;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Model.Building;
 using Runtime.Data.ValueObject;
-using Runtime.ScriptableObjects;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
-using Runtime.View.Characters.Units;
-using Runtime.View.Pools;
 #endregion
 namespace Runtime.Controller.GameplayCommands
 {

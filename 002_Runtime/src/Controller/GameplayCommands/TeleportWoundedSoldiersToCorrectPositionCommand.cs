@@ -1,8 +1,6 @@
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.ScriptableObjects;
 using Runtime.Model.Unit;
-using Runtime.View;
 using Runtime.Model.Headquarters;
 using UnityEngine;
 using UnityEngine.AI;

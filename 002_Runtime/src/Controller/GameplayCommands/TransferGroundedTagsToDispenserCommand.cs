@@ -1,22 +1,12 @@
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using UnityEngine;
-using Runtime.Handlers;
-using Runtime.Model.Cash;
-using Runtime.Model.Character;
 using Runtime.Model.Level;
-using Runtime.Model.Managers;
 using Runtime.Model.Mechanics;
 using Runtime.Model.Headquarters;
-using Runtime.Model.PlayerBuilder;
-using Runtime.ScriptableObjects;
 using Runtime.Signals;
 using Runtime.Model.Player;
-using Runtime.View;
-using Runtime.View.CharacterEffects;
 using DG.Tweening;
-using Runtime.View.ObjectTransporters.Hq;
-using Runtime.View.Pools;
 
 
 

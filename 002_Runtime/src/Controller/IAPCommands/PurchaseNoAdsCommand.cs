@@ -12,13 +12,15 @@ namespace Runtime.Controller.IAPCommands
     /// </summary>
     public class PurchaseNoAdsCommand : MVCCommand
     {
+        public const string NoAdsProductId = "no_ads";
+
         [Inject] private string source        { get; set; }
         [Inject] private IIAPModel             IAPModel            { get; set; }
         [Inject] private IAPSignals            IAPSignals          { get; set; }
 
         public override void Execute()
         {
-
+            Store.Purchase(NoAdsProductId, OnPurchaseCompleted);
         }
 
         /// <summary>
@@ -26,6 +28,9 @@ namespace Runtime.Controller.IAPCommands
         /// </summary>
         private void OnPurchaseCompleted(bool result, Product product)
         {
+            if (!result) return;
+            IAPModel.SetNoAdsPurchased(true);
+            IAPSignals.UpdatedPurchases.Dispatch();
         }
     }
 }

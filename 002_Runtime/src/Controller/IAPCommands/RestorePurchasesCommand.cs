@@ -16,13 +16,18 @@ namespace Runtime.Controller.IAPCommands
 
         public override void Execute()
         {
+            Store.RestorePurchases(RestoreProducts);
         }
 
         /// <summary>
-        /// Receives the restored products as a list.
+        /// Receives the restored products as a list; the no-ads flag is set only when the no-ads
+        /// product is among them.
         /// </summary>
         private void RestoreProducts(List<Product> products)
         {
+            if (products.Exists(product => product.definition.id == PurchaseNoAdsCommand.NoAdsProductId))
+                IAPModel.SetNoAdsPurchased(true);
+            IAPSignals.UpdatedPurchases.Dispatch();
         }
     }
 }

@@ -1,6 +1,9 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.UnityObject;
 using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Enums;
+using System.Collections.Generic;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
@@ -18,27 +21,18 @@ namespace Runtime.Controller.LevelCommands
         {
             // With no buildings nothing is applied; with buildings, a money dispenser must be
             // present, otherwise FindIndex returns -1 and the indexer throws.
-            if (runtimeHqModel.HqBuildingVos.Count>0)
+            if (runtimeHqModel.AllHqBuildings.Count>0)
             {
-                var level = levelConfigDataModel.GetLevelConfig(playerModel.CurrentLevel);
+                var level = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex);
 
-                var index = runtimeHqModel.HqBuildingVos.FindIndex(x => x.Type == HqBuildingType.MoneyDispenser);
-                var hqBuildingVo = runtimeHqModel.HqBuildingVos[index];
-                hqBuildingVo.Level = level.DispenserModelLevel;
-                var money = level.DispenserMoneyValue;
-                hqBuildingVo.ContainerItemCount = money;
-                // Adds to any existing items rather than replacing them, so running this twice
-                // leaves two money entries while ContainerItemCount holds only the last value.
-                hqBuildingVo.ContainerItemVos.Add(new ContainerItemVo
-                {
-                    IsMoney = true,
-                    Count =money,
-                    Category = ItemCategory.Cube,
-                    Color = ItemCubeColor.Default
-                });
+                var index = runtimeHqModel.AllHqBuildings.FindIndex(x => x.buildingType == BuildingType.DISPENSER);
+                var hqBuildingVo = runtimeHqModel.AllHqBuildings[index];
+                var money = level.startingMoney;
+                // The dispenser's wallet gets its own copy of the level's starting money.
+                hqBuildingVo.currencyVo.currencies = new List<CurrencyItemVo>(money.currencies);
                 // Written back by index in case the vo is a struct, where the edits above would
                 // only change a copy.
-                runtimeHqModel.HqBuildingVos[index] = hqBuildingVo;
+                runtimeHqModel.AllHqBuildings[index] = hqBuildingVo;
             }
         }
     }

@@ -15,12 +15,12 @@ namespace Runtime.Controller.LevelCommands
         {
             // An area of type DontBuyHqArea must exist, otherwise index is -1 and the list indexer
             // throws.
-            var index = runtimeHqModel.HqBuildingVos.FindIndex(x => x.Type == HqBuildingType.DontBuyHqArea);
-            var vo = runtimeHqModel.HqBuildingVos[index];
+            var index = runtimeHqModel.AllHqBuildings.FindIndex(x => x.Type == HqBuildingType.DontBuyHqArea);
+            var vo = runtimeHqModel.AllHqBuildings[index];
             // Only units in the Free state are removed; units in other states stay.
             vo.UnitVos.RemoveAll(x=>x.UnitState==UnitState.Free);
             
-            runtimeHqModel.HqBuildingVos[index] = vo;
+            runtimeHqModel.AllHqBuildings[index] = vo;
         }
     }
 }

@@ -1,16 +1,9 @@
 using Runtime.Model.Constructable;
-using Runtime.Model.DeliverySystem;
 using Runtime.Model.Mechanics;
 using Runtime.Model.Player;
 using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Model.Unit;
-using Runtime.Views.Spawn;
-using Runtime.Views.Terrain.Level.LevelCommands;
-using Runtime.Views.Terrain.LevelActivationHandler.Signals;
-using Runtime.Views.Tutorials.Signals;
-using Runtime.Views.UI.Runtime.Signals;
 using strange.extensions.command.impl;
-using strange.extensions.injector.api;
 using UnityEngine;
 
 namespace Runtime.Controller.LevelCommands
@@ -70,13 +63,13 @@ namespace Runtime.Controller.LevelCommands
 			Debug.Log("Buildings cleared");
 			runtimeBuildingModel.RuntimeBuildingData.Clear();
 			Debug.Log("Pools cleared");
-			unitStackModel.UnitModelMap.Clear();
+			unitStackModel.RemoveAllUnits();
 			playerModel.UpgradeData.Clear();
 			DoozyManager.GetInstance?.Reset();
 			// The controllers are reset a second time after the models are emptied, in addition to
 			// the reset at the start.
 			ResourceAndPoolController.GetInstance.ResetControllers();
-			runtimeLevelDataModel.Reset();
+			runtimeLevelDataModel.Clear();
 		}
 	}
 }

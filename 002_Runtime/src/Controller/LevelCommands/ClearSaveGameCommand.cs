@@ -1,49 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.ModularUISystem.Scripts;
-using Dreamteck.Splines;
-using I2.Loc;
-using Runtime.Controller.Commands;
-using Runtime.Interfaces;
-using Runtime.Model.DeliverySystem;
 using Runtime.Model.Mechanics;
 using Runtime.Model.Unit;
-using Runtime.Scriptable;
-using Runtime.Views.GatherClaimController;
-using Runtime.Views.Terrain.Level.Loader.WayGenerator;
-using Runtime.Views.UI.HQ.Coin_UI.Eye_Exchange;
-using Runtime.Views.UI.HQ.Tutorial_UI.Crystal_Exchange.Signals;
-using Runtime.Views.UI.Scripts;
 using Runtime.Views.UI.Signals;
-using Runtime.Views.UnitDeliveryConveyor;
 using strange.extensions.command.impl;
 using UnityEngine;
-using Runtime.Wrappers;
-using Sirenix.Utilities;
-using Data.ValueObject;
-using Dreamteck.Splines.Primitives;
-using Runtime.Configs;
 using Runtime.Data;
 using Runtime.Enums;
-using Runtime.Model.Runtime;
-using Runtime.Model.UI;
-using Runtime.Views.Shared.GlowingObjectController;
-using Runtime.Views.Terrain.LevelTransitionSystem.Component;
-using Runtime.Views.Terrain.Level.Utility;
-using Runtime.Views.Terrain.Level.Loader;
-using Runtime.Views.Terrain.LevelActivationHandler.Signals;
-using Runtime.Views.Terrain.LevelCommands;
-using Runtime.Views.UI;
 using Runtime.Model.Constructable;
 using Runtime.Model.Headquarters;
-using Runtime.Model.PlayerStat;
-using Runtime.Persistence;
-using Runtime.Views.UI.Experience_UI.Signals;
 using Runtime.Model.RuntimeBuildingModel;
-using Runtime.Views.GameManager;
-using Runtime.Views.Shared.Cameras;
-using Runtime.Views.Tutorials.Signals;
 
 namespace Runtime.Controller.LevelCommands
 {
@@ -111,7 +78,7 @@ namespace Runtime.Controller.LevelCommands
 						// An existing placement at j is replaced, so running this again does not
 						// add duplicates.
 						if (runtimeUnitModel.RuntimeUnitModel[i].RuntimePlacementModel.ContainsKey(j))
-							runtimeUnitModel.RuntimeUnitModel[i].RuntimePlacementModel[j].PlacementData =
+							runtimeUnitModel.RuntimeUnitModel[i].RuntimePlacementModel[j] =
 								placementData;
 						else
 							runtimeUnitModel.RuntimeUnitModel[i].RuntimePlacementModel.Add(j, placementData);

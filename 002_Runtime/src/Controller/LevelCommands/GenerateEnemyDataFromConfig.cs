@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Runtime.Controller.Creational.Commands;
 using Runtime.Model.Constructable;
-using Runtime.Model.DeliverySystem;
 using UnityEngine;
 
 namespace Runtime.Controller.LevelCommands
@@ -27,7 +25,7 @@ namespace Runtime.Controller.LevelCommands
 			{
 				// If no entity matches the spawner's enemy type, enemy is null and building a new
 				// model throws.
-				var enemy = entityDataModel.EntityData.Find(data => data.ID == levelVo.EnemySpawnerData[i].enemyType);
+				var enemy = entityDataModel.GetDataFor(levelVo.EnemySpawnerData[i].enemyType);
 				for (int j = 0; j < levelVo.EnemySpawnerData[i].placements.Count; j++)
 				{
 					var placementData = levelVo.EnemySpawnerData[i].placements[j];
@@ -55,7 +53,7 @@ namespace Runtime.Controller.LevelCommands
 						};
 						var enemyRuntimeModel =
 							new EnemyRuntimeModel(runtimePlacementModels,
-								enemy.Prefab);
+								enemy.gameObjectRef);
 							runtimeUnitModel.RuntimeUnitModel.Add(i, enemyRuntimeModel);
 					}
 				}

@@ -1,5 +1,6 @@
 using System.Linq;
 using Runtime.Data;
+using Runtime.Enums;
 using Runtime.Model.Level;
 using Runtime.Model.Constructable;
 using UnityEngine;

@@ -2,32 +2,34 @@ using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
 using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Concrete.Data.Prefs;
-using MVC.Base.Runtime.Concrete.Data.RuntimeTweak;
 using MVC.Base.Runtime.Signals;
-using Runtime.Game;
-using Runtime.InputHandling;
-using Runtime.Interfaces;
-using Runtime.Managers;
 using Runtime.Model;
 using Runtime.Model.AnalyticsModel;
-using Runtime.Model.Navigation;
 using Runtime.Model.Player;
-using Runtime.Model.Player.Platform;
 using Runtime.Signals;
+using Runtime.Constants;
+using Runtime.Extensions;
 
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Command bound to level start. The screen signals are injected, but Execute reads nothing and
-    /// dispatches nothing.
+    /// Command bound to level start: opens the gameplay screens, then starts the level's handlers.
     /// </summary>
     public class LevelStartCommand : MVCCommand
     {
         [Inject]
         private ScreenSignals screenSignals { get; set; }
+        [Inject]
+        private LevelSignals levelSignals { get; set; }
 
         public override void Execute()
         {
+            screenSignals.Open(GameScreens.Joystick);
+            screenSignals.Open(GameScreens.PlayerCurrency);
+            screenSignals.Open(GameScreens.RankUpgradeProgress);
+            screenSignals.Open(GameScreens.WarProgress);
+            screenSignals.Open(GameScreens.SpecialItemProgress);
+            levelSignals.StartHandlers.Dispatch();
         }
     }
 }

@@ -1,9 +1,7 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Enums;
 using Runtime.Model.AnalyticsModel;
-using Runtime.Model.HarvestStack;
 using Runtime.Model.Player;
-using Runtime.Monetization.Multiplier;
 using Runtime.Signals;
 
 namespace Runtime.Controller.LevelCommands
@@ -20,8 +18,7 @@ namespace Runtime.Controller.LevelCommands
 
         public override void Execute()
         {
-            // The null-conditional call plays nothing when no sound handler is set.
-            gameSignals.onSoundPlay?.Invoke(FMODEvents.OnSuccess);
+            gameSignals.onSoundPlay.Dispatch(FMODEvents.OnSuccess);
         }
     }
 }

@@ -1,26 +1,21 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Concrete.Data.Prefs;
-using Runtime.Data.ScriptableObjects;
 using Runtime.Data.ValueObject;
-using Runtime.Game.Utils;
-using Runtime.InputHandling;
+using Runtime.Model;
 using Runtime.Model.AnalyticsModel;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Mechanics;
-using Runtime.Model.Navigation;
 using Runtime.Model.Player;
 using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.UI;
-using Runtime.Monetization.Multiplier;
 
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Command for loading saved progress. It receives the unit, headquarters, building, player,
-    /// stack, level and analytics models by injection, but Execute reads and writes none of them.
+    /// Command for loading saved progress into the unit, headquarters, building, player, stack,
+    /// level and analytics models.
     /// </summary>
     public class LoadGameCommand : MVCCommand
     {
@@ -41,6 +36,8 @@ namespace Runtime.Controller.LevelCommands
 
         public override void Execute()
         {
+            foreach (var model in new ISaveLoad[] { runtimeUnitModel, runtimeHqModel, runtimeBuildingModel, playerModel, unitStackModel, runtimeLevelDataModel, analyticsModel })
+                model.Load();
         }
     }
 }

@@ -1,22 +1,20 @@
 using Runtime.Data.ValueObject;
-using Runtime.Game.Managers.Config;
-using Runtime.Game.Scene.RuntimeScene;
-using Runtime.Managers.Level.Unlock;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Extensions;
 using Runtime.Model.EntityData;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Model.Unlock;
 using Runtime.Signals;
-using Runtime.UI.Panel;
 using UnityEngine;
 using MVC.Base.Runtime.Concrete.Controller;
 
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Command that currently has no effect: Execute is empty, so none of the injected models are
-    /// read or changed when it runs.
+    /// Builds the headquarters buildings from the HQ config, the entity data and the price table,
+    /// adds them to the runtime HQ model and reports them loaded.
     /// </summary>
     public class LoadHeadQuartersFromConfig : MVCCommand
     {
@@ -27,12 +25,31 @@ namespace Runtime.Controller.LevelCommands
         [Inject] private IHqUnlockConfigModel hqUnlockConfigModel { get; set; }
         [Inject] private IPlayerModel playerModel { get; set; }
         [Inject] private  ILevelConfigDataModel levelConfigDataModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
         
         /// <summary>
-        /// Intentionally empty; dispatching this command leaves headquarters state as it was.
+        /// A building already in the model (loaded from a save) keeps its state, since the model
+        /// ignores a second building with the same id.
         /// </summary>
         public override void Execute()
         {
+            foreach (var placement in runtimeHqModel.GetConfig.buildingPlacements)
+            {
+                var hqBuildingVo = (HqBuildingVo)entityDataModel.GetDataFor(placement.buildingPoolKey).DeepClone();
+                hqBuildingVo.id = placement.placementName;
+                hqBuildingVo.poolKey = placement.buildingPoolKey;
+                hqBuildingVo.cachedPosition = placement.localPosition;
+                hqBuildingVo.cachedRotation = placement.localRotation;
+                hqBuildingVo.cachedScale = placement.localScale;
+                hqBuildingVo.buildingStatsVo = (BuildingStatsVo)placement.buildingStatsVo.Clone();
+                if (hqPriceConfigModel.GetAllPriceFor(hqBuildingVo.buildingType, out var prices))
+                    hqBuildingVo.buildingStatsVo.levelPrices = prices;
+                if (buildingUnlockHistoryModel.HasUnlockedBuilding(hqBuildingVo.id))
+                    hqBuildingVo.buildingStatsVo.shouldBeUnlocked = true;
+                runtimeHqModel.AddBuilding(hqBuildingVo);
+            }
+
+            modelSignals.OnHqBuildingsLoaded.Dispatch(runtimeHqModel.AllHqBuildings);
         }
     }
 }

@@ -1,11 +1,6 @@
 using UnityEngine.SceneManagement;
 using Runtime.Data.UnityObject;
 using Runtime.Data.ValueObject;
-using Runtime.Dispatcher;
-using Runtime.Dispatcher.ViewControllerDispatcher;
-using Runtime.Game.Managers.Level;
-using Runtime.Game.Scene.MapRider;
-using Runtime.Managers.PoolingObjects.PoolingObjects;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
@@ -15,7 +10,7 @@ using MVC.Base.Runtime.Concrete.Controller;
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Loads one fixed level scene and signals once it has finished loading.
+    /// Loads the current level's scene and signals once it has finished loading.
     /// </summary>
     public class LoadLevelSceneCommand : MVCCommand
     {
@@ -40,7 +35,8 @@ namespace Runtime.Controller.LevelCommands
         
         public override void Execute()
         {
-            string LevelScene = "GS8_Level_0005";
+            _levelVo = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex);
+            string LevelScene = _levelVo.sceneName;
             // Additive mode keeps the current scene loaded alongside the level. The lambda ignores
             // the operation and passes the captured scene name.
             SceneManager.LoadSceneAsync(LevelScene, LoadSceneMode.Additive).completed += (operation) => OnSceneLoaded(LevelScene);
@@ -51,8 +47,8 @@ namespace Runtime.Controller.LevelCommands
         {
            // Closing the loading canvas comes before the level-loaded signal, so listeners of the
            // second signal run with the loading screen already closed.
-           gameSignals.OnCloseLoadingCanvas?.Invoke();
-           gameSignals.OnLevelLoaded?.Invoke();
+           gameSignals.OnCloseLoadingCanvas.Dispatch();
+           gameSignals.OnSceneLoaded.Dispatch(sceneLoaded);
         }
     }
 }

@@ -14,10 +14,7 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Model.PrefabModel;
-using Runtime.Scripts.Game.Manager;
-using Runtime.Service;
 using Runtime.Signals;
-using Runtime.ThirdParty.MVC.Base.Runtime.Inject;
 using Runtime.Util;
 using UnityEngine;
 
@@ -121,9 +118,9 @@ namespace Runtime.Controller.LevelCommands
         {
             var cargoTrucks = runtimeHqModel.CurrentHqData.HqView.ObjectView.CargoTrucks;
 
-            // Each truck gets this command's gameObject and the injected context as its two object
-            // arguments, with no targets and false for the flag.
-            cargoTrucks.Enumerate<CargoTruck>(ct => ct.StartMoving(null, null, false, gameObject, context));
+            // A command has no gameObject of its own, so each truck gets the injected context as
+            // both object arguments, with no targets and false for the flag.
+            cargoTrucks.Enumerate<CargoTruck>(ct => ct.StartMoving(null, null, false, context, context));
 
             // The wait uses the first truck's duration for all of them, so an empty list throws
             // here; a truck with duration 2 gives a 2.25 second wait.

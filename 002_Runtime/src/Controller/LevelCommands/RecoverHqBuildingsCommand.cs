@@ -8,14 +8,9 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Entity;
 using Runtime.Entity.Animations;
-using Runtime.Model.PlatformModel;
 using Runtime.Model.Player;
 using Runtime.Model.PrefabModel;
-using Runtime.Scripts.Game.Manager;
-using Runtime.Service;
 using Runtime.Signals;
-using Runtime.ThirdParty.MVC.Base.Runtime.Inject;
-using Runtime.Util;
 using UnityEngine;
 
 #endregion

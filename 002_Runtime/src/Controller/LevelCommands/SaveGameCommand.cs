@@ -8,6 +8,7 @@ using Runtime.Model.Player;
 using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Model.Unit;
 using Runtime.Signals;
+using UnityEngine;
 
 namespace Runtime.Controller.LevelCommands
 {
@@ -28,7 +29,7 @@ namespace Runtime.Controller.LevelCommands
 			// that wrote them.
 			var saveGameModel = new SaveGameModel()
 			{
-				Version = AnalyticsManager.AnalyticsModel.GameVersion,
+				Version = Application.version,
 			};
 			//PLAYER
 			var playerData = new PlayerData();
@@ -37,13 +38,13 @@ namespace Runtime.Controller.LevelCommands
 			playerData.Update(playerModel.PlayerData.UpdateValues());
 			saveGameModel.PlayerData                = playerData;
 			var runtimePlayerData = new RuntimePlayerData();	
-			runtimePlayerData.Update(playerModel.RuntimePlayerData.UpdateValues());
+			runtimePlayerData.Update(playerModel.RuntimeData.UpdateValues());
 			saveGameModel.RuntimePlayerData            = runtimePlayerData;
 			
 			//STACKS
 			var unitSaveData = new MechanicSaveData();
 			// Only the dictionary values are stored; the stack keys are not written.
-			foreach (var stack in unitStackModel.Stacks)
+			foreach (var stack in unitStackModel.GetAllUnits())
 			{
 				unitSaveData.MechanicGroupItems.Add(stack.Value);
 			}
@@ -59,7 +60,7 @@ namespace Runtime.Controller.LevelCommands
 			saveGameModel.BuildingUnitSaveData = buildingUnitSaveData;
 			// Headquarters buildings go through their own save system and are not part of
 			// saveGameModel.
-			HqSaveSystem.SaveHqData(runtimeHqModel.HqBuildings.Values);
+			HqSaveSystem.SaveHqData(runtimeHqModel.AllHqBuildings);
 
 
 			//LEVEL

@@ -21,11 +21,11 @@ namespace Runtime.Controller.LevelCommands
 		{
 			// A CurrentEventLevelIndex of -1 means no event level, so the player's main Level is
 			// reported instead.
-			levelSignals.InvokeLevelFinishedEvent(new LevelFinishedEventProperties()
+			levelSignals.LevelFinishedEvent.Dispatch(new LevelFinishedEventProperties()
 			{
 				LevelIndex        = playerModel.CurrentEventLevelIndex != -1
 					? playerModel.CurrentEventLevelIndex
-					: playerModel.Level,
+					: playerModel.currentLevelIndex,
 				IsEventLevel      = playerModel.CurrentEventLevelIndex != -1,
 				IsTutorialLevel   = playerModel.IsTutorial,
 				ItemCount         = unitStackModel.IsBuildingStackEmpty(),

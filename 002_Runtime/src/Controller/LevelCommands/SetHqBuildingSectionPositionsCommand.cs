@@ -1,5 +1,4 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Extentions;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;

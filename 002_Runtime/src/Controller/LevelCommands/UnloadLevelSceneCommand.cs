@@ -1,16 +1,12 @@
 using System;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Commands.DataCommand;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Keys;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
-using Runtime.Presenter.Generic;
 using Runtime.Signals;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Environment = Runtime.Enums.Environment;
 
 namespace Runtime.Controller.LevelCommands
 {
@@ -44,7 +40,8 @@ namespace Runtime.Controller.LevelCommands
 
         public override void Execute()
         {
-           
+            _levelVo = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex);
+            gameSignals.UnloadScene.Dispatch(_levelVo.sceneName);
         }
         
         /// <summary>

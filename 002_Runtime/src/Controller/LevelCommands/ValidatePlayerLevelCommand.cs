@@ -1,7 +1,5 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Commands.DataCommand;
 using Runtime.Data.ValueObject;
-using Runtime.Extentions;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
@@ -26,8 +24,19 @@ namespace Runtime.Controller.LevelCommands
 
         #endregion
 
+        /// <summary>
+        /// A player with no saved progress starts at the configured level and rank; the level to
+        /// load is never below zero (higher indexes cycle through the levels).
+        /// </summary>
         public override void Execute()
         {
+            if (!playerModel.HasSavedProgress)
+            {
+                playerModel.loadLevelIndex = levelConfigDataModel.GetOverrideLevelIndex();
+                playerModel.playerRankIndex = levelConfigDataModel.GetOverrideStartRankIndex();
+            }
+
+            playerModel.loadLevelIndex = Mathf.Max(0, playerModel.loadLevelIndex);
         }
     }
 }

@@ -1,16 +1,11 @@
 using System;
-using Common;
 using DG.Tweening;
-using Fight.Base.MapCollider;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Abstract.Model;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Manager;
-using Runtime.Manager.Context;
 using Runtime.Model.SceneContextModel;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 using Object = UnityEngine.Object;
 
 namespace Runtime.Controller.SceneCommands
@@ -27,10 +22,11 @@ namespace Runtime.Controller.SceneCommands
         private ISceneContextModel sceneContextModel { get; set; }
 
         /// <summary>
-        /// Execute loads no context, so the first scene must be loaded elsewhere.
+        /// Asks for the scene of the initial context to be loaded.
         /// </summary>
         public override void Execute()
         {
+            gameSignals.LoadScene.Dispatch(sceneContextModel.GetSceneName(sceneContextModel.GetInitialContext()));
         }
     }
 }

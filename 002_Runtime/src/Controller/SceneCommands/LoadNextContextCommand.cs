@@ -1,16 +1,14 @@
 using System;
-using Common;
 using DG.Tweening;
-using Fight.Base.MapCollider;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Abstract.Model;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Manager.Context;
 using Runtime.Model.SceneContextModel;
 using Runtime.Signals;
 using UnityEngine;
 using UnityEngine.AI;
-using Zenject;
+using UnityEngine.SceneManagement;
+using Runtime.Enums;
 using Object = UnityEngine.Object;
 
 namespace Runtime.Controller.SceneCommands
@@ -23,11 +21,14 @@ namespace Runtime.Controller.SceneCommands
 		[Inject]
 		private ISceneContextModel sceneContextModel { get; set; }
 		/// <summary>
-		/// Execute does nothing, so advancing to the next context has no effect through this
-		/// command.
+		/// Loads the scene of the context that follows the active scene's context; after the last
+		/// context nothing is loaded.
 		/// </summary>
 		public override void Execute()
 		{
+			var next = sceneContextModel.GetContextType(SceneManager.GetActiveScene().name) + 1;
+			if (Enum.IsDefined(typeof(ContextType), next))
+				gameSignals.LoadScene.Dispatch(sceneContextModel.GetSceneName(next));
 		}
 	}
 }

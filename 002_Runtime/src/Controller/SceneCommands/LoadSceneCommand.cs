@@ -25,7 +25,7 @@ namespace Runtime.Controller.SceneCommands
 
         private IEnumerator LoadScene(string name)
         {
-            gameSignals.onLoadSceneStarted.Dispatch();
+            gameSignals.OnSceneLoadStart.Dispatch(name);
             AsyncOperation async;
             async = SceneManager.LoadSceneAsync(name, LoadSceneMode.Additive);
             while (async!.isDone==false)
@@ -36,7 +36,7 @@ namespace Runtime.Controller.SceneCommands
             // Set active only after isDone, since the scene is not valid to activate until loading
             // completes; new objects then spawn into it.
             SceneManager.SetActiveScene(scene);
-            gameSignals.onLoadSceneComplete.Dispatch();
+            gameSignals.OnSceneLoaded.Dispatch(name);
         }
     }
 }

@@ -24,15 +24,13 @@ namespace Runtime.Controller.SceneCommands
 
         private IEnumerator UnloadScene(string name)
         {
-            gameSignals.onUnloadSceneStarted.Dispatch();
+            gameSignals.OnSceneUnloadStart.Dispatch(name);
             var async = SceneManager.UnloadSceneAsync(name);
             while (async.isDone==false)
             {
                 yield return null;
             }
-            // The load-complete signal is dispatched here too, so listeners of that signal also
-            // react when an unload finishes.
-            gameSignals.onLoadSceneComplete.Dispatch();
+            gameSignals.OnSceneUnloaded.Dispatch(name);
         }
     }
 }

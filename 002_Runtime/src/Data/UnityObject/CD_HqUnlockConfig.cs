@@ -21,6 +21,14 @@ namespace Runtime.Data.UnityObject
             [SerializeField] public int visibleAtPlayerRank;
             [SerializeField] public int[] buildingLevelsUnlockRank; //Controls which building will be visible depends on player's rank
             [SerializeField] public int[] buildingLevelsEnabledLevel; //Controls building levels which player have access to depends on his rank
+            [SerializeField] public UnlockCondition[] Conditions;
+        }
+
+        [Serializable]
+        public struct UnlockCondition
+        {
+            public UnlockConditionEnum condition;
+            public string parameter1;
         }
         
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Runtime.Enums;
 using Sirenix.OdinInspector;
@@ -13,5 +14,13 @@ namespace Runtime.Data.UnityObject
         /// OdinSerialize lets Odin save this dictionary. Each SoundType maps to one clip only.
         /// </summary>
         [OdinSerialize] public Dictionary<SoundType, AudioClip> sounds;
+
+        /// <summary>
+        /// The clip for a SoundType name, or null when the list has none.
+        /// </summary>
+        public AudioClip GetSound(string soundName)
+        {
+            return Enum.TryParse(soundName, out SoundType soundType) && sounds.TryGetValue(soundType, out var clip) ? clip : null;
+        }
     }
 }

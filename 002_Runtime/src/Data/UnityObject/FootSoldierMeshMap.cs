@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using Sirenix.OdinInspector;
 using Runtime.Data.ValueObject;
-using Runtime.Soldier;
 
 namespace Runtime.Data.UnityObject
 {
@@ -18,6 +17,9 @@ namespace Runtime.Data.UnityObject
 
 		    public string sourceObjectName;
 		    public Mesh[] meshList;
+		    public MeshData idleMesh;
+		    public MeshData attackMesh;
+		    public MeshData moveMesh;
 
 		    private void AutoGenerateFrom(GameObject sourceObject)
 		    {
@@ -30,12 +32,26 @@ namespace Runtime.Data.UnityObject
 	    }
 
 	    public MeshMap[] meshMaps;
+	    public Material[] materials;
 
 	    public Mesh[] GetMeshList(int team, int level)
 		{
-			// Every lookup returns null, so callers must handle a null mesh list.
-			return null;
+			// Returns null when no map matches the team and level.
+			return meshMaps.FirstOrDefault(map => map.unitTeam == team && map.unitLevel == level).meshList;
 		}
+
+	    public Material GetRandomMaterial() => materials[UnityEngine.Random.Range(0, materials.Length)];
+    }
+
+    /// <summary>
+    /// The meshes shown together for one unit state.
+    /// </summary>
+    [Serializable]
+    public struct MeshData
+    {
+        public Mesh[] meshes;
+
+        public int meshCount => meshes.Length;
     }
 
 }

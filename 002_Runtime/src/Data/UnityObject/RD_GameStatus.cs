@@ -10,7 +10,7 @@ namespace Runtime.Data.UnityObject
         public Action<GameStatus> OnGameStatusChanged;
 
         /// <summary>
-        /// The setter never writes this field, so it stays at the enum default.
+        /// Written only through Value, which notifies OnGameStatusChanged.
         /// </summary>
         private GameStatus _Value;
         /// <summary>
@@ -21,23 +21,26 @@ namespace Runtime.Data.UnityObject
         public GameStatus Value
         {
             get { return _Value; }
-            // Assigning Value raises no OnGameStatusChanged notification.
             set
             {
-                
+                _Value = value;
+                OnGameStatusChanged?.Invoke(_Value);
             }
         }
 
         public void Block()
         {
+            Value |= GameStatus.Blocked;
         }
 
         public void UnBlock()
         {
+            Value &= ~GameStatus.Blocked;
         }
 
         public void Reset()
         {
+            Value = GameStatus.None;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Runtime.Dictionaries.DropItemActionDict;
 using Runtime.Enums;
 using Runtime.Signals;
 using Runtime.Utility;

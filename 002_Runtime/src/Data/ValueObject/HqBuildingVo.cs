@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Runtime.Data.ValueObject.Wrapper;
 using UnityEngine;
 
@@ -9,9 +10,58 @@ namespace Runtime.Data.ValueObject
     public class HqBuildingVo : CurrencyHolderBuildingVo
     {
         public int orderInHq;
+
+        /// <summary>
+        /// The building's entity, null while it has none.
+        /// </summary>
+        public Runtime.Entity.Buildings.BaseHqBuildingMono Mono => gameObjectRef ? gameObjectRef.GetComponent<Runtime.Entity.Buildings.BaseHqBuildingMono>() : null;
+
+        public bool IsUnlocked => buildingStatsVo.shouldBeUnlocked;
+        public bool IsMaxLevelCompleted => !buildingStatsVo.canUpgrade;
+        public bool IsItLastCompletedBuildingLevel => !buildingStatsVo.canUpgrade;
+        public int CurrentLevelIndex => buildingStatsVo.buildingLevel;
+
+        /// <summary>
+        /// The rank area raises the player's rank to its level.
+        /// </summary>
+        public bool IsRankWallHq => buildingType == Runtime.Enums.BuildingType.RANK_AREA;
+        public bool IsRankIncreaser => buildingType == Runtime.Enums.BuildingType.RANK_AREA;
+        public int CurrentRankValue => buildingStatsVo.buildingLevel;
+
+        /// <summary>
+        /// Scene parts of the building, filled by its entity: exterior renderers, weapons by
+        /// WeaponTypes, construction models and life-saver spawners.
+        /// </summary>
+        [NonSerialized] public List<BaseVo> ExteriorVo = new List<BaseVo>();
+        [NonSerialized] public List<BaseVo>[] WeaponVo = { new List<BaseVo>(), new List<BaseVo>() };
+        [NonSerialized] public List<ConstructionModelVo> ConstructionModelVos = new List<ConstructionModelVo>();
+        [NonSerialized] public BuildingSpawnerVo BuildingSpawnerVo = new BuildingSpawnerVo();
+
+        /// <summary>
+        /// The kind of unit the building spawns or holds; BASE for the others.
+        /// </summary>
+        public Runtime.Enums.UnitType UnitType => buildingType switch
+        {
+            Runtime.Enums.BuildingType.TENT or Runtime.Enums.BuildingType.TENT_2 or Runtime.Enums.BuildingType.TENT_3
+                or Runtime.Enums.BuildingType.TENT_4 or Runtime.Enums.BuildingType.SOLIDER_STACK => Runtime.Enums.UnitType.FOOT_SOLIDER,
+            Runtime.Enums.BuildingType.TANK_HANGAR or Runtime.Enums.BuildingType.TANK_STACK => Runtime.Enums.UnitType.TANK,
+            Runtime.Enums.BuildingType.MEDIC_TENT => Runtime.Enums.UnitType.LIFE_SAVER,
+            _ => Runtime.Enums.UnitType.BASE
+        };
         public BuildingStatsVo buildingStatsVo;
         [NonSerialized] public bool isUpgradeSlotVisible;
         [HideInInspector] public Dictionary<string, object> customDataHolders;
+        [NonSerialized] public List<SlotVo> Slots;
+        [NonSerialized] public bool IsNew;
+        public Runtime.Model.Runner.HqBuildingType Type;
+        [NonSerialized] public List<UnitVo> UnitVos = new List<UnitVo>();
+
+        /// <summary>
+        /// Each currency of the next level's price against what the building already holds.
+        /// </summary>
+        public List<CurrencyRequirement> NextLevelCurrencyRequirements => buildingStatsVo.GetNextLevelPrices()
+            .Select(price => new CurrencyRequirement { TotalCurrencyAmount = price.amount, CurrentCurrencyAmount = currencyVo.GetCurrency(price.currencyType) })
+            .ToList();
 
         /// <summary>
         /// Keyed by the runtime type's full name, so one value per type; binding the same type

@@ -34,6 +34,8 @@ namespace Runtime.Data.ValueObject
         /// </summary>
         public Wrapper.CurrencyVo startingMoney;
         public Color groundRectangleBackgroundColor;
+        public System.Collections.Generic.List<EnemySpawnerData> EnemySpawnerData;
+        public int BigIceCreamCount;
     }
 
     /// <summary>
@@ -51,6 +53,7 @@ namespace Runtime.Data.ValueObject
     public class UpgradeVo
     {
         [SerializeField] public UpgradeConfigData[] upgradeData;
+        public int CurrentUpgradeLevelIndex;
     }
 
     [Serializable]

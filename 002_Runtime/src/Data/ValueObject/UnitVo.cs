@@ -26,6 +26,22 @@ namespace Runtime.Data.ValueObject
         public bool canEngageNonThreatUnits;
 
         public bool isLeaderEffect;
+        public bool isFieldUnit;
+        /// <summary>
+        /// The stack the unit stands in, set by IUnitStackModel.AddUnitStack.
+        /// </summary>
+        public string stackId;
+
+        public bool IsValid() => !string.IsNullOrEmpty(id);
+        public Runtime.Model.Runner.UnitState UnitState;
+        /// <summary>
+        /// Team 0 is the player's side.
+        /// </summary>
+        public Faction faction => team == 0 ? Faction.Player : Faction.Enemy;
+        /// <summary>
+        /// The unit's entity on its game object, null while the unit has none.
+        /// </summary>
+        public Runtime.Entity.Units.BaseUnitMono reference => gameObjectRef ? gameObjectRef.GetComponent<Runtime.Entity.Units.BaseUnitMono>() : null;
 
         /// <summary>
         /// Threat status comes only from these hard-coded ids; any id containing "VehicleGun"

@@ -13,6 +13,10 @@ namespace Runtime.Data.ValueObject
         public PoolKey bulletKey;
         public float damageChance;
         public float fireDelay;
+        /// <summary>
+        /// Shots per cooldown, also the fire animation's speed.
+        /// </summary>
+        public float fireRate = 1f;
         public int damage;
         public float projectileSpeed;
         public float damageRange;

@@ -12,6 +12,6 @@ namespace Runtime.Entity.Animations
         [SerializeField] protected ParticleSystem hitParticle; // 0x18
 
         // RVA: 0xAF0694 Offset: 0xAF0694 VA: 0xAF0694 Slot: 4
-        public virtual void PlayHitParticle() { }
+        public virtual void PlayHitParticle() => hitParticle.Play();
     }
 }

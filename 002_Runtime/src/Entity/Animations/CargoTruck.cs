@@ -1,3 +1,4 @@
+using DG.Tweening;
 using Runtime.Data.UnityObject;
 using Runtime.Enums;
 using UnityEngine;
@@ -25,13 +26,36 @@ namespace Runtime.Entity.Animations
         /// </summary>
         private Vector3 _prevPosition; // 0x40
 
+        public float CargoTruckMoveAnimationDuration = 2f;
+
+        /// <summary>
+        /// Drives the truck from one point to the other over CargoTruckMoveAnimationDuration; a
+        /// missing point is skipped.
+        /// </summary>
+        public void StartMoving(Transform from, Transform to, bool loop, GameObject owner, GameObject context)
+        {
+            if (from) transform.position = from.position;
+            if (to) transform.DOMove(to.position, CargoTruckMoveAnimationDuration);
+        }
+
         // RVA: 0xA71E54 Offset: 0xA71E54 VA: 0xA71E54
-        private void Awake() { }
+        private void Awake()
+        {
+            _idleClip = soundList.GetSound(idleSound.ToString());
+            _movingClip = soundList.GetSound(movingSound.ToString());
+        }
 
         // RVA: 0xA71F90 Offset: 0xA71F90 VA: 0xA71F90
-        private void OnEnable() { }
+        private void OnEnable() => _prevPosition = transform.position;
 
         // RVA: 0xA71FBC Offset: 0xA71FBC VA: 0xA71FBC
-        private void Update() { }
+        private void Update()
+        {
+            var clip = transform.position != _prevPosition ? _movingClip : _idleClip;
+            _prevPosition = transform.position;
+            if (audioSource.clip == clip) return;
+            audioSource.clip = clip;
+            audioSource.Play();
+        }
     }
 }

@@ -22,34 +22,51 @@ namespace Runtime.Entity.Animations
         /// Stored offset exposed read-only; change it through SetLocalPosRot or
         /// RecalculateLocalPosition.
         /// </summary>
-        public Vector3 localPosition { get; } // 0x20CEDD8
-        public Quaternion localRotation { get; } // 0x20CEE00
+        public Vector3 localPosition => _localPos; // 0x20CEDD8
+        public Quaternion localRotation => _localRot; // 0x20CEE00
 
         // Methods
 
         // RVA: 0x20CEE48 Offset: 0x20CEE48 VA: 0x20CEE48
-        public void RecalculateLocalPosition() { }
+        public void RecalculateLocalPosition()
+        {
+            _localPos = fakeParent.InverseTransformPoint(transform.position);
+            _localRot = Quaternion.Inverse(fakeParent.rotation) * transform.rotation;
+        }
 
         // RVA: 0x20CEEF4 Offset: 0x20CEEF4 VA: 0x20CEEF4
-        private void OnDisable() { }
+        private void OnDisable() => fakeParent = null;
 
         // RVA: 0x20CEF58 Offset: 0x20CEF58 VA: 0x20CEF58
-        public void SetLocalPosRot(Vector3 pos, Quaternion rotation) { }
+        public void SetLocalPosRot(Vector3 pos, Quaternion rotation)
+        {
+            _localPos = pos;
+            _localRot = rotation;
+        }
 
         // RVA: 0x20CF03C Offset: 0x20CF03C VA: 0x20CF03C
-        public void SetFakeParent(Transform fp, UpdateType ut = UpdateType.UPDATE) { }
+        public void SetFakeParent(Transform fp, UpdateType ut = UpdateType.UPDATE)
+        {
+            fakeParent = fp;
+            updateType = ut;
+            RecalculateLocalPosition();
+        }
 
         // RVA: 0x20CEF6C Offset: 0x20CEF6C VA: 0x20CEF6C
-        public void ApplyPositionFromParent() { }
+        public void ApplyPositionFromParent()
+        {
+            if (!fakeParent) return;
+            transform.SetPositionAndRotation(fakeParent.TransformPoint(_localPos), fakeParent.rotation * _localRot);
+        }
 
         // RVA: 0x20CF070 Offset: 0x20CF070 VA: 0x20CF070
-        private void FixedUpdate() { }
+        private void FixedUpdate() { if (updateType == UpdateType.FIXED) ApplyPositionFromParent(); }
 
         // RVA: 0x20CF084 Offset: 0x20CF084 VA: 0x20CF084
-        private void Update() { }
+        private void Update() { if (updateType == UpdateType.UPDATE) ApplyPositionFromParent(); }
 
         // RVA: 0x20CF094 Offset: 0x20CF094 VA: 0x20CF094
-        private void LateUpdate() { }
+        private void LateUpdate() { if (updateType == UpdateType.LATE) ApplyPositionFromParent(); }
 
         // Nested Types
 

@@ -14,6 +14,10 @@ namespace Runtime.Entity.Animations
         /// Layers the rocket can hit.
         /// </summary>
         public LayerMask layerMask; // 0x28
+        /// <summary>
+        /// The launcher point the rocket is fired from.
+        /// </summary>
+        public Transform rocketFireTransformer;
         private Vector3 _target; // 0x2C
         private Vector3 _dir; // 0x38
         /// <summary>
@@ -29,16 +33,42 @@ namespace Runtime.Entity.Animations
         private float _fireTime; // 0x4C
 
         // RVA: 0xAFC1F4 Offset: 0xAFC1F4 VA: 0xAFC1F4
-        private void OnDisable() { }
+        private void OnDisable() => _hasFired = false;
 
         // RVA: 0xAFC1FC Offset: 0xAFC1FC VA: 0xAFC1FC
-        public void Fire(Vector3 start, Vector3 targetPoint, float speed, bool randomizeDirection) { }
+        public void Fire(Vector3 start, Vector3 targetPoint, float speed, bool randomizeDirection)
+        {
+            transform.position = start;
+            _target = targetPoint;
+            _speed = speed;
+            _randomizeDirection = randomizeDirection;
+            _dir = (targetPoint - start).normalized;
+            if (randomizeDirection) _dir = (_dir + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f))).normalized;
+            _fireTime = Time.time;
+            _hasFired = true;
+            _particleSystem.Play();
+            _rocketHitListener?.OnRocketStartFire();
+        }
 
         // RVA: 0xAFC350 Offset: 0xAFC350 VA: 0xAFC350
-        private void Awake() { }
+        private void Awake() => _rocketHitListener = GetComponentInParent<IRocketHitListener>();
 
         // RVA: 0xAFC3AC Offset: 0xAFC3AC VA: 0xAFC3AC
-        private void Update() { }
+        private void Update()
+        {
+            if (!_hasFired) return;
+            var step = _speed * Time.deltaTime;
+            // Flies along its direction until it reaches the target's distance, then reports the hit.
+            if (Vector3.Dot(_target - transform.position, _dir) > step)
+            {
+                transform.position += _dir * step;
+                return;
+            }
+
+            _hasFired = false;
+            _particleSystem.Stop();
+            _rocketHitListener?.OnRocketHit(transform.position);
+        }
 
         // Nested Types
 

@@ -32,7 +32,7 @@ namespace Runtime.Entity.Animations
         public Transform spine { get; private set; }
 
         // RVA: 0xB01084 Offset: 0xB01084 VA: 0xB01084
-        private void Start() { }
+        private void Start() => animator = GetComponent<Animator>();
 
         // RVA: 0xB01108 Offset: 0xB01108 VA: 0xB01108
         private void OnAnimatorIK(int layerIndex) { }

@@ -16,9 +16,17 @@ namespace Runtime.Entity.Animations
         public Vector3 overrideForward; // 0x28
 
         // RVA: 0x20B7434 Offset: 0x20B7434 VA: 0x20B7434
-        private void OnEnable() { }
+        private void OnEnable() => _prev = transform.position;
 
         // RVA: 0x20B7470 Offset: 0x20B7470 VA: 0x20B7470
-        private void Update() { }
+        private void Update()
+        {
+            var difference = transform.position - _prev;
+            _prev = transform.position;
+            if (difference == Vector3.zero) return;
+            var forward = overrideForward == Vector3.zero ? Vector3.forward : overrideForward;
+            var target = Quaternion.LookRotation(difference) * Quaternion.Inverse(Quaternion.LookRotation(forward));
+            transform.rotation = Quaternion.Slerp(transform.rotation, target, rotationSpeed * Time.deltaTime);
+        }
     }
 }

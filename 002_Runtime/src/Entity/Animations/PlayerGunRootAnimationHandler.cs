@@ -21,9 +21,14 @@ namespace Runtime.Entity.Animations
         private float _currentLerp; // 0x40
 
         // RVA: 0xAB84BC Offset: 0xAB84BC VA: 0xAB84BC
-        private void Update() { }
+        private void Update()
+        {
+            _currentLerp = Mathf.MoveTowards(_currentLerp, playerAnimator.GetBool(IsAiming) ? 1f : 0f, Time.deltaTime * 5f);
+            gunRoot.SetPositionAndRotation(Vector3.Lerp(pointIdle.position, pointAim.position, _currentLerp),
+                Quaternion.Slerp(pointIdle.rotation, pointAim.rotation, _currentLerp));
+        }
 
         // RVA: 0xAB86C8 Offset: 0xAB86C8 VA: 0xAB86C8
-        static PlayerGunRootAnimationHandler() { }
+        static PlayerGunRootAnimationHandler() => IsAiming = Animator.StringToHash("IsAiming");
     }
 }

@@ -1,4 +1,3 @@
-using Animations.Rigging;
 using DG.Tweening;
 using Runtime.Entity.Animations.Vehicles;
 using Runtime.Entity.Weapons;

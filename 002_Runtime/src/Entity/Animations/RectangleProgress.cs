@@ -9,18 +9,24 @@ namespace Runtime.Entity.Animations
     public class RectangleProgress : MonoBehaviour
     {
         [SerializeField] private Rectangle rectangle;
+        private float _fullWidth;
 
         private void OnValidate()
         {
+            if (!rectangle) rectangle = GetComponent<Rectangle>();
         }
 
         private void Awake()
         {
+            _fullWidth = rectangle.Width;
         }
 
-
+        /// <summary>
+        /// Sets the rectangle's width to the ratio of its full width.
+        /// </summary>
         public void Fill(float ratio)
         {
+            rectangle.Width = _fullWidth * Mathf.Clamp01(ratio);
         }
     }
 }

@@ -15,10 +15,21 @@ namespace Runtime.Entity.Animations
 
         private void Awake()
         {
+            _awakeScale = transform.localScale;
+            _awakeLocalPos = transform.localPosition;
+            _awakeLocalRot = transform.localEulerAngles;
         }
 
+        /// <summary>
+        /// Pops the tent up from its resting pose and settles it back.
+        /// </summary>
         public void Play()
         {
+            transform.DOKill();
+            transform.localPosition = _awakeLocalPos;
+            transform.localEulerAngles = _awakeLocalRot;
+            transform.localScale = _awakeScale * 1.2f;
+            transform.DOScale(_awakeScale, 0.3f).SetEase(Ease.OutBack);
         }
     }
 }

@@ -32,6 +32,9 @@ namespace Runtime.Entity.Animations
         };
 
         [SerializeField] private Animation animation;
+        public AnimatorOverrideController animatorOverrideController = new AnimatorOverrideController();
+        public float animationSpeedMultiplier = 1f;
+        private Vector3 _lastPosition;
         
         private void Awake()
         {
@@ -131,6 +134,23 @@ namespace Runtime.Entity.Animations
 
         public void ToggleMove(bool isMoving)
         {
+            if (isMoving) PlayMove();
+            else PlayIdle();
+        }
+
+        /// <summary>
+        /// Plays move while the unit changed position since the last call, idle otherwise.
+        /// </summary>
+        public void UpdateAnimation()
+        {
+            ToggleMove((transform.position - _lastPosition).sqrMagnitude > 0.0001f);
+            _lastPosition = transform.position;
+        }
+
+        public void UpdateAnimatorWithTeamData()
+        {
+            _lastPosition = transform.position;
+            PlayIdle();
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Runtime.Entity.Animations
         [SerializeField] private ParticleSystem _particleSystem;
         public void Play()
         {
+            _particleSystem.Play();
         }
     }
 }

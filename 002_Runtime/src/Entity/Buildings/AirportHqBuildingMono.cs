@@ -3,7 +3,6 @@ using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Signals;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 namespace Runtime.Entity.Buildings
 {
@@ -44,59 +43,94 @@ namespace Runtime.Entity.Buildings
             // A direct cast, so a value that is not an HqBuildingVo throws InvalidCastException
             // rather than leaving hqBuildingVo null.
             hqBuildingVo = (HqBuildingVo) baseGameEntityVo;
+            airportHqBuildingVo = (AirportHqBuildingVo) baseGameEntityVo;
+            CacheBombVisuals();
+            UpdateAllVisuals();
         }
 
         public override void OnUnitVoUpdated()
         {
+            UpdateAllVisuals();
         }
 
         private void AutoFindBombProgressRenderers(Transform root)
         {
+            bombProgressRenderers = root.GetComponentsInChildren<MeshRenderer>(true);
         }
 
         private void Awake()
         {
         }
 
+        /// <summary>
+        /// Shows the loaded bombs and returns how long the load takes, one spawn time per bomb.
+        /// </summary>
         public float PlayBombLoadAnimation()
         {
-            return 0;
+            UpdateBombVisuals();
+            return airportHqBuildingVo.bombSpawnTimePerItem * airportHqBuildingVo.bombCount;
         }
 
         public void ResetBombProgressVisuals()
         {
+            foreach (var progressRenderer in bombProgressRenderers) progressRenderer.material.SetFloat(Fill, 0f);
         }
 
+        /// <summary>
+        /// One bomb visual per slot under bombRoot, made from pfBombVisual when none are set.
+        /// </summary>
         private void CacheBombVisuals()
         {
+            if (bombVisuals != null && bombVisuals.Length > 0) return;
+            bombVisuals = new GameObject[bombRoot.childCount];
+            for (var i = 0; i < bombVisuals.Length; i++) bombVisuals[i] = Instantiate(pfBombVisual, bombRoot.GetChild(i), false);
         }
 
         private void LateUpdate()
         {
+            if (airportHqBuildingVo == null) return;
+            UpdateProgressVisuals();
+            UpdateRepairVisuals();
         }
 
         private void UpdateAllVisuals()
         {
+            UpdateAircraftVisuals();
+            UpdateBombVisuals();
+            UpdateProgressVisuals();
+            UpdateRepairVisuals();
         }
 
         private void ProgressSpriteUpdate()
         {
+            UpdateProgressVisuals();
         }
 
+        /// <summary>
+        /// Loaded slots are full, the next slot fills as its spawn time runs down, the rest are empty.
+        /// </summary>
         private void UpdateProgressVisuals()
         {
+            var nextProgress = 1f - airportHqBuildingVo.bombNextSpawnRemainingTime / Mathf.Max(airportHqBuildingVo.bombSpawnTimePerItem, 0.0001f);
+            for (var i = 0; i < bombProgressRenderers.Length; i++)
+                bombProgressRenderers[i].material.SetFloat(Fill, i < airportHqBuildingVo.bombCount ? 1f : i == airportHqBuildingVo.bombCount ? nextProgress : 0f);
         }
 
         private void UpdateRepairVisuals()
         {
+            repairTimerRoot.SetActive(airportHqBuildingVo.isPlaneDestroyed);
+            repairTimerLeft.text = Mathf.CeilToInt(airportHqBuildingVo.planeRemainingTimeToRepair) + "s";
         }
 
         private void UpdateAircraftVisuals()
         {
+            aircraftFullRoot.SetActive(!airportHqBuildingVo.isPlaneDestroyed);
+            aircraftDamagedRoot.SetActive(airportHqBuildingVo.isPlaneDestroyed);
         }
 
         private void UpdateBombVisuals()
         {
+            for (var i = 0; i < bombVisuals.Length; i++) bombVisuals[i].SetActive(i < airportHqBuildingVo.bombCount);
         }
     }
 }

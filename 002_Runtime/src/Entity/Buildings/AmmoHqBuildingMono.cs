@@ -1,17 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Coffee.UIEffects;
+using System.Linq;
 using DG.Tweening;
-using MVC.Base.Runtime.Manager;
-using Runtime.CameraEx;
 using Runtime.Controller;
-using Runtime.Controller.Game;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Animations;
 using Runtime.Entity.CurrencyStacker;
-using Runtime.Game.Signals;
+using Runtime.Extensions;
 using Runtime.Manager;
 using Runtime.Utility;
 using TMPro;
@@ -53,6 +50,7 @@ namespace Runtime.Entity.Buildings
 
         private void Awake()
         {
+            StartCoroutine(TempUpdateRoutine());
         }
 
         public bool TempHasCapacity()
@@ -75,7 +73,7 @@ namespace Runtime.Entity.Buildings
                     DoGrabCoinAnimation(.6f);
                     // The ammo animation lands 4.9 s after each grab, so with a 0.6 s tick several
                     // delayed calls are in flight at once.
-                    Extensions.DelayedCallAction(4.9f, () =>
+                    DOVirtual.DelayedCall(4.9f, () =>
                     {
                         DoAmmoMoveAnimation(1f, 0.1f);
                         currentIndex++;
@@ -169,6 +167,11 @@ namespace Runtime.Entity.Buildings
             pressStick.localEulerAngles = new Vector3(-90f, 0, 0);
         }
 
+        private static Transform FindChildRecursive(Transform root, string childName)
+        {
+            return root.FindDescendants(child => child.name == childName).FirstOrDefault();
+        }
+
         private void GenerateTagVisuals()
         {
             // Builds only once and only after a value object is bound.
@@ -178,7 +181,7 @@ namespace Runtime.Entity.Buildings
             pfCoinTagRef.gameObject.SetActive(false);
 
             // One hidden tag per unit level; level 0 or below creates none.
-            for (int i = 0; i < baseGameEntityVo.unitLevel.Value; i++)
+            for (int i = 0; i < hqBuildingVo.buildingStatsVo.buildingLevel; i++)
             {
                 var newTag = Instantiate(pfCoinTagRef, variablesRoot.transform);
                 newTag.gameObject.SetActive(false);

@@ -1,16 +1,9 @@
 using MVC.Base.Runtime.Abstract.Function;
-using Runtime.CameraEx;
-using Runtime.Controller.Game;
-using Runtime.CustomSlicedFilledImage.Runtime;
-using Runtime.Data.Enum;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Animations;
 using Runtime.Entity.CurrencyStacker;
-using Runtime.Entity.SislerEffect;
-using Runtime.Game.Signals;
 using Runtime.Manager;
 using Runtime.Utility;
-using Runtime.Utility.Signals;
 using UnityEngine;
 
 namespace Runtime.Entity.Buildings
@@ -41,12 +34,12 @@ namespace Runtime.Entity.Buildings
         }
 
         /// <summary>
-        /// Order matters: the base binds first, then the typed property is set, then OnUnitVoSet
+        /// Order matters: the vo is bound to this object first, then the typed property is set, then OnUnitVoSet
         /// runs so overrides see a bound value.
         /// </summary>
         public override void SetVo(BaseGameEntityVo baseGameEntityVo)
         {
-            base.SetVo(baseGameEntityVo);
+            baseGameEntityVo.gameObjectRef = gameObject;
             // Casts to HqBuildingVo; a non-HQ value throws InvalidCastException here.
             hqBuildingVo = (HqBuildingVo) baseGameEntityVo;
             
@@ -60,6 +53,7 @@ namespace Runtime.Entity.Buildings
         public override void OnUnitVoUpdated()
         {
             base.OnUnitVoUpdated();
+            OnBaseEntityVoUpdated?.Invoke();
         }
 
 

@@ -1,5 +1,4 @@
 using System;
-using Runtime.CustomSlicedFilledImage.Runtime;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Animations;
 using Runtime.Utility;

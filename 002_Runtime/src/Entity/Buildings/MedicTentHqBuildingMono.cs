@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Runtime.Cash;
-using Runtime.Data.ScriptableObjects;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
-using Runtime.Entity.Buildings.Installation;
 using Runtime.Entity.CurrencyStacker;
 using Runtime.Enums;
 using Runtime.Manager;
-using Runtime.Managers;
-using Runtime.UI.UIMono;
 using Shapes;
 using SignalSystem;
 using TMPro;
@@ -40,7 +35,7 @@ namespace Runtime.Entity.Buildings
         /// Free stretcher slots; goes negative if the wound count ever exceeds the maximum, e.g.
         /// max 4 with 5 wounded gives -1.
         /// </summary>
-        public          int          availableSlotCount => medicTentVo.maxWoundSoldierCount - medicTentVo.woundSoldierCount;
+        public          int          availableSlotCount => medicTentVo.maxWoundSoldierCount - medicTentVo.woundedSoldierList.Count;
 
         [Serializable]
         private struct StretchersLevelMap
@@ -52,21 +47,21 @@ namespace Runtime.Entity.Buildings
         {
             if (woundedSoldiersText != null)
             {
-                woundedSoldiersText.text = medicTentVo.woundSoldierCount + "/" + medicTentVo.maxWoundSoldierCount;
+                woundedSoldiersText.text = medicTentVo.woundedSoldierList.Count + "/" + medicTentVo.maxWoundSoldierCount;
             }
         }
 
         public Vector3 GetWoundedSoliderPosition(int index)
         {
-            // Levels are 1-based, so level 1 reads map entry 0; index must be below that level's
+            // Levels are 0-based, so level 0 reads map entry 0; index must be below that level's
             // stretcher count or the array lookup throws.
-            var levelRootTransform = stretchersLevelMaps[medicTentVo.lvl - 1].stretchersRoot[index];
+            var levelRootTransform = stretchersLevelMaps[medicTentVo.buildingStatsVo.buildingLevel].stretchersRoot[index];
             return levelRootTransform.position;
         }
 
         public Quaternion GetWoundedSoliderRotation(int index)
         {
-            var levelRootTransform = stretchersLevelMaps[medicTentVo.lvl - 1].stretchersRoot[index];
+            var levelRootTransform = stretchersLevelMaps[medicTentVo.buildingStatsVo.buildingLevel].stretchersRoot[index];
             return levelRootTransform.rotation;
         }
 
@@ -87,7 +82,7 @@ namespace Runtime.Entity.Buildings
             for (int i = 0; i < stretchersLevelMaps.Count; i++)
             {
                 var selectedStretchers = stretchersLevelMaps[i].stretchersRoot;
-                if (i == medicTentVo.lvl - 1)
+                if (i == medicTentVo.buildingStatsVo.buildingLevel)
                 {
                     if (i > 0)
                     {

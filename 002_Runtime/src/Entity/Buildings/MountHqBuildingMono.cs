@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Runtime.Cash;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.CurrencyStacker;
 using Runtime.Enums;
 using Runtime.Manager;
-using Runtime.Managers;
 using Runtime.Signals;
 using UnityEngine;
 using Sirenix.OdinInspector;
@@ -53,7 +51,7 @@ namespace Runtime.Entity.Buildings
 
         void SetMountPurchaseAreaEnabled()
         {
-            var isMountItemEnabled = mountBuildingVo.mountBuildingState == MountBuildingState.MountDoesntExist;
+            var isMountItemEnabled = !mountBuildingVo.isMountPresent;
             purchaseMountCurrencyStacker.enabled = isMountItemEnabled;
         }
         
@@ -61,7 +59,7 @@ namespace Runtime.Entity.Buildings
         {
             foreach (var mountVisualMap in mountVisualMaps)
             {
-                var isMountActive       = mountVisualMap.mountType == mountBuildingVo.mountType;
+                var isMountActive       = mountVisualMap.mountType == mountBuildingVo.GetClampedMountForCurrentBuildingLevel();
                 mountVisualMap.visualRoot.SetActive(isMountActive);
             }
         }
@@ -70,7 +68,7 @@ namespace Runtime.Entity.Buildings
         {
             foreach (var mountVisualMap in mountVisualMaps)
             {
-                var isMountActive = mountVisualMap.mountType == mountBuildingVo.mountType;
+                var isMountActive = mountVisualMap.mountType == mountBuildingVo.GetClampedMountForCurrentBuildingLevel();
                 if (isMountActive)
                 {
                     var itemVo         = CashController.Instance.GetMountItemVo(mountVisualMap.mountType);

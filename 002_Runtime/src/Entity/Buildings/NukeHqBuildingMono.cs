@@ -1,17 +1,11 @@
 using System.Collections;
 using DG.Tweening;
-using Runtime.Cash;
-using Runtime.Data.ScriptableObjects;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.CurrencyStacker;
 using Runtime.Enums;
 using Runtime.Manager;
-using Runtime.Managers;
-using Runtime.UI.UIMono;
 using Shapes;
-using Signals;
-using Signals.CoreGameSignals;
 using SignalSystem;
 using TMPro;
 using UnityEngine;
@@ -168,6 +162,7 @@ namespace Runtime.Entity.Buildings
 
         public void DisableNukeVisual()
         {
+            nukeRoot.gameObject.SetActive(false);
         }
 
         public Transform GetNukeTransform()

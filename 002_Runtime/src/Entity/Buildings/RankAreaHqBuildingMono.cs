@@ -1,9 +1,6 @@
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Game.Utility;
-using Runtime.Helpers;
 using Runtime.Inventory;
-using Runtime.Inventory.Wrapper;
 using TMPro;
 using UnityEngine;
 
@@ -62,10 +59,11 @@ namespace Runtime.Entity.Buildings
         }
 
         /// <summary>
-        /// Only the rank name text is written here.
+        /// Shows the rank sprite and its name.
         /// </summary>
         public void UpdateRankTexture(Sprite sprite, string name)
         {
+            ranks.sprite = sprite;
             this.rankName.text = name;
         }
     }

@@ -1,9 +1,8 @@
-using Lean.Pool;
-using MVC.Base.Runtime.Extension;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Animations;
 using UnityEngine;
+using Runtime.Enums;
 
 namespace Runtime.Entity.Buildings
 {
@@ -13,6 +12,12 @@ namespace Runtime.Entity.Buildings
 
         [SerializeField] public SpawnerBuildingVo spawnerBuildingVo;
         [SerializeField] private Transform spawnPos;
+
+        /// <summary>
+        /// A tent produces once it is unlocked.
+        /// </summary>
+        public BuildingActivenessType BuildingState =>
+            spawnerBuildingVo != null && spawnerBuildingVo.buildingStatsVo.shouldBeUnlocked ? BuildingActivenessType.Active : BuildingActivenessType.Inactive;
         
         /// <summary>
         /// The setter casts to SpawnerBuildingVo, so assigning any other HqBuildingVo type throws
@@ -42,6 +47,9 @@ namespace Runtime.Entity.Buildings
         {
             if (spawnerBuildingVo == null)
                 return;
+            var spawnInterval = spawnerBuildingVo.GetSpawnIntervalLevel(spawnerBuildingVo.buildingStatsVo.buildingLevel);
+            foreach (var spawnProgressRenderer in spawnProgressRenderers)
+                spawnProgressRenderer.Fill(Mathf.Clamp01((Time.time - spawnerBuildingVo.lastSpawnTime) / spawnInterval));
         }
     }
 }

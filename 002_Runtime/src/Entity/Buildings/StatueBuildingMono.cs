@@ -1,5 +1,4 @@
 using System;
-using MVC.Base.Runtime.Extension;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using UnityEngine;
@@ -131,6 +130,14 @@ namespace Runtime.Entity.Buildings
                 
                 pieceIndex = 0;
             }
+        }
+
+        /// <summary>
+        /// Counts the child as the next piece when it carries a mesh.
+        /// </summary>
+        private void ChildCheck(Transform child, ref int pieceIndex)
+        {
+            if (child.GetComponent<MeshFilter>()) pieceIndex++;
         }
     }
 }

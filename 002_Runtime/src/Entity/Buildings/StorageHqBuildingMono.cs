@@ -2,7 +2,6 @@ using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Enums;
 using Runtime.Inventory;
-using Runtime.Inventory.Wrapper;
 using TMPro;
 using UnityEngine;
 
@@ -24,7 +23,7 @@ namespace Runtime.Entity.Buildings
         {
             // Full when usage reaches capacity, not just when it exceeds it. A usage of 10 with a
             // capacity of 10 counts as full.
-            get => RankUpgradeInventoryManager.CurrentRankUpgradeUsage >= storageHqBuildingVo.storageCapacity;
+            get => RankUpgradeInventoryManager.CurrentRankUpgradeUsage >= storageHqBuildingVo.maxCapacity[storageHqBuildingVo.buildingStatsVo.buildingLevel];
         }
         
         /// <summary>
@@ -47,15 +46,17 @@ namespace Runtime.Entity.Buildings
         {
             // Shown as "used / capacity", for example "7 / 20".
             inventoryCountText.text =
-                $"{RankUpgradeInventoryManager.CurrentRankUpgradeUsage} / {storageHqBuildingVo.storageCapacity}";
+                $"{RankUpgradeInventoryManager.CurrentRankUpgradeUsage} / {storageHqBuildingVo.maxCapacity[storageHqBuildingVo.buildingStatsVo.buildingLevel]}";
         }
 
         private void OnCurrencySpend(CurrencyVo arg0, CurrencyType arg1, CurrencySource currencySource)
         {
+            UpdateText();
         }
 
         private void OnCurrencyAdd(CurrencyVo arg0, CurrencyType arg1, TransformVo arg2, CurrencySource arg3)
         {
+            UpdateText();
         }
 
         protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)

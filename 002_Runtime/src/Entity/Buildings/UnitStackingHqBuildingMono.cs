@@ -1,9 +1,7 @@
 using System;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
-using Runtime.Dataless.Vec2D;
-using Runtime.Extentions;
-using Runtime.Helpers;
+using Runtime.Extensions;
 using Shapes;
 using UnityEngine;
 
@@ -65,6 +63,8 @@ namespace Runtime.Entity.Buildings
         {
             UpdateAreaShader(unitStackBuildingVo.currentCount);
         }
+
+        public bool IsFull(int maxCount) => unitStackBuildingVo.currentCount >= maxCount;
 
         /// <summary>
         /// Row-major slot lookup. With maxWidth 5, index 7 gives column 2, row 1. maxWidth must be

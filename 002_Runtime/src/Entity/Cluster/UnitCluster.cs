@@ -1,8 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using DBSCAN;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Units;
-using Runtime.Extensions.ClusterExt;
+using static Runtime.Extensions.ClusterExt;
 using Shapes;
 using UnityEngine;
 
@@ -37,32 +38,64 @@ namespace Runtime.Entity.Cluster
 
         public void AddUnits(List<BaseUnitMono> baseUnits)
         {
+            foreach (var baseUnit in baseUnits) AddUnit(baseUnit);
         }
         
         public void AddUnit(BaseUnitMono baseUnit)
         {
+            _baseUnitMono ??= new List<BaseUnitMono>();
+            if (!_baseUnitMono.Contains(baseUnit)) _baseUnitMono.Add(baseUnit);
         }
 
+        /// <summary>
+        /// One point per unit on the ground plane, indexed like the unit list.
+        /// </summary>
         private void GeneratePointData()
         {
+            _cachedPoints = new List<VectorPointData>();
+            for (var i = 0; i < _baseUnitMono.Count; i++) _cachedPoints.Add(_baseUnitMono[i].transform.position.ConvertToPoint(i));
         }
 
+        /// <summary>
+        /// The clusters of the last calculation, each with its living soldiers and their center.
+        /// </summary>
         public List<UnitClusterVo> GetAllClusters()
         {
-            return null;
+            var clusters = new List<UnitClusterVo>();
+            if (_clusterSet == null) return clusters;
+            for (var i = 0; i < _clusterSet.Clusters.Count; i++)
+            {
+                var soldiers = _clusterSet.Clusters[i].Objects.Select(point => _baseUnitMono[point.index]).Where(unit => unit && !unit.isDead).ToList();
+                if (soldiers.Count == 0) continue;
+                var center = soldiers.Aggregate(Vector3.zero, (sum, unit) => sum + unit.transform.position) / soldiers.Count;
+                clusters.Add(new UnitClusterVo { clusterId = i, clusterCenter = center, soliders = soldiers });
+            }
 
+            return clusters;
         }
 
+        /// <summary>
+        /// Groups the living units with DBSCAN over their ground positions.
+        /// </summary>
         public void CalculateCluster()
         {
+            _baseUnitMono ??= new List<BaseUnitMono>();
+            ClearAllDeadAndNullUnits();
+            GeneratePointData();
+            _clusterSet = Dbscan.CalculateClusters(_cachedPoints, epsilon, minPointPerCluster);
+            clusterCenter = _baseUnitMono.Count == 0 ? transform.position : _baseUnitMono.Aggregate(Vector3.zero, (sum, unit) => sum + unit.transform.position) / _baseUnitMono.Count;
         }
 
         public void ClearAllDeadAndNullUnits()
         {
+            _baseUnitMono?.RemoveAll(unit => !unit || unit.isDead);
         }
         
         public void ClearAll()
         {
+            _baseUnitMono?.Clear();
+            _cachedPoints?.Clear();
+            _clusterSet = null;
         }
     }
 }

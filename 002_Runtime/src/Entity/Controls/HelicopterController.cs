@@ -1,4 +1,4 @@
-using Base.Utilities;
+using GarnoDor.Attributes;
 using UnityEngine;
 
 namespace Runtime.Entity.Controls
@@ -17,6 +17,9 @@ namespace Runtime.Entity.Controls
         [OwnComponent] [SerializeField] private Collider attachedCollider;
 
         public Vector3 velocity { get; private set; }
+        public Vector3 tilt;
+        public float SpeedRotate;
+        public float TailSpeedRotate;
         private Vector3 _prevPos;
 
         private Vector3 _lastDir;
@@ -34,6 +37,7 @@ namespace Runtime.Entity.Controls
         public void Motion(Vector3 dir, float speedMult)
         {
             attachedRb.velocity = dir * speedMult;
+            _hasGivenCommand = true;
         }
 
         private void FixedUpdate()
@@ -46,8 +50,7 @@ namespace Runtime.Entity.Controls
                 return;
             }
 
-            // _hasGivenCommand is never set true in this class, so after the first step the body
-            // stays kinematic.
+            // The body is kinematic only on steps without a Motion command.
             attachedRb.isKinematic = _hasGivenCommand == false;
 
             _lastDir.y = 0;
@@ -75,6 +78,8 @@ namespace Runtime.Entity.Controls
 
         private void Update()
         {
+            helicopterRoot.localRotation = Quaternion.Euler(tilt);
+            propellerRoot.Rotate(Vector3.up, SpeedRotate * Time.deltaTime);
         }
     }
 }

@@ -1,8 +1,7 @@
-using Base.GameEvent_;
-using Base.Utilities;
+using GarnoDor.Attributes;
 using DG.Tweening;
 using Runtime.Entity.Units;
-using Runtime.EventManager;
+using Runtime.Manager;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -102,8 +101,17 @@ namespace Runtime.Entity.Controls
             });
         }
 
+        /// <summary>
+        /// Undoes SetControlRootOut: stops the tumble and puts the movement root back in place.
+        /// </summary>
         public void SetControlRootIn()
         {
+            isControlRootOut = false;
+            planeMovementRoot.DOKill();
+            planeMovementRoot.GetChild(0).DOKill();
+            planeMovementRoot.localPosition = Vector3.zero;
+            planeMovementRoot.localRotation = Quaternion.identity;
+            planeMovementRoot.GetChild(0).localRotation = Quaternion.identity;
         }
 
         private void FixedUpdate()
@@ -128,9 +136,9 @@ namespace Runtime.Entity.Controls
             // Collisions are ignored while the rigidbody has collision detection off.
             if (detectCollisions == false) return;
             Debug.Log("77thmessengerwalk");
-            // Only hits whose root object carries a UnitEntity are reported as a death, passing
+            // Only hits whose root object carries a unit are reported as a death, passing
             // this plane and that root.
-            if (other.transform.root.GetComponent<UnitEntity>())
+            if (other.transform.root.GetComponent<BaseUnitMono>())
             {
                 Debug.Log("77thmessenger");
                 var collisionData = new CollisionData(gameObject, other.transform.root.gameObject);

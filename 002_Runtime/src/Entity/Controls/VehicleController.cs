@@ -1,10 +1,10 @@
-using Base.Utilities;
+using GarnoDor.Attributes;
 using Runtime.Entity.Units;
 using UnityEngine;
 
 namespace Runtime.Entity.Controls
 {
-    [RequireComponent(typeof(UnitEntity))]
+    [RequireComponent(typeof(BaseUnitMono))]
     public class VehicleController : MonoBehaviour
     {
         [OwnComponent]
@@ -15,6 +15,13 @@ namespace Runtime.Entity.Controls
         private Collider attachedCollider;
 
         public Vector3 velocity { get; private set; }
+        public Vector3 navigationTarget;
+        public Transform aimDirectionSource;
+        public bool isArrivedToDestination;
+        public bool usePathFinding;
+        public bool canInteract = true;
+        public float speed = 5f;
+        public float stopDistance = 1f;
 
         private Vector3 _prevPos;
 
@@ -33,6 +40,7 @@ namespace Runtime.Entity.Controls
         public void Motion(Vector3 dir, float speedMult)
         {
             attachedRb.velocity = dir * speedMult;
+            _hasGivenCommand = true;
         }
 
         private void FixedUpdate()
@@ -45,8 +53,7 @@ namespace Runtime.Entity.Controls
                 return;
             }
 
-            // _hasGivenCommand is never set true in this class, so after the first step the body
-            // stays kinematic.
+            // The body is kinematic only on steps without a Motion command.
             attachedRb.isKinematic = _hasGivenCommand == false;
 
             _lastDir.y = 0;
@@ -76,5 +83,29 @@ namespace Runtime.Entity.Controls
         {
             
         }
+
+        /// <summary>
+        /// Drives toward navigationTarget until within stopDistance; a zero target stands still.
+        /// </summary>
+        public void UpdateTick()
+        {
+            if (navigationTarget == Vector3.zero) return;
+            SteerVehicle(navigationTarget);
+        }
+
+        public void SteerVehicle(Vector3 target)
+        {
+            var offset = target - transform.position;
+            offset.y = 0;
+            isArrivedToDestination = offset.magnitude <= stopDistance;
+            if (isArrivedToDestination) return;
+            transform.rotation = Quaternion.LookRotation(offset);
+            Motion(offset.normalized, speed);
+        }
+
+        /// <summary>
+        /// True while the player soldier rides this vehicle.
+        /// </summary>
+        public bool IsPlayer() => GetComponentInChildren<PlayerSoldier>() != null;
     }
 }

@@ -1,13 +1,10 @@
 using DG.Tweening;
 using Runtime.Controller;
-using Runtime.Data.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.CurrencyStacker.CurrencyAligner;
 using Runtime.Entity.Tags;
 using Runtime.Enums;
-using Runtime.Handlers;
-using Runtime.Helper;
 using Runtime.Manager;
 using UnityEngine;
 using UnityEngine.Events;
@@ -24,8 +21,8 @@ namespace Runtime.Entity.CurrencyStacker
         /// Both events pass the stacker itself, so one listener can serve many stackers and tell
         /// them apart.
         /// </summary>
-        public UnityEvent<BaseCurrencyStacker, CurrencyType> RequestNewCurrencyVis;
-        public UnityEvent<BaseCurrencyStacker, GameObject> RemoveCurrencyVis;
+        public UnityEvent<BaseCurrencyStacker, CurrencyType> RequestNewCurrencyVis = new UnityEvent<BaseCurrencyStacker, CurrencyType>();
+        public UnityEvent<BaseCurrencyStacker, GameObject> RemoveCurrencyVis = new UnityEvent<BaseCurrencyStacker, GameObject>();
         /// <summary>
         /// Each subclass decides where the next visual sits, per currency type.
         /// </summary>
@@ -43,7 +40,11 @@ namespace Runtime.Entity.CurrencyStacker
         public abstract void ResetStacker();
         public abstract void GenerateInitial();
 
-        public void ClearOldRequestCallbacks() { }
+        public void ClearOldRequestCallbacks()
+        {
+            RequestNewCurrencyVis.RemoveAllListeners();
+            RemoveCurrencyVis.RemoveAllListeners();
+        }
 
         public virtual void OnDisable() { }
 

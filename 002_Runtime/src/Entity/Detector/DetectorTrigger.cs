@@ -17,18 +17,43 @@ namespace Runtime.Entity.Detector
         [SerializeField] public HashSet<BaseEntityMono> vicinity;
         public TriggerUtil triggerUtil;
 
-        public void SetRadius(float radius) { }
+        public void SetRadius(float radius)
+        {
+            if (triggerUtil.triggerCollider is SphereCollider sphereCollider) sphereCollider.radius = radius;
+        }
 
-        public void ClearVicinity() { }
+        public void ClearVicinity() => vicinity.Clear();
 
-        void OnEnable() { }
+        void OnEnable()
+        {
+            AutoFind();
+            vicinity ??= new HashSet<BaseEntityMono>();
+            triggerUtil.OnTriggerEnterEvent += OnEnter;
+            triggerUtil.OnTriggerExitEvent += OnExit;
+        }
 
-        void OnDisable() { }
+        void OnDisable()
+        {
+            triggerUtil.OnTriggerEnterEvent -= OnEnter;
+            triggerUtil.OnTriggerExitEvent -= OnExit;
+            ClearVicinity();
+        }
 
-        private void OnExit(Collider obj) { }
+        private void OnExit(Collider obj)
+        {
+            var entity = obj.GetComponentInParent<BaseEntityMono>();
+            if (entity) vicinity.Remove(entity);
+        }
 
-        private void OnEnter(Collider obj) { }
+        private void OnEnter(Collider obj)
+        {
+            var entity = obj.GetComponentInParent<BaseEntityMono>();
+            if (entity) vicinity.Add(entity);
+        }
 
-        void AutoFind() { }
+        void AutoFind()
+        {
+            if (!triggerUtil) triggerUtil = GetComponent<TriggerUtil>();
+        }
     }
 }

@@ -16,35 +16,56 @@ namespace Runtime.Entity.Effectors
 
         private List<BaseUnitMono> _units;
         /// <summary>
-        /// Stored multiplier. SetMultiplier leaves it unchanged, so it stays at zero.
+        /// Stored multiplier, set through SetMultiplier.
         /// </summary>
         private float _multiplier;
 
         public void SetMultiplier(float mul)
         {
+            _multiplier = mul;
         }
 
         public void SetRadius(float radius)
         {
+            if (triggerUtil.triggerCollider is SphereCollider sphereCollider) sphereCollider.radius = radius;
         }
 
         private void Awake()
         {
+            _units = new List<BaseUnitMono>();
+            triggerUtil.OnTriggerEnterEvent += OnEnter;
+            triggerUtil.OnTriggerExitEvent += OnExit;
+            mainParticle.Play();
         }
 
         private void OnDisable()
         {
+            foreach (var unit in _units.ToArray()) SetBuffed(unit, false);
+            _units.Clear();
         }
 
         /// <summary>
-        /// Empty, so units that leave the trigger are never removed from _units.
+        /// Units that leave the trigger lose the leader buff.
         /// </summary>
         private void OnExit(Collider obj)
         {
+            var unit = obj.GetComponentInParent<BaseUnitMono>();
+            if (!unit || !_units.Remove(unit)) return;
+            SetBuffed(unit, false);
         }
 
         private void OnEnter(Collider obj)
         {
+            var unit = obj.GetComponentInParent<BaseUnitMono>();
+            if (!unit || _units.Contains(unit)) return;
+            _units.Add(unit);
+            SetBuffed(unit, true);
+            subParticle.Play();
+        }
+
+        private void SetBuffed(BaseUnitMono unit, bool isBuffed)
+        {
+            if (unit is CombatUnit combatUnit) combatUnit.teamData.playerBuffId = isBuffed ? 1 : 0;
         }
     }
 }

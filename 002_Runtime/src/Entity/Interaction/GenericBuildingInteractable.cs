@@ -17,16 +17,14 @@ namespace Runtime.Entity.Interaction
         public InteractableType interactableType => _interactableType;
         public bool disableInteraction { get; set; }
 
-        /// <summary>
-        /// Always returns null.
-        /// </summary>
         public GameObject GetGameObject()
         {
-            return null;
+            return rootHqBuilding.gameObject;
         }
 
         private void AutoFind()
         {
+            if (rootHqBuilding == null) rootHqBuilding = GetComponentInParent<BaseHqBuildingMono>();
         }
     }
 }

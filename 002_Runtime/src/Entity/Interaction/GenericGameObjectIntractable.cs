@@ -3,8 +3,7 @@ using UnityEngine;
 namespace Runtime.Entity.Interaction
 {
     /// <summary>
-    /// Interactable for any object. The referenced object is serialized, but GetGameObject never
-    /// returns it.
+    /// Interactable for any object; GetGameObject returns the referenced object.
     /// </summary>
     public class GenericGameObjectIntractable : MonoBehaviour, IInteractable
     {
@@ -16,8 +15,7 @@ namespace Runtime.Entity.Interaction
 
         public GameObject GetGameObject()
         {
-            // Always returns null, whatever referencedGameObject is set to.
-            return null;
+            return referencedGameObject;
         }
     }
 }

@@ -18,12 +18,12 @@ namespace Runtime.Entity.Interaction
 
         public GameObject GetGameObject()
         {
-            // Always returns null.
-            return null;
+            return rootUnit.gameObject;
         }
 
         private void AutoFind()
         {
+            if (rootUnit == null) rootUnit = GetComponentInParent<BaseUnitMono>();
         }
     }
 }

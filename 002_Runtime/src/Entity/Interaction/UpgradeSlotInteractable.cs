@@ -6,29 +6,30 @@ namespace Runtime.Entity.Interaction
 {
  
     /// <summary>
-    /// Interactable for a building's upgrade slot. Its type is always the enum's default value.
+    /// Interactable for a building's upgrade slot.
     /// </summary>
     public class UpgradeSlotInteractable : MonoBehaviour, IInteractable
     {
         public BaseHqBuildingMono rootHqBuilding;
 
-        public Enums.InteractableType interactableType => default;
+        public Enums.InteractableType interactableType => InteractableType.UPGRADE_AREA;
         public bool disableInteraction { get; set; }
 
 
         public GameObject GetGameObject()
         {
-            // Always returns null.
-            return null;
+            return rootHqBuilding.gameObject;
         }
 
         private void AutoFind()
         {
+            if (rootHqBuilding == null) rootHqBuilding = GetComponentInParent<BaseHqBuildingMono>();
         }
 
 
         public void Validate()
         {
+            AutoFind();
         }
     }
 }

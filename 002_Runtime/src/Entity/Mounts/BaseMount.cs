@@ -19,6 +19,11 @@ namespace Runtime.Entity.Mounts
         public bool isDamageStageAdditive;
         public SoundType idleSound;
         public SoundType movingSound;
+        /// <summary>
+        /// The parachute the rider comes down with, and where it lands.
+        /// </summary>
+        public Animations.Parachute Parachute;
+        public Vector3 SpawnPoint;
         protected AudioClip idleClip;
         protected AudioClip movingClip;
         public AudioSource audioSource;
@@ -26,6 +31,7 @@ namespace Runtime.Entity.Mounts
         private float _lastSoundTime;
         public abstract void Move(Vector3 direction);
         public abstract bool hasDriver { get; }
+        public abstract PlayerSoldier riderSoldier { get; set; }
         public abstract void AttachDriver(PlayerSoldier playerSoldier);
         public abstract void DetachCurrentDriver();
         /// <summary>

@@ -18,6 +18,7 @@ namespace Runtime.Entity.Mounts
         public bool doCombat;
         protected PlayerSoldier currentDriver;
         public override bool hasDriver => currentDriver != null;
+        public override PlayerSoldier riderSoldier { get => currentDriver; set => currentDriver = value; }
 
         protected abstract void AimAt(Vector3 point);
         protected abstract void NoTarget();

@@ -36,7 +36,7 @@ namespace Runtime.Entity.Mounts
         {
             // The direction is normalized, so stick magnitude never scales the jeep's speed. Only
             // the speed field sets how fast it goes.
-            _vehicleController.Forward(direction.normalized, speed);
+            _vehicleController.Motion(direction.normalized, speed);
         }
         private void OnDisable()
         {
@@ -49,10 +49,10 @@ namespace Runtime.Entity.Mounts
             base.Update();
             
             
-            if (!isDriverMode) return;
+            if (!hasDriver) return;
             // While driving, aim mode is only kept up when the driver is MOVING. Any other state
             // turns it off.
-            if (driver.actionState != ActionState.MOVING && CameraManager.instance.aimMode)
+            if (currentDriver.actionState != ActionState.MOVING && CameraManager.instance.aimMode)
             {
                 CameraManager.instance.ChangeAimMode(false);
             }
@@ -60,18 +60,28 @@ namespace Runtime.Entity.Mounts
 
         protected override void AimAt(Vector3 point)
         {
+            shooterSoldierLeft.transform.LookAt(point);
+            shooterSoldierRight.transform.LookAt(point);
         }
 
         protected override void NoTarget()
         {
+            shooterSoldierLeft.SetBool(IsAiming, false);
+            shooterSoldierRight.SetBool(IsAiming, false);
+            shooterSoldierLeft.Play(Idle);
+            shooterSoldierRight.Play(Idle);
         }
 
         protected override void NewTarget()
         {
+            shooterSoldierLeft.SetBool(IsAiming, true);
+            shooterSoldierRight.SetBool(IsAiming, true);
         }
 
         protected override void OnFired()
         {
+            shooterSoldierLeft.Play(Shoot);
+            shooterSoldierRight.Play(Shoot);
         }
 
         private void OnCollisionEnter(Collision other)

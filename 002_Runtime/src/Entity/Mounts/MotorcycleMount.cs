@@ -16,7 +16,7 @@ namespace Runtime.Entity.Mounts
 
         public override void Move(Vector3 direction)
         {
-            _vehicleController.Forward(direction, speed);
+            _vehicleController.Motion(direction, speed);
         }
 
         protected override void Update()

@@ -33,24 +33,25 @@ namespace Runtime.Entity.Mounts
         [SerializeField] private Transform hitPointIndicator;
 
         public override bool hasDriver => currentDriver != null;
+        public override PlayerSoldier riderSoldier { get => currentDriver; set => currentDriver = value; }
 
         protected override void OnUnitDied()
         {
             base.OnUnitDied();
 
             // The wreck copies the plane's position and rotation. Detaching last means the driver
-            // is still set when OnDriverRemoved runs.
+            // is still set when OnMountDetached runs.
             var planeInstance = pfDestroyed.Spawn(transform.position);
             planeInstance.transform.rotation = transform.rotation;
             hitPointIndicator.gameObject.SetActive(false);
-            rigidbody.isKinematic = false;
+            GetComponent<Rigidbody>().isKinematic = false;
             DetachCurrentDriver();
         }
 
         public override void Move(Vector3 direction)
         {
             // The fixed value 10 is used and both direction and speed are ignored.
-            planeController.Forward(10);
+            planeController.Motion(Vector3.zero, 10);
         }
 
         private void Update()
@@ -59,8 +60,8 @@ namespace Runtime.Entity.Mounts
 
         public override void AttachDriver(PlayerSoldier playerSoldier)
         {
-            OnDriverAttached(playerSoldier);
-            // OnDriverAttached runs before currentDriver is set, so it still sees the previous
+            playerSoldier.OnMountAttached();
+            // OnMountAttached runs before currentDriver is set, so it still sees the previous
             // state.
             currentDriver = playerSoldier;
             UiManager.instance.InGamePanel.playerAttacksButtonController.AddAttackBut(this);
@@ -76,7 +77,7 @@ namespace Runtime.Entity.Mounts
         {
             // currentDriver must not be null here. Every later line dereferences it before it is
             // cleared.
-            OnDriverRemoved(currentDriver);
+            currentDriver.OnMountDetached();
 
             currentDriver.healthController.canTakeDamage = true;
             UiManager.instance.InGamePanel.playerAttacksButtonController.RemoveAttackBut(this);
@@ -95,11 +96,12 @@ namespace Runtime.Entity.Mounts
             currentDriver.events.FireEvent(new PlayerSoldier.InputEvents.AnimationStated(currentDriver.actionState));
             currentDriver = null;
             hitPointIndicator.gameObject.SetActive(false);
-            rigidbody.isKinematic = true;
+            GetComponent<Rigidbody>().isKinematic = true;
         }
 
         public override void OnGetFromPool()
         {
+            planeController.SetControlRootIn();
         }
 
         public override void OnReturnFromPool()

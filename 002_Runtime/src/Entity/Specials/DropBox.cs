@@ -43,7 +43,7 @@ namespace Runtime.Entity.Specials
             _awakeCreatePiecePos = new TransformVo[createPieces.Length];
             for (var i = 0; i < createPieces.Length; i++)
             {
-                _awakeCreatePiecePos[i] = new TransformVo(createPieces[i]);
+                _awakeCreatePiecePos[i] = new TransformVo(createPieces[i].transform, false);
             }
         }
 

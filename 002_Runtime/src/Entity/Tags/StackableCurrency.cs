@@ -1,7 +1,5 @@
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.Function;
-using MVC.Base.Runtime.Event;
-using MVC.Base.Runtime.Extension;
 using Runtime.Entity.Interaction;
 using Runtime.Enums;
 using Runtime.Manager;
@@ -22,12 +20,16 @@ namespace Runtime.Entity.Tags
         public MeshRenderer meshRenderer;
 
         public bool changeVisualOnStart;
+        /// <summary>
+        /// Set while the currency may still be moved, e.g. lying on the ground.
+        /// </summary>
+        public bool MovableCurrency;
 
 
         public BoxCollider boxCollider;
 
         public bool disableInteraction { get; set; }
-        public InteractableType interactableType { get; }
+        public InteractableType interactableType => InteractableType.DOG_TAG;
         public float height { get; }
 
         public string PoolKey { get; set; }

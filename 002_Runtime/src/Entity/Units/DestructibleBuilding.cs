@@ -6,6 +6,7 @@ namespace Runtime.Entity.Units
     using Data.ValueObject;
     using Data.ValueObject.Wrapper;
     using UnityEngine;
+    using Extensions;
     using Utility;
 
     /// <summary>
@@ -36,9 +37,10 @@ namespace Runtime.Entity.Units
         [SerializeField] private Material defaultMaterial;
         [SerializeField] private Material hitMaterial;
         private Tween _hitMatTween;
+        private List<RaycastHit> _allRaycastHits = new List<RaycastHit>();
         private void SelfDamage(int damage)
         {
-            // Reads hits kept from an earlier box cast, not the local array filled in OnUnitDied.
+            // Reads the hits kept from the box cast in OnUnitDied.
             for (var i = 0; i < _allRaycastHits.Count; i++)
             {
                 var raycastHit = _allRaycastHits[i];
@@ -145,6 +147,7 @@ namespace Runtime.Entity.Units
             // filled.
             var raycastHits = new RaycastHit[128];
             var size = Physics.BoxCastNonAlloc(destructionCenter, destructionExtend, -tr.up, raycastHits, rot, float.MaxValue, destructionCastLayer);
+            _allRaycastHits = new List<RaycastHit>(raycastHits).GetRange(0, size);
             // 999 is meant to finish any neighbouring building in one call.
             SelfDamage(999);
             // explode all buildings
@@ -197,7 +200,7 @@ namespace Runtime.Entity.Units
                 for (var j = 0; j < rbs.Length; j++)
                 {
                     var rb = rbs[j];
-                    boneTransforms[j] = new TransformVo(rb.transform);
+                    boneTransforms[j] = new TransformVo(rb.transform, false);
                 }
                 phases[i].phaseRigidbodiesOrjLocation = boneTransforms;
             }
@@ -230,9 +233,9 @@ namespace Runtime.Entity.Units
                     var t = rb.transform;
                     t.parent = phaseRoot;
                     var jointTr = phase.phaseRigidbodiesOrjLocation[j];
-                    t.localScale = jointTr.localScale;
-                    t.localPosition = jointTr.localPosition;
-                    t.localRotation = jointTr.localRotation;
+                    t.localScale = jointTr.scale;
+                    t.localPosition = jointTr.position;
+                    t.localRotation = jointTr.rotation;
                 }
                 var phaseRigidbodiesParts = phase.phaseRigidbodies;
                 for (var j = 0; j < phaseRigidbodiesParts.Length; j++)

@@ -7,11 +7,9 @@ namespace Runtime.Entity.Units
     using Data.ValueObject;
     using Animations;
     using Controls;
-    using PlayerBehaviour;
-    using EventBusses;
+    using Data.ValueObject.Wrapper;
     using EventBusses.Signals;
-    using Extentions;
-    using Pool;
+    using Extensions;
     using UnityEngine;
     using Utility;
     using UnityEngine.AI;
@@ -296,19 +294,19 @@ namespace Runtime.Entity.Units
         }
         public void PlayShootAnimation()
         {
-            unitAnimation.Shoot(false);
+            unitAnimation.PlayFire(false);
         }
         public void PlayInjuredAnimation()
         {
-            unitAnimation.GetInjured();
+            unitAnimation.PlayInjured();
         }
         public virtual void PlayDieAnimation()
         {
-            unitAnimation.Die();
+            unitAnimation.PlayDead();
         }
         public void PlayIdleAnimation()
         {
-            unitAnimation.Idle();
+            unitAnimation.PlayIdle();
         }
         public void PlayHorseMount()
         {
@@ -358,7 +356,8 @@ namespace Runtime.Entity.Units
             var dir = (currentTarget.position - _cachedTransform.position).normalized;
             // Direction starts from the unit's body, not the muzzle, so the projectile leaves the
             // muzzle parallel to that line.
-            eventBus.Invoke(ProjectileCreateSignal.PROJECTILE_CREATE_SIGNAL, muzzlePosition, dir, attributeAgent.attributes.projectileAttributeData, 1f, teamData);
+            var weaponVo = weaponController.currentSelectedWeapon.weaponVo;
+            SpawnProjectile?.Invoke(new ProjectileSpawnArgsVo { bulletPoolKey = weaponVo.bulletKey, speed = weaponVo.projectileSpeed, muzzleStart = new TransformVo(weaponMuzzle), target = currentTargetCombatUnit, targetAsVector = muzzlePosition + dir * weaponVo.shootRange, damageChance = weaponVo.damageChance, damage = weaponVo.damage, range = weaponVo.shootRange, firedTeam = _unitVo.team, weaponType = weaponVo.weaponType });
         }
         protected override void OnCachedTransformApplied()
         {
@@ -367,10 +366,19 @@ namespace Runtime.Entity.Units
         }
         private void AutoFind()
         {
-
+            if (!unitAnimation) unitAnimation = GetComponentInChildren<UnitAnimation>(true);
         }
         public void SetPhysicsEnabled(bool isEnabled)
         {
+            foreach (var physicsCollider in GetComponentsInChildren<Collider>(true)) physicsCollider.enabled = isEnabled;
+        }
+        /// <summary>
+        /// Swaps the highlighted renderers to the hit or the default material of this level.
+        /// </summary>
+        private void SetHitEffects(bool isHit)
+        {
+            foreach (var highlightedRenderer in highlightedRenderers)
+                highlightedRenderer.sharedMaterial = isHit ? hitMaterials[clampedHitMatIndx] : defaultMaterials[clampedDefaultMatIndx];
         }
         public void ResetSelf()
         {

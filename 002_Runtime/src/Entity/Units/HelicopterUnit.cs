@@ -1,18 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
-using Runtime.Combat;
-using Runtime.Combat.CombatTargets;
-using Runtime.Combat.Mechanics;
-using Runtime.Combat.Weapons;
-using Runtime.Controls;
+using Runtime.Extensions;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Animations;
-using Runtime.Entity.Animations.CircleRotater;
-using Runtime.Entity.Animations.HelicopterRocket;
+using static Runtime.Entity.Animations.HelicopterRocket;
 using Runtime.Entity.Animations.Tank;
 using Runtime.Entity.Controls;
-using Runtime.Entity.ECS.Component.MonoComponent;
-using Runtime.Entity.UI;
 using Runtime.Manager;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
@@ -310,7 +303,7 @@ namespace Runtime.Entity.Units
                 // Each rocket gets its own arc from its own muzzle, all aimed at the ordered
                 // look-at point rather than at the target's position.
                 var projVelo = CalculateMotionParabolaVelocity(rocketPos, targetPosition, 20f);
-                rocket.FireProjectile(projVelo);
+                rocket.Fire(rocketPos, targetPosition, projVelo.magnitude, false);
             }
         }
 
@@ -334,6 +327,7 @@ namespace Runtime.Entity.Units
 
         public void OnRocketStartFire()
         {
+            fireSound.Play();
         }
     }
 }

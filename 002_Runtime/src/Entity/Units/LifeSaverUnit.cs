@@ -1,4 +1,4 @@
-using Runtime.Entity.Animations.TransitionsEvents;
+using Runtime.Extensions;
 using Runtime.Manager;
 using UnityEngine;
 using UnityEngine.AI;
@@ -16,6 +16,9 @@ namespace Runtime.Entity.Units
         [SerializeField] public Transform stretcherTransform;
         [SerializeField] private CharacterController _characterController;
         public bool isFree = true;
+        public bool isAssignedToTheTask;
+        public bool isMovable;
+        [SerializeField] public Animations.FakeChild fakeChild;
         public float speed = 5f;
         private Vector3 _currentDest;
         private Vector3 _lookAtDest;
@@ -29,6 +32,15 @@ namespace Runtime.Entity.Units
         public void MoveTo(Vector3 point)
         {
             MoveTo(point,transform.forward);
+        }
+
+        /// <summary>
+        /// Heads for the point, facing it; true once the unit has arrived there.
+        /// </summary>
+        public bool MoveToPoint(Vector3 point)
+        {
+            MoveTo(point, point);
+            return isFree;
         }
         
         // Update is called once per frame

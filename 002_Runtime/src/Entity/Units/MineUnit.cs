@@ -5,8 +5,8 @@ using Runtime.Constants;
 using Runtime.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Mounts;
-using Runtime.Entity.Player;
-using Runtime.Entity.Units.Controller;
+using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Utility;
 using UnityEngine;
 
@@ -34,6 +34,9 @@ namespace Runtime.Entity.Units
 
         protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
         {
+            _objectPresentInField = new HashSet<BaseUnitMono>();
+            _hasExploded = false;
+            visualRoot.SetActive(true);
         }
 
         /// <summary>

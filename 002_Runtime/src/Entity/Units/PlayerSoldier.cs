@@ -6,6 +6,7 @@ using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.AssetValueObjects;
 using Runtime.Entity.Animations;
 using Runtime.Entity.Mounts;
+using Runtime.Enums;
 using Runtime.Utility;
 using UnityEngine;
 
@@ -51,6 +52,11 @@ namespace Runtime.Entity.Units
         
         public float playerBonusHitChancePercentageMultiplier;
 
+        public GameObject playerControls;
+        public PlayerEvents events = new PlayerEvents();
+        public HealthController healthController = new HealthController();
+        public ActionState actionState;
+
         private bool[] _orjCurrencyRendererStatus;
         private bool _lastAttachMountIsPlane;
         private float _defaultPlayerCapsuleColliderRadius;
@@ -73,6 +79,19 @@ namespace Runtime.Entity.Units
         public void OnMountDetached()
         {
             animator.enabled = true;
+        }
+
+        /// <summary>
+        /// Puts the animator under the given root, or back under the soldier.
+        /// </summary>
+        public void SetAnimator(Transform animatorRoot = null)
+        {
+            animator.transform.SetParent(animatorRoot ? animatorRoot : transform, false);
+        }
+
+        public void Warp(Vector3 position)
+        {
+            agent.Warp(position);
         }
 
         public override void OnUnitVoUpdated()
@@ -138,13 +157,13 @@ namespace Runtime.Entity.Units
             // array needs five entries for every mount in use.
             if (currentMount == null)
                 impactRadiusUnitModifier.value = soldierInitialData.Value.impactRadiuses[0];
-            else if (currentMount is Plane)
+            else if (currentMount is PlaneMount)
                 impactRadiusUnitModifier.value = soldierInitialData.Value.impactRadiuses[1];
-            else if (currentMount is Car)
+            else if (currentMount is JeepMount)
                 impactRadiusUnitModifier.value = soldierInitialData.Value.impactRadiuses[2];
             else if (currentMount is Tank)
                 impactRadiusUnitModifier.value = soldierInitialData.Value.impactRadiuses[3];
-            else if (currentMount is Horse)
+            else if (currentMount is Mounts.HorseMount)
                 impactRadiusUnitModifier.value= soldierInitialData.Value.impactRadiuses[4];
             
             animationRigBuilder.Rebuild();
@@ -382,10 +401,39 @@ namespace Runtime.Entity.Units
             animator.SetFloat(VelocityX, xVelocity);
             animator.SetFloat(VelocityY, yVelocity);
             if (currentMount)
-                animator.SetBool(HorseMount, currentMount is Horse);
+                animator.SetBool(HorseMount, currentMount is Mounts.HorseMount);
             else
                 animator.SetBool(HorseMount, false);
             weaponController.UpdateWeaponRotation(currentTargetCombatUnit);
+        }
+
+        public class PlayerEvents
+        {
+            public object lastEvent;
+
+            public void FireEvent(object playerEvent) => lastEvent = playerEvent;
+        }
+
+        public class HealthController
+        {
+            public bool canTakeDamage = true;
+        }
+
+        public static class PlayerInputEvent
+        {
+            public class CancelAllInputs
+            {
+            }
+        }
+
+        public static class InputEvents
+        {
+            public class AnimationStated
+            {
+                public readonly ActionState actionState;
+
+                public AnimationStated(ActionState actionState) => this.actionState = actionState;
+            }
         }
     }
 }

@@ -8,6 +8,7 @@ using Runtime.Data.ValueObject.AssetValueObjects;
 using Runtime.Entity.Animations.Tank;
 using Runtime.Entity.Controls;
 using Runtime.Entity.Mounts;
+using Runtime.Enums;
 using Runtime.Manager;
 using Runtime.Utility;
 using Sirenix.OdinInspector;
@@ -61,7 +62,7 @@ namespace Runtime.Entity.Units
 
         public bool isAimed => tankMechanism.isAimed;
 
-        public bool canFire => tankMechanism.canFire;
+        public bool canFire => tankMechanism.isAimed;
 
         public Transform weaponMuzzle => tankMechanism.projectileMuzzle;
 
@@ -70,7 +71,7 @@ namespace Runtime.Entity.Units
         /// heading straight at it.
         /// </summary>
         private float tankBodyRotToDestAngle =>
-            Vector3.Angle(vehicleController.vehicleVel.normalized,
+            Vector3.Angle(vehicleController.velocity.normalized,
                 (moveToPoint - vehicleController.aimDirectionSource.position).normalized);
         
         protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
@@ -95,7 +96,7 @@ namespace Runtime.Entity.Units
 
         protected override void OnUnitDied()
         {
-            tankExplosion.Explode();
+            tankExplosion.Explode(300f, transform.position, 5f, 1f);
             ReturnToTheMemoryPool();
             // Kill points go only to tanks that are not field units and are enemies of the player,
             // valued at the stored credit times level, so level 3 and credit 10 give 30.

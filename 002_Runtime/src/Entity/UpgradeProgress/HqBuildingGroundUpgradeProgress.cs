@@ -1,10 +1,7 @@
-using Dreamteck.Splines;
+using Runtime.Extensions;
 using Runtime.Entity.Animations;
 using Runtime.Entity.Buildings;
-using Runtime.Entity.Player;
-using Runtime.Entity.Tools;
 using Runtime.Enums;
-using Runtime.Manager.HQ;
 using Runtime.Manager.Statistic;
 using UnityEngine;
 
@@ -56,23 +53,25 @@ namespace Runtime.Entity.UpgradeProgress
         /// </summary>
         private void OnDisable()
         {
-            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
-            // The progress view is disposed on every disable, not only on destroy.
-            rectangleProgress.Dispose();
+            baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
+            // The progress view is emptied on every disable, not only on destroy.
+            rectangleProgress.Fill(0f);
             Remove();
         }
 
         private void Init()
         {
+            UpdateProgress();
         }
 
         private void UpdateProgress()
         {
+            rectangleProgress.Fill(baseHqBuildingMono.hqBuildingVo.NextLevelProgressRatio());
         }
 
         private void Remove()
         {
-            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
         }
         
         /// <summary>
@@ -94,8 +93,8 @@ namespace Runtime.Entity.UpgradeProgress
         {
             // Removing before adding keeps exactly one subscription when this runs again on every
             // update.
-            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
-            baseHqBuildingMono.OnVoUpdated += OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated += OnBaseEntityVoUpdated;
             Init();
         }
     }

@@ -87,7 +87,7 @@ namespace Runtime.Entity.UpgradeProgress
             CurrencyManager.OnCurrencyUse -= OnCurrencyAdd;
             CurrencyManager.OnClanCurrencyAdd -= OnCurrencyAdd;
             CurrencyManager.OnClanCurrencyUse -= OnCurrencyAdd;
-            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
             _hasCallbackRegistered = false;
         }
 
@@ -99,7 +99,7 @@ namespace Runtime.Entity.UpgradeProgress
         
         private void HandleUpdate()
         {
-            var currencyItemVos = baseHqBuildingMono.GetRemainingBuildItemCountsAsCurrencyVos();
+            var currencyItemVos = baseHqBuildingMono.hqBuildingVo.NextLevelRemainingCurrency();
             UpdateTexts(currencyItemVos);
         }
         
@@ -107,13 +107,13 @@ namespace Runtime.Entity.UpgradeProgress
         {
             foreach (var itemVo in currencyItemVos)
             {
-                var text = GetCurrencyText(itemVo.type);
+                var text = GetCurrencyText(itemVo.currencyType);
                 if (text == null)
                     continue;
                 // The text shows price then remaining, e.g. price 50 and remaining 20 gives
                 // "50/20".
-                var maxCount = itemVo.priceAmount;
-                var playerCount = itemVo.remainingAmount;
+                var maxCount = baseHqBuildingMono.hqBuildingVo.buildingStatsVo.GetNextLevelPrices().Find(price => price.currencyType == itemVo.currencyType).amount;
+                var playerCount = itemVo.amount;
                 text.text = maxCount + "/" + playerCount;
             }
         }
@@ -127,8 +127,8 @@ namespace Runtime.Entity.UpgradeProgress
         {
             // Each handler is removed before being added, so repeated calls never stack duplicate
             // subscriptions.
-            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
-            baseHqBuildingMono.OnVoUpdated += OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated += OnBaseEntityVoUpdated;
             CurrencyManager.OnCurrencyAdd -= OnCurrencyAdd;
             CurrencyManager.OnCurrencyUse -= OnCurrencyAdd;
             CurrencyManager.OnClanCurrencyAdd -= OnCurrencyAdd;

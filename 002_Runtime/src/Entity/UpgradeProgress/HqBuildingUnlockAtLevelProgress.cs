@@ -1,7 +1,5 @@
 using Runtime.Entity.Buildings;
-using Runtime.Entity.Tools;
 using Runtime.Enums;
-using Runtime.Manager.HQ;
 using UnityEngine;
 
 namespace Runtime.Entity.UpgradeProgress
@@ -32,7 +30,7 @@ namespace Runtime.Entity.UpgradeProgress
 
         public void UpdateVisuals(Texture rankTexture)
         {
-            var entityVo = baseHqBuildingMono.EntityVo;
+            var entityVo = baseHqBuildingMono.hqBuildingVo;
             // The building may not have its data yet; the view is then left unchanged.
             if (entityVo == null)
             {
@@ -40,7 +38,7 @@ namespace Runtime.Entity.UpgradeProgress
                 return;
             }
 
-            var isUnlockRequirementsOpen = entityVo.hqData.isAllBuildRequirementsCompleted;
+            var isUnlockRequirementsOpen = entityVo.buildingStatsVo.shouldBeUnlocked;
             // Renderers under the locked root are toggled as well as the root itself.
             var spriteRendererArray = lockedRoot.GetComponentsInChildren<Renderer>();
             for (var index = 0; index < spriteRendererArray.Length; index++)
@@ -77,7 +75,7 @@ namespace Runtime.Entity.UpgradeProgress
         
         private void OnDisable()
         {
-            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
         }
         
         private void OnBaseEntityVoUpdated()
@@ -88,8 +86,8 @@ namespace Runtime.Entity.UpgradeProgress
         private void OnVoSet()
         {
             // Removing before adding keeps one subscription even when this runs on every update.
-            baseHqBuildingMono.OnVoUpdated -= OnBaseEntityVoUpdated;
-            baseHqBuildingMono.OnVoUpdated += OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
+            baseHqBuildingMono.OnBaseEntityVoUpdated += OnBaseEntityVoUpdated;
         }
     }
 }

@@ -1,5 +1,7 @@
 using UnityEngine;
 using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Units;
 using Runtime.Enums;
 
 namespace Runtime.Entity.Weapons
@@ -22,7 +24,7 @@ namespace Runtime.Entity.Weapons
 
         private float _lastFireTime;
 
-        public float range => weaponVo.range;
+        public float range => weaponVo.shootRange;
 
         private void Awake()
         {
@@ -80,13 +82,32 @@ namespace Runtime.Entity.Weapons
         /// The cooldown is divided by the fire rate, e.g. cooldown 1 and rate 2 allow a shot every
         /// 0.5 s; a rate of zero makes the wait infinite.
         /// </summary>
-        public bool canFire => Time.time >= _lastFireTime + weaponVo.fireCooldown / weaponVo.fireRate;
+        public bool canFire => Time.time >= _lastFireTime + weaponVo.fireDelay / weaponVo.fireRate;
 
         /// <summary>
         /// Hook for per-weapon visuals; the base version does nothing.
         /// </summary>
         public virtual void DoFireEffect()
         {
+        }
+
+        /// <summary>
+        /// Fire shoots once the cooldown allows: the effect plays and the owner spawns the projectile
+        /// from the muzzle.
+        /// </summary>
+        public void UpdateWeaponState(BaseUnitMono owner, WeaponState weaponState)
+        {
+            if (weaponState != WeaponState.Fire || !canFire) return;
+            _lastFireTime = Time.time;
+            DoFireEffect();
+            owner.SpawnProjectile?.Invoke(new ProjectileSpawnArgsVo { bulletPoolKey = weaponVo.bulletKey, speed = weaponVo.projectileSpeed, muzzleStart = new TransformVo(muzzle), targetAsVector = muzzle.position + muzzle.forward * range, damageChance = weaponVo.damageChance, damage = weaponVo.damage, range = range, firedTeam = owner.baseGameEntityVo.team, weaponType = weaponVo.weaponType });
+        }
+
+        public enum WeaponState
+        {
+            Idle,
+            Aim,
+            Fire
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Runtime.Entity.Weapons
             base.DoFireEffect();
             // Unlike canFire, this gate ignores the fire rate, so the flame restarts at most once
             // per raw cooldown even when shots come faster.
-            if(Time.time >= _lastParticleTime + weaponVo.fireCooldown)
+            if(Time.time >= _lastParticleTime + weaponVo.fireDelay)
             {
                 // Stopping first makes Play restart the system instead of continuing a running
                 // emission.

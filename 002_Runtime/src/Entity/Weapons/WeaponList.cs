@@ -1,4 +1,5 @@
 using System.Linq;
+using Runtime.Entity.Units;
 using Runtime.Enums;
 using Runtime.Extensions;
 using UnityEngine;
@@ -112,6 +113,17 @@ namespace Runtime.Entity.Weapons
                 }
                 weaponObject.SetActive(true);
             }
+        }
+
+        public void PlayerChangeWeaponPreset(int presetIndex) => EnableWeapon((WeaponType)presetIndex);
+
+        /// <summary>
+        /// Points the weapons at the target, or back to rest without one.
+        /// </summary>
+        public void UpdateWeaponRotation(BaseUnitMono target)
+        {
+            if (target) weaponGrabSource.LookAt(target.transform);
+            else weaponGrabSource.localRotation = Quaternion.identity;
         }
 
         [System.Serializable]

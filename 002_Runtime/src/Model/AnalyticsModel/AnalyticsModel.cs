@@ -17,6 +17,8 @@ namespace Runtime.Model.AnalyticsModel
         private HashSet<string> _hasInteracted;
         private HashSet<string> _hasUpdated;
 
+        public AllLevelsTimerModel AllLevelsTimerModel { get; } = new AllLevelsTimerModel();
+
         public bool HasSavedProgress
         {
             get { return EnableSave(); }
@@ -26,6 +28,12 @@ namespace Runtime.Model.AnalyticsModel
         [PostConstruct]
         private void OnPostConstruct()
         {
+            Load();
+        }
+
+        private bool EnableSave()
+        {
+            return PlayerPrefs.HasKey(keyInteract) || PlayerPrefs.HasKey(keyUpdate);
         }
 
         public void Save()

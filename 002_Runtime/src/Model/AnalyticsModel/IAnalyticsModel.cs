@@ -10,5 +10,6 @@ namespace Runtime.Model.AnalyticsModel
   void SetInteracted(string id);
   bool HasUpdatedBefore(string id);
   void SetUpdated(string id);
+  AllLevelsTimerModel AllLevelsTimerModel { get; }
  }
 }

@@ -10,9 +10,11 @@ namespace Runtime.Model.EntityData
     {
         private CD_EntityData _entityData;
 
+        public EntityInformation AllEntityInformation { get; } = new EntityInformation();
+
         public BaseGameEntityVo GetDataFor(PoolKey poolKey)
         {
-            return _entityData.poolEntityDataMap[poolKey];
+            return _entityData.entityDataMap[poolKey];
         }
 
         [PostConstruct]

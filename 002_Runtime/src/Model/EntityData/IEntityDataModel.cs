@@ -9,5 +9,6 @@ namespace Runtime.Model.EntityData
  public interface IEntityDataModel
  {
   BaseGameEntityVo GetDataFor(PoolKey poolKey);
+  EntityInformation AllEntityInformation { get; }
  }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.ValueObject.Wrapper;
 
 namespace Runtime.Model.Headquarters

@@ -25,7 +25,7 @@ namespace Runtime.Model.Headquarters
             out List<List<CurrencyItemVo>> result)
         {
             // Returns false and a null result when the building type has no price entry.
-            return _buildingPrices.prices.TryGetValue(buildingType, out result);
+            return _buildingPrices.hqBuildingPrices.TryGetValue(buildingType, out result);
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Enums;
+using Runtime.Model.Constructable;
 using UnityEngine;
 
 namespace Runtime.Model.Headquarters
@@ -26,5 +27,28 @@ namespace Runtime.Model.Headquarters
   /// Finds a building by its type, so each type is expected to resolve to one building.
   /// </summary>
   HqBuildingVo GetBuildingByType(BuildingType buildingType);
+  /// <summary>
+  /// The special strikes the player holds: slot 0 is the plane, slot 1 the nuke.
+  /// </summary>
+  List<SpecialItemBuildingVo> SpecialItemBuildingVo { get; }
+
+  HqData CurrentHqData { get; }
+  /// <summary>
+  /// Placements held by each HQ building type.
+  /// </summary>
+  Dictionary<BuildingType, HqRuntimeData> RuntimeHqData { get; }
+  bool BaristaPurchaseSuccessful { get; set; }
+  /// <summary>
+  /// Puts the buildings whose placement resets on level success back to their configured level.
+  /// </summary>
+  void ResetCustomOverrideBuildingLevels();
+  /// <summary>
+  /// Index in AllHqBuildings of the last building whose upgrade slot may open.
+  /// </summary>
+  int LastOpenableUnlockBuildingId { get; set; }
+  /// <summary>
+  /// Unlocks the tank hangar, once the tank stack is open.
+  /// </summary>
+  void ActivateTankHqUnit();
  }
 }

@@ -1,8 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.UnityObject;
 using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Enums;
+using Runtime.Extensions;
+using Runtime.Model.Constructable;
 using Runtime.Signals;
 using UnityEngine;
 
@@ -10,24 +14,46 @@ namespace Runtime.Model.Headquarters
 {
     public class RuntimeHqModel : IRuntimeHqModel, ISaveLoad
     {
-        private List<HqBuildingVo> _building;
+        private List<HqBuildingVo> _building = new List<HqBuildingVo>();
         private CD_PlayerHqConfig _playerHqConfig;
 
         public List<HqBuildingVo> AllHqBuildings => _building;
-        public HeadquartersConfigVo GetConfig { get; }
+        public HeadquartersConfigVo GetConfig => _playerHqConfig.headquartersConfigVo;
+        public HqData CurrentHqData { get; } = new HqData();
+        public Dictionary<BuildingType, HqRuntimeData> RuntimeHqData { get; } = new Dictionary<BuildingType, HqRuntimeData>();
+        public bool BaristaPurchaseSuccessful { get; set; }
+        public int LastOpenableUnlockBuildingId { get; set; }
+
+        public void ActivateTankHqUnit()
+        {
+            var tankHangar = GetBuildingByType(BuildingType.TANK_HANGAR);
+            if (tankHangar != null) tankHangar.buildingStatsVo.shouldBeUnlocked = true;
+        }
+
+        public void ResetCustomOverrideBuildingLevels()
+        {
+            foreach (var placement in _playerHqConfig.headquartersConfigVo.buildingPlacements.Where(p => p.resetValuesOnLevelSuccess))
+            {
+                var hqBuildingVo = GetBuildingById(placement.placementName);
+                if (hqBuildingVo != null) hqBuildingVo.buildingStatsVo.buildingLevel = placement.buildingStatsVo.buildingLevel;
+            }
+        }
 
         /// <summary>
-        /// The config's own dictionary is returned, so edits through it change the loaded config.
+        /// Built from the config's placements on each call: the local position of each placement, by name.
         /// </summary>
         public Dictionary<string, Vector3> defaultHqBuildingsOffsetFromOrigin =>
-            _playerHqConfig.buildingsOffsetFromOrigin;
+            GetConfig.buildingPlacements.ToDictionary(placement => placement.placementName, placement => placement.localPosition);
 
         public HqBuildingVo GetBuildingById(string id)
         {
             // Null when no building has this id.
-            var hqBuildingVo = _building.FirstOrDefault(vo => vo.buildingId == id);
+            var hqBuildingVo = _building.FirstOrDefault(vo => vo.id == id);
             return hqBuildingVo;
         }
+
+        public List<SpecialItemBuildingVo> SpecialItemBuildingVo { get; } =
+            new List<SpecialItemBuildingVo> { new SpecialItemBuildingVo(), new SpecialItemBuildingVo() };
 
         public HqBuildingVo GetBuildingByType(BuildingType buildingType)
         {
@@ -66,9 +92,9 @@ namespace Runtime.Model.Headquarters
 
         public void AddBuilding(HqBuildingVo hqBuildingVo)
         {
-            if (!hqBuildingVo.IsValid()) return;
+            if (!hqBuildingVo.HasValidData()) return;
             // Building ids stay unique: a building whose id is already present is ignored.
-            var existBuilding = _building.FirstOrDefault(vo => vo.buildingId == hqBuildingVo.buildingId);
+            var existBuilding = _building.FirstOrDefault(vo => vo.id == hqBuildingVo.id);
             if (existBuilding is not null) return;
             _building.Add(hqBuildingVo);
             Save();
@@ -77,7 +103,7 @@ namespace Runtime.Model.Headquarters
         public void RemoveBuilding(HqBuildingVo hqBuildingVo)
         {
             if (hqBuildingVo is null) return;
-            var existBuilding = _building.FirstOrDefault(vo => vo.buildingId == hqBuildingVo.buildingId);
+            var existBuilding = _building.FirstOrDefault(vo => vo.id == hqBuildingVo.id);
             if (existBuilding is null) return;
             // Removes the stored instance matched by id, so a different object carrying the same
             // id still works.

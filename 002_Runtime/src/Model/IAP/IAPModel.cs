@@ -1,3 +1,4 @@
+using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.ValueObject.Wrapper;
 
 namespace Runtime.Model.IAP

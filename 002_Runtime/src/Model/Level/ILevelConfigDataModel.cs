@@ -16,5 +16,7 @@ namespace Runtime.Model.Level
   int GetOverrideStartSectionIndex();
   int GetOverrideLevelIndex();
   int GetOverrideStartRankIndex();
+  int GameMode { get; }
+  Runtime.Data.UI.GameplaySettingsDataSo gameplaySettingsDataSo { get; }
  }
 }

@@ -10,5 +10,9 @@ namespace Runtime.Model.Level
  {
   RuntimeLevelDataVo runtimeLevelDataVo { get; }
   GroundedDogTagsVo groundedDogTags { get; }
+  int CurrentLevel { get; set; }
+  int CurrentSaveSequence { get; }
+  int BigIceCreamStandCount { get; set; }
+  bool IsGameSceneLoaded { get; set; }
  } 
 }

@@ -22,7 +22,7 @@ namespace Runtime.Model.Level
 
         public PoolKey GetPlayerPoolKey()
         {
-            return PoolKey.Player;
+            return PoolKey.PlayerPrefab;
         }
 
         public LevelVo GetLevelCycled(int levelIndex)
@@ -30,23 +30,30 @@ namespace Runtime.Model.Level
             // Wraps past the last level: with 5 levels, index 7 gives level 2. An empty list
             // throws, and a negative index gives a negative remainder.
             return _levelConfigData.levels[
-                levelIndex % _levelConfigData.levels.Count
+                levelIndex % _levelConfigData.levels.Length
             ];
         }
 
         public int GetOverrideStartSectionIndex()
         {
-            return _levelConfigData.overrideStartPosition.sectionIndex;
+            return _levelConfigData.startLevelSectionIndex;
         }
 
         public int GetOverrideLevelIndex()
         {
-            return _levelConfigData.overrideStartPosition.levelIndex;
+            return _levelConfigData.startLevelIndex;
         }
+
+        /// <summary>
+        /// The game has a single mode.
+        /// </summary>
+        public int GameMode => 0;
+
+        public Runtime.Data.UI.GameplaySettingsDataSo gameplaySettingsDataSo { get; } = new Runtime.Data.UI.GameplaySettingsDataSo();
 
         public int GetOverrideStartRankIndex()
         {
-            return _levelConfigData.overrideStartPosition.rankIndex;
+            return _levelConfigData.startRankIndex;
         }
     }
 }

@@ -1,3 +1,4 @@
+using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 
@@ -14,7 +15,7 @@ namespace Runtime.Model.Level
         private RuntimeLevelDataVo _runtimeLevelDataVo = new();
         private GroundedDogTagsVo _groundedDogTagsVo = new();
 
-        public bool HasSavedProgress { get; }
+        public bool HasSavedProgress => this.Exists(levelDataKey);
 
         public void Save()
         {
@@ -42,13 +43,16 @@ namespace Runtime.Model.Level
         {
             // Only in-memory collections are emptied; preferences keep the old data until Save
             // runs. The null checks allow fields a Load left null.
-            _runtimeLevelDataVo?.levelRuntimeDataVos?.Clear();
-            _runtimeLevelDataVo?.currentLevelDataToken?.Clear();
+            _runtimeLevelDataVo?.dropPlacements?.Clear();
 
-            _groundedDogTagsVo?.dogTags?.Clear();
+            _groundedDogTagsVo?.groundedDogTags?.Clear();
         }
 
         public RuntimeLevelDataVo runtimeLevelDataVo => _runtimeLevelDataVo;
         public GroundedDogTagsVo groundedDogTags => _groundedDogTagsVo;
+        public int CurrentLevel { get; set; }
+        public int CurrentSaveSequence { get; }
+        public int BigIceCreamStandCount { get; set; }
+        public bool IsGameSceneLoaded { get; set; }
     }
 }

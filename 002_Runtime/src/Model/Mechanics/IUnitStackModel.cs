@@ -24,5 +24,15 @@ namespace Runtime.Model.Mechanics
   /// Gives the position of a unit within the stack that holds it.
   /// </summary>
   int FindUnitPositionInStack(UnitVo unitVo);
+  bool IsLeader(UnitVo unitVo);
+  /// <summary>
+  /// A unit in a stack stands in the leader's stack; any other waits in the queue.
+  /// </summary>
+  UnitStackStateType GetState(UnitVo unitVo);
+  /// <summary>
+  /// Units stacked at buildings, by building id.
+  /// </summary>
+  Dictionary<string, List<UnitVo>> BuildingStacks { get; }
+  bool IsBuildingStackEmpty();
  }
 }

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Runtime.Data.ValueObject;
+using Runtime.Extensions;
 using UnityEngine;
+using Runtime.Enums;
 
 namespace Runtime.Model.Mechanics
 {
@@ -40,12 +42,22 @@ namespace Runtime.Model.Mechanics
 
         public void AddUnitStack(UnitVo unitVo, string stackId)
         {
+            // A unit stands in one stack at a time: it leaves the old one before joining the new.
+            var oldStackId = FindUnitStack(unitVo);
+            if (oldStackId != null) _stackUnitMap[oldStackId].Remove(unitVo);
+            unitVo.stackId = stackId;
+            if (!_stackUnitMap.TryGetValue(stackId, out var units)) _stackUnitMap[stackId] = units = new List<UnitVo>();
+            units.Add(unitVo);
         }
 
         public void RemoveAllUnits()
         {
             _stackUnitMap.Clear();
         }
+
+        public Dictionary<string, List<UnitVo>> BuildingStacks { get; } = new();
+
+        public bool IsBuildingStackEmpty() => BuildingStacks.Values.All(units => units.Count == 0);
 
         public List<UnitVo> GetAllUnitsIn(string stackId)
         {
@@ -76,9 +88,14 @@ namespace Runtime.Model.Mechanics
             if (!unitVo.IsValid())
                 return default!;
             // Both unitId and stackId must match; the result is null when no stack holds the unit.
-            var stackId = _stackUnitMap.FirstOrDefault(x => x.Value.Any(y => unitVo.unitId == y.unitId && unitVo.stackId == y.stackId)).Key;
+            var stackId = _stackUnitMap.FirstOrDefault(x => x.Value.Any(y => unitVo.id == y.id && unitVo.stackId == y.stackId)).Key;
             return stackId;
         }
+
+        public bool IsLeader(UnitVo unitVo) => unitVo.isLeaderEffect;
+
+        public UnitStackStateType GetState(UnitVo unitVo) =>
+            FindUnitStack(unitVo) != null ? UnitStackStateType.InLeaderStack : UnitStackStateType.InStackQueue;
 
         public int FindUnitPositionInStack(UnitVo unitVo)
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Enums;
 
@@ -21,5 +22,21 @@ namespace Runtime.Model.Player
    /// Lets code compare the stored app version with the running one.
    /// </summary>
    string LastAppVersion { get; set; }
+   /// <summary>
+   /// Debug level switching: the level picked, the first level past the reachable ones, and the
+   /// level count.
+   /// </summary>
+   int TempSelectedLevel { get; }
+   int TempLevelUpToProceed { get; }
+   int TotalLevel { get; }
+   RuntimePlayerData RuntimeData { get; }
+   PlayerData PlayerData { get; }
+   /// <summary>
+   /// -1 when the player is not in an event level.
+   /// </summary>
+   int CurrentEventLevelIndex { get; }
+   bool IsTutorial { get; }
+   int UnitPerLevelRandomSeedInterval { get; }
+   Dictionary<UpgradeType, int> UpgradeData { get; }
  }
 }

@@ -14,5 +14,7 @@ namespace Runtime.Model.RuntimeBuildingModel
 
   List<BuildingVo> AllBuildings { get; }
   BuildingVo GetBuildingById(string id);
+  Dictionary<string, List<BuildingVo>> RuntimeBuildingData { get; }
+  int TutorialFootballNum { get; }
  }
 }

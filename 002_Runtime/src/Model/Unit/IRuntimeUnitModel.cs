@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Runtime.Data.ValueObject;
+using Runtime.Model.Constructable;
+using Runtime.Enums;
 
 namespace Runtime.Model.Unit
 {
@@ -14,5 +16,11 @@ namespace Runtime.Model.Unit
   void AddUnit(UnitVo unitVo);
   void RemoveUnit(UnitVo unitVo);
   UnitVo FindUnitById(string id);
+  PlayerState PlayerState { get; set; }
+  RuntimeUnitData runtimeUnitData { get; }
+  /// <summary>
+  /// Enemy spawners' runtime placements, keyed by spawner index.
+  /// </summary>
+  Dictionary<int, EnemyRuntimeModel> RuntimeUnitModel { get; }
  }
 }

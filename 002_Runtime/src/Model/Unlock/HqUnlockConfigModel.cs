@@ -16,12 +16,12 @@ namespace Runtime.Model.Unlock
         }
 
         /// <summary>
-        /// Returns the first entry whose KeyName matches exactly (case counts), or null when
-        /// nothing matches, so callers must check for null.
+        /// Returns the first entry whose placement name matches exactly (case counts), or an empty
+        /// entry (no required buildings) when nothing matches, so callers must check for that.
         /// </summary>
         public CD_HqUnlockConfig.UnlockConfig GetRequirements(string name)
         {
-            return _unlockConfig.HqRequirementsList.Find(x => x.KeyName == name);
+            return System.Array.Find(_unlockConfig.unlockConfig, x => x.referencedBuildingPlacementName == name);
         }
     }
 }

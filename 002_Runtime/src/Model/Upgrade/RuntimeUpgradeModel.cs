@@ -68,7 +68,7 @@ namespace Runtime.Model.Upgrade
         /// <summary>
         /// Throws when index is outside 0 to upgradeCount - 1.
         /// </summary>
-        public UpgradeConfigData GetUpgradeData(int index) => _upgradeConfig.list[index];
-        public int upgradeCount => _upgradeConfig.list.Count;
+        public UpgradeConfigData GetUpgradeData(int index) => _upgradeConfig.upgradeVo.upgradeData[index];
+        public int upgradeCount => _upgradeConfig.upgradeVo.upgradeData.Length;
     }
 }

@@ -19,12 +19,18 @@ namespace Runtime.Views.Screens
         private UISignals uiSignals { get; set; }
         
         /// <summary>
-        /// Release start is dispatched before the menu is removed.
+        /// The rewarded request is dispatched before the menu is removed.
         /// </summary>
         private void OnAirSupportSpawned()
         {
-            gameplaySignals.OnReleaseStarted.Dispatch();
+            gameplaySignals.RewardedAirsupport.Dispatch();
             RemoveMenu();
+        }
+
+        private void RemoveMenu()
+        {
+            _view.gameObject.SetActive(false);
+            uiSignals.OnAirSupportScreenHidden.Dispatch();
         }
 
         public override void OnRegister()
@@ -69,7 +75,8 @@ namespace Runtime.Views.Screens
 
         protected override void Start()
         {
-            
+            base.Start();
+            StartCoroutine(RingSoundRoutine());
         }
 
         /// <summary>

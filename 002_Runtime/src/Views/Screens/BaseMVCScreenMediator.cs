@@ -10,9 +10,20 @@ namespace Runtime.Views.Screens {
 		protected T view { get; set; }
 		[Inject]
 		protected Runtime.Signals.UISignals uiSignals { get; set; }
-		private void ShowScreens(string[] obj) {}
-		private void HideScreens(string[] obj) {}
-		public override void OnRegister() {}
-		public override void OnRemove() {}
+		/// <summary>
+		/// A screen key names the screen views whose class name starts with it, e.g. "PlaneBomb".
+		/// </summary>
+		private bool IsListed(string[] screens) => System.Array.Exists(screens, screen => view.GetType().Name.StartsWith(screen));
+		private void ShowScreens(string[] obj) { if (IsListed(obj)) view.Show(); }
+		private void HideScreens(string[] obj) { if (IsListed(obj)) view.Hide(); }
+		public override void OnRegister() {
+			uiSignals.ShowScreens.AddListener(ShowScreens);
+			uiSignals.HideScreens.AddListener(HideScreens);
+			if (view.startHidden) view.Hide();
+		}
+		public override void OnRemove() {
+			uiSignals.ShowScreens.RemoveListener(ShowScreens);
+			uiSignals.HideScreens.RemoveListener(HideScreens);
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using GarnoDor.Attributes;
 using MVC.Base.Runtime.Abstract.View;
 using UnityEngine;
 
@@ -15,7 +16,10 @@ namespace Runtime.Views.Screens {
 		/// Serialized inspector flag for screens meant to begin hidden.
 		/// </summary>
 		public bool startHidden;
-		public void Show() {}
-		public void Hide() {}
+		/// <summary>
+		/// A screen is shown while its object is active.
+		/// </summary>
+		public void Show() { gameObject.SetActive(true); }
+		public void Hide() { gameObject.SetActive(false); }
 	}
 }

@@ -6,7 +6,10 @@ namespace Runtime.Views.Screens {
 		private CaptureEnemyFlagHintScreensView _view { get; set; }
 		[Inject]
 		private Runtime.Model.Level.IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
-		public override void OnRegister() {}
+		public override void OnRegister() {
+			var levelData = runtimeLevelDataModel.runtimeLevelDataVo;
+			_view.SetFlagIndex(levelData.currentSectionIndex, levelData.isThisLastSection);
+		}
 		public override void OnRemove() {}
 	}
 }

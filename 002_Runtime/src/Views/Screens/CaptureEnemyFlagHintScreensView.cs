@@ -10,6 +10,8 @@ namespace Runtime.Views.Screens {
 		/// <summary>
 		/// isLast flags the final flag in the sequence, separate from its index.
 		/// </summary>
-		public void SetFlagIndex(int flagIndex, bool isLast) {}
+		public void SetFlagIndex(int flagIndex, bool isLast) {
+			hintText.text = isLast ? "CAPTURE THE LAST FLAG" : $"CAPTURE FLAG {flagIndex + 1}";
+		}
 	}
 }

@@ -6,8 +6,8 @@ namespace Runtime.Views.Screens {
 		private ChargeButtonScreensView _view { get; set; }
 		[Inject]
 		private Runtime.Signals.GameplaySignals gameplaySignals { get; set; }
-		public override void OnRegister() {}
-		public override void OnRemove() {}
-		private void OnChargeClick() {}
+		public override void OnRegister() { _view.ChargeClick += OnChargeClick; }
+		public override void OnRemove() { _view.ChargeClick -= OnChargeClick; }
+		private void OnChargeClick() { gameplaySignals.StartCombat.Dispatch(); }
 	}
 }

@@ -7,6 +7,6 @@ namespace Runtime.Views.Screens {
 		/// UnityAction event; only handlers added with += receive it.
 		/// </summary>
 		public event UnityAction ChargeClick;
-		public void OnChargeClick() {}
+		public void OnChargeClick() { ChargeClick?.Invoke(); }
 	}
 }

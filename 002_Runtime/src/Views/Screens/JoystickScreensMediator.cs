@@ -8,7 +8,16 @@ namespace Runtime.Views.Screens {
 		private Runtime.Signals.InputSignals inputSignals { get; set; }
 		[Inject]
 		private Runtime.Signals.AdSignals adSignals { get; set; }
-		public override void OnRegister() {}
-		public override void OnRemove() {}
+		private void OnJoystickAxis(UnityEngine.Vector2 axis) { inputSignals.OnJoystickAxis.Dispatch(axis); }
+		public override void OnRegister() {
+			_view.OnJoystickAxis += OnJoystickAxis;
+			adSignals.OnInterShown.AddListener(_view.ResetDirection);
+			adSignals.OnRewardedShown.AddListener(_view.ResetDirection);
+		}
+		public override void OnRemove() {
+			_view.OnJoystickAxis -= OnJoystickAxis;
+			adSignals.OnInterShown.RemoveListener(_view.ResetDirection);
+			adSignals.OnRewardedShown.RemoveListener(_view.ResetDirection);
+		}
 	}
 }

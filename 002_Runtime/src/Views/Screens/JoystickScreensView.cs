@@ -12,7 +12,10 @@ namespace Runtime.Views.Screens {
 		/// <summary>
 		/// FixedUpdate runs on Unity's fixed physics step, not once per frame.
 		/// </summary>
-		private void FixedUpdate() {}
-		public void ResetDirection() {}
+		private void FixedUpdate() { OnJoystickAxis?.Invoke(joystick.Direction); }
+		/// <summary>
+		/// Reports a released stick, so nothing keeps moving while an ad covers the screen.
+		/// </summary>
+		public void ResetDirection() { OnJoystickAxis?.Invoke(Vector2.zero); }
 	}
 }

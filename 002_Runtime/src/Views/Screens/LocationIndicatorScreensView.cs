@@ -1,7 +1,5 @@
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.View;
-using Runtime.Configs;
-using Runtime.Managers.Voice;
 using Sirenix.Serialization;
 using TMPro;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Runtime.Entity.Mounts;
-using Runtime.Model.Mount;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
@@ -7,8 +6,8 @@ using UnityEngine;
 namespace Runtime.Views.Screens
 {
     /// <summary>
-    /// Looks up the player's plane mount when the mediator registers; the bomb count is not pushed
-    /// to the view here.
+    /// Looks up the plane mount among the units, then pushes its bomb count to the view whenever it
+    /// changes.
     /// </summary>
     public class PlaneBombScreensMediator : BaseMVCScreenMediator<PlaneBombScreensView>
     {
@@ -20,18 +19,25 @@ namespace Runtime.Views.Screens
 
         private void LateUpdate()
         {
+            if (!_planeMount) FindPlaneMount();
+            if (!_planeMount || _planeMount.bombCount == _prevBombCount) return;
+            _prevBombCount = _planeMount.bombCount;
+            _view.SetBombeCount(_prevBombCount);
         }
 
         public override void OnRegister()
         {
             base.OnRegister();
-            // Selects the unit whose level grants the mount-attach module and whose attached mount
-            // name equals the plane mount name.
-            var plane = runtimeUnitModel.GetPower(null, false, vo=> vo.UnitDefinitionLevel.HasNewModule(Runtime.Definitions.BaseUnitProperties.ModifierSpecialData.Module.CanAttachMount) 
-                    && Runtime.Definitions.BaseUnitProperties.MountDefinitionNameContainerProperties.MountNames.Plane.Equals(  vo.AttachData.MountName ));
+            FindPlaneMount();
+        }
+
+        private void FindPlaneMount()
+        {
+            // Selects the unit in the scene that is a plane mount.
+            var plane = runtimeUnitModel.AllUnits.Find(vo => vo.gameObjectRef && vo.gameObjectRef.GetComponentInChildren<PlaneMount>());
             // With no matching unit, _planeMount stays null.
             if(plane != null)
-                _planeMount = plane.AttachData.AttachRoot.GetComponentInChildren<PlaneMount>();
+                _planeMount = plane.gameObjectRef.GetComponentInChildren<PlaneMount>();
         }
 
         public override void OnRemove()

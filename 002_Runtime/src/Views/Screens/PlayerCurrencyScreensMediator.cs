@@ -1,10 +1,6 @@
 using DG.Tweening;
-using Redcode.Extensions;
-using Runtime.Definitions.Device;
-using Runtime.Definitions.Weapons;
 using Runtime.Enums;
 using Runtime.Game.Extentions;
-using Runtime.Game.UIExtentions;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using Runtime.Views.Screens;
@@ -29,15 +25,15 @@ namespace Runtime.Views.Screens
 
         public override void OnRegister()
         {
-            modelSignals.CurrencyChanged.AddListener(OnCurrencyChanged);
-            // Fills the counters at once; the handler ignores its argument, so null is accepted.
-            OnCurrencyChanged(null);
+            modelSignals.OnPlayerCurrencyChanged.AddListener(OnCurrencyChanged);
+            // Fills the counters at once; the handler ignores its argument, so a default one is passed.
+            OnCurrencyChanged(default);
         }
 
         private void OnCurrencyChanged(ModelSignals.PlayerCurrencyChangeArgs obj)
         {
-            var greyCount = playerModel.GetCurrency(CurrencyType.GRAY);
-            var yellowCount = playerModel.GetCurrency(CurrencyType.YELLOW);
+            var greyCount = playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY);
+            var yellowCount = playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_YELLOW);
             _view.UpdateCountGrey(greyCount);
             _view.UpdateCountYellow(yellowCount);
         }
@@ -47,7 +43,7 @@ namespace Runtime.Views.Screens
         public override void OnRemove()
         {
             // Must pair with the AddListener in OnRegister so no callback reaches a removed view.
-            modelSignals.CurrencyChanged.RemoveListener(OnCurrencyChanged);
+            modelSignals.OnPlayerCurrencyChanged.RemoveListener(OnCurrencyChanged);
         }
 
     }

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.View;
-using Runtime.Definitions.Weapons;
 using Runtime.Enums;
 using Runtime.Game.Extentions;
 using TMPro;

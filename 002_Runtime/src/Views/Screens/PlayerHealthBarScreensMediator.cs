@@ -1,6 +1,5 @@
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Mounts;
-using Runtime.Game.UIExtentions;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using Runtime.Views.Screens;
@@ -9,8 +8,8 @@ using strange.extensions.mediation.impl;
 namespace Runtime.Views.Screens
 {
     /// <summary>
-    /// Binds the health and morale bar to whichever mount the player is riding, tracking damage
-    /// only while one is attached.
+    /// Binds the health bar to the player, and the mount bar to whichever mount the player is
+    /// riding, tracking its damage only while one is attached.
     /// </summary>
     public class PlayerHealthBarScreensMediator : Mediator
     {
@@ -33,29 +32,27 @@ namespace Runtime.Views.Screens
         {
             if (_playerMountVo != null)
             {
-                gameplaySignals.PlayerTakeDamage.RemoveListener(OnPlayerTakeDamage);
-                OnPlayerTakeDamage(_playerMountVo.Health.Health);
+                gameplaySignals.OnPlayerTakeDamage.RemoveListener(OnPlayerTakeDamage);
+                OnPlayerTakeDamage(_playerMountVo.unitStatsVo.currentHealth);
                 _playerMountVo = null;
-                _view.TickActive(false);
+                _view.SetMountHealthEnabled(false);
             }
         }
 
         private void OnMountAttached(BaseMount a)
         {
-            var playerMount =
-                runtimeUnitModel.GetPower(null, false, vo => vo.AttachData != null && vo.AttachData.CurrentMount != null);
+            var playerMount = a.unitVo;
             
             _playerMountVo = playerMount;
             
             if (_playerMountVo != null)
             {
-                // Assigns the rider's player number to the mount as its owner.
-                _playerMountVo.AttachData.CurrentMount.OwnerPlayerID = _playerMountVo.PlayerNumberID;
-                gameplaySignals.PlayerTakeDamage.AddListener(OnPlayerTakeDamage);
+                gameplaySignals.OnPlayerTakeDamage.AddListener(OnPlayerTakeDamage);
+                _view.SetMaxHealthMount(_playerMountVo.unitStatsVo.maxHealth);
                 // Draws the bar immediately; the argument is ignored because the handler reads
                 // health from _playerMountVo.
-                OnPlayerTakeDamage(_playerMountVo.Health.RawHealth);
-                _view.TickActive(true);
+                OnPlayerTakeDamage(_playerMountVo.unitStatsVo.currentHealth);
+                _view.SetMountHealthEnabled(true);
             }
         }
 
@@ -66,8 +63,20 @@ namespace Runtime.Views.Screens
 
         public override void OnRegister()
         {
-            mountSignals.OnMountAttached.AddListener(OnMountAttached);
-            mountSignals.OnMountEntityDetached.AddListener(OnMountDetached);
+            mountSignals.OnAttachCurrentPlayerMount.AddListener(OnMountAttached);
+            mountSignals.OnDetachCurrentPlayerMount.AddListener(OnMountDetached);
+            gameplaySignals.OnPlayerTakeDamage.AddListener(OnPlayerHealthChange);
+        }
+
+        /// <summary>
+        /// The player's own bar follows the player and shows the health the damage left.
+        /// </summary>
+        private void OnPlayerHealthChange(int health)
+        {
+            var player = runtimeUnitModel.GetPlayer();
+            _view.SetFollowPlayer(player.gameObjectRef.transform);
+            _view.SetMaxHealth(player.unitStatsVo.maxHealth);
+            _view.OnPlayerHealthChange(health);
         }
 
         private void OnPlayerTakeDamage(int obj)
@@ -76,10 +85,8 @@ namespace Runtime.Views.Screens
             {
                 return;
             }
-            // The cast forces floating-point division, so 30 of 120 health gives 0.25 rather than
-            // 0.
-            _view.UpdateHealthSlider( _playerMountVo.Health.Health / (float)_playerMountVo.Health.MaxHealth);
-            _view.UpdateMorale(_playerMountVo.Health.Health);
+            // The view divides by the max health it was given, so 30 of 120 health fills 0.25.
+            _view.SetCurrentHealthMount(_playerMountVo.unitStatsVo.currentHealth);
         }
 
         
@@ -92,8 +99,9 @@ namespace Runtime.Views.Screens
         /// </summary>
         public override void OnRemove()
         {
-            mountSignals.OnMountAttached.RemoveListener(OnMountAttached);
-            mountSignals.OnMountEntityDetached.RemoveListener(OnMountDetached);
+            mountSignals.OnAttachCurrentPlayerMount.RemoveListener(OnMountAttached);
+            mountSignals.OnDetachCurrentPlayerMount.RemoveListener(OnMountDetached);
+            gameplaySignals.OnPlayerTakeDamage.RemoveListener(OnPlayerHealthChange);
         }
     }
 }

@@ -1,12 +1,10 @@
 using System.Linq;
-using mvc.extensions;
 using Runtime.Data.ValueObject;
-using Runtime.Data.ValueObject.Area;
 using Runtime.Enums;
-using Runtime.Model.Area;
 using Runtime.Model.Headquarters;
+using Runtime.Extensions;
+using Runtime.Model.Player;
 using Runtime.Model.Rank;
-using Runtime.Settings;
 using Runtime.Signals;
 using Sirenix.Serialization;
 using strange.extensions.mediation.impl;
@@ -26,6 +24,9 @@ namespace Runtime.Views.Screens
         private IRankDataModel rankDataModel { get; set; }
 
         [Inject]
+        private IPlayerModel playerModel { get; set; }
+
+        [Inject]
         private GameplaySignals gameplaySignals { get; set; }
 
         [Inject]
@@ -39,29 +40,28 @@ namespace Runtime.Views.Screens
         /// </summary>
         private void OnRankUpgraded()
         {
-            var index = rankDataModel.GetCurrentRankIndex();
+            var index = playerModel.playerRankIndex;
 
-            _view.UpdateRankNames(rankDataModel.RanksNameSo.names[index],
-                rankDataModel.RanksNameSo.names[index + 1]);
+            _view.UpdateRankNames(rankDataModel.GetRankName(index),
+                rankDataModel.GetRankName(index + 1));
 
             print("update ranks");
-            _view.UpdateRanks(rankDataModel.RanksIconSo.ranks[index],
-                rankDataModel.RanksIconSo.ranks[index + 1]);
+            _view.UpdateRanks(rankDataModel.GetRankSprite(index),
+                rankDataModel.GetRankSprite(index + 1));
         }
 
         private void Update()
         {
-            // Progress is the ratio of collected points to a fixed threshold; for example, 30 of
-            // 120 gives a fill of 0.25.
-            _view.UpdateProgress(rankDataModel.GetRankProgressValue() /
-                                 (float) CharacterValues.CX_RANK_UPDATE_COLLECTION_POINT);
+            // The rank area is in the model once the level has built the headquarters.
+            if (_rankArea == null) _rankArea = runtimeHqModel.GetBuildingByType(BuildingType.RANK_AREA);
+            if (_rankArea == null) return;
+            // Progress is the rank area's progress toward its next level; for example, 30 of 120
+            // paid gives a fill of 0.25.
+            _view.UpdateProgress(_rankArea.NextLevelProgressRatio());
         }
 
         private void OnCameraPan(Transform obj)
         {
-            // _rankArea is null if no building has type RANK, so this call needs one to exist.
-            DrawingLineController.Instance.DrawLine(transform, _rankArea.UiPositionTransform,
-                MaterialColors.WHITE);
             _view.canvasGroup.alpha = 1;
         }
 
@@ -73,19 +73,17 @@ namespace Runtime.Views.Screens
             // upgrade signal.
             OnRankUpgraded();
 
-            _rankArea =
-                runtimeHqModel.BuildingVos.FirstOrDefault(vo =>
-                    vo.HqDefaultBuildingTypes.Equals(HqBuildingTypes.RANK));
+            _rankArea = runtimeHqModel.GetBuildingByType(BuildingType.RANK_AREA);
 
 
-            gameplaySignals.OnRankUpgraded += OnRankUpgraded;
-            cameraSignals.OnCameraPan += OnCameraPan;
+            gameplaySignals.OnRankUpgraded.AddListener(OnRankUpgraded);
+            cameraSignals.PanInOutToObject.AddListener(OnCameraPan);
         }
 
         public override void OnRemove()
         {
-            gameplaySignals.OnRankUpgraded -= OnRankUpgraded;
-            cameraSignals.OnCameraPan -= OnCameraPan;
+            gameplaySignals.OnRankUpgraded.RemoveListener(OnRankUpgraded);
+            cameraSignals.PanInOutToObject.RemoveListener(OnCameraPan);
         }
     }
 }

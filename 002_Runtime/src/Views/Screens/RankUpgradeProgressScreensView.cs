@@ -1,6 +1,5 @@
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.View;
-using Runtime.Managers;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,22 +1,13 @@
 using MVC.Base.Runtime.Impl.Signals;
 using MVC.Base.Runtime.Signals;
-using Runtime.Managers.Addressables;
 using Runtime.Signals;
-using Runtime.Signals.Game;
 using strange.extensions.mediation.impl;
 using UnityEngine;  
-using Runtime.Enum.Resources;
-using Runtime.Model.AreaUnlock;
-using Runtime.Model.Core.Base;
+using Runtime.Constants;
+using Runtime.Extensions;
 using Runtime.Model.Headquarters;
-using Runtime.Model.HeadQuarters;
 using Runtime.Model.Player;
 using Runtime.Model.Rank;
-using Runtime.Model.Upgrades;
-using Runtime.Model.Worker;
-using Runtime.Signals.Cell;
-using Runtime.Signals.Player;
-using Runtime.Signals.Worker;
 
 namespace Runtime.Views.Screens
 {
@@ -32,20 +23,35 @@ namespace Runtime.Views.Screens
          [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
          [Inject] private IRankDataModel rankDataModel { get; set; }
          [Inject] private ScreenSignals screenSignals { get; set; }
+         [Inject] private IPlayerModel playerModel { get; set; }
+         [Inject] private GameplaySignals gameplaySignals { get; set; }
         
         
+        /// <summary>
+        /// Opens the screen with the new rank beside the previous one, and closes it two seconds later.
+        /// </summary>
         private void OnRankUpgraded()
         {
+            var index = playerModel.playerRankIndex;
+            screenSignals.Open(GameScreens.RankUpgraded);
+            _view.UpdateRanks(rankDataModel.GetRankSprite(index), rankDataModel.GetRankSprite(index - 1));
+            _view.UpdateRankNames(rankDataModel.GetRankName(index), rankDataModel.GetRankName(index + 1));
+            Invoke(nameof(CloseScreen), 2f);
+        }
+
+        private void CloseScreen()
+        {
+            screenSignals.DispatchClearPanel(GameScreens.RankUpgraded);
         }
 
         public override void OnRegister()
         {
-            
+            gameplaySignals.OnRankUpgraded.AddListener(OnRankUpgraded);
         }
 
         public override void OnRemove()
         {
-         
+            gameplaySignals.OnRankUpgraded.RemoveListener(OnRankUpgraded);
         }
         
     }

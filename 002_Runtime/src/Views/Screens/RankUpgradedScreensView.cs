@@ -1,16 +1,8 @@
 using MVC.Base.Runtime.Abstract.View;
-using Runtime.Enum.TutorialArrow;
-using Runtime.Managers.Addressables;
-using Runtime.Signals.Cell;
 using Runtime.Signals;
 using UnityEngine;
 using UnityEngine.UI;
-using Dreamteck.Splines;
-using Runtime.Enum.Sound;
-using Runtime.Enum.VFX;
-using Runtime.Signals.UI;
 using TMPro;
-using Runtime.Signals.Player;
 using Runtime.Data.UnityObject;
 
 namespace Runtime.Views.Screens

@@ -1,20 +1,11 @@
 using MVC.Base.Runtime.Impl.Signals;
 using MVC.Base.Runtime.Signals;
-using Runtime.Managers.Addressables;
 using Runtime.Signals;
-using Runtime.Signals.Game;
 using strange.extensions.mediation.impl;
 using UnityEngine;  
-using Runtime.Enum.Resources;
-using Runtime.Enum.Screen;
-using Runtime.Model.AreaUnlock;
+using Runtime.Constants;
 using Runtime.Model.IAP;
 using Runtime.Model.Player;
-using Runtime.Model.RateUs;
-using Runtime.Model.Storage;
-using Runtime.Signals.Cell;
-using Runtime.Signals.Player;
-using Runtime.Signals.UI;
 
 namespace Runtime.Views.Screens
 {
@@ -33,20 +24,21 @@ namespace Runtime.Views.Screens
          private void OnRateAction(int star)
          {
              print(star +" YILDIZ");
+             UISignals.RateUs.Dispatch(star);
          }
 
          private void OnCloseAction()
          {
              // Sends the UI close notice first, then the screen close request, so listeners see
              // the UI close before the screen goes away.
-             UISignals.Send(new UICloseSignal(ScreenType.RateUsScreen));
+             UISignals.HideScreens.Dispatch(new[] { GameScreens.RateUs });
 
              CloseScreen();
          }
 
          private void CloseScreen()
          {
-             ScreenSignals.Send(new ScreenCloseSignal(ScreenType.RateUsScreen));
+             ScreenSignals.Send(new ScreenCloseSignal(GameScreens.RateUs));
          }
         
         
@@ -59,6 +51,7 @@ namespace Runtime.Views.Screens
         {
             _view.OnRate += OnRateAction;
             _view.OnClose += OnCloseAction;
+            _view.Init();
         }
 
         public override void OnRemove()

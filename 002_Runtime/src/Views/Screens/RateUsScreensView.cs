@@ -1,11 +1,6 @@
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.View;
 using MVC.Base.Runtime.Signals;
-using Runtime.Enum.Screen;
-using Runtime.Enum.Sound;
-using Runtime.Enum.VFX;
-using Runtime.Signals.Audio;
-using Runtime.Signals.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

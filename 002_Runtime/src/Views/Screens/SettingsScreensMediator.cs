@@ -1,16 +1,10 @@
 using MVC.Base.Runtime.Impl.Signals;
 using MVC.Base.Runtime.Signals;
-using Runtime.Managers.Addressables;
 using Runtime.Signals;
-using Runtime.Signals.Game;
 using strange.extensions.mediation.impl;
 using UnityEngine;  
-using Runtime.Enum.Resources;
-using Runtime.Model.AreaUnlock;
 using Runtime.Model.IAP;
 using Runtime.Model.Player;
-using Runtime.Signals.Cell;
-using Runtime.Signals.Player;
 
 namespace Runtime.Views.Screens
 {
@@ -30,13 +24,13 @@ namespace Runtime.Views.Screens
         /// </summary>
         public override void OnRegister()
         {
-            _view.OnToggleSound+= ToggleSoundAction;
-            _view.OnToggleHaptic += ToggleHapticAction;
-            _view.OnRestorePurchases += RestorePurchasesAction;
-            _view.OnClickNoAds += BuyNoAdsAction;
+            _view.ToggleSound+= ToggleSoundAction;
+            _view.ToggleHaptic += ToggleHapticAction;
+            _view.RestorePurchase += RestorePurchasesAction;
+            _view.BuyNoAds += BuyNoAdsAction;
             // Purchase updates arrive through the IAP signals, outside the view, so this listener
             // has to be removed explicitly in OnRemove.
-            IAPSignals.onUpdated.AddListener(OnUpdatedPurchases);
+            IAPSignals.UpdatedPurchases.AddListener(OnUpdatedPurchases);
             InitView();
         }
 
@@ -44,40 +38,48 @@ namespace Runtime.Views.Screens
 
         public override void OnRemove()
         {
-            _view.OnToggleSound-= ToggleSoundAction;
-            _view.OnToggleHaptic -= ToggleHapticAction;
-            _view.OnRestorePurchases-= RestorePurchasesAction;
-            _view.OnClickNoAds -= BuyNoAdsAction;
-            IAPSignals.onUpdated.RemoveListener(OnUpdatedPurchases);
+            _view.ToggleSound-= ToggleSoundAction;
+            _view.ToggleHaptic -= ToggleHapticAction;
+            _view.RestorePurchase-= RestorePurchasesAction;
+            _view.BuyNoAds -= BuyNoAdsAction;
+            IAPSignals.UpdatedPurchases.RemoveListener(OnUpdatedPurchases);
         }
 
         private void ToggleSoundAction(bool state)
         {
             print("ToggleSoundAction");
+            PlayerModel.SoundEnabled = state;
         }
 
         private void ToggleHapticAction(bool state)
         {
             print("ToggleHapticAction");
+            PlayerModel.HapticEnabled = state;
         }
         
         private void RestorePurchasesAction()
         {
             print("RestorePurchasesAction");
+            IAPSignals.RestorePurchases.Dispatch();
         }
         private void BuyNoAdsAction(string source)
         {
             print("BuyNoAdsAction");
+            IAPSignals.PurchaseNoAds.Dispatch(source);
         }
 
         private void InitView()
         {
-            // Init wires the view's buttons. It runs once per registration.
-            _view.Init();
+            // Init shows the stored settings on the view's toggles.
+            _view.Init(IIAPModel.HasNoAdsPurchased(), PlayerModel.SoundEnabled, PlayerModel.HapticEnabled);
         }
         
+        /// <summary>
+        /// A purchase or a restore may have changed the no-ads state the view shows.
+        /// </summary>
         private void OnUpdatedPurchases()
         {
+            InitView();
         }
     }
 }

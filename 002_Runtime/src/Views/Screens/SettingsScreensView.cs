@@ -1,7 +1,5 @@
 using TMPro;
-using Runtime.Managers;
 using MVC.Base.Runtime.Abstract.View;
-using Runtime.Data.UnityObjects;
 using Runtime.Signals;
 using UnityEngine;
 using UnityEngine.UI;
@@ -81,7 +79,7 @@ namespace Runtime.Views.Screens
         {
             OnToggleableClick(soundButton, ToggleSound, soundState);
             OnToggleableClick(hapticButton, ToggleHaptic, hapticState);
-            AnalyticsManager.LogScreenEvent(AnalyticsManager.AnalyticsEvents.SETTINGS);
+            Garnodor.Analytics.LogScreen("SETTINGS");
         }
         
         /// <summary>
@@ -107,6 +105,20 @@ namespace Runtime.Views.Screens
                 textImageOff.sprite = offSprite;
                 callback?.Invoke(true);
             }
+        }
+
+        /// <summary>
+        /// Shows the toggle in the given state without reporting it.
+        /// </summary>
+        private void OnToggleableClick(Button toggleable, UnityAction<bool> callback, bool state)
+        {
+            toggleable.transform.GetChild(1).gameObject.GetComponent<Image>().sprite = state ? onSprite : offSprite;
+            toggleable.transform.GetChild(2).gameObject.GetComponent<Image>().sprite = state ? offSprite : onSprite;
+        }
+
+        private void OnRemoveAdsClick(string productId)
+        {
+            BuyNoAds?.Invoke(productId);
         }
 
         /// <summary>

@@ -1,16 +1,15 @@
+using System.Linq;
 using DG.Tweening;
 using Runtime.Data.ValueObject;
 using Runtime.Extensions;
 using Runtime.Data.ValueObject.Wrapper;
-using Runtime.Managers;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Zenject;
-using static Runtime.Extensions.PopupSpawnExtension;
+using Runtime.Enums;
 using Button = UnityEngine.UI.Button;
 
 namespace Runtime.Views.Screens
@@ -46,38 +45,38 @@ namespace Runtime.Views.Screens
         #endregion
 
         /// <summary>
-        /// Marks the airport building as launch-ready and consumes one item from slot 0. This
-        /// handler is bound to ReadyNukeButton and to the nuke rewarded handler.
+        /// Marks the nuke (slot 1) as launch-ready and consumes it. This handler is bound to
+        /// ReadyNukeButton and to the nuke rewarded handler.
         /// </summary>
         private void OnReadyNukeClick()
         {
-            _airportHqBuildingVo.IsLaunchAvailable = true;
-            gameplaySignals.onConsumeSpecialItem?.Invoke(0,1,_airportHqBuildingVo);
+            runtimeHqModel.SpecialItemBuildingVo[1].IsLaunchAvailable = true;
+            gameplaySignals.OnNukeUIReadyClick.Dispatch();
         }
 
         private void OnRewardedNukeClick()
         {
-            AdsManager.OnRewardedAdsUIClicked(AdCategoryType.ReadyPlaneUI);
+            gameplaySignals.RewardedRearmNuke.Dispatch();
         }
         
         /// <summary>
-        /// Marks the nuke building as launch-ready and consumes one item from slot 1. This handler
-        /// is bound to ReadyPlaneButton and to the plane rewarded handler.
+        /// Marks the plane (slot 0) as launch-ready and consumes it. This handler is bound to
+        /// ReadyPlaneButton and to the plane rewarded handler.
         /// </summary>
         private void OnReadyPlaneClick()
         {
-            _nukeBuildingVo.IsLaunchAvailable = true;
-            gameplaySignals.onConsumeSpecialItem?.Invoke(1,1,_nukeBuildingVo);
+            runtimeHqModel.SpecialItemBuildingVo[0].IsLaunchAvailable = true;
+            gameplaySignals.OnPlaneUIReadyClick.Dispatch();
         }
 
         private void OnRewardedPlaneClick()
         {
-            AdsManager.OnRewardedAdsUIClicked(AdCategoryType.ReadyNukeUI);
+            gameplaySignals.RewardedRepairRearmPlane.Dispatch();
         }
 
         private void OnDropBoxRewardedClick()
         {
-            AdsManager.OnRewardedAdsUIClicked(AdCategoryType.DropBoxUI);
+            gameplaySignals.RewardedDropBox.Dispatch();
         }
 
         #region Events
@@ -98,33 +97,32 @@ namespace Runtime.Views.Screens
                                  ? (float)runtimeHqModel.SpecialItemBuildingVo[i].CapacityVo.Value /
                                    runtimeHqModel.SpecialItemBuildingVo[i].CapacityVo.MaxValue * 1f
                                  : 0f;
-                View.CapacityStatesImage[i].transform.localScale = new Vector3(1, size, 1);
+                view.CapacityStatesImage[i].transform.localScale = new Vector3(1, size, 1);
             }
         }
         
         private void OnHqBuildingLevelUpdated(HqBuildingVo obj)
         {
-            switch (obj.BuildingType)
+            switch (obj.buildingType)
             {
-                case HqBuildingType.AirportHqBuilding:
+                case BuildingType.AIRPORT_BUILDING:
                     // The effect plays only while the ready button is visible in the hierarchy.
                     // Updates that arrive while it is hidden change nothing here.
-                    if (View.ReadyPlaneButton.gameObject.activeInHierarchy)
+                    if (view.ReadyPlaneButton.gameObject.activeInHierarchy)
                     {
-                        View.BuyPlaneButtonParticleSystem.gameObject.SetActive(true);
-                        View.BuyPlaneButtonParticleSystem.Play(true);
+                        view.BuyPlaneButtonParticleSystem.gameObject.SetActive(true);
+                        view.BuyPlaneButtonParticleSystem.Play(true);
                         // The mask fills to about two thirds over 0.4 s. After 0.7 s, which leaves
-                        // the first tween time to finish, it drains to 0 over 1 s, then a coin
-                        // popup appears and the icons switch to the ready colours.
-                        View.InGameReadyPlaneMask.DOFillAmount(0.663056f, 0.4f);
+                        // the first tween time to finish, it drains to 0 over 1 s, then the
+                        // icons switch to the ready colours.
+                        view.InGameReadyPlaneMask.DOFillAmount(0.663056f, 0.4f);
                         MonoBehaviourExtension.DoAfterSeconds(() =>
                         {
-                            View.InGameReadyPlaneMask.DOFillAmount(0, 1f).OnComplete(() =>
+                            view.InGameReadyPlaneMask.DOFillAmount(0, 1f).OnComplete(() =>
                                {
-                                   InstantiatePopUp(PopupType.Coin, View.transform, 20);
-                                   View.TopQueuedPlaneSprite.color =
+                                   view.TopQueuedPlaneSprite.color =
                                        Color.black;
-                                   View.TopReadyPlaneSprite.color =
+                                   view.TopReadyPlaneSprite.color =
                                        Color.white;
                                });
                         }, 0.7f);
@@ -132,20 +130,19 @@ namespace Runtime.Views.Screens
                     break;
                 // This mirrors the airport branch using the nuke mask, particles and icons, with
                 // the same timings.
-                case HqBuildingType.NukeBuilding:
-                    if (View.ReadyNukeButton.gameObject.activeInHierarchy)
+                case BuildingType.NUKE_BUILDING:
+                    if (view.ReadyNukeButton.gameObject.activeInHierarchy)
                     {
-                        View.BuyNukeButtonParticleSystem.gameObject.SetActive(true);
-                        View.BuyNukeButtonParticleSystem.Play(true);
-                        View.InGameReadyNukeMask.DOFillAmount(0.663056f, 0.4f);
+                        view.BuyNukeButtonParticleSystem.gameObject.SetActive(true);
+                        view.BuyNukeButtonParticleSystem.Play(true);
+                        view.InGameReadyNukeMask.DOFillAmount(0.663056f, 0.4f);
                         MonoBehaviourExtension.DoAfterSeconds(() =>
                         {
-                            View.InGameReadyNukeMask.DOFillAmount(0, 1f).OnComplete(() =>
+                            view.InGameReadyNukeMask.DOFillAmount(0, 1f).OnComplete(() =>
                                {
-                                   InstantiatePopUp(PopupType.Coin, View.transform, 20);
-                                   View.TopQueuedNukeSprite.color =
+                                   view.TopQueuedNukeSprite.color =
                                        Color.black;
-                                   View.TopReadyNukeSprite.color =
+                                   view.TopReadyNukeSprite.color =
                                        Color.white;
                                });
                         }, 0.7f);
@@ -158,8 +155,8 @@ namespace Runtime.Views.Screens
         {
             // Black on the queued icon and white on the ready icon is the "ready" look. Other
             // handlers here flip these two colours to show the queued state.
-            View.TopQueuedNukeSprite.color = Color.black;
-            View.TopReadyNukeSprite.color = Color.white;
+            view.TopQueuedNukeSprite.color = Color.black;
+            view.TopReadyNukeSprite.color = Color.white;
         }
         
         /// <summary>
@@ -168,43 +165,43 @@ namespace Runtime.Views.Screens
         /// </summary>
         private void OnNukeFired()
         {
-            View.TopReadyNukeSprite.color = Color.black;
+            view.TopReadyNukeSprite.color = Color.black;
         }
 
         private void OnHqTransferAnimEnded()
         {
-            View.TopExportHqView.SetActive(false);
-            View.TopPlaneVertical.SetActive(true);
-            View.NukeSpoonHolder.SetActive(true);
+            view.TopExportHqView.SetActive(false);
+            view.TopPlaneVertical.SetActive(true);
+            view.NukeSpoonHolder.SetActive(true);
         }
         
         private void OnHqTransferAnimStarted()
         {
-            View.NukeSpoonHolder.SetActive(false);
-            View.TopExportHqView.SetActive(true);
-            View.TopPlaneVertical.SetActive(false);
+            view.NukeSpoonHolder.SetActive(false);
+            view.TopExportHqView.SetActive(true);
+            view.TopPlaneVertical.SetActive(false);
         }
         
         private void OnPlayerControlSet(bool allowControl)
         {
-            View.TopControlPanel.SetActive(allowControl);
+            view.TopControlPanel.SetActive(allowControl);
         }
         
         private void OnAirSupportScreenHidden()
         {
-            View.NukePanelConnectionLine.SetActive(false);
-            View.PanelPlaneConnectionLine.SetActive(false);
+            view.NukePanelConnectionLine.SetActive(false);
+            view.PanelPlaneConnectionLine.SetActive(false);
         }
         
         private void OnAirSupportScreenVisible()
         {
-            View.NukePanelConnectionLine.SetActive(true);
-            View.PanelPlaneConnectionLine.SetActive(true);
+            view.NukePanelConnectionLine.SetActive(true);
+            view.PanelPlaneConnectionLine.SetActive(true);
         }
 
         private void OnAllEnemiesDead()
         {
-            View.NukeSpoonHolder.SetActive(false);
+            view.NukeSpoonHolder.SetActive(false);
         }
 
         /// <summary>
@@ -213,10 +210,10 @@ namespace Runtime.Views.Screens
         /// </summary>
         private void OnIdleStarted()
         {
-            View.TopQueuedPlaneSprite.color = Color.black;
-            View.TopReadyPlaneSprite.color = Color.white;
-            View.TopQueuedNukeSprite.color = Color.black;
-            View.TopReadyNukeSprite.color = Color.white;
+            view.TopQueuedPlaneSprite.color = Color.black;
+            view.TopReadyPlaneSprite.color = Color.white;
+            view.TopQueuedNukeSprite.color = Color.black;
+            view.TopReadyNukeSprite.color = Color.white;
         }
         
         #endregion
@@ -227,97 +224,103 @@ namespace Runtime.Views.Screens
         /// </summary>
         public override void OnRegister()
         {
-            levelSignals.onPlayerControlSet += OnPlayerControlSet;
-            levelSignals.onGameRestarted += OnIdleStarted;
-            gameplaySignals.onAirSupportScreenHidden += OnAirSupportScreenHidden;
-            gameplaySignals.onAirSupportScreenVisible += OnAirSupportScreenVisible;
-            gameplaySignals.onAllEnemiesDead += OnAllEnemiesDead;
-            gameplaySignals.onHqExportCompleted += OnHqTransferAnimEnded;
-            gameplaySignals.onHqExportStarted += OnHqTransferAnimStarted;
-            modelSignals.onUpdateHqBuildingVo += OnHqBuildingLevelUpdated;
+            base.OnRegister();
+            gameplaySignals.SetAllowPlayerControl.AddListener(OnPlayerControlSet);
+            gameplaySignals.OnIdleStarted.AddListener(OnIdleStarted);
+            uiSignals.OnAirSupportScreenHidden.AddListener(OnAirSupportScreenHidden);
+            uiSignals.OnAirSupportScreenVisible.AddListener(OnAirSupportScreenVisible);
+            gameplaySignals.OnAllEnemyUnitsAreDead.AddListener(OnAllEnemiesDead);
+            gameplaySignals.OnHqTransferAnimEnded.AddListener(OnHqTransferAnimEnded);
+            gameplaySignals.OnHqTransferAnimStarted.AddListener(OnHqTransferAnimStarted);
+            modelSignals.OnHqBuildingLevelUpdated.AddListener(OnHqBuildingLevelUpdated);
+            gameplaySignals.OnNukeFired.AddListener(OnNukeFired);
+            gameplaySignals.OnNukeExploded.AddListener(OnNukeExploded);
 
             for (int i = 0; i < 2; i++)
             {
                 // The capacity text is written once, at registration. Later changes only move the
                 // bars in LateUpdate.
-                View.CapacityTexts[i].SetText(runtimeHqModel.SpecialItemBuildingVo[i].CapacityVo.Value+"/"+runtimeHqModel.SpecialItemBuildingVo[i].CapacityVo.MaxValue);
+                view.CapacityTexts[i].SetText(runtimeHqModel.SpecialItemBuildingVo[i].CapacityVo.Value+"/"+runtimeHqModel.SpecialItemBuildingVo[i].CapacityVo.MaxValue);
             }
 
-            View.TopCoinText.SetText(playerModel.PlayerDataVo.TotalCollectedMoney.ToString());
+            view.TopCoinText.SetText(playerModel.PlayerCurrency.currencies.Sum(item => item.amount).ToString());
             // The initial icon colours come from the model's launch flag. True shows the ready
             // look and false shows the queued look.
             switch (runtimeHqModel.SpecialItemBuildingVo[0].IsLaunchAvailable)
             {
                 case true:
-                    View.TopQueuedPlaneSprite.color = Color.black;
-                    View.TopReadyPlaneSprite.color = Color.white;
+                    view.TopQueuedPlaneSprite.color = Color.black;
+                    view.TopReadyPlaneSprite.color = Color.white;
                     break;
                 case false:
-                    View.TopQueuedPlaneSprite.color = Color.white;
-                    View.TopReadyPlaneSprite.color = Color.black;
+                    view.TopQueuedPlaneSprite.color = Color.white;
+                    view.TopReadyPlaneSprite.color = Color.black;
                     break;
             }
             switch (runtimeHqModel.SpecialItemBuildingVo[1].IsLaunchAvailable)
             {
                 case true:
-                    View.TopQueuedNukeSprite.color = Color.black;
-                    View.TopReadyNukeSprite.color = Color.white;
+                    view.TopQueuedNukeSprite.color = Color.black;
+                    view.TopReadyNukeSprite.color = Color.white;
                     break;
                 case false:
-                    View.TopQueuedNukeSprite.color = Color.white;
-                    View.TopReadyNukeSprite.color = Color.black;
+                    view.TopQueuedNukeSprite.color = Color.white;
+                    view.TopReadyNukeSprite.color = Color.black;
                     break;
             }
 
-            View.ReadyNukeButton.onClick.AddListener(OnReadyNukeClick);
-            View.ReadyPlaneButton.onClick.AddListener(OnReadyPlaneClick);
-            View.NukeRewardedHandler.AdRewardSucceeded += OnReadyNukeClick;
-            View.PlaneRewardedHandler.AdRewardSucceeded += OnReadyPlaneClick;
+            view.ReadyNukeButton.onClick.AddListener(OnReadyNukeClick);
+            view.ReadyPlaneButton.onClick.AddListener(OnReadyPlaneClick);
+            view.NukeRewardedHandler.AdRewardSucceeded += OnReadyNukeClick;
+            view.PlaneRewardedHandler.AdRewardSucceeded += OnReadyPlaneClick;
             // The true argument includes inactive children, so drop box buttons that are currently
             // hidden are wired as well.
-            Button[] rewardedButtons = View.DropBoxView.GetComponentsInChildren<Button>(true);
+            Button[] rewardedButtons = view.DropBoxView.GetComponentsInChildren<Button>(true);
             foreach (var rewardedButton in rewardedButtons)
             {
                 rewardedButton.onClick.AddListener(OnDropBoxRewardedClick);
                 // This lambda is never removed in OnRemove, because only the onClick listeners are
                 // cleared there.
                 rewardedButton.GetComponent<RewardedHandler>().onAdRewarded += () =>
-                    StartCoroutine(View.DropBoxView.DropBoxOpening(CharacterBoxType.Rewarded));
+                    StartCoroutine(view.DropBoxView.DropBoxOpening(CharacterBoxType.Rewarded));
             }
 
-            View.BuyNukeButton.onClick.AddListener(OnRewardedNukeClick);
-            View.BuyPlaneButton.onClick.AddListener(OnRewardedPlaneClick);
+            view.BuyNukeButton.onClick.AddListener(OnRewardedNukeClick);
+            view.BuyPlaneButton.onClick.AddListener(OnRewardedPlaneClick);
             
-            // These casts assume FindHqBuildingVo returns the matching concrete type for each
+            // These casts assume GetBuildingByType returns the matching concrete type for each
             // building type; if it does not, the cast throws.
-            _airportHqBuildingVo = (AirportHqBuildingVo)runtimeHqModel.FindHqBuildingVo(HqBuildingType.AirportHqBuilding);
-            _nukeBuildingVo = (NukeBuildingVo)runtimeHqModel.FindHqBuildingVo(HqBuildingType.NukeBuilding);
+            _airportHqBuildingVo = (AirportHqBuildingVo)runtimeHqModel.GetBuildingByType(BuildingType.AIRPORT_BUILDING);
+            _nukeBuildingVo = (NukeBuildingVo)runtimeHqModel.GetBuildingByType(BuildingType.NUKE_BUILDING);
             
             // A zero-duration tween resets both masks to empty at registration.
-            View.InGameReadyNukeMask.DOFillAmount(0 ,0f);
-            View.InGameReadyPlaneMask.DOFillAmount(0 ,0f);
+            view.InGameReadyNukeMask.DOFillAmount(0 ,0f);
+            view.InGameReadyPlaneMask.DOFillAmount(0 ,0f);
         }
 
         public override void OnRemove()
         {
-            levelSignals.onPlayerControlSet -= OnPlayerControlSet;
-            levelSignals.onGameRestarted -= OnIdleStarted;
-            gameplaySignals.onAirSupportScreenHidden -= OnAirSupportScreenHidden;
-            gameplaySignals.onAirSupportScreenVisible -= OnAirSupportScreenVisible;
-            gameplaySignals.onAllEnemiesDead -= OnAllEnemiesDead;
-            gameplaySignals.onHqExportCompleted -= OnHqTransferAnimEnded;
-            gameplaySignals.onHqExportStarted -= OnHqTransferAnimStarted;
-            modelSignals.onUpdateHqBuildingVo -= OnHqBuildingLevelUpdated;
+            base.OnRemove();
+            gameplaySignals.SetAllowPlayerControl.RemoveListener(OnPlayerControlSet);
+            gameplaySignals.OnIdleStarted.RemoveListener(OnIdleStarted);
+            uiSignals.OnAirSupportScreenHidden.RemoveListener(OnAirSupportScreenHidden);
+            uiSignals.OnAirSupportScreenVisible.RemoveListener(OnAirSupportScreenVisible);
+            gameplaySignals.OnAllEnemyUnitsAreDead.RemoveListener(OnAllEnemiesDead);
+            gameplaySignals.OnHqTransferAnimEnded.RemoveListener(OnHqTransferAnimEnded);
+            gameplaySignals.OnHqTransferAnimStarted.RemoveListener(OnHqTransferAnimStarted);
+            modelSignals.OnHqBuildingLevelUpdated.RemoveListener(OnHqBuildingLevelUpdated);
+            gameplaySignals.OnNukeFired.RemoveListener(OnNukeFired);
+            gameplaySignals.OnNukeExploded.RemoveListener(OnNukeExploded);
 
-            View.ReadyNukeButton.onClick.RemoveAllListeners();
-            View.ReadyPlaneButton.onClick.RemoveAllListeners();
-            View.BuyNukeButton.onClick.RemoveAllListeners();
-            View.BuyPlaneButton.onClick.RemoveAllListeners();
-            View.NukeRewardedHandler.AdRewardSucceeded -= OnReadyNukeClick;
-            View.PlaneRewardedHandler.AdRewardSucceeded -= OnReadyPlaneClick;
+            view.ReadyNukeButton.onClick.RemoveAllListeners();
+            view.ReadyPlaneButton.onClick.RemoveAllListeners();
+            view.BuyNukeButton.onClick.RemoveAllListeners();
+            view.BuyPlaneButton.onClick.RemoveAllListeners();
+            view.NukeRewardedHandler.AdRewardSucceeded -= OnReadyNukeClick;
+            view.PlaneRewardedHandler.AdRewardSucceeded -= OnReadyPlaneClick;
             // The button lookup is repeated with inactive children included, so that the same set
             // wired in OnRegister is cleared here.
-            Button[] rewardedButtons = View.DropBoxView.GetComponentsInChildren<Button>(true);
+            Button[] rewardedButtons = view.DropBoxView.GetComponentsInChildren<Button>(true);
             foreach (var rewardedButton in rewardedButtons)
             {
                 rewardedButton.onClick.RemoveAllListeners();

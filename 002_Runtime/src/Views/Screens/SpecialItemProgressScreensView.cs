@@ -21,6 +21,19 @@ namespace Runtime.Views.Screens
         public UnityAction OnDropBoxRewardedClick;
         public bool disableClicking = false;
 
+        [Header("Top panel")]
+        public Image[] CapacityStatesImage;
+        public TextMeshProUGUI[] CapacityTexts;
+        public TextMeshProUGUI TopCoinText;
+        public Image TopQueuedPlaneSprite, TopReadyPlaneSprite, TopQueuedNukeSprite, TopReadyNukeSprite;
+        public Image InGameReadyPlaneMask, InGameReadyNukeMask;
+        public GameObject TopExportHqView, TopPlaneVertical, NukeSpoonHolder, TopControlPanel;
+        public GameObject NukePanelConnectionLine, PanelPlaneConnectionLine;
+        public Button ReadyPlaneButton, ReadyNukeButton, BuyPlaneButton, BuyNukeButton;
+        public ParticleSystem BuyPlaneButtonParticleSystem, BuyNukeButtonParticleSystem;
+        public RewardedHandler PlaneRewardedHandler, NukeRewardedHandler;
+        public DropBoxView DropBoxView;
+
         [SerializeField] private GameObject nukeRoot;
         [SerializeField] private GameObject airplaneRoot;
         [SerializeField] private GameObject dropBoxRoot;

@@ -1,5 +1,4 @@
 using Runtime.Data.ValueObject;
-using Runtime.Managers;
 using Runtime.Model.Level;
 using Runtime.Signals;
 using strange.extensions.mediation.impl;
@@ -11,7 +10,7 @@ namespace Runtime.Views.Screens
     {
         [Inject] private WarProgressScreensView _view { get; set; }
         [Inject] private IRuntimeLevelDataModel runtimeLevelData { get; set; }
-        private float killRatio => runtimeLevelData.GetLevelData().killCountRatio;
+        private float killRatio => runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount / (float)runtimeLevelData.runtimeLevelDataVo.enemyUnitCount;
         [Inject] private GameplaySignals gameplaySignals { get; set; }
 
         /// <summary>
@@ -20,17 +19,17 @@ namespace Runtime.Views.Screens
         private void OnUniDied(UnitVo _)
         {
             // kill some
-            runtimeLevelData.GetLevelData().uninstallToWinCount--;
+            runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount++;
 
-            // don't let it go negetive
-            if (runtimeLevelData.GetLevelData().uninstallToWinCount < 0)
+            // don't let it pass the enemy count
+            if (runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount > runtimeLevelData.runtimeLevelDataVo.enemyUnitCount)
             {
-                runtimeLevelData.GetLevelData().uninstallToWinCount = 0;
-                gameplaySignals.OnGameWon.Dispatch();
+                runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount = runtimeLevelData.runtimeLevelDataVo.enemyUnitCount;
+                gameplaySignals.OnAllEnemyUnitsAreDead.Dispatch();
             }
 
-            var enemyWinLimit = runtimeLevelData.GetLevelData().enemiesCountTotal;
-            var killsNeed = runtimeLevelData.GetLevelData().uninstallToWinCount;
+            var enemyWinLimit = runtimeLevelData.runtimeLevelDataVo.enemyUnitCount;
+            var killsNeed = enemyWinLimit - runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount;
             var kills = enemyWinLimit - killsNeed;
             // e.g. 20 enemies with 5 still needed gives 15 kills and progress 0.75; a total of
             // zero makes the division undefined, and Clamp01 then gives 0 or 1.
@@ -42,12 +41,12 @@ namespace Runtime.Views.Screens
 
         public override void OnRegister()
         {
-            gameplaySignals.OnUniDied.AddListener(OnUniDied);
+            gameplaySignals.OnUnitDied.AddListener(OnUniDied);
         }
 
         public override void OnRemove()
         {
-            gameplaySignals.OnUniDied.RemoveListener(OnUniDied);
+            gameplaySignals.OnUnitDied.RemoveListener(OnUniDied);
         }
     }
 }

@@ -6,7 +6,6 @@ using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

@@ -6,7 +6,6 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
@@ -25,7 +24,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
             // The component is looked up on the parent of each building model; a missing one gives
             // null and fails in the loop.
-            var modelRenderers = runtimeHqModel.currentHqData.HerHqBuildingVo.Select(buildingVo => buildingVo.hqBuildingModel.gameObject.GetComponentInParent<ModelsRenderers>());
+            var modelRenderers = runtimeHqModel.AllHqBuildings.Select(buildingVo => buildingVo.gameObjectRef.GetComponentInParent<ModelsRenderers>());
             foreach (var renderer in modelRenderers)
             {
                 foreach (var activeLevelRenderer in renderer.activeLevelRenderers)

@@ -1,10 +1,10 @@
 using System.Linq;
 using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
@@ -19,16 +19,16 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         {
             // Takes the first ammo pack entry only; with none, the result is null and the
             // dereference below throws.
-            HqBuildingVo TheHqBuildingVo = runtimeHqModel.currentHqData.HerHqBuildingVo.FirstOrDefault(vo =>
+            HqBuildingVo TheHqBuildingVo = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo =>
             {
-                return vo is AmmoPackWrapper;
+                return vo is AmmoBuildingVo;
             });
             
-            AmmoPackWrapper ammoPackWrapper = TheHqBuildingVo as AmmoPackWrapper;
+            AmmoBuildingVo ammoPackWrapper = TheHqBuildingVo as AmmoBuildingVo;
             
             // Looks up WeaponBuilding on the same object as the model, not its children or
             // parents.
-            runtimeUnitModel.runtimeUnitData.playerWeaponBuilding = ammoPackWrapper.hqBuildingModel.GetComponent<WeaponBuilding>();
+            runtimeUnitModel.runtimeUnitData.playerWeaponBuilding = ammoPackWrapper.gameObjectRef.GetComponent<AmmoHqBuildingMono>();
         }
     }
 }

@@ -2,13 +2,10 @@ using System.Linq;
 using Runtime.Data.UnityObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
-using Runtime.Entity.Misc;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Mechanics;
-using Solrevia.ObjectPooling;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

@@ -6,7 +6,6 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
@@ -22,7 +21,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         public override void Execute()
         {
             ILevelControllerFirstTime levelData =
-                (ILevelControllerFirstTime)runtimeLevelDataModel.runTimeLevelData.PopOutFirstBuilding();
+                (ILevelControllerFirstTime)runtimeLevelDataModel.runtimeLevelDataVo.PopOutFirstBuilding();
 
             // The null check does not guard the cast above: an object that does not implement
             // ILevelControllerFirstTime throws instead.
@@ -30,7 +29,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             {
                 // Uses the first arrow holder across all buildings; with none, arrowHolder is null
                 // and the next line throws.
-                var arrowHolder = runtimeHqModel.currentHqData.HerHqBuildingVo.SelectMany(vo => vo.Entity.GetComponentsInChildren<BuildingArrowHolder>()).FirstOrDefault();;
+                var arrowHolder = runtimeHqModel.AllHqBuildings.SelectMany(vo => vo.gameObjectRef.GetComponentsInChildren<BuildingArrowHolder>()).FirstOrDefault();;
                 var mountersForLevelOne = arrowHolder.buildingArrowWrappers.ToList().FindAll((wrapper =>
                 {
                     return wrapper.useType == BuildingArrowWrapper.UseTypes.MountOnlyFirstTime;

@@ -1,6 +1,5 @@
 using Runtime.Data.ValueObject;
 using Runtime.Signals;
-using Runtime.Utilities;
 using UnityEngine;
 using Object = System.Object;
 

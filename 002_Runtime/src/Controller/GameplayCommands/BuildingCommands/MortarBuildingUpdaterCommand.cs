@@ -1,16 +1,12 @@
 using System.Collections.Generic;
-using Pathfinding.RVO.Sampled;
-using Runtime.Controller.GameplayCommands.BuildingCommands.Base;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
-using Runtime.Entity.Teams;
 using Runtime.Entity.Units;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Utilities;
 using UnityEngine;
 using Color = UnityEngine.Color;
 using Object = UnityEngine.Object;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Runtime.Controller.GameplayCommands.BuildingCommands.Base;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
@@ -10,7 +9,6 @@ using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Utilities;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;
 

@@ -1,16 +1,12 @@
 using System.Linq;
-using Runtime.Controller.GameplayCommands.BuildingCommands.Base;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
-using Runtime.Entity.Teams;
 using Runtime.Entity.Units;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
-using Runtime.Services;
 using Runtime.Signals;
-using Runtime.Utilities;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands

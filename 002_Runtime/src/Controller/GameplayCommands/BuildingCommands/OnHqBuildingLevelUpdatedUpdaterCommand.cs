@@ -1,22 +1,18 @@
 using Runtime.Data.ValueObject;
 using UnityEngine;
 using System.Collections.Generic;
-using Runtime.Data.ValueObject.CommonBehaviourFunction;
-using Runtime.Definitions;
-using Runtime.Definitions.Device;
-using Runtime.Definitions.Weapon;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Runtime.Model.Rank;
 using Runtime.Model.Unit;
 using Runtime.Model.Unlock;
 using Runtime.Signals;
-using Runtime.Signals.Gameplay;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model.EntityData;
-using Runtime.Data.ValueObject.GameVfx;
+using Runtime.Definitions;
+using Runtime.Definitions.Weapon;
+using Runtime.Enums;
 using DG.Tweening;
-using Runtime.CameraSystem;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
@@ -63,19 +59,19 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             
             // Runs first so the next openable building index advances before any visuals are
             // refreshed for this update.
-            UpdateBuildingUpgradeSlotVisibility( runtimeHqModel.HqBuildingVos );
+            UpdateBuildingUpgradeSlotVisibility( runtimeHqModel.AllHqBuildings );
             UpdateTankStackerCommand(hqBuildingVo);
             SyncPlayerRank( hqBuildingVo );
-            UpdateVisibility( runtimeHqModel.HqBuildingVos );
+            UpdateVisibility( runtimeHqModel.AllHqBuildings );
             UpdatePlayerMountCommand( hqBuildingVo );
             ChangePlayerWeaponUsingAmmoBuilding( hqBuildingVo );
-            UpdateUnlockRankVisual( runtimeHqModel.HqBuildingVos );
+            UpdateUnlockRankVisual( runtimeHqModel.AllHqBuildings );
             SpawnLifeSaverUnits(hqBuildingVo);
         }
 
         private void OnRankUpgraded()
         {
-            UpdateUnlockRankVisual( runtimeHqModel.HqBuildingVos );
+            UpdateUnlockRankVisual( runtimeHqModel.AllHqBuildings );
         }
 
         private void UpdateUnlockRankVisual( List<HqBuildingVo> hqBuildingVos )
@@ -84,7 +80,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             {
                 // Locked rank-wall buildings are skipped even when they are of the Rank type.
                 if ( hqBuildingVo.IsRankWallHq&& !hqBuildingVo.IsUnlocked ) continue ;
-                if (hqBuildingVo.BuildingType != BuildingType.Rank) continue;
+                if (hqBuildingVo.buildingType != BuildingType.RANK_AREA) continue;
                 
                 foreach ( BaseVo baseVo in hqBuildingVo.ExteriorVo )
                 {
@@ -101,14 +97,14 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             // Only rank-increasing buildings write the rank, and the value is assigned rather than
             // added, so repeating the same update leaves the rank unchanged.
             if ( !hqBuildingVo.IsRankIncreaser ) return;
-            rankDataModel.RankCount = hqBuildingVo.CurrentRankValue;
+            playerModel.playerRankIndex = hqBuildingVo.CurrentRankValue;
         }
 
         private void ChangePlayerWeaponUsingAmmoBuilding(HqBuildingVo hqBuildingVo)
         {
-            if (hqBuildingVo.BuildingType != BuildingType.ChooseWeaponType) return;
-            IWeaponManagerModel weaponManagerModel = runtimeUnitModel.PlayerManagers.WeaponModifierModel.WeaponManagerModel;
-            FireArmsDeviceType cachedWeaponType = (FireArmsDeviceType)weaponManagerModel.CachedWeaponType;
+            if (hqBuildingVo.buildingType != BuildingType.AMMO_BUILDING) return;
+            UnitVo weaponManagerModel = runtimeUnitModel.GetPlayer();
+            WeaponType cachedWeaponType = weaponManagerModel.weaponType;
             List<BaseVo> weaponContainerBaseVos = hqBuildingVo.WeaponVo[(int)Runtime.Definitions.Weapon.WeaponTypes.Primary];
             
             foreach (BaseVo baseVo in weaponContainerBaseVos)
@@ -127,7 +123,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         private void SpawnLifeSaverUnits(HqBuildingVo updatedBuilding)
         {
             if (!updatedBuilding.IsUnlocked) return;
-            if (updatedBuilding.BuildingType != BuildingType.LifeSaver) return;
+            if (updatedBuilding.buildingType != BuildingType.MEDIC_TENT) return;
 
             // Survivors always use the spawner config of entity info 0.
             var entityInf = entityDataModel.AllEntityInformation.GetEntityInfo(0);
@@ -151,7 +147,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         private void UpdateTankStackerCommand(HqBuildingVo hqBuildingVo)
         {
             if (!hqBuildingVo.IsUnlocked) return;
-            if (hqBuildingVo.BuildingType != BuildingType.TankStacker) return;
+            if (hqBuildingVo.buildingType != BuildingType.TANK_STACK) return;
 
             runtimeHqModel.ActivateTankHqUnit();
         }
@@ -174,13 +170,13 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             foreach ( HqBuildingVo hqBuildingVo in hqBuildingVos )
             {
                 // Each building's wall exteriors are shown only on its last completed level while
-                // it is unlocked and is a rank wall. For Wall and WallRankers types, every other
-                // case hides them.
+                // it is unlocked and is a rank wall. For the rank area, every other case hides
+                // them.
                 bool isActive = hqBuildingVo.IsItLastCompletedBuildingLevel
                                 && hqBuildingVo.IsUnlocked
                                 && hqBuildingVo.IsRankWallHq;
 
-                if ( hqBuildingVo.BuildingType != BuildingType.WallRankers && hqBuildingVo.BuildingType != BuildingType.Wall ) continue;
+                if ( hqBuildingVo.buildingType != BuildingType.RANK_AREA ) continue;
 
                 foreach ( BaseVo baseVo in hqBuildingVo.ExteriorVo )
                 {
@@ -205,7 +201,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         private void UpdatePlayerMountCommand( HqBuildingVo hqBuildingVo )
         {
             if ( !hqBuildingVo.IsUnlocked ) return;
-            if ( hqBuildingVo.BuildingType != BuildingType.MinigunAmmoAmount ) return;
+            if ( hqBuildingVo.buildingType != BuildingType.MOUNT_BUILDING ) return;
 
         }
 
@@ -216,17 +212,17 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         {
             // Handlers are wrapped with CoolDown before subscribing. OnRemove unsubscribes using
             // fresh CoolDown calls, so removal depends on those calls returning equal delegates.
-            modelSignals.OnHqBuildingLevelUpdatedSignal += CoolDown( OnHqBuildingLevelUpdated );
+            modelSignals.OnHqBuildingLevelUpdated.AddListener( CoolDown<HqBuildingVo>( OnHqBuildingLevelUpdated ) );
             
-            modelSignals.OnRankUpgradedFromUIMilestone += CoolDown( OnRankUpgraded );
+            gameplaySignals.OnRankUpgraded.AddListener( CoolDown( OnRankUpgraded ) );
         }
 
 
         protected override void OnRemove()
         {
-            modelSignals.OnHqBuildingLevelUpdatedSignal -= CoolDown( OnHqBuildingLevelUpdated );
+            modelSignals.OnHqBuildingLevelUpdated.RemoveListener( CoolDown<HqBuildingVo>( OnHqBuildingLevelUpdated ) );
             
-            modelSignals.OnRankUpgradedFromUIMilestone -= CoolDown( OnRankUpgraded );
+            gameplaySignals.OnRankUpgraded.RemoveListener( CoolDown( OnRankUpgraded ) );
         }
     }
 }

@@ -1,16 +1,11 @@
 using Runtime.Data.ValueObject;
-using Runtime.Data.ValueObject.CommonBehaviourFunction;
-using Runtime.Definitions;
-using Runtime.Model.Environment;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Sirenix.Serialization;
 using Sirenix.Utilities;
 using Runtime.Signals;
-using Runtime.Signals.Gameplay;
 using MVC.Base.Runtime.Concrete.Controller;
 using Sirenix.OdinInspector;
-using Runtime.Definitions.Weapon;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

@@ -1,10 +1,8 @@
-using _Game.Runtime.Common;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Runtime.Signals;
-using strange.extensions.injector.api;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

@@ -6,7 +6,6 @@ using MVC.Base.Runtime.Abstract.Injectable.Provider;
 using Runtime.Model.Headquarters;
 using Runtime.Signals;
 using Sirenix.Serialization;
-using strange.extensions.injector.api;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
@@ -20,6 +19,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            updateProvider.StartCoroutine(AnimationRoutine());
         }
 
         /// <summary>
@@ -34,6 +34,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
             // Nothing in this routine dispatches a status other than Buisy.
             gameplaySignals.OnCameraActionStatusChange.Dispatch(CameraActionStatus.Buisy);
+            cameraSignals.PanInOutToObject.Dispatch(hqBuildingVo.gameObjectRef.transform);
         }
     }
 }

@@ -2,7 +2,6 @@ using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

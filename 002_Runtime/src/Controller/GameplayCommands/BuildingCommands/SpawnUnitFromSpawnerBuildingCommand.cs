@@ -3,7 +3,6 @@ using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 using Object = UnityEngine.Object;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands

@@ -4,12 +4,12 @@ using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Entity.Buildings;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
    /// <summary>
-   /// Each frame restarts a shared cooldown when an active tent's stacking building has room.
+   /// Each frame an active tent whose stacking building has room spawns a unit and restarts a
+   /// shared cooldown.
    /// </summary>
    public class SpawnerBuildingsUpdaterCommand : BaseUpdaterCommand 
     {
@@ -35,10 +35,14 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         {
             // Rebuilt every frame, so tents added or removed at headquarters count at once; tents
             // whose Mono is not a SpawnerHqBuildingMono are dropped.
-            _allSpawnerBuildings = runtimeHqModel.AllHqBuildings.Where(vo => IsBuildingTypeAnyOfTheTents(vo.BuildingType)).Select(vo=> vo.Mono as Entity.Buildings.SpawnerHqBuildingMono).Where(mono=> mono!=null).ToArray();
+            _allSpawnerBuildings = runtimeHqModel.AllHqBuildings.Where(vo => IsBuildingTypeAnyOfTheTents(vo.buildingType)).Select(vo=> vo.Mono as Entity.Buildings.SpawnerHqBuildingMono).Where(mono=> mono!=null).ToArray();
 
             if (_allSpawnerBuildings.Length==0)
                 return;
+
+            // The stacking buildings are looked up until they are there, so tents fill them before
+            // the first combat too.
+            if (_soliderStackHqBuilding == null || _tankStackHqBuilding == null) OnCombatDone(false);
 
             // The cooldown keeps going below zero while no tent restarts it.
             _lastCombatTimeDifference -= Time.deltaTime;
@@ -49,7 +53,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             for (int i = 0; i < _allSpawnerBuildings.Length; i++)
             {
                 var spawnerBuilding = _allSpawnerBuildings[i];
-                var buildingVo = spawnerBuilding.BuildingVo;
+                var buildingVo = spawnerBuilding.spawnerBuildingVo;
                 
                 // Only active tents can restart the cooldown.
                 if (spawnerBuilding.BuildingState!=BuildingActivenessType.Active)
@@ -57,20 +61,21 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
                 // Lifesaver tents pass the tent filter but match neither branch here, so they
                 // never restart the cooldown.
-                if (buildingVo is HqBuildingVo { UnitType: UnitType.Soldier })
+                if (buildingVo is HqBuildingVo { UnitType: UnitType.FOOT_SOLIDER })
                 {
-                    // Stays null until the first combat end, so no soldier tent restarts the
-                    // cooldown before then.
+                    // Stays null while there is no soldier stack, and no soldier tent spawns then.
                     if (_soliderStackHqBuilding != null && !_soliderStackHqBuilding.IsFull(10))
                     {
+                        gameplaySignals.SpawnerBuildingSpawn.Dispatch(spawnerBuilding);
                         // One shared timer: a later tank tent in this loop overwrites this with 5.
                         _lastCombatTimeDifference = 1.5f;
                     }
                 }
-                else if (buildingVo is HqBuildingVo { UnitType: UnitType.Tank })
+                else if (buildingVo is HqBuildingVo { UnitType: UnitType.TANK })
                 {
                     if (_tankStackHqBuilding != null && !_tankStackHqBuilding.IsFull(3))
                     {
+                        gameplaySignals.SpawnerBuildingSpawn.Dispatch(spawnerBuilding);
                         // A tank tent later in the array wins over an earlier soldier tent, giving
                         // 5 seconds.
                         _lastCombatTimeDifference = 5f;
@@ -84,7 +89,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         
         private bool IsBuildingTypeAnyOfTheTents(BuildingType buildingType)
         {
-            return buildingType == BuildingType.SolierTent || buildingType == BuildingType.TankTent || buildingType == BuildingType.Lifesaver;
+            return buildingType is BuildingType.TENT or BuildingType.TENT_2 or BuildingType.TENT_3 or BuildingType.TENT_4 || buildingType == BuildingType.TANK_HANGAR || buildingType == BuildingType.MEDIC_TENT;
         }
 
         #endregion
@@ -92,14 +97,14 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         #region Subscriptions
         protected override void OnInit()
         {
-            gameplaySignals.onCombatStarted.AddListener(OnCombatStarted);
-            gameplaySignals.onCombatEnded.AddListener(OnCombatDone);
+            gameplaySignals.OnCombatStarted.AddListener(OnCombatStarted);
+            gameplaySignals.OnCombatDone.AddListener(OnCombatDone);
         }
 
         protected override void OnRemove()
         {
-            gameplaySignals.onCombatStarted.RemoveListener(OnCombatStarted);
-            gameplaySignals.onCombatEnded.RemoveListener(OnCombatDone);
+            gameplaySignals.OnCombatStarted.RemoveListener(OnCombatStarted);
+            gameplaySignals.OnCombatDone.RemoveListener(OnCombatDone);
         }
         #endregion
 
@@ -107,10 +112,10 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         private void OnCombatDone(bool obj)
         {
-            // Takes the first building with a soldier unit type, which may be a tent; the as cast
-            // yields null if it is not a stacking building.
-            _soliderStackHqBuilding = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo => vo is { UnitType: UnitType.Soldier })?.Mono as UnitStackingHqBuildingMono;
-            _tankStackHqBuilding = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo => vo is { UnitType: UnitType.Tank })?.Mono as UnitStackingHqBuildingMono;
+            // Takes the first stacking building of each unit type; the as cast yields null while
+            // it has no entity.
+            _soliderStackHqBuilding = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo => vo is Data.ValueObject.Wrapper.UnitStackBuildingVo { UnitType: UnitType.FOOT_SOLIDER })?.Mono as UnitStackingHqBuildingMono;
+            _tankStackHqBuilding = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo => vo is Data.ValueObject.Wrapper.UnitStackBuildingVo { UnitType: UnitType.TANK })?.Mono as UnitStackingHqBuildingMono;
         }
 
         private void OnCombatStarted()

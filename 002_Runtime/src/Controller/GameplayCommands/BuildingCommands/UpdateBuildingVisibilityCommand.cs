@@ -1,5 +1,4 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.MVC;
 using Runtime.Signals;
 
 

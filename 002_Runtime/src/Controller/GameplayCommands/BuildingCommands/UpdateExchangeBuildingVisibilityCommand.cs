@@ -1,5 +1,4 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.MVC;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

@@ -1,9 +1,7 @@
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Model.Player;
-using Runtime.Services;
 using MVC.Base.Runtime.Concrete.Controller;
-using Structs;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands

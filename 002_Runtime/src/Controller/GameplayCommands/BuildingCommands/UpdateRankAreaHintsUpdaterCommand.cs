@@ -1,4 +1,3 @@
-using Runtime.Controller.UpdaterCommands;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Buildings;
 using Runtime.Enums;
@@ -6,7 +5,6 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
-using Runtime.Views.HUD;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

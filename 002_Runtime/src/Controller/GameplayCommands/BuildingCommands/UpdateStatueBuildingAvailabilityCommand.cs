@@ -4,7 +4,6 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Signals;
-using Structs;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {

@@ -1,11 +1,9 @@
-using Runtime.Controller.CommonCommands;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Model.Space;
 using Runtime.Signals;
 using UnityEngine;
 

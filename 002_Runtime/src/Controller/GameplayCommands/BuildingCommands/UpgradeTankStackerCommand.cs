@@ -1,13 +1,10 @@
-using Runtime.Controller.CommonCommands;
 using Runtime.Data.ValueObject;
 using Runtime.Entity;
-using Runtime.Entity.OverLayCanvases.Configs;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Signals;
 using Runtime.Views;
-using Runtime.Views.Level;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands

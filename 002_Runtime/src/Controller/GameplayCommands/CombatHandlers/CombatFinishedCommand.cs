@@ -1,16 +1,9 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model;
-using Runtime.Model.GrandLobby;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
-using Runtime.Model.Stage;
 using Runtime.Model.Unit;
-using Runtime.ControllerCommand;
-using Runtime.ControllerCommand.Modifiers;
-using Runtime.Model.InAppChest;
-using Runtime.Model.MailSubscription;
 using Runtime.Signals;
-using Runtime.Util;
 
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers

@@ -1,12 +1,7 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model;
 using Runtime.Model.Level;
-using Runtime.ControllerCommand;
-using Runtime.ControllerCommand.Modifiers;
-using Runtime.Model.InAppChest;
-using Runtime.Model.MailSubscription;
 using Runtime.Signals;
-using Runtime.Util;
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MVC.Base.Runtime.Concrete.View.Mono;
-using Runtime.ControllerCommand;
 using Runtime.Controller.GameplayCommands;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;

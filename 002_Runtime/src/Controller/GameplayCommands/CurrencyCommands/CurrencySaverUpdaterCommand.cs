@@ -1,7 +1,5 @@
-using Runtime.ControllerCommand;
-using Runtime.CurrencyManager;
-using Runtime.CurrencyManager.Interfaces;
 using Runtime.Entity.Tags;
+using Runtime.Enums;
 using Runtime.Model.Level;
 using Runtime.Signals;
 using UnityEngine;
@@ -29,59 +27,32 @@ namespace Runtime.Controller.GameplayCommands.CurrencyCommands
         /// </summary>
         void CurrencySpawnedToGround(StackableCurrency obj)
         {
-            PersistentCurrencyData newPersistentCurrencyData = new PersistentCurrencyData();
-            newPersistentCurrencyData.Value = obj.Value;
             Vector3 pos = obj.transform.position;
-            newPersistentCurrencyData.Position = new SerializableVector3(pos.x,pos.y,pos.z);
-            newPersistentCurrencyData.Id = obj.Id;
-			newPersistentCurrencyData.Type = obj.Type;
-            runtimeLevelDataModel.dynamicLevelData.persistentCurrencyData.Add(newPersistentCurrencyData);
+            runtimeLevelDataModel.groundedDogTags.AddGroundedTag(pos, obj.transform.rotation, obj.currencyType, obj.gameObject.GetHashCode());
         }
 
         void CurrencyRemovedFromGround(StackableCurrency obj)
         {
-            PersistentCurrencyData removed = new PersistentCurrencyData();
-            // When several saved entries share the same Id and Type, the last one found is
-            // removed. Each call removes at most one entry.
-            foreach (var dynamicLevelData in runtimeLevelDataModel.dynamicLevelData.persistentCurrencyData)
-            {
-                if (dynamicLevelData.Id == obj.Id && dynamicLevelData.Type == obj.Type)
-                {
-                    removed = dynamicLevelData;
-                }
-            }
-            
-            runtimeLevelDataModel.dynamicLevelData.persistentCurrencyData.Remove(removed);
+            // Entries are keyed by the currency's game object, so each call removes at most one.
+            runtimeLevelDataModel.groundedDogTags.RemoveGroundedTag(obj.gameObject.GetHashCode());
             
         }
         
         void SpawnLastSavedCurrencies()
         {
-            // Sort the list by distance from the target
-            runtimeLevelDataModel.dynamicLevelData.persistentCurrencyData.Sort((a, b) => 
-                Vector3.Distance(a.Position, new SerializableVector3(0,0,0)).CompareTo(Vector3.Distance(b.Position, new SerializableVector3(0,0,0))));
+            // The saved entries are cleared first: each respawned currency is recorded again when
+            // it lands.
+            var savedCurrencies = runtimeLevelDataModel.groundedDogTags.GetAllGroundedDogTags();
+            runtimeLevelDataModel.groundedDogTags.ClearAll();
 
-            // Spawns one currency per saved entry, then restores each matching bag item's position
-            // and value.
-            foreach (var currency in runtimeLevelDataModel.dynamicLevelData.persistentCurrencyData)
+            // Spawns one currency per saved entry, at its saved position and rotation.
+            foreach (var currency in savedCurrencies)
             {
-                
-                Spawner<StackableCurrency>.Instance.Spawn(new SerializableVector3(currency.Position.X, currency.Position.Y, currency.Position.Z));
-             
-                foreach (var currencyType in CurrencyManager<StackableCurrency, CurrencyBase>.Instance.GetAllCurrencyTypes)
+                gameplaySignals.SpawnUnitCurrency.Dispatch(new GameplaySignals.UnitCurrencySpawnArgs
                 {
-                    foreach (var typeOfCurrency in currencyType.Value.Bag)
-                    {
-                       // A bag item is restored only when both Id and Type match the saved entry
-                       // and its Id is not among the picked currencies. A currency picked earlier
-                       // therefore keeps its spawned state.
-                       if (typeOfCurrency.Id == currency.Id && !CurrencyRemoverUpdaterCommand.PickedCurrencies.Contains(typeOfCurrency.Id) && typeOfCurrency.Type == currencyType.Key)
-                       {
-                           typeOfCurrency.transform.position = new Vector3(currency.Position.X, currency.Position.Y, currency.Position.Z);
-                           typeOfCurrency.Value = currency.Value;
-                       }
-                    }
-                }
+                    spawnPoint = currency.position.ToVector3(), spawnRotation = currency.rotation.ToQuaternion(),
+                    poolKey = PoolKey.DogTag, currencyType = currency.currencyType
+                });
             }
 
            
@@ -91,8 +62,8 @@ namespace Runtime.Controller.GameplayCommands.CurrencyCommands
 
         protected override void OnInit()
         {
-            gameplaySignals.PlayerSpawnedToGround.AddListener(CurrencySpawnedToGround);
-            gameplaySignals.SellableRemoveFromGround.AddListener(CurrencyRemovedFromGround);
+            gameplaySignals.CurrencySpawnedToGround.AddListener(CurrencySpawnedToGround);
+            gameplaySignals.CurrencyRemovedFromGround.AddListener(CurrencyRemovedFromGround);
 
             // Listeners are attached before restoring, and restoring runs once during init.
             SpawnLastSavedCurrencies();
@@ -102,8 +73,8 @@ namespace Runtime.Controller.GameplayCommands.CurrencyCommands
         protected override void OnRemove()
         {
             // Detaches the same handlers attached in OnInit.
-            gameplaySignals.PlayerSpawnedToGround.RemoveListener(CurrencySpawnedToGround);
-            gameplaySignals.SellableRemoveFromGround.RemoveListener(CurrencyRemovedFromGround);
+            gameplaySignals.CurrencySpawnedToGround.RemoveListener(CurrencySpawnedToGround);
+            gameplaySignals.CurrencyRemovedFromGround.RemoveListener(CurrencyRemovedFromGround);
            
         }
         

@@ -3,7 +3,6 @@ using MVC.Base.Runtime.Signals;
 using Runtime.Entity.Interaction;
 using Runtime.Entity.Units;
 using Runtime.Enums;
-using Runtime.Managers;
 using Runtime.Model.Level;
 using Runtime.Model.Unit;
 using Runtime.Signals;
@@ -26,19 +25,19 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         public override void Execute()
         {
+            base.Execute();
         }
 
         protected override void OnInit()
         {
-            // The player unit is taken from the unit list at the index of UnitType.Player, so the
-            // list must be ordered by unit type.
-            playerUnit = unitModel.RuntimeUnitList[(int)UnitType.Player];
+            // The player unit is the entity of the player's unit value object.
+            playerUnit = unitModel.GetPlayer().gameObjectRef.GetComponent<BaseUnitMono>();
             // Requires an object tagged FurtherCinematicTrigger with a virtual camera; it is set
             // to follow the player's camera point.
             GameObject.FindWithTag("FurtherCinematicTrigger").GetComponent<CinemachineVirtualCamera>()
                 .Follow = playerUnit.cameraFollowPoint;
-            unitSignals.onInteractableEnter.AddListener(OnInteractableEnter);
-            unitSignals.onInteractableExit.AddListener(OnInteractableExit);
+            playerUnit.OnInteractableEnter += OnInteractableEnter;
+            playerUnit.OnInteractableExit += OnInteractableExit;
         }
 
         /// <summary>
@@ -46,8 +45,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         /// </summary>
         protected override void OnRemove()
         {
-            unitSignals.onInteractableEnter.RemoveListener(OnInteractableEnter);
-            unitSignals.onInteractableExit.RemoveListener(OnInteractableExit);
+            playerUnit.OnInteractableEnter -= OnInteractableEnter;
+            playerUnit.OnInteractableExit -= OnInteractableExit;
         }
 
         protected virtual void OnInteractableExit(IInteractable interactable)

@@ -3,19 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
-using Runtime.Entity.Actions;
 using Runtime.Entity.Buildings;
-using Runtime.Entity.Collectables;
 using Runtime.Entity.Interaction;
 using Runtime.Entity.Mounts;
-using Runtime.Entity.Pickup;
-using Runtime.Entity.Stack;
-using Runtime.Model.Item;
 using Runtime.Model.Level;
-using Runtime.Model.Mount;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Utilities;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands

@@ -1,20 +1,12 @@
 using DG.Tweening;
-using MVC.Base.Runtime.Extensions;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
 using Runtime.Entity.Mounts;
-using Runtime.Entity.Stack;
-using Runtime.Entity.Static;
-using Runtime.Entity.Unit;
-using Runtime.Model.Configs.HealthConfigs;
-using Runtime.Model.GameData;
 using Runtime.Model.Player;
-using Runtime.Model.Quest;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Static;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands

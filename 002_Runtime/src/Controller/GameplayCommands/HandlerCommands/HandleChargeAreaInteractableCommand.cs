@@ -1,15 +1,11 @@
 using System.Linq;
 using MVC.Base.Runtime.Signals;
 using Runtime.Data.ValueObject;
-using Runtime.Entity.Player;
-using Runtime.Model.GameData;
 using Runtime.Model.Level;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Static;
 using UnityEngine;
 
-using static Runtime.Static.TempVariables;
 
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands

@@ -1,17 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameAnalyticsSDK;
-using MVC.Base.Runtime.Extensions;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
-using Runtime.Entity.Stack;
-using Runtime.Entity.Stack.Belt;
 using Runtime.Model.Player;
-using Runtime.Model.Quest;
 using Runtime.Signals;
-using Runtime.Static;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands

@@ -1,15 +1,9 @@
 using System.Collections.Generic;
-using Runtime.Controller.Services;
-using Runtime.Definitions;
-using Runtime.Definitions.Configs.Enemy;
 using Runtime.Entity.Interaction;
 using Runtime.Entity.Tags;
 using Runtime.Enums;
 using Runtime.Extensions;
-using Runtime.Game.Prefabs.Scripts;
-using Runtime.Game.Scripts.Buildings;
 using Runtime.Model.Player;
-using Runtime.Services.View;
 using Runtime.Signals;
 using Object = UnityEngine.Object;
 

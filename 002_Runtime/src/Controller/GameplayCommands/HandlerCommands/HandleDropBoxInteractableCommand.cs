@@ -1,17 +1,11 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Runtime.Definitions;
 using Runtime.Entity.Interaction;
 using Runtime.Enums;
-using Runtime.Game.Scripts.Buildings;
 using Runtime.Model.Player;
-using Runtime.Services;
-using Runtime.Services.View;
 using Runtime.Signals;
 using Sirenix.Utilities;
 using UnityEngine;
-using Runtime.Controller.Services;
-using Runtime.Entity.Buildings.Player;
 using Runtime.Entity.Buildings.Special;
 using Object = UnityEngine.Object;
 

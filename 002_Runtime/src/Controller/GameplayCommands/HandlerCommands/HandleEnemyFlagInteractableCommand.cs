@@ -1,13 +1,9 @@
-using Runtime.CameraSystem.Runtime;
-using Runtime.Definitions;
 using Runtime.Entity.Animations.Flag;
 using Runtime.Entity.Interaction;
 using Runtime.Enums;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
-using Runtime.Services;
-using Control = Runtime.Entity.Animations.Flag.Control;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {

@@ -1,12 +1,8 @@
 using System;
 using DG.Tweening;
-using Runtime.Definitions;
-using Runtime.Definitions.Configs.Enemy;
 using Runtime.Entity.Interaction;
 using Runtime.Enums;
-using Runtime.Game.Scripts.Buildings;
 using Runtime.Model.Player;
-using Runtime.Services.View;
 using Runtime.Signals;
 using UnityEngine;
 using Object = UnityEngine.Object;

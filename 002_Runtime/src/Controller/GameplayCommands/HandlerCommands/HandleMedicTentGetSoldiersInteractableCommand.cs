@@ -1,5 +1,4 @@
 using System.Linq;
-using Runtime.Controller.Audio;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;

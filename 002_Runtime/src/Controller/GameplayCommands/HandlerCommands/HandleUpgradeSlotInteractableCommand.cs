@@ -1,5 +1,4 @@
 using System;
-using Runtime.Controller.Audio;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;

@@ -1,26 +1,11 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Agents.ViewAgents.PlayerAgents;
-using Runtime.Agents.ViewAgents.PlayerGroupAgents;
-using Runtime.Controller.AgentControllers.PlayerAgentControllers;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Factory.Mount;
-using Runtime.Factory.Pilot;
-using Runtime.Factory.PlayerGroupAgent;
-using Runtime.Managers;
 using Runtime.Model.EntityData;
 using Runtime.Model.Player;
-using Runtime.Model.Stats.StatsOperationHandler;
 using Runtime.Model.Unit;
-using Runtime.Repositories.Addressable;
-using Runtime.Services.Datas;
 using Runtime.Signals;
-using Runtime.View.Spawners.PlayerGroupSpawners;
-using Runtime.View.Units.PlayerGroups;
-using Runtime.View.Units.PlayerGroups.Ragdoll;
-using BrunoMikoski.AnimationSequencer;
 using DG.Tweening;
-using Runtime.Services.PoolService;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands

@@ -1,11 +1,7 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Factory.PlayerGroupAgent;
-using Runtime.Managers;
 using Runtime.Model.Unit;
-using Runtime.View.Spawners.PlayerGroupSpawners;
-using Runtime.View.Units.PlayerGroups;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands

@@ -1,22 +1,10 @@
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Agents.ViewAgents.PlayerAgents;
-using Runtime.Agents.ViewAgents.PlayerGroupAgents;
-using Runtime.Controller.AgentControllers.PlayerAgentControllers;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Factory.Mount;
-using Runtime.Factory.Pilot;
-using Runtime.Factory.PlayerGroupAgent;
-using Runtime.Managers;
 using Runtime.Model.EntityData;
 using Runtime.Model.Player;
 using Runtime.Model.Unit;
-using Runtime.Services.Datas;
 using Runtime.Signals;
-using Runtime.View.Spawners.PlayerGroupSpawners;
-using Runtime.View.Units.PlayerGroups;
-using Runtime.View.Units.PlayerGroups.Ragdoll;
-using BrunoMikoski.AnimationSequencer;
 using DG.Tweening;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands

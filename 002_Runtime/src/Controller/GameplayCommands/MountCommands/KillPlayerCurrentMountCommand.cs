@@ -1,19 +1,12 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Factory.PlayerGroupAgent;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.View.Spawners.PlayerGroupSpawners;
-using Runtime.View.Units.PlayerGroups;
-using Runtime.View.Units.PlayerGroups.Ragdoll;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using DG.Tweening;
-using Runtime.Agents.ViewAgents.PlayerAgents;
-using Runtime.Agents.ViewAgents.PlayerGroupAgents;
-using Runtime.LocalTimer;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {

@@ -1,6 +1,4 @@
 using System.Linq;
-using Runtime.Cinematic;
-using Runtime.Entity.Gates;
 using Runtime.Entity.Interaction;
 using Runtime.Entity.Mounts;
 using Runtime.Entity.Units;
@@ -10,9 +8,6 @@ using Runtime.Signals;
 using Cinemachine;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Managers;
-using Runtime.SoundSystem;
-using Runtime.Tutorial;
 using MVC.Base.Runtime.Concrete.Controller;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -1,10 +1,8 @@
-using Bindings;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model.Unit;
 using Runtime.Model.Player;
 using Runtime.Data.ValueObject;
 using Runtime.Signals;
-using Signals;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.PlayerRankCommands

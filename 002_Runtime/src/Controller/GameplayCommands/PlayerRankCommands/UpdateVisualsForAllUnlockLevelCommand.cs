@@ -1,4 +1,3 @@
-using Bindings;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Rank;

@@ -4,8 +4,6 @@ using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Controller.GameplayCommands.SpecialEventCommands;
 using Runtime.Enums;
 using Runtime.Signals;
-using Runtime.UI.Screens.Gameplay.SpecialEvents;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.RewardedCommands
 {

@@ -3,7 +3,6 @@ using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Signals;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.RewardedCommands
 {

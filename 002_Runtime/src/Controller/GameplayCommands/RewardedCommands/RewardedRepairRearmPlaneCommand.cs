@@ -1,10 +1,7 @@
-using Core.Extensions;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Bindings;
 using Runtime.Model.Headquarters;
-using Signals;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.RewardedCommands

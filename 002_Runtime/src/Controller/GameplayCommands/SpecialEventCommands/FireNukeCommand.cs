@@ -5,8 +5,8 @@ using Runtime.Entity.Buildings;
 using Runtime.Entity.Specials;
 using Runtime.Model.PrefabModel;
 using Runtime.Signals;
-using strange.extensions.injector.api;
 using UnityEngine;
+using MVC.Base.Runtime.Concrete.Controller;
 
 namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 {

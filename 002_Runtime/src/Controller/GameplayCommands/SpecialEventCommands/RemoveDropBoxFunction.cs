@@ -5,7 +5,6 @@ using Runtime.Enums;
 using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 {

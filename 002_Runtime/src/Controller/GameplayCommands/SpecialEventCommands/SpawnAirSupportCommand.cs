@@ -1,19 +1,14 @@
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Concrete.Controller;
-using Runtime.Controller.SpawnCommands;
-using Runtime.Controller.SpawnCommands.SpawnFunctions;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Extentions;
-using Runtime.Helper;
 using Runtime.Model.EntityData;
 using Runtime.Model.Headquarters;
 using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
-using Zenject;
 
 namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 {

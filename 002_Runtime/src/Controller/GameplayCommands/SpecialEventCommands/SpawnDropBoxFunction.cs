@@ -3,7 +3,6 @@ using Runtime.Enums;
 using Runtime.Model.EntityData;
 using Runtime.Model.RuntimeBuildingModel;
 using UnityEngine;
-using Zenject;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Concrete.Controller;
 

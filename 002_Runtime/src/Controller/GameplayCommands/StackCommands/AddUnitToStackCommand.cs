@@ -1,7 +1,7 @@
 using Runtime.Data.ValueObject;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Mechanics;
-using strange.extensions.injector.api;
+using MVC.Base.Runtime.Concrete.Controller;
 
 namespace Runtime.Controller.GameplayCommands.StackCommands
 {

@@ -1,22 +1,10 @@
-using AssetKits.ParticleImage.Enumerations;
 using Cinemachine;
 using MVC.Base.Runtime.Concrete.Controller;
-using MVC.Base.Runtime.Signals.Signals;
-using Runtime.Controller.Commands;
-using Runtime.CustomInspector;
 using Runtime.Entity;
-using Runtime.Enums.Audio;
-using Runtime.Objective.InGameTutorials;
-using Runtime.Utility.VFX;
-using Runtime.View;
 using UnityEngine;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
-using Runtime.DataFlow.Extensions;
-using Runtime.DataFlow.Utility;
-using Runtime.DataFlow.Values;
-using UnityEngine.Assertions;
 
 namespace Runtime.Controller.GameplayCommands.TutorialCommands
 {

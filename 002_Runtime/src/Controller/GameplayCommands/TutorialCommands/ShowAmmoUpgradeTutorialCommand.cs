@@ -3,7 +3,6 @@ using Runtime.Data.ValueObject;
 using Runtime.Model.Headquarters;
 using Runtime.Model.TutorialModel;
 using Runtime.Signals;
-using strange.extensions.injector.api;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.TutorialCommands

@@ -2,7 +2,6 @@ using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Signals;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
-using strange.extensions.injector.api;
 
 namespace Runtime.Controller.GameplayCommands.TutorialCommands
 {

@@ -4,7 +4,6 @@ using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Runtime.Model.TutorialModel;
 using Runtime.Signals;
-using strange.extensions.injector.api;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.TutorialCommands

@@ -10,6 +10,10 @@ namespace Runtime.Data.ValueObject.Wrapper
     {
         public int buildingCurrency;
         public int buildingAmmoCount;
+        /// <summary>
+        /// Amount produced per batch, shown on the produced item.
+        /// </summary>
+        public int batchValue;
 
         /// <summary>
         /// Will not be serialized as it's supposed to be in items persistent state instead of base game entity

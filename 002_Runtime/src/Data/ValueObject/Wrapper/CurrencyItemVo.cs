@@ -4,10 +4,10 @@ using Runtime.Enums;
 namespace Runtime.Data.ValueObject.Wrapper
 {
     /// <summary>
-    /// Pairs one currency with an amount. Value type, so assignments copy.
+    /// Pairs one currency with an amount. Reference type, so a wallet updates its entries in place.
     /// </summary>
     [Serializable]
-    public struct CurrencyItemVo
+    public class CurrencyItemVo
     {
         public CurrencyType currencyType;
         public int amount;

@@ -43,7 +43,7 @@ namespace Runtime.Data.ValueObject.Wrapper
 
             foreach (var currencyItem in currencyItems)
             {
-                if (GetCurrency(currencyItem.currencyType) < currencyItem.currencyAmount)
+                if (GetCurrency(currencyItem.currencyType) < currencyItem.amount)
                 {
                     hasEnoughCurrency = false;
                 }
@@ -61,7 +61,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         public void SpendCurrency(CurrencyType currencyType, int amount, CurrencySource currencySource)
         {
             var currencyVo = currencies.Find(_currency => _currency.currencyType == currencyType);
-            currencyVo.currencyAmount -= amount;
+            currencyVo.amount -= amount;
             
             OnCurrencySpend?.Invoke(this, currencyType, currencySource);
         }
@@ -101,15 +101,15 @@ namespace Runtime.Data.ValueObject.Wrapper
         public void AddCurrency(CurrencyType currencyType, int amount, CurrencySource currencySource)
         {
             var currencyVo = currencies.Find(_currency => _currency.currencyType == currencyType);
-            var currentAmount = currencyVo.currencyAmount;
-            currencyVo.currencyAmount += amount;
+            var currentAmount = currencyVo.amount;
+            currencyVo.amount += amount;
             SetCurrency(currencyType, currentAmount + amount);
         }
 
-        public int GetCurrency(CurrencyType currencyType) => currencies.Find(_currency => _currency.currencyType == currencyType).currencyAmount;
+        public int GetCurrency(CurrencyType currencyType) => currencies.Find(_currency => _currency.currencyType == currencyType).amount;
         public void SetCurrency(CurrencyType currencyType, int amount)
         {
-            currencies.Find(_currency => _currency.currencyType == currencyType).currencyAmount = amount;
+            currencies.Find(_currency => _currency.currencyType == currencyType).amount = amount;
         }
 
         /// <summary>

@@ -15,6 +15,8 @@ namespace Runtime.Data.ValueObject.Wrapper
         [NonSerialized]
         public List<string> woundedSoldierList;
         
+        public int maxWoundSoldierCount;
+
         public bool hasWoundedSoldiers => woundedSoldierList.Count > 0;
     }
 }

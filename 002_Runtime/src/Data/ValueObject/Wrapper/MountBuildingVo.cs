@@ -25,7 +25,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// </summary>
         public MountType GetClampedMountForCurrentBuildingLevel()
         {
-            return mountListPerLevel[Mathf.Clamp(level, 0, mountListPerLevel.Length - 1)];
+            return mountListPerLevel[Mathf.Clamp(buildingStatsVo.buildingLevel, 0, mountListPerLevel.Length - 1)];
         }
         
         /// <summary>
@@ -33,7 +33,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// </summary>
         public int GetClampedMountPriceForCurrentBuildingLevel()
         {
-            return mountPricesPerLevel[Mathf.Clamp(level, 0, mountPricesPerLevel.Length - 1)];
+            return mountPricesPerLevel[Mathf.Clamp(buildingStatsVo.buildingLevel, 0, mountPricesPerLevel.Length - 1)];
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Runtime.Enums;
 
 namespace Runtime.Data.ValueObject.Wrapper
 {
@@ -16,5 +17,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// Marks whether the per-level values have been applied.
         /// </summary>
         public bool  hasSetLevelInitialValues;
+
+        public NukeBuildingState nukeState;
     }
 }

@@ -27,5 +27,10 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// Expects a zero-based index into enemyCountPerSection.
         /// </summary>
         public bool isThisLastSection => currentSectionIndex == enemyCountPerSection.Length - 1;
+
+        /// <summary>
+        /// The next building entered for the first time; levels here keep no such queue, so null.
+        /// </summary>
+        public object PopOutFirstBuilding() => null;
     }
 }

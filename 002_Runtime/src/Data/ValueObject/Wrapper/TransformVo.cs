@@ -69,7 +69,16 @@ namespace Runtime.Data.ValueObject.Wrapper
                 isLocal = true;
             }           
         }
-        
 
+        /// <summary>
+        /// Applies the saved rotation and scale to the target's transform and leaves its position.
+        /// </summary>
+        public void ResetWithOutPosWithScale(Component target)
+        {
+            var targetTransform = target.transform;
+            if (isLocal) targetTransform.localRotation = rotation;
+            else targetTransform.rotation = rotation;
+            targetTransform.localScale = scale;
+        }
     }
 }

@@ -16,12 +16,17 @@ namespace Runtime.Data.ValueObject.Wrapper
         public int[] maxUnitCountLevels;
 
         /// <summary>
+        /// Units standing in the stack now; runtime only.
+        /// </summary>
+        [NonSerialized] public int currentCount;
+
+        /// <summary>
         /// Maximum unit count for the building level. Levels past the end of the array reuse the
         /// last entry.
         /// </summary>
         public int GetUnitCountLevelClamped()
         {
-            return maxUnitCountLevels[Mathf.Clamp(level, 0, maxUnitCountLevels.Length-1)];
+            return maxUnitCountLevels[Mathf.Clamp(buildingStatsVo.buildingLevel, 0, maxUnitCountLevels.Length-1)];
         }
 
     }

@@ -25,24 +25,15 @@ namespace Runtime.Data.ValueObject.Wrapper
         {
             UnitStatsVo clonedVo =  new UnitStatsVo()
             {
-                bhvType          = bhvType,
-                movementType     = movementType,
-                weaponType       = weaponType,
-                moveSpeed        = moveSpeed,
-                rotationSpeed    = rotationSpeed,
-                attackRange      = attackRange,
-                attackCoolDown   = attackCoolDown,
-                damage           = damage,
-                damageChance     = damageChance,
-                projectilePoolKey= projectilePoolKey,
-                bulletHitPoolKey = bulletHitPoolKey,
-                bulletHitRadius  = bulletHitRadius,
-                health           = health,
+                healthLevels     = healthLevels,
+                maxHealth        = maxHealth,
+                isGod            = isGod,
                 unitLevel        = unitLevel,
                 isControlledByPlayer = isControlledByPlayer,
                 detectRange      = detectRange,
                 randomOffset     = randomOffset
             };
+            clonedVo.SetHealth(currentHealth);
             return clonedVo;
         }
     }

@@ -1,5 +1,5 @@
 using Runtime.Data.ValueObject.Wrapper;
-using CW.Common;
+using Runtime.Extensions;
 using UnityEngine;
 using UnityEngine.Serialization;
 
@@ -10,6 +10,7 @@ namespace Runtime.Entity.Animations.Tank
         [SerializeField] private Rigidbody[] pieces;
         [SerializeField] private ParticleSystem[] explosionParticles;
         [SerializeField] private TransformVo[] cachedPiecePositions;
+        public Transform aimAt;
 
         
         /// <summary>

@@ -8,6 +8,9 @@ namespace Runtime.Entity.Animations.Tank
         public Transform aimAt;
         public float  turretAngularSpeed;
         [SerializeField] private Transform turret;
+        public Transform projectileMuzzle;
+        public Transform projectileShellSpawner;
+        private Vector3 _lookDirection;
 
         public bool isAimed
         {
@@ -22,8 +25,18 @@ namespace Runtime.Entity.Animations.Tank
             }
         }
 
+        public void TargetLookRotation(Vector3 direction) => _lookDirection = direction;
+
+        /// <summary>
+        /// Turns the turret toward aimAt, or the last look direction, at turretAngularSpeed.
+        /// </summary>
         private void Update()
         {
+            var direction = aimAt ? aimAt.position - turret.position : _lookDirection;
+            if (direction == Vector3.zero) return;
+            var target = Quaternion.LookRotation(direction);
+            var angle = Quaternion.Angle(turret.rotation, target);
+            turret.rotation = Quaternion.Slerp(turret.rotation, target, angle <= 0f ? 1f : Mathf.Min(1f, turretAngularSpeed * Time.deltaTime / angle));
         }
     }
 }

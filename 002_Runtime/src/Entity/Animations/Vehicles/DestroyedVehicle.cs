@@ -1,6 +1,6 @@
 using System.Collections;
-using BrinobexTools;
-using Runtime.Utils;
+using Runtime.Extensions;
+using Runtime.Utility;
 using UnityEngine;
 
 namespace Runtime.Entity.Animations.Vehicles

@@ -18,7 +18,7 @@ namespace Runtime.Entity.Animations.Vehicles
             {
                 // Only the speed magnitude is used, so every wheel turns the same angle about
                 // localRotationAxis each frame.
-                var velocity = _vehicleController.LocalVelocityVector;
+                var velocity = _vehicleController.velocity;
                 var dis = velocity.magnitude * Time.deltaTime;
                 var rad = (Mathf.PI * 2f) / wheelRadius;
                 var angle = dis * rad * Mathf.Rad2Deg;

@@ -1,4 +1,3 @@
-using JetBrains.Annotations;
 using MVC.Base.Runtime.Abstract.Function;
 using Runtime.Data.ValueObject;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using MVC.Base.Runtime.Abstract.View;
 using Runtime.Data.ValueObject;
 using Runtime.Entity;
@@ -13,11 +14,16 @@ namespace Runtime.Views.Managers.BuildingManager
     {
         public void Init()
         {
+            _buildings = new List<BaseEntityMono>();
+            _indexMap = new Dictionary<T, int>();
         }
 
         private BaseEntityMono SpawnNewBuilding(T buildingVo)
         {
-            return default;
+            var building = _pool.Spawn(buildingVo.poolKey.ToString()).GetComponent<BaseEntityMono>();
+            building.SetVo(buildingVo);
+            buildingVo.ApplyCachedTransformFromVo();
+            return building;
         }
 
         private List<BaseEntityMono> _buildings;
@@ -25,18 +31,31 @@ namespace Runtime.Views.Managers.BuildingManager
 
         public void OnBuildingUpdated(T hqBuildingVo)
         {
+            if (_indexMap.TryGetValue(hqBuildingVo, out var index)) _buildings[index].OnUnitVoUpdated();
         }
 
         public void OnBuildingAdded(T buildingVo)
         {
+            if (_indexMap.ContainsKey(buildingVo)) return;
+            _indexMap[buildingVo] = _buildings.Count;
+            _buildings.Add(SpawnNewBuilding(buildingVo));
         }
 
         public void OnBuildingRemoved(T buildingVo)
         {
+            if (!_indexMap.TryGetValue(buildingVo, out var index)) return;
+            _pool.Despawn(_buildings[index].gameObject);
+            _buildings.RemoveAt(index);
+            _indexMap.Remove(buildingVo);
+            // The buildings after the removed one move up by one place.
+            foreach (var vo in _indexMap.Keys.Where(vo => _indexMap[vo] > index).ToList()) _indexMap[vo]--;
         }
 
         public void OnBuildingsLoaded(List<T> buildingVos)
         {
+            foreach (var building in _buildings) _pool.Despawn(building.gameObject);
+            Init();
+            foreach (var buildingVo in buildingVos) OnBuildingAdded(buildingVo);
         }
     }
 }

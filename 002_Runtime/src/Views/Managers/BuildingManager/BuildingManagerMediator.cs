@@ -19,10 +19,10 @@ namespace Runtime.Views.Managers.BuildingManager
         /// </summary>
         public override void OnRegister()
         {
-            modelSignals.OnDefensiveBuildingUpdated.AddListener(view.OnBuildingUpdated);
-            modelSignals.OnDefensiveBuildingAdded.AddListener(view.OnBuildingAdded);
-            modelSignals.OnDefensiveBuildingDeleted.AddListener(view.OnBuildingRemoved); 
-            modelSignals.OnDefensiveBuildingsLoaded.AddListener(view.OnBuildingsLoaded);
+            modelSignals.OnBuildingUpdated.AddListener(view.OnBuildingUpdated);
+            modelSignals.OnBuildingAdded.AddListener(view.OnBuildingAdded);
+            modelSignals.OnBuildingRemoved.AddListener(view.OnBuildingRemoved); 
+            modelSignals.OnBuildingsLoaded.AddListener(view.OnBuildingsLoaded);
 
             view.Init();
         }
@@ -33,10 +33,10 @@ namespace Runtime.Views.Managers.BuildingManager
         /// </summary>
         public override void OnRemove()
         {
-            modelSignals.OnDefensiveBuildingUpdated.RemoveListener(view.OnBuildingUpdated);
-            modelSignals.OnDefensiveBuildingAdded.RemoveListener(view.OnBuildingAdded);
-            modelSignals.OnDefensiveBuildingDeleted.RemoveListener(view.OnBuildingRemoved);
-            modelSignals.OnDefensiveBuildingsLoaded.RemoveListener(view.OnBuildingsLoaded);
+            modelSignals.OnBuildingUpdated.RemoveListener(view.OnBuildingUpdated);
+            modelSignals.OnBuildingAdded.RemoveListener(view.OnBuildingAdded);
+            modelSignals.OnBuildingRemoved.RemoveListener(view.OnBuildingRemoved);
+            modelSignals.OnBuildingsLoaded.RemoveListener(view.OnBuildingsLoaded);
         }
     }
 }

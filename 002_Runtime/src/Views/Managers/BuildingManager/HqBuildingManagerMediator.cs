@@ -22,7 +22,7 @@ namespace Runtime.Views.Managers.BuildingManager
             modelSignals.OnHqBuildingUpdated.AddListener(view.OnBuildingUpdated);
             modelSignals.OnHqBuildingAdded.AddListener(view.OnBuildingAdded);
 
-            modelSignals.OnHqBuildingDeleted.AddListener(view.OnBuildingRemoved);
+            modelSignals.OnHqBuildingRemoved.AddListener(view.OnBuildingRemoved);
            
             modelSignals.OnHqBuildingsLoaded.AddListener(view.OnBuildingsLoaded);
 
@@ -38,7 +38,7 @@ namespace Runtime.Views.Managers.BuildingManager
             modelSignals.OnHqBuildingUpdated.RemoveListener(view.OnBuildingUpdated);
             
             modelSignals.OnHqBuildingAdded.RemoveListener(view.OnBuildingAdded);
-            modelSignals.OnHqBuildingDeleted.RemoveListener(view.OnBuildingRemoved);
+            modelSignals.OnHqBuildingRemoved.RemoveListener(view.OnBuildingRemoved);
             modelSignals.OnHqBuildingsLoaded.RemoveListener(view.OnBuildingsLoaded);
         }
     }

@@ -10,8 +10,8 @@ namespace Runtime.Views.Managers.CameraManager
     public partial class CameraManagerMediator : Mediator
     {
         /// <summary>
-        /// Partial class; further members, such as UpdatePlayerCameraTargets, live in another part
-        /// of it.
+        /// Partial class; UpdatePlayerCameraTargets below points the player cameras at the player
+        /// unit.
         /// </summary>
         [Inject] private CameraManagerView view { get; set; }
         [Inject] private LevelSignals levelSignals { get; set; }
@@ -24,16 +24,36 @@ namespace Runtime.Views.Managers.CameraManager
         /// </summary>
         private void OnLevelStart()
         {
-            view.SetLookAtTarget(CameraKey.PlaneCamera, null);
+            view.SetLookAtTarget(CameraKey.PLANE_CAMERA, null);
             view.SetLookAtTarget(CameraKey.IntroCamera, null);
             view.SetLookAtTarget(CameraKey.IntroCameraStart, null);
+            UpdatePlayerCameraTargets();
         }
+
+        /// <summary>
+        /// Points the cameras that follow the player at the player's unit, once it is in the scene.
+        /// </summary>
+        private void UpdatePlayerCameraTargets()
+        {
+            var player = runtimeUnitModel.GetPlayer();
+            if (player != null && player.gameObjectRef) view.OnPlayerChanged(player.gameObjectRef);
+        }
+
+        private void OnPanInOutStarted() => cameraSignals.OnPanInOutStarted.Dispatch();
+
+        private void OnPanInOutFinished() => cameraSignals.OnPanInOutFinished.Dispatch();
 
         public override void OnRegister()
         {
             UpdatePlayerCameraTargets();
-            levelSignals.OnLevelStart.AddListener(OnLevelStart);
-            cameraSignals.RequestToPanInTo.AddListener(view.PanInOutToObject);
+            levelSignals.LevelStart.AddListener(OnLevelStart);
+            cameraSignals.PanInOutToObject.AddListener(view.PanInOutToObject);
+            cameraSignals.PanToObject.AddListener(view.PanToObject);
+            cameraSignals.CutToObject.AddListener(view.CutToObject);
+            cameraSignals.SwitchToPlayerCamera.AddListener(view.SwitchToPlayerCamera);
+            cameraSignals.SwitchToPlaneCamera.AddListener(view.SwitchToPlaneCamera);
+            view.OnPanInOutStarted += OnPanInOutStarted;
+            view.OnPanInOutFinished += OnPanInOutFinished;
         }
 
         /// <summary>
@@ -42,8 +62,14 @@ namespace Runtime.Views.Managers.CameraManager
         /// </summary>
         public override void OnRemove()
         {
-            levelSignals.OnLevelStart.RemoveListener(OnLevelStart);
-            cameraSignals.RequestToPanInTo.RemoveListener(view.PanInOutToObject);
+            levelSignals.LevelStart.RemoveListener(OnLevelStart);
+            cameraSignals.PanInOutToObject.RemoveListener(view.PanInOutToObject);
+            cameraSignals.PanToObject.RemoveListener(view.PanToObject);
+            cameraSignals.CutToObject.RemoveListener(view.CutToObject);
+            cameraSignals.SwitchToPlayerCamera.RemoveListener(view.SwitchToPlayerCamera);
+            cameraSignals.SwitchToPlaneCamera.RemoveListener(view.SwitchToPlaneCamera);
+            view.OnPanInOutStarted -= OnPanInOutStarted;
+            view.OnPanInOutFinished -= OnPanInOutFinished;
         }
     }
 }

@@ -34,13 +34,13 @@ namespace Runtime.Views.Managers.CameraManager
         /// </summary>
         public void PanInOutToObject(Transform obj)
         {
-            SwitchToCamera(CameraKey.PanCamera);
+            SwitchToCamera(CameraKey.PAN_CAMERA);
             CutToObject(obj);
             // Brain at index 0 only; this assumes a single active brain.
             var activeBrain = CinemachineCore.Instance.GetActiveBrain(0);
-            SetCameraFollowAndLook(CameraKey.PanCamera, activeBrain.transform);
+            SetCameraFollowAndLook(CameraKey.PAN_CAMERA, activeBrain.transform);
             PanToObject(obj);
-            SwitchToCamera(obj.gameObject.layer == LayerMask.NameToLayer("Enemy") ? CameraKey.VictoryCamera : CameraKey.DefaultCamera);
+            SwitchToCamera(obj.gameObject.layer == LayerMask.NameToLayer("Enemy") ? CameraKey.VictoryCamera : CameraKey.PLAYER_CAMERA);
         }
 
         /// <summary>
@@ -52,6 +52,11 @@ namespace Runtime.Views.Managers.CameraManager
             _currentPlayerRoot = playerRoot;
             SetCameraFollowAndLook(CameraKey.LevelComplete, playerRoot.transform);
             SetLookAtTarget(CameraKey.LevelFail, playerRoot.transform);
+        }
+
+        public void SetLookAtTarget(CameraKey cameraKey, Transform target)
+        {
+            cameraMap.Find(map => map.cameraKey == cameraKey).virtualCamera.LookAt = target;
         }
 
         private void SetCameraLookAndFollow(CameraKey cameraKey, Transform target)
@@ -72,18 +77,18 @@ namespace Runtime.Views.Managers.CameraManager
         public void PanToObject(Transform obj)
         {
             OnPanInOutStarted?.Invoke();
-            SetCameraFollowAndLook(CameraKey.PanCamera, obj);
+            SetCameraFollowAndLook(CameraKey.PAN_CAMERA, obj);
             OnPanInOutFinished?.Invoke();
         }
 
         public void CutToObject(Transform obj)
         {
-            SetCameraLookAndFollow(CameraKey.PanCamera, obj);
+            SetCameraLookAndFollow(CameraKey.PAN_CAMERA, obj);
         }
 
         public void SwitchToPlaneCamera()
         {
-            SwitchToCamera(CameraKey.PlaneCamera);
+            SwitchToCamera(CameraKey.PLANE_CAMERA);
         }
 
         public void SwitchToPlayerCamera()
@@ -91,7 +96,7 @@ namespace Runtime.Views.Managers.CameraManager
             // Does nothing until OnPlayerChanged has set a player.
             if (_currentPlayerRoot == null)
                 return;
-            SwitchToCamera(CameraKey.DefaultCamera);
+            SwitchToCamera(CameraKey.PLAYER_CAMERA);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DBSCAN;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
@@ -6,7 +7,6 @@ using Runtime.Entity.Units;
 using Runtime.Enums;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Signals.UI;
 using strange.extensions.mediation.impl;
 
 namespace Runtime.Views.Managers.ClusterManager
@@ -28,10 +28,17 @@ namespace Runtime.Views.Managers.ClusterManager
 
         private void OnLevelStart()
         {
+            view.OnUnitsLoaded(runtimeUnitModel.AllUnits);
         }
 
         private void OnSectionLoaded()
         {
+            view.OnUnitsLoaded(runtimeUnitModel.AllUnits);
+        }
+
+        private void OnUnitClusterCalculated(List<UnitClusterVo> clusters)
+        {
+            gameplaySignals.OnEnemyClustersCalculated.Dispatch(clusters);
         }
 
         /// <summary>
@@ -39,10 +46,20 @@ namespace Runtime.Views.Managers.ClusterManager
         /// </summary>
         public override void OnRegister()
         {
+            levelSignals.LevelStart.AddListener(OnLevelStart);
+            levelSignals.OnNewSectionLoaded.AddListener(OnSectionLoaded);
+            gameplaySignals.RequestCalculateEnemyClusters.AddListener(view.RequestCalculateUnitClusters);
+            gameplaySignals.CalculateEnemyClusters.AddListener(view.CalculateUnitCluster);
+            view.OnUnitClusterCalculated += OnUnitClusterCalculated;
         }
 
         public override void OnRemove()
         {
+            levelSignals.LevelStart.RemoveListener(OnLevelStart);
+            levelSignals.OnNewSectionLoaded.RemoveListener(OnSectionLoaded);
+            gameplaySignals.RequestCalculateEnemyClusters.RemoveListener(view.RequestCalculateUnitClusters);
+            gameplaySignals.CalculateEnemyClusters.RemoveListener(view.CalculateUnitCluster);
+            view.OnUnitClusterCalculated -= OnUnitClusterCalculated;
         }
     }
 }

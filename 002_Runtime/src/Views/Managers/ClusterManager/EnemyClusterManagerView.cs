@@ -21,15 +21,25 @@ namespace Runtime.Views.Managers.ClusterManager
 
         public void OnUnitsLoaded(List<UnitVo> allUnits)
         {
+            unitCluster.ClearAll();
+            foreach (var unitVo in allUnits)
+            {
+                if (unitVo.shouldBeConsideredInCluster && unitVo.gameObjectRef)
+                    unitCluster.AddUnit(unitVo.gameObjectRef.GetComponent<BaseUnitMono>());
+            }
         }
 
 
         public void CalculateUnitCluster()
         {
+            unitCluster.ClearAllDeadAndNullUnits();
+            unitCluster.CalculateCluster();
+            OnUnitClusterCalculated?.Invoke(unitCluster.GetAllClusters());
         }
 
         public void RequestCalculateUnitClusters()
         {
+            CalculateUnitCluster();
         }
     }
 }

@@ -1,22 +1,12 @@
 using DBSCAN;
 using DG.Tweening;
-using Runtime.Component.Unit.Firer;
-using Runtime.Component.Unit.Movement;
-using Runtime.Components.Controller.Unit;
-using Runtime.Controllers.Spawn;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity;
-using Runtime.Entity.Building;
-using Runtime.Entity.Cannon;
-using Runtime.Entity.Construction;
 using Runtime.Entity.Units;
 using Runtime.Enums;
-using Runtime.Manager.Camera;
 using Runtime.Model.Player;
 using Runtime.Model.Unit;
-using Runtime.Pooling;
 using Runtime.Signals;
-using Runtime.Signals.UI;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 
@@ -50,22 +40,54 @@ namespace Runtime.Views.Managers.Player
 
         private void OnLevelInitialized()
         {
+            RemovePlayerListeners();
+            _playerSolider = runtimeUnitModel.GetPlayer().gameObjectRef.GetComponent<FootSolider>();
+            view.SetPlayerMono(_playerSolider);
+            _playerSolider.OnDead += OnDead;
+            _playerSolider.OnHealthChange += OnHealthChange;
+            playerModel.PlayerCurrency.OnCurrencyAdd += OnCurrencyAdd;
+            playerModel.PlayerCurrency.OnCurrencySpend += OnCurrencySpend;
+        }
+
+        private void RemovePlayerListeners()
+        {
+            if (_playerSolider)
+            {
+                _playerSolider.OnDead -= OnDead;
+                _playerSolider.OnHealthChange -= OnHealthChange;
+            }
+
+            playerModel.PlayerCurrency.OnCurrencyAdd -= OnCurrencyAdd;
+            playerModel.PlayerCurrency.OnCurrencySpend -= OnCurrencySpend;
         }
 
         private void OnCurrencySpend(CurrencyVo arg0, CurrencyType arg1, CurrencySource currencySource)
         {
+            OnCurrencyChanged(arg0, arg1, currencySource, true);
         }
 
         private void OnCurrencyAdd(CurrencyVo arg0, CurrencyType arg1, TransformVo arg2, CurrencySource arg3)
         {
+            OnCurrencyChanged(arg0, arg1, arg3, false);
+        }
+
+        private void OnCurrencyChanged(CurrencyVo currencyVo, CurrencyType currencyType, CurrencySource currencySource, bool isSpend)
+        {
+            modelSignals.OnPlayerCurrencyChanged.Dispatch(new ModelSignals.PlayerCurrencyChangeArgs
+            {
+                currencySource = currencySource, currencyType = currencyType,
+                newAmount = currencyVo.GetCurrency(currencyType), isSpend = isSpend
+            });
         }
 
         private void OnDead(BaseEntityMono arg0)
         {
+            gameplaySignals.OnPlayerDied.Dispatch(runtimeUnitModel.GetPlayer());
         }
 
         private void OnHealthChange(BaseEntityMono arg0)
         {
+            gameplaySignals.OnPlayerTakeDamage.Dispatch(_playerSolider.GetHealth());
         }
 
         /// <summary>
@@ -74,6 +96,11 @@ namespace Runtime.Views.Managers.Player
         /// </summary>
         public override void OnRegister()
         {
+            inputSignals.OnJoystickAxis.AddListener(view.OnJoystickAxis);
+            gameplaySignals.SetAllowPlayerControl.AddListener(view.AllowControl);
+            cameraSignals.OnPanInOutStarted.AddListener(view.OnPanInOutStarted);
+            cameraSignals.OnPanInOutFinished.AddListener(view.OnPanInOutFinished);
+            levelSignals.OnLevelInitilized.AddListener(OnLevelInitialized);
         }
 
         /// <summary>
@@ -82,6 +109,12 @@ namespace Runtime.Views.Managers.Player
         /// </summary>
         public override void OnRemove()
         {
+            inputSignals.OnJoystickAxis.RemoveListener(view.OnJoystickAxis);
+            gameplaySignals.SetAllowPlayerControl.RemoveListener(view.AllowControl);
+            cameraSignals.OnPanInOutStarted.RemoveListener(view.OnPanInOutStarted);
+            cameraSignals.OnPanInOutFinished.RemoveListener(view.OnPanInOutFinished);
+            levelSignals.OnLevelInitilized.RemoveListener(OnLevelInitialized);
+            RemovePlayerListeners();
         }
     }
 }

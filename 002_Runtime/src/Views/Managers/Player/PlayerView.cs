@@ -1,5 +1,3 @@
-using Runtime.Component.Unit.Firer;
-using Runtime.Components.Controller.Unit;
 using Runtime.Data.UnityObject;
 using Runtime.Entity;
 using Runtime.Entity.Units;
@@ -29,10 +27,20 @@ namespace Runtime.Views.Managers.Player
 
         protected override void Start()
         {
+            base.Start();
+            _camera = Camera.main;
         }
 
+        /// <summary>
+        /// The axis moves the soldier on the ground plane, turned by the camera's heading.
+        /// </summary>
         public void OnJoystickAxis(Vector2 axis)
         {
+            if (!_playerSoldier || !allowControl || _isCameraPan) return;
+            var direction = new Vector3(axis.x, 0, axis.y);
+            if (_camera) direction = Quaternion.Euler(0, _camera.transform.eulerAngles.y, 0) * direction;
+            _playerSoldier.joystickInput.MovementDirection = direction;
+            _hasGivenMoveOrder = direction != Vector3.zero;
         }
 
 
@@ -42,23 +50,31 @@ namespace Runtime.Views.Managers.Player
         /// </summary>
         private void LateUpdate()
         {
+            // A soldier still moving when control is taken or the camera pans is stopped here.
+            if (!_hasGivenMoveOrder || allowControl && !_isCameraPan) return;
+            _playerSoldier.joystickInput.MovementDirection = Vector3.zero;
+            _hasGivenMoveOrder = false;
         }
 
 
         public void SetPlayerMono(FootSolider footSolider)
         {
+            _playerSoldier = footSolider as PlayerSoldier;
         }
 
         public void AllowControl(bool allowControl)
         {
+            this.allowControl = allowControl;
         }
 
         public void OnPanInOutStarted()
         {
+            _isCameraPan = true;
         }
 
         public void OnPanInOutFinished()
         {
+            _isCameraPan = false;
         }
     }
 }

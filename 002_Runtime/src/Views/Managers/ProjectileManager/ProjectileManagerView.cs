@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Cinemachine;
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.View;
@@ -53,51 +54,132 @@ namespace Runtime.Views.Managers.ProjectileManager
 
         protected override void Start()
         {
+            base.Start();
+            _mainCamera = Camera.main;
+            StartCoroutine(DestroyQueueRoutine());
         }
 
+        /// <summary>
+        /// Moves every shot from its muzzle toward its target over its flight time; arc shots rise
+        /// and fall on the way. A shot whose time is up hits.
+        /// </summary>
         private void Update()
         {
+            for (var i = projectileList.Count - 1; i >= 0; i--)
+            {
+                var projectile = projectileList[i];
+                var ratio = Mathf.Clamp01((Time.time - projectile.spawnTime) / projectile.eta);
+                var position = Vector3.Lerp(projectile.projectileSpawnArgsVo.muzzleStart.position, projectile.calculatedTarget, ratio);
+                if (projectile.useArc) position.y += Mathf.Sin(ratio * Mathf.PI) * projectile.eta * 2f;
+                projectile.sourceObject.transform.position = position;
+                if (ratio < 1) continue;
+                projectileList.RemoveAt(i);
+                HitProjectile(projectile);
+            }
         }
 
         private IEnumerator DestroyQueueRoutine()
         {
-            yield return null;
+            while (true)
+            {
+                // A holder goes back to the pool half a second after its hit, once its effect played.
+                while (projectileDestroyList.Count > 0 && Time.time - projectileDestroyList[0].enqueueTime > 0.5f)
+                {
+                    if (projectileDestroyList[0].sourceObject) _pool.Despawn(projectileDestroyList[0].sourceObject.gameObject);
+                    projectileDestroyList.RemoveAt(0);
+                }
+
+                yield return null;
+            }
         }
 
         public void RemoveAll()
         {
+            foreach (var projectile in projectileList) _pool.Despawn(projectile.sourceObject.gameObject);
+            foreach (var projectile in projectileDestroyList) _pool.Despawn(projectile.sourceObject.gameObject);
+            projectileList.Clear();
+            projectileDestroyList.Clear();
         }
 
+        /// <summary>
+        /// A shot with a target damages it when the hit chance comes up; a shot at a point damages
+        /// the units of other teams within one unit of it.
+        /// </summary>
         private void HitProjectile(Projectile projectile)
         {
+            var args = projectile.projectileSpawnArgsVo;
+            var hitUnits = args.target
+                ? new List<BaseEntityMono> { args.target }
+                : units.Where(u => u && u.baseGameEntityVo.team != args.firedTeam && Vector3.Distance(u.transform.position, projectile.calculatedTarget) <= 1f).ToList();
+            foreach (var unit in hitUnits)
+                if (Random.value <= args.damageChance) unit.TakeDamage(args.damage);
+            if (!projectile.doNotPlayHitAnim) projectile.sourceObject.PlayHitParticle();
+            OnProjectileHit?.Invoke(projectile.calculatedTarget, projectile.weaponType);
+            projectileDestroyList.Add(new ProjectileDestroy { sourceObject = projectile.sourceObject, enqueueTime = Time.time });
         }
 
         private void SpawnNormalProjectile(ProjectileSpawnArgsVo spawnArgs)
         {
+            AddProjectile(spawnArgs, spawnArgs.target ? spawnArgs.target.transform.position : spawnArgs.targetAsVector, false);
         }
 
         private void SpawnNormalArcProjectile(ProjectileSpawnArgsVo spawnArgs)
         {
+            AddProjectile(spawnArgs, spawnArgs.target ? spawnArgs.target.transform.position : spawnArgs.targetAsVector, true);
         }
 
+        /// <summary>
+        /// Three pellets: the first flies at the target, the other two scatter around it without one.
+        /// </summary>
         private void SpawnShotgunProjectile(ProjectileSpawnArgsVo args)
         {
+            var target = args.target ? args.target.transform.position : args.targetAsVector;
+            AddProjectile(args, target, false);
+            args.target = null;
+            for (var i = 0; i < 2; i++) AddProjectile(args, target + new Vector3(Random.Range(-1f, 1f), 0, Random.Range(-1f, 1f)), false);
+        }
+
+        private void AddProjectile(ProjectileSpawnArgsVo args, Vector3 target, bool useArc)
+        {
+            var holder = _pool.Spawn(args.bulletPoolKey.ToString()).GetComponent<BulletHolder>();
+            holder.transform.position = args.muzzleStart.position;
+            projectileList.Add(new Projectile
+            {
+                sourceObject = holder, projectileSpawnArgsVo = args, calculatedTarget = target, spawnTime = Time.time,
+                eta = Vector3.Distance(args.muzzleStart.position, target) / args.speed, useArc = useArc, weaponType = args.weaponType
+            });
+            OnProjectileSpawned?.Invoke(args.muzzleStart.position, args.weaponType);
         }
 
         public void SpawnProjectile(ProjectileSpawnArgsVo arg0)
         {
+            if (arg0.weaponType == WeaponType.SHOTGUN) SpawnShotgunProjectile(arg0);
+            else if (arg0.useArc) SpawnNormalArcProjectile(arg0);
+            else SpawnNormalProjectile(arg0);
         }
 
+        /// <summary>
+        /// The shots a unit fires come here straight from the unit.
+        /// </summary>
         public void OnUnitAdded(UnitVo obj)
         {
+            if (!obj.gameObjectRef) return;
+            var unit = obj.gameObjectRef.GetComponent<BaseEntityMono>();
+            if (units.Add(unit)) unit.SpawnProjectile += SpawnProjectile;
         }
 
         public void OnUnitRemoved(UnitVo obj)
         {
+            foreach (var unit in units.Where(u => !u || u.baseGameEntityVo == obj).ToList())
+            {
+                units.Remove(unit);
+                unit.SpawnProjectile -= SpawnProjectile;
+            }
         }
 
         public void OnUnitsLoaded(List<UnitVo> obj)
         {
+            foreach (var unitVo in obj) OnUnitAdded(unitVo);
         }
 
         /// <summary>

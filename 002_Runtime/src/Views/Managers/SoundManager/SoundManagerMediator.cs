@@ -28,21 +28,22 @@ namespace Runtime.Views.Managers.SoundManager
 
         private void OnPlayerRevived(UnitVo obj)
         {
-            view.PlayClipSpatial(SoundType.Sfx_Revive, 1);
+            view.PlayClipSpatial(SoundType.PLAYER_RESPAWN, 1);
         }
 
         private void OnPlayerDied(UnitVo obj)
         {
-            view.PlayClipSpatial(SoundType.Sfx_Player_Die, 1);
+            view.PlayClipSpatial(SoundType.PLAYER_DEAD, 1);
         }
 
         private void OnSpawnerBuildingUnitSpawned(UnitVo obj)
         {
-            view.PlayClipSpatial(SoundType.Sfx_UnitSpawned, 1); 
+            view.PlayClipSpatial(SoundType.NEW_SOLDIER_SPAWNED, 1); 
         }
 
         private void OnAttachCurrentPlayerMount(BaseMount baseMount)
         {
+            view.PlayClipSpatial(baseMount.idleSound);
         }
 
         /// <summary>
@@ -53,18 +54,18 @@ namespace Runtime.Views.Managers.SoundManager
         {
             if (!soundModel.AttachedSounds.TryGetValue(pos, out var source))
             {
-                view.PlayClipAt(pos, SoundType.Sfx_Explode);
+                view.PlayClipAt(pos, SoundType.BOMB_EXPLOSION);
             }
         }
 
         private void OnNukeButtonClick()
         {
-            view.PlayClipSpatial(SoundType.Sfx_Nuke);
+            view.PlayClipSpatial(SoundType.NUKE_BUTTON_CLICK);
         }
 
         private void OnProjectileSpawned(Vector3 pos, WeaponType weaponType)
         {
-            if (weaponType == WeaponType.Rocket)
+            if (weaponType == WeaponType.HELICOPTER_ROCKET)
             {
                 if (!soundModel.AttachedSounds.TryGetValue(pos, out var source))
                 {
@@ -72,113 +73,113 @@ namespace Runtime.Views.Managers.SoundManager
                     // SoundType value.
                     DOTween.Sequence()
                         .SetDelay(0.2f)
-                        .AppendCallback(() => view.PlayClipAt(pos, SoundType.Sfx_Rocket_Whoosh))
+                        .AppendCallback(() => view.PlayClipAt(pos, SoundType.BAZOOKA_FIRE))
                         .SetLoops(2)
-                        .SetId(SoundType.Sfx_Rocket_Whoosh);
+                        .SetId(SoundType.BAZOOKA_FIRE);
                 }
             }
         }
 
         private void OnPlayerCurrencyChanged(PlayerCurrencyChangeArgs currencyChangeArgs)
         {
-            var args = currencyChangeArgs.Args;
-            if (!CurrencyHelper.IsLegitCurrency(args.CurrencyType)) return;
-            var amount = gameModel.GetPlayerCurrency(args.CurrencyType).CurrencyAmount;
+            var args = currencyChangeArgs;
+            if (!CurrencyHelper.IsLegitCurrency(args.currencyType)) return;
+            var amount = args.newAmount;
 
             // Pitch rises with the stored currency amount. For example, 150 gives 1.5, anything
             // below 100 gives 1, and 200 or more gives 2.
-            view.PlayClipSpatial(SoundType.Sfx_Currency, pitch: Mathf.Clamp(amount / 100f, 1, 2f));
+            view.PlayClipSpatial(SoundType.TAG_COLLECT, pitch: Mathf.Clamp(amount / 100f, 1, 2f));
         }
 
         private void OnHqBuildingUpdated(HqBuildingVo hqBuildingVo)
         {
-            view.PlayClipSpatial(SoundType.Sfx_BaseUpgraded, 1);
+            view.PlayClipSpatial(SoundType.BUILDING_UPGRADED, 1);
         }
 
         private void OnNukeExploded()
         {
-            view.PlayClipSpatial(SoundType.Sfx_Explosion);
+            view.PlayClipSpatial(SoundType.NUKE_EXPLODE);
         }
 
         private void OnNukeFired()
         {
-            view.PlayClipSpatial(SoundType.Sfx_Nuke_Flying);
+            view.PlayClipSpatial(SoundType.NUKE_ALARM);
         }
 
         private void OnRankUpgraded()
         {
+            view.PlayClipSpatial(SoundType.RANK_UP);
         }
 
         private void OnPlayerCurrencyMaxCapacity()
         {
-            view.PlayClipSpatial(SoundType.Size_Max);
+            view.PlayClipSpatial(SoundType.MAX_CAPACITY);
         }
 
         private void OnCombatStarted()
         {
-            view.PlayClipSpatial(SoundType.Sfx_Siren);
+            view.PlayClipSpatial(SoundType.CHARGE);
         }
 
         private void OnUnitGrabbedAmmo(UnitVo obj)
         {
             // Volume 2 is a PlayOneShot scale, which makes the reload louder than the source's
             // base volume.
-            view.PlayClipSpatial(SoundType.SFX_Reload, 1f, 2f);
+            view.PlayClipSpatial(SoundType.SOLDIER_EQUIP_WEAPON, 1f, 2f);
         }
 
         private void OnChargeEnter()
         {
-            view.PlayClipSpatial(SoundType.Sfx_Charge);
+            view.PlayClipSpatial(SoundType.CHARGE_AREA_ENTER);
         }
 
         public override void OnRegister()
         {
-            // ToDictionary throws if two config entries share a SoundType, so each sound type may
-            // appear only once.
-            soundModel.AudioClips = gameModel.Config.AudioClips.ToDictionary(x => x.SoundType, x => x.Clip);
+            // The sound list maps each sound type to one clip.
+            soundModel.AudioClips = soundModel.GetSoundList();
 
             // Clips and sources are set up before any listener is added, so no signal can reach
             // the view before it is ready.
             view.Init(soundModel.AudioClips);
 
 
-            projectileSignals.OnWeaponHit.AddListener(OnProjectileHit);
-            gameplaySignals.OnProjectileSpawned.AddListener(OnProjectileSpawned);
-            mountSignals.OnStill.AddListener(OnAttachCurrentPlayerMount);
-            projectileSignals.OnNukeButtonClick.AddListener(OnNukeButtonClick);
-            projectileSignals.OnNukeExplode.AddListener(OnNukeExploded);
-            projectileSignals.OnNukeFired.AddListener(OnNukeFired);
-            modelSignals.OnPlayerCurrencyValueChanged.AddListener(OnPlayerCurrencyChanged);
+            projectileSignals.OnProjectileHit.AddListener(OnProjectileHit);
+            projectileSignals.OnProjectileSpawned.AddListener(OnProjectileSpawned);
+            mountSignals.OnAttachCurrentPlayerMount.AddListener(OnAttachCurrentPlayerMount);
+            gameplaySignals.OnNukeButtonClick.AddListener(OnNukeButtonClick);
+            gameplaySignals.OnNukeExploded.AddListener(OnNukeExploded);
+            gameplaySignals.OnNukeFired.AddListener(OnNukeFired);
+            modelSignals.OnPlayerCurrencyChanged.AddListener(OnPlayerCurrencyChanged);
             modelSignals.OnPlayerCurrencyMaxCapacity.AddListener(OnPlayerCurrencyMaxCapacity);
-            modelSignals.OnRankUpgraded.AddListener(OnRankUpgraded);
-            modelSignals.OnSpawnerUnitSpawned.AddListener(OnSpawnerBuildingUnitSpawned);
-            modelSignals.OnHqBuildingUpdate.AddListener(OnHqBuildingUpdated);
-            modelSignals.OnPlayerRevive.AddListener(OnPlayerRevived);
-            modelSignals.OnPlayerDied.AddListener(OnPlayerDied);
-            gameplaySignals.OnCombatStart.AddListener(OnCombatStarted);
-            gameplaySignals.OnAmmoPickUp.AddListener(OnUnitGrabbedAmmo);
-            gameplaySignals.OnChargeEnter.AddListener(OnChargeEnter);
+            gameplaySignals.OnRankUpgraded.AddListener(OnRankUpgraded);
+            gameplaySignals.OnSpawnerBuildingUnitSpawned.AddListener(OnSpawnerBuildingUnitSpawned);
+            modelSignals.OnHqBuildingUpdated.AddListener(OnHqBuildingUpdated);
+            gameplaySignals.OnPlayerRevived.AddListener(OnPlayerRevived);
+            gameplaySignals.OnPlayerDied.AddListener(OnPlayerDied);
+            gameplaySignals.OnCombatStarted.AddListener(OnCombatStarted);
+            gameplaySignals.OnUnitGrabbedAmmo.AddListener(OnUnitGrabbedAmmo);
+            gameplaySignals.OnChargeAreaEnter.AddListener(OnChargeEnter);
         }
 
         public override void OnRemove()
         {
             // Each listener added in OnRegister is removed here; keep the two lists in step.
-            projectileSignals.OnWeaponHit.RemoveListener(OnProjectileHit);
-            gameplaySignals.OnProjectileSpawned.RemoveListener(OnProjectileSpawned);
-            mountSignals.OnStill.RemoveListener(OnAttachCurrentPlayerMount);
-            projectileSignals.OnNukeButtonClick.RemoveListener(OnNukeButtonClick);
-            projectileSignals.OnNukeExplode.RemoveListener(OnNukeExploded);
-            projectileSignals.OnNukeFired.RemoveListener(OnNukeFired);
-            modelSignals.OnPlayerCurrencyValueChanged.RemoveListener(OnPlayerCurrencyChanged);
-            modelSignals.OnRankUpgraded.RemoveListener(OnRankUpgraded);
+            projectileSignals.OnProjectileHit.RemoveListener(OnProjectileHit);
+            projectileSignals.OnProjectileSpawned.RemoveListener(OnProjectileSpawned);
+            mountSignals.OnAttachCurrentPlayerMount.RemoveListener(OnAttachCurrentPlayerMount);
+            gameplaySignals.OnNukeButtonClick.RemoveListener(OnNukeButtonClick);
+            gameplaySignals.OnNukeExploded.RemoveListener(OnNukeExploded);
+            gameplaySignals.OnNukeFired.RemoveListener(OnNukeFired);
+            modelSignals.OnPlayerCurrencyChanged.RemoveListener(OnPlayerCurrencyChanged);
+            gameplaySignals.OnRankUpgraded.RemoveListener(OnRankUpgraded);
             modelSignals.OnPlayerCurrencyMaxCapacity.RemoveListener(OnPlayerCurrencyMaxCapacity);
-            modelSignals.OnSpawnerUnitSpawned.RemoveListener(OnSpawnerBuildingUnitSpawned);
-            modelSignals.OnHqBuildingUpdate.RemoveListener(OnHqBuildingUpdated);
-            modelSignals.OnPlayerRevive.RemoveListener(OnPlayerRevived);
-            modelSignals.OnPlayerDied.RemoveListener(OnPlayerDied);
-            gameplaySignals.OnCombatStart.RemoveListener(OnCombatStarted);
-            gameplaySignals.OnAmmoPickUp.RemoveListener(OnUnitGrabbedAmmo);
-            gameplaySignals.OnChargeEnter.RemoveListener(OnChargeEnter);
+            gameplaySignals.OnSpawnerBuildingUnitSpawned.RemoveListener(OnSpawnerBuildingUnitSpawned);
+            modelSignals.OnHqBuildingUpdated.RemoveListener(OnHqBuildingUpdated);
+            gameplaySignals.OnPlayerRevived.RemoveListener(OnPlayerRevived);
+            gameplaySignals.OnPlayerDied.RemoveListener(OnPlayerDied);
+            gameplaySignals.OnCombatStarted.RemoveListener(OnCombatStarted);
+            gameplaySignals.OnUnitGrabbedAmmo.RemoveListener(OnUnitGrabbedAmmo);
+            gameplaySignals.OnChargeAreaEnter.RemoveListener(OnChargeEnter);
         }
     }
 }

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using Runtime.Data.ValueObject;
+using Runtime.Entity.CurrencyStacker;
 using Runtime.Entity.Tags;
 using Runtime.Enums;
 using Runtime.Signals;
@@ -23,20 +26,42 @@ namespace Runtime.Views.Managers.StackerManager
         [Inject] private IPlayerModel playerModel { get; set; }
         [Inject] private ModelSignals modelSignals { get; set; }
 
+        /// <summary>
+        /// The player's stacker and the stackers of every building take their currency visuals
+        /// from this view's pool.
+        /// </summary>
         private void OnLevelStart()
         {
+            var buildings = runtimeHqModel.AllHqBuildings.Cast<BuildingVo>().Concat(runtimeBuildingModel.AllBuildings);
+            var stackers = new List<BaseCurrencyStacker> { playerModel.PlayerCurrency.baseCurrencyStackerRef };
+            stackers.AddRange(buildings.Select(GetStacker));
+            view.Init(stackers.Where(stacker => stacker).ToList());
         }
+
+        private static BaseCurrencyStacker GetStacker(BuildingVo buildingVo) =>
+            (buildingVo as CurrencyHolderBuildingVo)?.currencyVo?.baseCurrencyStackerRef;
 
         private void OnNewBuildingAdded(BuildingVo buildingVo)
         {
+            var stacker = GetStacker(buildingVo);
+            if (stacker) view.AddStacker(stacker);
         }
 
         private void OnBuildingRemoved(BuildingVo buildingVo)
         {
+            var stacker = GetStacker(buildingVo);
+            if (stacker) view.RemoveStacker(stacker);
         }
 
         private void RemoveFromGround(StackableCurrency obj)
         {
+            view.RemoveCurrency(obj);
+            gameplaySignals.CurrencyRemovedFromGround.Dispatch(obj);
+        }
+
+        private void OnCurrencySpawnedToGround(StackableCurrency obj)
+        {
+            gameplaySignals.CurrencySpawnedToGround.Dispatch(obj);
         }
 
         /// <summary>
@@ -45,6 +70,17 @@ namespace Runtime.Views.Managers.StackerManager
         /// </summary>
         public override void OnRegister()
         {
+            levelSignals.LevelStart.AddListener(OnLevelStart);
+            modelSignals.OnBuildingAdded.AddListener(OnNewBuildingAdded);
+            modelSignals.OnBuildingRemoved.AddListener(OnBuildingRemoved);
+            modelSignals.OnHqBuildingAdded.AddListener(OnNewBuildingAdded);
+            modelSignals.OnHqBuildingRemoved.AddListener(OnBuildingRemoved);
+            gameplaySignals.SpawnDeadUnitCurrency.AddListener(view.SpawnDeadUnitCurrency);
+            gameplaySignals.SpawnUnitCurrency.AddListener(view.SpawnCurrencyToGround);
+            gameplaySignals.DoCurrencyMoveAnimation.AddListener(view.DoCurrencyMoveAnimation);
+            gameplaySignals.RemoveCurrency.AddListener(RemoveFromGround);
+            gameplaySignals.ClearAllGroundedTags.AddListener(view.ClearAllGroundedTags);
+            view.OnCurrencySpawnedToGround += OnCurrencySpawnedToGround;
         }
 
         /// <summary>
@@ -52,6 +88,17 @@ namespace Runtime.Views.Managers.StackerManager
         /// </summary>
         public override void OnRemove()
         {
+            levelSignals.LevelStart.RemoveListener(OnLevelStart);
+            modelSignals.OnBuildingAdded.RemoveListener(OnNewBuildingAdded);
+            modelSignals.OnBuildingRemoved.RemoveListener(OnBuildingRemoved);
+            modelSignals.OnHqBuildingAdded.RemoveListener(OnNewBuildingAdded);
+            modelSignals.OnHqBuildingRemoved.RemoveListener(OnBuildingRemoved);
+            gameplaySignals.SpawnDeadUnitCurrency.RemoveListener(view.SpawnDeadUnitCurrency);
+            gameplaySignals.SpawnUnitCurrency.RemoveListener(view.SpawnCurrencyToGround);
+            gameplaySignals.DoCurrencyMoveAnimation.RemoveListener(view.DoCurrencyMoveAnimation);
+            gameplaySignals.RemoveCurrency.RemoveListener(RemoveFromGround);
+            gameplaySignals.ClearAllGroundedTags.RemoveListener(view.ClearAllGroundedTags);
+            view.OnCurrencySpawnedToGround -= OnCurrencySpawnedToGround;
         }
     }
 }

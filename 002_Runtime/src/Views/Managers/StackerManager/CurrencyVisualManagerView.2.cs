@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Runtime.Data.ValueObject.Mergables;
 using Runtime.Entity.CurrencyStacker;
 using Runtime.Entity.Tags;
 using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Helper;
 using Runtime.Signals;
+using Runtime.Utility;
 using static Runtime.Signals.GameplaySignals;
 using MVC.Base.Runtime.Abstract.View;
 using UnityEngine;
@@ -18,7 +19,7 @@ namespace Runtime.Views.Managers.StackerManager
     /// tracks pickups lying on the ground so they can be animated, untagged and returned to the
     /// pool.
     /// </summary>
-    public class CurrencyVisualManagerView : MVCPoolView
+    public partial class CurrencyVisualManagerView : MVCPoolView
     {
         public UnityAction<StackableCurrency> OnCurrencySpawnedToGround;
         private List<BaseCurrencyStacker> _currentStackers;
@@ -45,8 +46,8 @@ namespace Runtime.Views.Managers.StackerManager
         /// </summary>
         public void AddStacker(BaseCurrencyStacker baseCurrencyStacker)
         {
-            baseCurrencyStacker.OnRequestNewCurrencyVis += OnRequestNewCurrencyVis;
-            baseCurrencyStacker.OnRemoveCurrencyVis += OnRemoveCurrencyVis;
+            baseCurrencyStacker.RequestNewCurrencyVis.AddListener(OnRequestNewCurrencyVis);
+            baseCurrencyStacker.RemoveCurrencyVis.AddListener(OnRemoveCurrencyVis);
 
             _currentStackers.Add(baseCurrencyStacker);
           
@@ -54,8 +55,8 @@ namespace Runtime.Views.Managers.StackerManager
 
         public void RemoveStacker(BaseCurrencyStacker baseCurrencyStacker)
         {
-            baseCurrencyStacker.OnRequestNewCurrencyVis -= OnRequestNewCurrencyVis;
-            baseCurrencyStacker.OnRemoveCurrencyVis -= OnRemoveCurrencyVis;
+            baseCurrencyStacker.RequestNewCurrencyVis.RemoveListener(OnRequestNewCurrencyVis);
+            baseCurrencyStacker.RemoveCurrencyVis.RemoveListener(OnRemoveCurrencyVis);
 
             _currentStackers.Remove(baseCurrencyStacker);
         }
@@ -86,7 +87,7 @@ namespace Runtime.Views.Managers.StackerManager
                 currency.transform.DOKill();
                 currency.transform.SetParent(null);
                 currency.MovableCurrency = false;
-                currency.OnCurrencyDisabledEvent -= OnCurrencyDisabled;
+                currency.Disabled -= OnCurrencyDisabled;
                 currency.gameObject.SetActive(false);
                 currency.transform.localScale = Vector3.one;
             }
@@ -109,7 +110,7 @@ namespace Runtime.Views.Managers.StackerManager
             // Pool keys are the enum names, so each CurrencyType needs a pool entry with exactly
             // that name.
             var currency = _pool.Spawn(currencyType.ToString());
-            baseCurrencyStacker.AddCurrency(currency);
+            baseCurrencyStacker.OnCurrencyVisualReceived(currency.GetComponent<StackableCurrency>());
         }
 
         private void OnCurrencyDisabled(StackableCurrency obj)
@@ -136,35 +137,35 @@ namespace Runtime.Views.Managers.StackerManager
             // pickup.
             int currencyCount = Mathf.RoundToInt(args.Amount / 2);
             // Pins the spawn height just above the ground plane.
-            args.Position.y = 0.04f;
+            args.spawnPoint.y = 0.04f;
             for (int i = 0; i < currencyCount; i++)
             {
-                var newCurrency = _pool.Spawn(args.CurrencyType.ToString());
-                newCurrency.transform.position = args.Position;
+                var newCurrency = _pool.Spawn(args.currencyType.ToString());
+                newCurrency.transform.position = args.spawnPoint;
                 newCurrency.transform.localScale = Vector3.one;
 
                 ShapePool shapePool = PoolRepository.Instance.GetPool(PoolArgs.Pool_Poofs);
-                shapePool.transform.position = args.Position;
-                shapePool.Spawn(args.Position, Quaternion.identity);
+                shapePool.transform.position = args.spawnPoint;
+                shapePool.Spawn(args.spawnPoint, Quaternion.identity);
             }
         }
 
         public void SpawnCurrencyToGround(UnitCurrencySpawnArgs args)
         {
             // Each call places one pickup; the caller's Amount is ignored.
-            var signalArgs = new UnitCurrencySpawnArgs() { Position = args.Position, CurrencyType = args.CurrencyType,Amount = 1 };
-            var currency = _pool.Spawn(signalArgs.CurrencyType.ToString()).GetComponent<StackableCurrency>();
+            var signalArgs = new UnitCurrencySpawnArgs() { spawnPoint = args.spawnPoint, currencyType = args.currencyType,Amount = 1 };
+            var currency = _pool.Spawn(signalArgs.currencyType.ToString()).GetComponent<StackableCurrency>();
 
             var currencyCount = _groundedCurrencies.Count;
             // currencyCount / 100 is integer division, so the scatter radius grows in steps. For
             // example, 0 to 99 pickups give 0.1, and 250 pickups give 2.1.
-            currency.transform.position = Calculations.GetRandomPosOnCircle(signalArgs.Position.SetNewY(0.04f), 0.1f + (currencyCount / 100));
+            currency.transform.position = Calculations.GetRandomPosOnCircle(signalArgs.spawnPoint.WithY(0.04f), 0.1f + (currencyCount / 100));
             currency.transform.localScale = Vector3.one;
 
             // Subscribing to the disable event lets a pickup return itself to the pool when
             // something else turns it off.
             _groundedCurrencies.Add(currency);
-            currency.OnCurrencyDisabledEvent += OnCurrencyDisabled;
+            currency.Disabled += OnCurrencyDisabled;
             currency.MovableCurrency = true;
             currency.gameObject.tag = Tags.Tag_Collectable;
             currency.gameObject.layer = Layers.Layer_Interactables;
@@ -177,7 +178,7 @@ namespace Runtime.Views.Managers.StackerManager
             currency.transform.SetParent(null);
             currency.MovableCurrency = false;
             _groundedCurrencies.Remove(currency);
-            currency.OnCurrencyDisabledEvent -= OnCurrencyDisabled;
+            currency.Disabled -= OnCurrencyDisabled;
             _pool.Despawn(currency.gameObject);
             currency.transform.localScale = Vector3.one;
         }
@@ -194,7 +195,7 @@ namespace Runtime.Views.Managers.StackerManager
                 stackableCurrency.transform.SetParent(null);
                 stackableCurrency.MovableCurrency = false;
                 _groundedCurrencies.Remove(stackableCurrency);
-                stackableCurrency.OnCurrencyDisabledEvent -= OnCurrencyDisabled;
+                stackableCurrency.Disabled -= OnCurrencyDisabled;
                 _pool.Despawn(stackableCurrency.gameObject);
                 stackableCurrency.transform.localScale = Vector3.one;
             }
@@ -245,15 +246,15 @@ namespace Runtime.Views.Managers.StackerManager
             foreach (var currency in _groundedCurrencies)
             {
                 // Sinks the pickup a little toward the ground for the pulse.
-                var pos = currency.transform.position.SetNewY(0.01f);
+                var pos = currency.transform.position.WithY(0.01f);
                 var scale = args.Scale * scaleMultiplier;
-                sequence.Append(currency.transform.DOMove(pos, args.Delay));
-                sequence.Join(currency.transform.DOScale(scale, args.Delay));
-                sequence.AppendInterval(args.Delay);
-                sequence.Append(currency.transform.DOScale(Vector3.one, args.Delay));
+                sequence.Append(currency.transform.DOMove(pos, args.duration));
+                sequence.Join(currency.transform.DOScale(scale, args.duration));
+                sequence.AppendInterval(args.duration);
+                sequence.Append(currency.transform.DOScale(Vector3.one, args.duration));
                 // The return target is the position read while the sequence is built, so each
                 // pickup moves back to where it started.
-                sequence.Join(currency.transform.DOMove(currency.transform.position, args.Delay));
+                sequence.Join(currency.transform.DOMove(currency.transform.position, args.duration));
             }
 
             sequence.Play();

@@ -10,7 +10,7 @@ namespace Runtime.Views.Managers.StackerManager
     /// <summary>
     /// Derives from MVCPoolView, like UnitManagerView.
     /// </summary>
-    public class CurrencyVisualManagerView : MVCPoolView
+    public partial class CurrencyVisualManagerView : MVCPoolView
     {
     }
 }

@@ -1,3 +1,4 @@
+using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Signals;
 using Runtime.Views.Managers.UnitManager;
@@ -6,7 +7,7 @@ using strange.extensions.mediation.impl;
 namespace Runtime.Views.Managers.UnitManager
 {
     /// <summary>
-    /// Registers no signal listeners; the injected view and signals are not used by this mediator.
+    /// Passes the unit model changes to the view, and each unit death to the gameplay signals.
     /// </summary>
     public class UnitManagerMediator : Mediator
     {
@@ -19,12 +20,28 @@ namespace Runtime.Views.Managers.UnitManager
         [Inject]
         private GameplaySignals gameplaySignals { get; set; }
 
+        private void OnUnitDied(UnitVo unitVo)
+        {
+            gameplaySignals.OnUnitDied.Dispatch(unitVo);
+        }
+
         public override void OnRegister()
         {
+            modelSignals.OnUnitsLoaded.AddListener(view.OnUnitLoaded);
+            modelSignals.OnUnitAdded.AddListener(view.OnUnitAdded);
+            modelSignals.OnUnitRemoved.AddListener(view.OnUnitRemoved);
+            modelSignals.OnUnitUpdated.AddListener(view.OnUnitUpdated);
+            view.OnUnitDied += OnUnitDied;
+            view.Init();
         }
 
         public override void OnRemove()
         {
+            modelSignals.OnUnitsLoaded.RemoveListener(view.OnUnitLoaded);
+            modelSignals.OnUnitAdded.RemoveListener(view.OnUnitAdded);
+            modelSignals.OnUnitRemoved.RemoveListener(view.OnUnitRemoved);
+            modelSignals.OnUnitUpdated.RemoveListener(view.OnUnitUpdated);
+            view.OnUnitDied -= OnUnitDied;
         }
     }
 }

@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using MVC.Base.Runtime.Abstract.View;
-using Pickers;
-using Runtime.Combat.AttackBehaviours;
 using Runtime.Data.ValueObject;
 using Runtime.Entity;
 using Runtime.Entity.Tags;
 using Runtime.Entity.Units;
 using Runtime.Enums;
 using Runtime.Extensions;
-using Runtime.Keys;
-using Runtime.Managers;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
@@ -29,35 +25,54 @@ namespace Runtime.Views.Managers.UnitManager
         /// Held beside _units. Any code that changes the list has to refresh this array too, or the
         /// two will disagree.
         /// </summary>
-        private BaseUnitMono[] _cachedUnitsAsArray;
+        private BaseUnitMono[] _cachedUnitsAsArray = new BaseUnitMono[0];
 
         public void Init()
         {
+            _units = new List<BaseUnitMono>();
+            _cachedUnitsAsArray = _units.ToArray();
         }
 
         private BaseUnitMono SpawnNewUnit(UnitVo unitVo)
         {
-            return null;
+            var unit = _pool.Spawn(unitVo.poolKey.ToString()).GetComponent<BaseUnitMono>();
+            unit.SetVo(unitVo);
+            unitVo.ApplyCachedTransformFromVo();
+            unit.OnDead += OnUnitDead;
+            return unit;
         }
 
         private void OnUnitDead(BaseEntityMono arg0)
         {
+            OnUnitDied?.Invoke((UnitVo)arg0.baseGameEntityVo);
         }
 
         public void OnUnitLoaded(List<UnitVo> unitVos)
         {
+            foreach (var unit in _units.ToArray()) OnUnitRemoved(unit.unitVo);
+            foreach (var unitVo in unitVos) OnUnitAdded(unitVo);
         }
 
         public void OnUnitAdded(UnitVo unitVo)
         {
+            _units.Add(SpawnNewUnit(unitVo));
+            _cachedUnitsAsArray = _units.ToArray();
         }
 
         public void OnUnitRemoved(UnitVo unitVo)
         {
+            var unit = _units.Find(u => u.unitVo == unitVo);
+            if (unit is null) return;
+            unit.OnDead -= OnUnitDead;
+            _units.Remove(unit);
+            _cachedUnitsAsArray = _units.ToArray();
+            if (unit) _pool.Despawn(unit.gameObject);
         }
 
         public void OnUnitUpdated(UnitVo unitVo)
         {
+            var unit = _units.Find(u => u.unitVo == unitVo);
+            if (unit) unit.OnUnitVoUpdated();
         }
 
         /// <summary>
@@ -65,6 +80,8 @@ namespace Runtime.Views.Managers.UnitManager
         /// </summary>
         private void Update()
         {
+            foreach (var unit in _cachedUnitsAsArray)
+                if (unit is CombatUnit combatUnit && unit.gameObject.activeSelf) combatUnit.UpdateTick();
         }
 
         /// <summary>
@@ -73,6 +90,8 @@ namespace Runtime.Views.Managers.UnitManager
         /// </summary>
         private void LateUpdate()
         {
+            foreach (var unit in _cachedUnitsAsArray)
+                if (unit is CombatUnit combatUnit && unit.gameObject.activeSelf) combatUnit.LateUpdateTick();
         }
     }
 }

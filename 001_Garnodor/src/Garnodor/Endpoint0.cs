@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using UnityEngine;
+
+namespace Garnodor
+{
+    /// <summary>
+    /// Stand-in analytics backend (Bigquery): records and prints every event it is sent.
+    /// </summary>
+    public class Endpoint0 : Endpoint
+    {
+        /// <summary>
+        /// Everything sent to the backends, one line per call, in order.
+        /// </summary>
+        public static readonly List<string> Sent = new List<string>();
+
+        public virtual EndpointType GetLoggerType() => EndpointType.Bigquery;
+        public void Init() => Record("Init");
+        public void Save() => Record("Save");
+        public void LogStandardEvent(StandardEventType standardEventType, Dictionary<string, object> parameters) => Record(standardEventType.ToString(), parameters);
+        public void LogCustomEvent(string eventName, Dictionary<string, object> parameters) => Record("custom " + eventName, parameters);
+        public void LogEvent(string eventName, Dictionary<string, object> parameters) => Record(eventName, parameters);
+        public void LogEvent(object analyticsEvent) => Record(analyticsEvent.GetType().Name, analyticsEvent);
+        public void LogInterstitialShow() => Record("InterstitialShow");
+        public void LogRewardVideoStart() => Record("RewardVideoStart");
+        public void Pause() => Record("Pause");
+        public void Resume() => Record("Resume");
+        public void Quit() => Record("Quit");
+
+        public void Update(float deltaTime)
+        {
+        }
+
+        public void Tick()
+        {
+        }
+
+        private void Record(string call, object data = null)
+        {
+            var line = $"[{GetLoggerType()}] {call}" + (data == null ? "" : " " + JsonConvert.SerializeObject(data, new StringEnumConverter()));
+            Sent.Add(line);
+            Debug.Log(line);
+        }
+    }
+}

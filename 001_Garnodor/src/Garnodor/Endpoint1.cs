@@ -1,0 +1,10 @@
+namespace Garnodor
+{
+    /// <summary>
+    /// Stand-in analytics backend (DeltaDNA): records and prints every event it is sent, as Endpoint0 does.
+    /// </summary>
+    public class Endpoint1 : Endpoint0
+    {
+        public override EndpointType GetLoggerType() => EndpointType.DeltaDNA;
+    }
+}

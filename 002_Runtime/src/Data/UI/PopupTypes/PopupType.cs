@@ -1,0 +1,7 @@
+namespace Runtime.Data.UI.PopupTypes
+{
+    public enum PopupType
+    {
+        main
+    }
+}

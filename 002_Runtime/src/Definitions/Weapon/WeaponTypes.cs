@@ -1,0 +1,8 @@
+namespace Runtime.Definitions.Weapon
+{
+    public enum WeaponTypes
+    {
+        Primary,
+        Secondary
+    }
+}

@@ -1,0 +1,15 @@
+namespace Runtime.Entity.Mounts
+{
+    /// <summary>
+    /// A tank the player rides.
+    /// </summary>
+    public abstract class Tank : BaseMount
+    {
+    }
+
+    public enum ActionState
+    {
+        IDLE,
+        MOVING
+    }
+}

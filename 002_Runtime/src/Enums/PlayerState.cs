@@ -1,0 +1,8 @@
+namespace Runtime.Enums
+{
+    public enum PlayerState
+    {
+        None,
+        Landing
+    }
+}

@@ -1,0 +1,8 @@
+using Runtime.Data.ValueObject;
+
+namespace Runtime.Views.Managers.BuildingManager
+{
+    public class HqBuildingManagerView : BaseBuildingManagerView<HqBuildingVo>
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections;
+using UnityEngine;
+
+namespace Runtime.Views.Screens
+{
+    public enum CharacterBoxType
+    {
+        Rewarded
+    }
+
+    /// <summary>
+    /// The drop-box buttons of the special item screen.
+    /// </summary>
+    public class DropBoxView : MonoBehaviour
+    {
+        /// <summary>
+        /// The box opening is an animation; here it opens at once.
+        /// </summary>
+        public IEnumerator DropBoxOpening(CharacterBoxType boxType)
+        {
+            yield break;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the maker's MVC framework functions (MVC.Base.Runtime.Abstract.Controller): a command that returns a
+// value, made and injected per call by the function binder.
+namespace MVC.Base.Runtime.Abstract.Controller
+{
+    public abstract class MVCFunction<TResult, T1>
+    {
+        public abstract TResult Execute(T1 value);
+    }
+
+    public abstract class MVCFunction<TResult, T1, T2>
+    {
+        public abstract TResult Execute(T1 value1, T2 value2);
+    }
+
+    public interface IMVCFunctionBinder
+    {
+    }
+}

@@ -1,0 +1,86 @@
+// Stand-in for the local notification services (Unity.Notifications.Android and the iOS scheduler
+// Apple.Notifications): record and print what is scheduled and cancelled; nothing is shown.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Unity.Notifications.Android
+{
+    public class AndroidNotification
+    {
+        public string Title { get; set; }
+        public string Text { get; set; }
+        public DateTime FireTime { get; set; }
+        public TimeSpan? RepeatInterval { get; set; }
+    }
+
+    public static class AndroidNotificationCenter
+    {
+        /// <summary>Notifications scheduled and not cancelled.</summary>
+        public static readonly List<AndroidNotification> Scheduled = new List<AndroidNotification>();
+
+        public static int SendNotification(AndroidNotification notification, string channelId)
+        {
+            Scheduled.Add(notification);
+            Debug.Log($"[Notifications] {channelId}: '{notification.Title}' at {notification.FireTime}, repeat {notification.RepeatInterval}");
+            return Scheduled.Count;
+        }
+
+        public static void CancelAllScheduledNotifications()
+        {
+            Scheduled.Clear();
+            Debug.Log("[Notifications] all cancelled");
+        }
+    }
+}
+
+namespace Apple.Notifications
+{
+    public class TimeIntervalTrigger
+    {
+        internal readonly DateTime time;
+        internal readonly bool repeats;
+        internal readonly TimeSpan interval;
+
+        public TimeIntervalTrigger(DateTime time, bool repeats, TimeSpan interval)
+        {
+            this.time = time;
+            this.repeats = repeats;
+            this.interval = interval;
+        }
+    }
+
+    public class SystemNotification
+    {
+        internal readonly string id, title, body;
+        internal readonly int badge;
+        internal readonly TimeIntervalTrigger trigger;
+
+        public SystemNotification(string id, string title, string body, int badge, TimeIntervalTrigger trigger)
+        {
+            this.id = id;
+            this.title = title;
+            this.body = body;
+            this.badge = badge;
+            this.trigger = trigger;
+        }
+    }
+
+    public static class Scheduler
+    {
+        /// <summary>Notifications scheduled and not cancelled.</summary>
+        public static readonly List<SystemNotification> Pending = new List<SystemNotification>();
+
+        public static void ScheduleLocalPQnotification(SystemNotification notification)
+        {
+            Pending.Add(notification);
+            Debug.Log($"[Notifications] {notification.id}: '{notification.title}' at {notification.trigger.time}, repeats {notification.trigger.repeats}");
+        }
+
+        public static void CancelAllPendingLocalNotifications()
+        {
+            Pending.Clear();
+            Debug.Log("[Notifications] all cancelled");
+        }
+    }
+}

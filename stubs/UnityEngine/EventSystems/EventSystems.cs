@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.EventSystems: the pointer-click handler interface and its event data; no pointer events are raised.
+namespace UnityEngine.EventSystems
+{
+    public interface IPointerClickHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    public class PointerEventData
+    {
+    }
+}
