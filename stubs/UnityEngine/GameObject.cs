@@ -154,7 +154,7 @@ namespace UnityEngine
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
             copy.transform.localScale = transform.localScale;
-            foreach (var c in components.Where(c => c && !(c is Transform)))
+            foreach (var c in components.Where(c => c && c != transform))
             {
                 var clone = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.Attach(clone);

@@ -142,7 +142,7 @@ namespace UnityEngine
             var root = sourceGo.CloneHierarchy(map);
             root.name = sourceGo.name + "(Clone)";
             foreach (var pair in map.ToArray())
-                if (pair.Key is Component c && !(c is Transform))
+                if (pair.Key is Component c && c != c.gameObject.transform)
                     CopyFields(c, (Component)pair.Value, map);
 
             if (parent != null) root.transform.SetParent(parent, worldSpace && position == null);

@@ -30,6 +30,10 @@ namespace Runtime.Enums
         TENT_2,
         TENT_3,
         TENT_4,
-        STATUE_BUILDING
+        STATUE_BUILDING,
+        /// <summary>
+        /// Sends units on to another stacking building.
+        /// </summary>
+        Warp
     }
 }

@@ -14,6 +14,11 @@ namespace Runtime.Model
   /// Whether the save of that name holds the key.
   /// </summary>
   bool HasSaveData(string saveName, string key);
+  Runtime.Enums.GameModes GetRunningGameMode();
+  /// <summary>
+  /// Stand points of the player's stack, by slot index.
+  /// </summary>
+  System.Collections.Generic.List<UnityEngine.Transform> StackTransformList { get; }
   int MechanicalGoldAmount { get; }
   int MechanicalGemAmount { get; }
   int MechanicalElBisAmount { get; }

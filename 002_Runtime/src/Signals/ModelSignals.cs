@@ -35,6 +35,11 @@ namespace Runtime.Signals
 		public readonly Signal<PlayerCurrencyChangeArgs> OnPlayerCurrencyChanged = new Signal<PlayerCurrencyChangeArgs>();
 		public readonly Signal OnPlayerCurrencyMaxCapacity = new Signal();
 		public readonly Signal<StepVo> onMoneyBuildingStepCount = new Signal<StepVo>();
+		public readonly Signal OnRearmNuke = new Signal();
+		/// <summary>
+		/// Payload is the id of the plane unit made ready.
+		/// </summary>
+		public readonly Signal<string> onPlaneReady = new Signal<string>();
 		
 		/// <summary>
 		/// newAmount is the amount after the change, not the difference; isSpend marks whether the

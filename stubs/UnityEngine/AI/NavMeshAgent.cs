@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.AI.NavMeshAgent: no navigation mesh; an agent moves straight to its destination at its speed.
+// Stand-in for UnityEngine.AI.NavMeshAgent: no navigation mesh; an agent moves straight to its destination at its speed,
+// or, with no path, at the velocity its owner sets.
 using System.Linq;
 
 namespace UnityEngine.AI
@@ -7,9 +8,9 @@ namespace UnityEngine.AI
     {
         private Vector3 _destination;
 
-        public float speed { get; set; } = 3.5f;
-        public float stoppingDistance { get; set; }
-        public bool updateRotation { get; set; } = true;
+        [field: SerializeField] public float speed { get; set; } = 3.5f;
+        [field: SerializeField] public float stoppingDistance { get; set; }
+        [field: SerializeField] public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
         public bool hasPath { get; private set; }
         public bool isOnNavMesh => isActiveAndEnabled;
@@ -50,9 +51,11 @@ namespace UnityEngine.AI
 
         private void Step(float deltaTime)
         {
-            if (!enabled || !hasPath || isStopped)
+            if (!enabled) return;
+            if (!hasPath || isStopped)
             {
-                velocity = Vector3.zero;
+                // Without a path the agent moves at the velocity its owner sets.
+                transform.position += velocity * deltaTime;
                 return;
             }
 

@@ -6,7 +6,7 @@ namespace UnityEngine.UI
 {
     public class Selectable : MonoBehaviour
     {
-        public bool interactable { get; set; } = true;
+        [field: SerializeField] public bool interactable { get; set; } = true;
     }
 
     public class Button : Selectable

@@ -1,6 +1,7 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Context;
 using Runtime.Data;
+using Runtime.Data.UI.PopupTypes;
 using Runtime.Model.IAP;
 using Runtime.Signals;
 using Garnodor;

@@ -1,6 +1,7 @@
 using System.Collections;
 using Runtime.Controller.GameplayCommands;
 using Runtime.Data;
+using Runtime.Data.UI.PopupTypes;
 using Runtime.Model.IAP;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
@@ -101,6 +102,7 @@ namespace Runtime.Controller.AdCommands
         /// </summary>
         protected override void OnRemove()
         {
+           if (_coroutine != null) ManagerFacade.GetManager<CoroutineManager>().StopCoroutine(_coroutine);
            playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer = true;
            playerModel.RuntimeData.AdTimerController.CoroutineIsBusy = false;
         }

@@ -6,6 +6,7 @@ using Runtime.Data.UI.PopupTypes;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using WelbeDex.Utilities;
+using WelbeDex.Services;
 using UnityEngine;
 using Garnodor;
 

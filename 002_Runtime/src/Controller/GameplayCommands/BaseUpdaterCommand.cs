@@ -21,6 +21,11 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         protected System.Func<bool> _checkIsTimeToCountDelegate;
 
+        /// <summary>
+        /// The data the updater was started with.
+        /// </summary>
+        protected UpdaterData data = new UpdaterData();
+
         public override void Execute()
         {
             // The listener is added before the per-frame callbacks are registered.

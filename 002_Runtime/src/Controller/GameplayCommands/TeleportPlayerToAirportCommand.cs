@@ -9,7 +9,6 @@ using UnityEngine.AI;
 
 
 using Runtime.Enums;
-using Sirenix.Utilities;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Model.Headquarters;

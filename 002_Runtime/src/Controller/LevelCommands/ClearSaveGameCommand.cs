@@ -8,6 +8,7 @@ using strange.extensions.command.impl;
 using UnityEngine;
 using Runtime.Data;
 using Runtime.Enums;
+using Runtime.Views.UI;
 using Runtime.Model.Constructable;
 using Runtime.Model.Headquarters;
 using Runtime.Model.RuntimeBuildingModel;

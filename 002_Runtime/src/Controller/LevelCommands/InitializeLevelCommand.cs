@@ -4,6 +4,7 @@ using MVC.Base.Runtime.Signals;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Extensions;
+using Runtime.Game;
 using Runtime.Model;
 using Runtime.Model.AnalyticsModel;
 using Runtime.Model.Headquarters;

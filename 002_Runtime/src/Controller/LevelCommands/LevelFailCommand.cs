@@ -3,6 +3,7 @@ using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Signals;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
+using Runtime.Game;
 using Runtime.Model;
 using Runtime.Model.Level;
 using Runtime.Model.Player;

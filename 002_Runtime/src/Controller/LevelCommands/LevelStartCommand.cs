@@ -3,6 +3,7 @@ using UnityEngine;
 using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Concrete.Data.Prefs;
 using MVC.Base.Runtime.Signals;
+using Runtime.Game;
 using Runtime.Model;
 using Runtime.Model.AnalyticsModel;
 using Runtime.Model.Player;

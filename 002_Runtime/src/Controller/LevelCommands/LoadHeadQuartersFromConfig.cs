@@ -1,6 +1,5 @@
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
-using Runtime.Extensions;
 using Runtime.Model.EntityData;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
@@ -35,7 +34,9 @@ namespace Runtime.Controller.LevelCommands
         {
             foreach (var placement in runtimeHqModel.GetConfig.buildingPlacements)
             {
-                var hqBuildingVo = (HqBuildingVo)entityDataModel.GetDataFor(placement.buildingPoolKey).DeepClone();
+                // A copy of the entity data, of its own building class.
+                var entityData = entityDataModel.GetDataFor(placement.buildingPoolKey);
+                var hqBuildingVo = (HqBuildingVo)JsonUtility.FromJson(JsonUtility.ToJson(entityData), entityData.GetType());
                 hqBuildingVo.id = placement.placementName;
                 hqBuildingVo.poolKey = placement.buildingPoolKey;
                 hqBuildingVo.cachedPosition = placement.localPosition;

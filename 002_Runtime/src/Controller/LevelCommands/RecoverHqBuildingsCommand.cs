@@ -11,6 +11,7 @@ using Runtime.Entity.Animations;
 using Runtime.Model.Player;
 using Runtime.Model.PrefabModel;
 using Runtime.Signals;
+using Runtime.Util;
 using UnityEngine;
 
 #endregion

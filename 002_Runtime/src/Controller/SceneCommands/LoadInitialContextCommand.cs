@@ -3,6 +3,7 @@ using DG.Tweening;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Abstract.Model;
 using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Manager;
 using Runtime.Model.SceneContextModel;
 using Runtime.Signals;
 using UnityEngine;

@@ -22,6 +22,6 @@ namespace Runtime.Data.UnityObject
         /// <summary>
         /// Wraps the level index with a modulo over the levels array.
         /// </summary>
-        public LevelVo GetLevelCycled(int levelIndex) => levels[levelIndex % (levels.Length-1)];
+        public LevelVo GetLevelCycled(int levelIndex) => levels[levelIndex % levels.Length];
     }
 }

@@ -17,6 +17,14 @@ namespace Runtime.Data.ValueObject
         public Runtime.Entity.Buildings.BaseHqBuildingMono Mono => gameObjectRef ? gameObjectRef.GetComponent<Runtime.Entity.Buildings.BaseHqBuildingMono>() : null;
 
         public bool IsUnlocked => buildingStatsVo.shouldBeUnlocked;
+
+        /// <summary>
+        /// A warp building sends units on to another stacking building, described by its asset;
+        /// canMerge lets units merge into this one.
+        /// </summary>
+        public bool hasWarp;
+        [NonSerialized] public object assetData;
+        public bool canMerge;
         public bool IsMaxLevelCompleted => !buildingStatsVo.canUpgrade;
         public bool IsItLastCompletedBuildingLevel => !buildingStatsVo.canUpgrade;
         public int CurrentLevelIndex => buildingStatsVo.buildingLevel;

@@ -39,6 +39,12 @@ namespace Runtime.Data.ValueObject
         /// </summary>
         public Faction faction => team == 0 ? Faction.Player : Faction.Enemy;
         /// <summary>
+        /// Seconds a deployed unit stays on the field.
+        /// </summary>
+        public float lifeTime;
+
+        public void AddLifeTime(float seconds) => lifeTime += seconds;
+        /// <summary>
         /// The unit's entity on its game object, null while the unit has none.
         /// </summary>
         public Runtime.Entity.Units.BaseUnitMono reference => gameObjectRef ? gameObjectRef.GetComponent<Runtime.Entity.Units.BaseUnitMono>() : null;

@@ -16,6 +16,14 @@ namespace Runtime.Entity.Buildings
         [SerializeField] public  MountBuildingVo              mountBuildingVo;
         [SerializeField] private List<MountVisualMap>         mountVisualMaps;
         public                   float                        spawnMountDistance;
+        /// <summary>
+        /// Weapon mounts of the building, the weapon it gives now, how fast its damage grows, and
+        /// the object of the mount.
+        /// </summary>
+        public List<object> LocalMountVoList = new List<object>();
+        public float GrowthFactor = 1f;
+        public GameObject MountGO;
+        public string GetCurrentActiveWeapon() => (LocalMountVoList.Find(m => !((MountVo)m).IsAttackingOnce) as MountVo)?.MountId;
 
         [Header("Purchase")] 
         public BaseCurrencyStacker purchaseMountCurrencyStacker;

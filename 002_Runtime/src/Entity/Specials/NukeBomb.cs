@@ -8,5 +8,10 @@ namespace Runtime.Entity.Specials {
     public class NukeBomb : MonoBehaviour{
         public CinemachineVirtualCamera bombCamera;
         public float nukeRadius;
+
+        /// <summary>
+        /// The bomb is spent once it has gone off.
+        /// </summary>
+        public void Explode() => gameObject.SetActive(false);
     }
 }

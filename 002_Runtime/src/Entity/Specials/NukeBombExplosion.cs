@@ -47,6 +47,22 @@ namespace Runtime.Entity.Specials
         }
 
         /// <summary>
+        /// Raised once the explosion has played out.
+        /// </summary>
+        public event System.Action OnParticlesDie;
+        public Vector3 HitPointCallback;
+
+        /// <summary>
+        /// Sets the explosion off at HitPointCallback; it plays out with the five-second shake.
+        /// </summary>
+        public void Init()
+        {
+            transform.position = HitPointCallback;
+            NukeGoBrrr();
+            DOVirtual.DelayedCall(5f, () => OnParticlesDie?.Invoke());
+        }
+
+        /// <summary>
         /// Kills the pending stop call so it cannot fire on a disabled object.
         /// </summary>
         private void OnDisable()

@@ -23,7 +23,7 @@ namespace Runtime.Entity.Units
         public ReturnPoolDelay returnPoolDelay = new ReturnPoolDelay();
         public JoystickInput joystickInput = new JoystickInput();
         public UnitVisual unitVisual = new UnitVisual();
-        public WeaponList weaponController;
+        [SerializeField] private WeaponList _weaponController;
         public SpriteRenderer icon;
         public Renderer rendererMono;
         public GameObject unitEntityGO;
@@ -56,6 +56,7 @@ namespace Runtime.Entity.Units
         public NavMeshAgent agent => _agent ? _agent : _agent = GetComponent<NavMeshAgent>();
         public NavMeshObstacle navMeshObstacle => _navMeshObstacle ? _navMeshObstacle : _navMeshObstacle = GetComponent<NavMeshObstacle>();
         public NavMeshAgent navMeshAgent => agent;
+        public WeaponList weaponController => _weaponController ? _weaponController : _weaponController = GetComponentInChildren<WeaponList>();
         public int level => _unitVo.unitStatsVo.unitLevel;
         public Stat maxHealth => new Stat { value = maxHealthPoint };
 

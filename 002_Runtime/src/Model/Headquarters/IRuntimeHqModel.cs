@@ -50,5 +50,14 @@ namespace Runtime.Model.Headquarters
   /// Unlocks the tank hangar, once the tank stack is open.
   /// </summary>
   void ActivateTankHqUnit();
+  /// <summary>
+  /// The units held by the HQ buildings.
+  /// </summary>
+  List<UnitVo> GetUnitValueList();
+  /// <summary>
+  /// The mover of a unit, made on first use; false for no unit.
+  /// </summary>
+  bool TryGetUnitMoveProvider(Runtime.Entity.Units.BaseUnitMono unit, out Runtime.Model.Mechanics.UnitMoveProvider unitMoveProvider);
+  Runtime.Model.Mechanics.UnitMoveProvider GetUnitMoveProvider(Runtime.Entity.Units.BaseUnitMono unit);
  }
 }

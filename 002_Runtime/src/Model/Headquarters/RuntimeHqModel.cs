@@ -24,6 +24,24 @@ namespace Runtime.Model.Headquarters
         public bool BaristaPurchaseSuccessful { get; set; }
         public int LastOpenableUnlockBuildingId { get; set; }
 
+        private readonly Dictionary<Entity.Units.BaseUnitMono, Mechanics.UnitMoveProvider> _unitMoveProviders =
+            new Dictionary<Entity.Units.BaseUnitMono, Mechanics.UnitMoveProvider>();
+
+        public bool TryGetUnitMoveProvider(Entity.Units.BaseUnitMono unit, out Mechanics.UnitMoveProvider unitMoveProvider)
+        {
+            unitMoveProvider = unit == null ? null : GetUnitMoveProvider(unit);
+            return unitMoveProvider != null;
+        }
+
+        public Mechanics.UnitMoveProvider GetUnitMoveProvider(Entity.Units.BaseUnitMono unit)
+        {
+            if (!_unitMoveProviders.TryGetValue(unit, out var unitMoveProvider))
+                _unitMoveProviders[unit] = unitMoveProvider = new Mechanics.UnitMoveProvider(unit);
+            return unitMoveProvider;
+        }
+
+        public List<UnitVo> GetUnitValueList() => _building.SelectMany(building => building.UnitVos).ToList();
+
         public void ActivateTankHqUnit()
         {
             var tankHangar = GetBuildingByType(BuildingType.TANK_HANGAR);

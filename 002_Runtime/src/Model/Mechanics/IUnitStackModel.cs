@@ -25,6 +25,11 @@ namespace Runtime.Model.Mechanics
   /// </summary>
   int FindUnitPositionInStack(UnitVo unitVo);
   bool IsLeader(UnitVo unitVo);
+  RuntimeUnitStackData runtimeUnitStackData { get; }
+  /// <summary>
+  /// Gives the mover the next slot of the stack.
+  /// </summary>
+  void AddUnitToStack(UnitMoveProvider unitMoveProvider, out PseudoStackSlot pseudoStackSlot);
   /// <summary>
   /// A unit in a stack stands in the leader's stack; any other waits in the queue.
   /// </summary>

@@ -94,6 +94,16 @@ namespace Runtime.Model.Mechanics
 
         public bool IsLeader(UnitVo unitVo) => unitVo.isLeaderEffect;
 
+        public RuntimeUnitStackData runtimeUnitStackData { get; } = new RuntimeUnitStackData();
+
+        private readonly List<UnitMoveProvider> _stackedMovers = new List<UnitMoveProvider>();
+
+        public void AddUnitToStack(UnitMoveProvider unitMoveProvider, out PseudoStackSlot pseudoStackSlot)
+        {
+            if (!_stackedMovers.Contains(unitMoveProvider)) _stackedMovers.Add(unitMoveProvider);
+            pseudoStackSlot = new PseudoStackSlot { InStackIndex = _stackedMovers.IndexOf(unitMoveProvider) };
+        }
+
         public UnitStackStateType GetState(UnitVo unitVo) =>
             FindUnitStack(unitVo) != null ? UnitStackStateType.InLeaderStack : UnitStackStateType.InStackQueue;
 

@@ -29,6 +29,10 @@ namespace Runtime.Model.Player
    int TempSelectedLevel { get; }
    int TempLevelUpToProceed { get; }
    int TotalLevel { get; }
+   /// <summary>
+   /// Raises playerRankIndex by one.
+   /// </summary>
+   void IncreaseRank();
    RuntimePlayerData RuntimeData { get; }
    PlayerData PlayerData { get; }
    /// <summary>

@@ -23,7 +23,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             // Only entries whose shared model sits at the local origin are added; every entry
             // holds the same model, so each call adds either all or none, and repeated calls add
             // them again.
-            runtimeHqModel.currentHqData.HerHqBuildingVo.AddRange(_airportHqBuildingVo.Where(vo => vo.hqBuildingModel.localPosition == Vector3.zero));
+            runtimeHqModel.AllHqBuildings.AddRange(_airportHqBuildingVo.Where(vo => vo.hqBuildingModel.localPosition == Vector3.zero));
         }
 
         protected override void OnInit()
@@ -39,7 +39,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                     buildingLevel = -1,
                     Entity = vo.Entity,
                     buildingModelsDataUo = vo.buildingModelsDataUo,
-                    hqBuildingModel = runtimeHqModel.currentHqData.herLevelConfig.buildingModels[1 - 1],
+                    hqBuildingModel = runtimeHqModel.CurrentHqData.HqView.ObjectView.Houses,
                     localPosition = vo.localPosition,
                     axis = vo.axis,
                     corner = vo.corner,

@@ -1,5 +1,7 @@
 using System.Linq;
 using Runtime.Data.UnityObject;
+using Runtime.Data.ValueObject;
+using Runtime.Entity.Misc;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Enums;
@@ -27,12 +29,12 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             
             // ToArray snapshots the matches before the loop body reassigns the current wrapper. If
             // several match, the last one wins.
-            foreach (HqBuildingVo vo in runtimeHqModel.currentHqData.HerHqBuildingVo.Where(vo =>
+            foreach (HqBuildingVo vo in runtimeHqModel.AllHqBuildings.Where(vo =>
                      {
                          // The cast to WarpAssetDataUo yields null for other asset types, so
                          // buildingType is checked first to keep that case from throwing.
                          return vo.hasWarp 
-                                && (vo.Entity as UnitStackingHqBuildingMono) == unitStackModel.runtimeUnitStackData.currentStackingBuilding 
+                                && (vo.Mono as UnitStackingHqBuildingMono) == unitStackModel.runtimeUnitStackData.currentStackingBuilding 
                                 && vo.buildingType == BuildingType.Warp 
                                 && (vo.assetData as WarpAssetDataUo).actionType == WarpActionTypes.ChangeCurrentStackingBuildingWrapper;
                      }).ToArray())

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
@@ -34,13 +35,13 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         /// count.
         /// </summary>
         private List<float> _lastFireTimes = new List<float>();
-        private UnitClusterVo _currentTargetedCluster;
+        private UnitClusterVo? _currentTargetedCluster;
 
         protected override void OnUpdate()
         {
             // The mono list is fetched lazily on the first update rather than in OnInit.
             if (_mortarHqBuildings == null)
-                _mortarHqBuildings = _hqBuildingsController.GetMonoList<MortarHqBuildingMono>();
+                _mortarHqBuildings = runtimeHqModel.AllHqBuildings.Select(b => b.Mono).OfType<MortarHqBuildingMono>().ToList();
 
             for (var i = 0; i < _mortarHqBuildings.Count; i++)
             {
@@ -51,10 +52,10 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                 if (mortar.enabled && _currentTargetedCluster != null && Time.time >= _lastFireTimes[i] + 2)
                 {
                     var positionToFireFrom = go.transform.position;
-                    // Aims at the cluster's main target position at the moment of firing, not
-                    // where the shell will land.
-                    var positionToFireTo = _currentTargetedCluster.MainTarget.GetCurrentPosition();
-                    EntityBaseMono.CreateMortarProjectile(positionToFireFrom, positionToFireTo, projectileSignals);
+                    // Aims at the cluster's center at the moment of firing, not where the shell
+                    // will land.
+                    var positionToFireTo = _currentTargetedCluster.Value.clusterCenter;
+                    projectileSignals.SpawnProjectile.Dispatch(new ProjectileSpawnArgsVo { bulletPoolKey = PoolKey.Bullet_Mortar, speed = mortar.projectileSpeed, muzzleStart = new TransformVo(mortar.muzzle), targetAsVector = positionToFireTo, damageChance = 1, damage = mortar.damage, range = mortar.damageRange, firedTeam = mortar.hqBuildingVo.team, weaponType = WeaponType.MORTAR, useArc = true });
                     // Resetting here means a mortar last fired at 10.0 fires next at 12.0 or
                     // later.
                     _lastFireTimes[i] = Time.time;
@@ -77,15 +78,15 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         /// </summary>
         protected override void OnInit()
         {
-            signals.PlayerUnitsStartedAttacking.AddListener(OnPlayerUnitsStartedAttacking);
-            signals.PlayerUnitsStoppedAttacking.AddListener(OnPlayerUnitsStoppedAttacking);
+            gameplaySignals.OnPlayerUnitsStartedAttacking.AddListener(OnPlayerUnitsStartedAttacking);
+            gameplaySignals.OnPlayerUnitsStoppedAttacking.AddListener(OnPlayerUnitsStoppedAttacking);
 
-            var mortarHqVos = _hqBuildingVoList.FindAll(b => b.Type == typeof(Mortar));
+            var mortarHqVos = runtimeHqModel.AllHqBuildings.FindAll(b => b.buildingType == BuildingType.MORTAR_BUILDING);
             if (mortarHqVos.Count > 0)
             {
                 foreach (var vo in mortarHqVos)
                 {
-                    var go = (vo as MortarHqBuildingVo).MortarHqBuildingGO;
+                    var go = vo.gameObjectRef;
                     // Seeding with the current time delays every mortar's first shot by two
                     // seconds after init.
                     _lastFireTimes.Add(Time.time);
@@ -95,8 +96,8 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         protected override void OnRemove()
         {
-            signals.PlayerUnitsStartedAttacking.RemoveListener(OnPlayerUnitsStartedAttacking);
-            signals.PlayerUnitsStoppedAttacking.RemoveListener(OnPlayerUnitsStoppedAttacking);
+            gameplaySignals.OnPlayerUnitsStartedAttacking.RemoveListener(OnPlayerUnitsStartedAttacking);
+            gameplaySignals.OnPlayerUnitsStoppedAttacking.RemoveListener(OnPlayerUnitsStoppedAttacking);
         }
     }
 }

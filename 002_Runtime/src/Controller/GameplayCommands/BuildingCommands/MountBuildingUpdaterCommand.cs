@@ -34,11 +34,11 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         protected override void OnUpdate()
         {
             if (_mountBuildingVo == null)
-                _mountBuildingVo = _hqBuildingsController.GetMountBuildings();
+                _mountBuildingVo = runtimeHqModel.AllHqBuildings.OfType<MountBuildingVo>().ToList();
 
             foreach (var mountVo in _mountBuildingVo)
             {
-                var mountMono = mountVo.MountBuildingGO.GetComponent<IMountBuildingMono>();
+                var mountMono = mountVo.gameObjectRef.GetComponent<IMountBuildingMono>();
                 
                 // Once any local mount has attacked, the building is flagged and forced on.
                 if (mountMono.LocalMountVoList.Any(x => (x as MountVo).IsAttackingOnce))
@@ -47,7 +47,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                     mountVo.IsAttackingOnce = true;
                 }
                 else
-                    mountMono.Enabled = mountVo.MountBuildingGO.activeSelf && (mountVo.IsAttackingOnce && _model.GetRunningGameMode() == GameModes.PVP) || _model.GetRunningGameMode() == GameModes.PVE;
+                    mountMono.Enabled = mountVo.gameObjectRef.activeSelf && (mountVo.IsAttackingOnce && gameModel.GetRunningGameMode() == GameModes.PVP) || gameModel.GetRunningGameMode() == GameModes.PVE;
 
                 // Every fire-frequency entry is overwritten with the building's single
                 // FireFrequency each frame.
@@ -59,7 +59,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         protected override void OnInit()
         {
-            _mountBuildingVo = _hqBuildingsController.GetMountBuildings();
+            _mountBuildingVo = runtimeHqModel.AllHqBuildings.OfType<MountBuildingVo>().ToList();
         }
 
         protected override void OnRemove()

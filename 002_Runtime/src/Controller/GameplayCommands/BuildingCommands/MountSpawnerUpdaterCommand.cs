@@ -31,21 +31,20 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         protected override void OnUpdate()
         {
-            // Runs only when a MountSpawner building exists and the mode is PVE.
-            if (_hqBuildingVoList.Any(b => b.Type == typeof(MountSpawner) && _model.GetRunningGameMode() == GameModes.PVE))
+            // Runs only when a mount building exists and the mode is PVE.
+            if (runtimeHqModel.AllHqBuildings.Any(b => b.buildingType == BuildingType.MOUNT_BUILDING && gameModel.GetRunningGameMode() == GameModes.PVE))
             {
                 if (_playerSoldier == null)
                 {
-                    var clusterVo = _unitsController.GetClusterOfTeam(TeamTypes.Player);
-                    // Takes the first mono of the player cluster; assumes that cluster is
-                    // non-empty and its first unit is a PlayerSoldier.
-                    _playerSoldier = _unitsController.GetClusterMonos(clusterVo, TeamTypes.Player).First() as PlayerSoldier;
+                    var clusterVo = runtimeUnitModel.GetPlayer();
+                    // Takes the entity of the player's unit; assumes it is a PlayerSoldier.
+                    _playerSoldier = clusterVo.reference as PlayerSoldier;
                 }
 
                 if (_mountHqBuildingMono == null)
                 {
-                    var mountSpawner = _hqBuildingVoList.First(b => b.Type == typeof(MountSpawner));
-                    _mountHqBuildingMono = (mountSpawner as MountSpawnerHqBuildingVo)?.MountSpawnerHqBuildingGO.GetComponent<MountHqBuildingMono>();
+                    var mountSpawner = runtimeHqModel.AllHqBuildings.First(b => b.buildingType == BuildingType.MOUNT_BUILDING);
+                    _mountHqBuildingMono = mountSpawner.Mono as MountHqBuildingMono;
                 }
                 
                 
@@ -86,8 +85,8 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         protected override void OnInit()
         {
-            var mountHqVos = _hqBuildingVoList.FindAll(b => b.Type == typeof(MountSpawner))
-                .Select(x => x as MountSpawnerHqBuildingVo);
+            var mountHqVos = runtimeHqModel.AllHqBuildings.FindAll(b => b.buildingType == BuildingType.MOUNT_BUILDING)
+                .Select(x => x as MountBuildingVo);
         }
     }
 }

@@ -2,7 +2,6 @@ using Runtime.Data.ValueObject;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Sirenix.Serialization;
-using Sirenix.Utilities;
 using Runtime.Signals;
 using MVC.Base.Runtime.Concrete.Controller;
 using Sirenix.OdinInspector;

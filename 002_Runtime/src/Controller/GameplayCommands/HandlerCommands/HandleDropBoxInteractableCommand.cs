@@ -4,7 +4,6 @@ using Runtime.Entity.Interaction;
 using Runtime.Enums;
 using Runtime.Model.Player;
 using Runtime.Signals;
-using Sirenix.Utilities;
 using UnityEngine;
 using Runtime.Entity.Buildings.Special;
 using Object = UnityEngine.Object;

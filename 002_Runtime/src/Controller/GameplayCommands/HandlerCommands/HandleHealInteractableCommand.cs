@@ -15,9 +15,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            // Only building interactables can end the heal zone. Other exits leave the flag
-            // unchanged.
-            if (interactable is not BaseBuildingMono) return;
+            // Only heal areas can end the heal zone. Other exits leave the flag unchanged.
+            if (interactable.interactableType != InteractableType.HEAL_AREA) return;
 
             _isInHealZone = false;
             base.OnInteractableExit(interactable);
@@ -25,7 +24,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
-            if (interactable is not BaseBuildingMono) return;
+            if (interactable.interactableType != InteractableType.HEAL_AREA) return;
 
             _isInHealZone = true;
             // Resets the timer on entry, so heal intervals count from the moment of entering, not

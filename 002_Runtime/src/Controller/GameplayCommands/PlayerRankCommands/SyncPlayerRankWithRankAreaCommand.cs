@@ -18,9 +18,9 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
         public override void Execute()
         {
 
-            var value = buildingVo.buildingSaveString;
+            var value = buildingVo.buildingStatsVo;
 
-            var buyedCrewCountWithoutBase = value.Value;
+            var buyedCrewCountWithoutBase = value.buildingLevel;
             
             // The increase count is the stored value minus one, rounded. For example, 4 gives 3
             // increases and 2.6 gives RoundToInt(1.6) = 2. A value of 1.5 or less gives none, and
@@ -29,6 +29,8 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
             {
                 playerModel.IncreaseRank();
             }
+
+            gameplaySignals.OnRankUpgraded.Dispatch();
         }
     }
 }

@@ -4,6 +4,7 @@ using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Controller.GameplayCommands.SpecialEventCommands;
 using Runtime.Enums;
 using Runtime.Signals;
+using Runtime.UI.Screens.Gameplay.SpecialEvents;
 
 namespace Runtime.Controller.GameplayCommands.RewardedCommands
 {
@@ -17,19 +18,19 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
         /// </summary>
         public override void Execute()
         {
-            adSignals.OnRewardedAdResult.AddListener(OnRewardedResult);
-            adSignals.OnRequestRewarded.Dispatch("RearmNuke");
+            adSignals.OnRewardedResult.AddListener(OnRewardedResult);
+            adSignals.ShowRewarded.Dispatch("AirSupport");
         }
 
         private void OnRewardedResult(string source, bool result)
         {
             // The result signal is shared by every rewarded request, so results tagged with
             // another source are ignored and the listener stays attached.
-            if (source != "RearmNuke") return;
+            if (source != "AirSupport") return;
 
             // Detached on the first matching result, success or failure, so one ad grants at most
             // one reward.
-            adSignals.OnRewardedAdResult.RemoveListener(OnRewardedResult);
+            adSignals.OnRewardedResult.RemoveListener(OnRewardedResult);
 
             if (result)
             {

@@ -2,6 +2,7 @@ using System;
 using Runtime.Controller.GameplayCommands.SpecialEventCommands;
 using Runtime.Enums;
 using Runtime.Signals;
+using Runtime.UI.Screens.Gameplay.SpecialEvents;
 using UnityEngine;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Concrete.Controller;
@@ -23,8 +24,8 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
         /// </summary>
         public override void Execute()
         {
-            adSignals.OnRewardedAdResult.AddListener(OnRewardedResult);
-            adSignals.OnRequestRewarded.Dispatch("DropBox");
+            adSignals.OnRewardedResult.AddListener(OnRewardedResult);
+            adSignals.ShowRewarded.Dispatch("DropBox");
         }
 
         private void OnRewardedResult(string source, bool result)
@@ -34,7 +35,7 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
             if (source != "DropBox") return;
 
             // Removing the listener here keeps repeated results from granting extra drop boxes.
-            adSignals.OnRewardedAdResult.RemoveListener(OnRewardedResult);
+            adSignals.OnRewardedResult.RemoveListener(OnRewardedResult);
 
             if (result)
             {

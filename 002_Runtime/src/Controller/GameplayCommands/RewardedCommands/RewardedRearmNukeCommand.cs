@@ -15,8 +15,8 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
         public override void Execute()
         {
             // The subscription comes first so that a synchronous ad result is not lost.
-            adSignals.OnRewardedAdResult.AddListener(OnRewardedResult);
-            adSignals.OnRequestRewarded.Dispatch("RearmNuke");
+            adSignals.OnRewardedResult.AddListener(OnRewardedResult);
+            adSignals.ShowRewarded.Dispatch("RearmNuke");
         }
 
         private void OnRewardedResult(string source, bool result)
@@ -26,7 +26,7 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
             if (source != "RearmNuke") return;
 
             // Unsubscribes on any matching result, so a failed ad also ends this command.
-            adSignals.OnRewardedAdResult.RemoveListener(OnRewardedResult);
+            adSignals.OnRewardedResult.RemoveListener(OnRewardedResult);
 
             if (result)
             {

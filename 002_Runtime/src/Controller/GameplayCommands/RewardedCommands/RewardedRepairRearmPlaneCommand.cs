@@ -17,16 +17,16 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
         {
             // Subscribe before requesting the ad so a result that comes back at once is still
             // caught.
-            adSignals.watchRewardedVideoResult.AddListener(OnRewardedResult);
+            adSignals.OnRewardedResult.AddListener(OnRewardedResult);
             // The tag plus a suffix from 1 to 998 marks this request; the result handler matches
             // on the tag with Contains.
-            adSignals.showRewardedVideoRequest.InvokeUnSafe("instant_repair_rearm" + Random.Range(1, 999));
+            adSignals.ShowRewarded.Dispatch("instant_repair_rearm" + Random.Range(1, 999));
         }
 
         private void OnRewardedResult(string source, bool result)
         {
             // Unsubscribe first, so the handler runs once per request, whatever the outcome.
-            adSignals.watchRewardedVideoResult.RemoveListener(OnRewardedResult);
+            adSignals.OnRewardedResult.RemoveListener(OnRewardedResult);
 
             if (!source.Contains("instant_repair_rearm") || !result)
                 return;
@@ -36,10 +36,10 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
             // Each unit in the HQ list is signalled ready; an empty list signals nothing.
             for (int i = 0; i < readyUnitValueObjectList.Count; i++)
             {
-                modelSignals.onPlaneReady.InvokeUnSafe(readyUnitValueObjectList[i].unitId);
+                modelSignals.onPlaneReady.Dispatch(readyUnitValueObjectList[i].id);
             }
 
-            var deployedUnitValueObjectList = runtimeUnitModel.GetUnitList();
+            var deployedUnitValueObjectList = runtimeUnitModel.AllUnits;
             
             for (int i = 0; i < deployedUnitValueObjectList.Count; i++)
             {

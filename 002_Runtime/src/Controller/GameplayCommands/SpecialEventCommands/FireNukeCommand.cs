@@ -6,6 +6,7 @@ using Runtime.Entity.Specials;
 using Runtime.Model.PrefabModel;
 using Runtime.Signals;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using MVC.Base.Runtime.Concrete.Controller;
 
 namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
@@ -21,12 +22,13 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
         {
             // Only the next strike request is handled; each further strike needs this command to
             // run again.
-            gameplaySignals.NukeStrikeRequestedSignal.AddOnce(OnEnemyClustersCalculated);
+            gameplaySignals.OnEnemyClustersCalculated.AddOnce(OnEnemyClustersCalculated);
+            gameplaySignals.RequestCalculateEnemyClusters.Dispatch();
         }
 
         private void OnEnemyClustersCalculated(List<UnitClusterVo> clusters)
         {
-            // With no clusters nothing spawns and NukeStrikeDealtSignal is never dispatched.
+            // With no clusters nothing spawns and OnNukeExploded is never dispatched.
             if (clusters.Count <= 0)
             {
                 return;
@@ -45,18 +47,18 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 
             UnitClusterVo highPriorityCluster = orderedList[0];
 
-            ExplodeNukeAt(highPriorityCluster.Center);
+            ExplodeNukeAt(highPriorityCluster.clusterCenter);
         }
 
         private void ExplodeNukeAt(Vector3 point)
         {
-            var bombPrefab = prefabModel.GetNukeBombPrefab();
-            var bombRoot = prefabModel.GetNukeBombRootTransform();
+            var bombPrefab = prefabModel.FindPrefabOfType<NukeBomb>();
+            var bombRoot = context.transform;
 
-            _spawnedNuke = context.InstantiatePrefab(bombPrefab, bombRoot)
+            _spawnedNuke = Object.Instantiate(bombPrefab, bombRoot)
                 .GetComponent<NukeBomb>();
 
-            var nukeBombExplosion = _spawnedNuke.NukeExplosion;
+            var nukeBombExplosion = _spawnedNuke.GetComponentInChildren<NukeBombExplosion>(true);
 
             // The strike counts as dealt only after the explosion particles die, which is when the
             // bomb explodes and the signal fires.
@@ -67,7 +69,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 
                 _spawnedNuke.Explode();
 
-                gameplaySignals.NukeStrikeDealtSignal.Dispatch();
+                gameplaySignals.OnNukeExploded.Dispatch();
             };
 
             // The target point is set before Init.
@@ -77,7 +79,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 
         private int Comparison(UnitClusterVo x, UnitClusterVo y)
         {
-            return y.Units.Count.CompareTo(x.Units.Count);
+            return y.soliders.Count.CompareTo(x.soliders.Count);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Runtime.Controller.GameplayCommands.StackCommands
         {
             UnitMoveProvider unitMoveProvider;
             // Units without a move provider are ignored and no stack slot is requested.
-            if (runtimeHqModel.TryGetUnitMoveProvider(unitVo.Unit, out unitMoveProvider))
+            if (runtimeHqModel.TryGetUnitMoveProvider(unitVo.reference, out unitMoveProvider))
             {
                 PseudoStackSlot requestedPseudoStackSlot;
                 unitStackModel.AddUnitToStack(unitMoveProvider, out requestedPseudoStackSlot);

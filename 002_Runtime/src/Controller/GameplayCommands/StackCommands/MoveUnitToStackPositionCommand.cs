@@ -14,7 +14,7 @@ namespace Runtime.Controller.GameplayCommands.StackCommands
 
         public override void Execute(UnitVo unitVo)
         {
-            var unitMoveProvider = runtimeHqModel.GetUnitMoveProvider(unitVo.Unit);
+            var unitMoveProvider = runtimeHqModel.GetUnitMoveProvider(unitVo.reference);
 
             // Uses the slot assigned when the unit was added, so the unit must already be in the
             // stack.

@@ -29,6 +29,18 @@ namespace Runtime.Data.ValueObject.Wrapper
         public bool hasSetLevelInitialValues;
 
         /// <summary>
+        /// Placement of the building's model in the HQ, copied from the building models data.
+        /// </summary>
+        [NonSerialized] public object buildingData;
+        [NonSerialized] public int buildingLevel;
+        [NonSerialized] public object Entity;
+        [NonSerialized] public UnityObject.BuildingModelsDataUo buildingModelsDataUo;
+        [NonSerialized] public UnityEngine.Transform hqBuildingModel;
+        [NonSerialized] public UnityEngine.Vector3 localPosition, axis, corner, position, scale;
+        [NonSerialized] public UnityEngine.Quaternion rotation;
+        [NonSerialized] public bool isInited, isPlayerNear;
+
+        /// <summary>
         /// Despite the name, there is no clamping: a level at or beyond the array length throws.
         /// </summary>
         public int GetCurrentLevelMaxBombClamped()

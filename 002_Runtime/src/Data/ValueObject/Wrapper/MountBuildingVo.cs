@@ -18,6 +18,10 @@ namespace Runtime.Data.ValueObject.Wrapper
         
         [NonSerialized]
         public bool isMountGrabbed;
+        /// <summary>
+        /// Set once a mount of this building has attacked.
+        /// </summary>
+        [NonSerialized] public bool IsAttackingOnce;
         
         /// <summary>
         /// Levels past the end of the array reuse the last entry, and negative levels use the

@@ -16,6 +16,7 @@ namespace Runtime.Entity.Buildings.Special
         public override void SetVo(BaseGameEntityVo baseGameEntityVo)
         {
             _buildingVo = (BuildingVo)baseGameEntityVo;
+            _buildingVo.gameObjectRef = gameObject;
 
             OnUnitVoSet(baseGameEntityVo);
         }
