@@ -19,6 +19,19 @@ namespace Runtime.Model
   /// Stand points of the player's stack, by slot index.
   /// </summary>
   System.Collections.Generic.List<UnityEngine.Transform> StackTransformList { get; }
+  /// <summary>
+  /// Combat time of the level, the stage in play, and the sequences run when a level or stage is
+  /// won or a level is lost.
+  /// </summary>
+  Runtime.Util.LevelStopwatch LevelStopwatch { get; }
+  int CurrentStageOrder { get; }
+  int SelectedLevelIndex { get; }
+  LevelSuccessStateParams LevelSuccessStateParams { get; }
+  Runtime.ControllerCommand.SequenceCommand LevelSuccessSequenceCommand { get; }
+  Runtime.ControllerCommand.SequenceCommand LevelFailSequenceCommand { get; }
+  Runtime.ControllerCommand.SequenceCommand StageSuccessSequenceCommand { get; }
+  bool CanChangeLevel();
+  void HandleSecretStageWin();
   int MechanicalGoldAmount { get; }
   int MechanicalGemAmount { get; }
   int MechanicalElBisAmount { get; }

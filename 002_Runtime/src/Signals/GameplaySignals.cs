@@ -94,6 +94,11 @@ namespace Runtime.Signals
         public readonly Signal<string, bool> DisableBuildingInteraction = new();
         public readonly Signal<EnemyRole> OnPlayerRoleChanged = new();
         public readonly Signal<CameraActionStatus> OnCameraActionStatusChange = new();
+        public readonly Signal<RewardUnitEvent> onUnitsRewarded = new();
+        /// <summary>
+        /// A unit raised a level after a won combat, with its new level.
+        /// </summary>
+        public readonly Signal<Runtime.Entity.Units.BaseUnitMono, int> onUnitUpgraded = new();
         public readonly Signal<LocationIndicatorScreensView.IndicateLocationArgs> IndicateLocation = new();
         public readonly Signal<bool> CompleteSectionSignal = new();
         

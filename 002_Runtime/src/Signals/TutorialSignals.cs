@@ -17,5 +17,6 @@ namespace Runtime.Signals
         /// True raises the tutorial blockers over the game, false takes them down.
         /// </summary>
         public readonly Signal<bool> Blockers = new Signal<bool>();
+        public readonly Signal StopTutorial = new Signal();
     }
 }

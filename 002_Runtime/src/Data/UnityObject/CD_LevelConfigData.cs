@@ -15,6 +15,7 @@ namespace Runtime.Data.UnityObject
         public int      startLevelIndex;
         public int      startLevelSectionIndex;
         public int      startRankIndex;
+        public Runtime.Model.Stage.UnitEncounter _unitEncounter;
 
         [SerializeField]
         public LevelVo [] levels;

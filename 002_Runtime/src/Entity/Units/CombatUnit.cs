@@ -66,6 +66,11 @@ namespace Runtime.Entity.Units
             set => _unitVo.unitStatsVo.SetHealth(value);
         }
 
+        public void SetDestination(Vector3 point)
+        {
+            if (agent) agent.SetDestination(point);
+        }
+
         /// <summary>
         /// Sets the health outright; a unit set above zero lives again.
         /// </summary>

@@ -18,5 +18,6 @@ namespace Runtime.Model.Level
   int GetOverrideStartRankIndex();
   int GameMode { get; }
   Runtime.Data.UI.GameplaySettingsDataSo gameplaySettingsDataSo { get; }
+  Runtime.Data.UnityObject.CD_LevelConfigData levelConfigData { get; }
  }
 }

@@ -14,5 +14,6 @@ namespace Runtime.Model.Level
   int CurrentSaveSequence { get; }
   int BigIceCreamStandCount { get; set; }
   bool IsGameSceneLoaded { get; set; }
+  LevelData levelData { get; }
  } 
 }

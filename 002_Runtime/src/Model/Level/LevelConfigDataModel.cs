@@ -50,6 +50,7 @@ namespace Runtime.Model.Level
         public int GameMode => 0;
 
         public Runtime.Data.UI.GameplaySettingsDataSo gameplaySettingsDataSo { get; } = new Runtime.Data.UI.GameplaySettingsDataSo();
+        public CD_LevelConfigData levelConfigData => _levelConfigData;
 
         public int GetOverrideStartRankIndex()
         {

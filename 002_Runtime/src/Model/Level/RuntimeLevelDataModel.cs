@@ -54,5 +54,6 @@ namespace Runtime.Model.Level
         public int CurrentSaveSequence { get; }
         public int BigIceCreamStandCount { get; set; }
         public bool IsGameSceneLoaded { get; set; }
+        public LevelData levelData { get; } = new LevelData();
     }
 }

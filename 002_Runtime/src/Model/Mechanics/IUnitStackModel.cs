@@ -26,6 +26,7 @@ namespace Runtime.Model.Mechanics
   int FindUnitPositionInStack(UnitVo unitVo);
   bool IsLeader(UnitVo unitVo);
   RuntimeUnitStackData runtimeUnitStackData { get; }
+  UnitStackVo GetUnitStackForUnit(UnitVo unitVo);
   /// <summary>
   /// Gives the mover the next slot of the stack.
   /// </summary>

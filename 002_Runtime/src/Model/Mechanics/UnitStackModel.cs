@@ -96,6 +96,14 @@ namespace Runtime.Model.Mechanics
 
         public RuntimeUnitStackData runtimeUnitStackData { get; } = new RuntimeUnitStackData();
 
+        /// <summary>
+        /// A unit's levels are as many as its health levels.
+        /// </summary>
+        public UnitStackVo GetUnitStackForUnit(UnitVo unitVo) => new UnitStackVo
+        {
+            stackId = FindUnitStack(unitVo), LastUnitLevelById = unitVo.unitStatsVo.healthLevels?.Length ?? 0
+        };
+
         private readonly List<UnitMoveProvider> _stackedMovers = new List<UnitMoveProvider>();
 
         public void AddUnitToStack(UnitMoveProvider unitMoveProvider, out PseudoStackSlot pseudoStackSlot)

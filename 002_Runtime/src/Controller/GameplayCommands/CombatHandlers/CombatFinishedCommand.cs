@@ -4,6 +4,10 @@ using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Model.Unit;
 using Runtime.Signals;
+using Runtime.ControllerCommand;
+using Runtime.Model.InAppChest;
+using Runtime.Model.Stage;
+using strange.extensions.command.api;
 
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers

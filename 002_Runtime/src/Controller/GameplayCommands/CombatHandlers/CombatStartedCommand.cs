@@ -2,6 +2,7 @@ using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Model;
 using Runtime.Model.Level;
 using Runtime.Signals;
+using Runtime.Model.InAppChest;
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
 {

@@ -16,8 +16,8 @@ using UnityEngine;
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
 {
     /// <summary>
-    /// Per-frame combat driver: OnInit collects the player units and hooks their death events,
-    /// OnUpdate checks for defeat and gives orders once readyToStart is set.
+    /// Per-frame combat driver: OnInit collects the player units, hooks their death events and asks
+    /// for the enemy clusters; OnUpdate checks for defeat and gives orders once readyToStart is set.
     /// </summary>
     public class StartCombatCommand : BaseUpdaterCommand
     {
@@ -27,7 +27,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
 
-        public bool isClosestUnitClusterValid => _closestUnitCluster is { IsValid: true };
+        public bool isClosestUnitClusterValid => _closestUnitCluster is { isValid: true };
 
         /// <summary>
         /// Divides by the full list count, dead soldiers included; with an empty list the division
@@ -59,8 +59,8 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         {
             // Checks living units directly, so defeat is detected even if a death event was
             // missed.
-            var isAnyPlayerFootSoldiers = _playerFootSoldiers.Any(unit => unit.State != UnitState.Dead);
-            var isAnyPlayerTanks = _playerTanks.Any(unit => unit.State != UnitState.Dead);
+            var isAnyPlayerFootSoldiers = _playerFootSoldiers.Any(unit => !unit.isDead);
+            var isAnyPlayerTanks = _playerTanks.Any(unit => !unit.isDead);
 
             if (!isAnyPlayerFootSoldiers && !isAnyPlayerTanks)
             {
@@ -77,28 +77,28 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             for (var index = 0; index < _playerFootSoldiers.Count; index++)
             {
                 var footSolider = _playerFootSoldiers[index];
-                footSolider.FootSoliderMovement.SetDestination(footSolider.transform.position);
-                footSolider.TargetEntity = null;
+                footSolider.MoveTo(footSolider.transform.position);
+                footSolider.currentTargetCombatUnit = null;
             }
 
             for (var index = 0; index < _playerTanks.Count; index++)
             {
                 var tankUnit = _playerTanks[index];
-                tankUnit.Tank.CanShoot = false;
-                tankUnit.Tank.Target = null;
-                tankUnit.Tank.PointEntity(null);
+                tankUnit.AllowAutonomousCombat(false);
+                tankUnit.aimAt = null;
+                tankUnit.currentTargetCombatUnit = null;
             }
 
             for (var index = 0; index < _enemyClusters.Count; index++)
             {
                 var unitCluster = _enemyClusters[index];
-                for (var i = 0; i < unitCluster.UnitIds.Count; i++)
+                for (var i = 0; i < unitCluster.soliders.Count; i++)
                 {
-                    var unitId = unitCluster.UnitIds[i];
-                    var unit = unitStackModel.MainPlayStack.Units[unitId].GetComponent<CombatUnit>();
+                    var unitId = unitCluster.soliders[i];
+                    var unit = unitId.GetComponent<CombatUnit>();
                     var startPoint = _allEnemyStartPosition[unit];
                     unit.SetDestination(startPoint);
-                    unit.TargetEntity = null;
+                    unit.currentTargetCombatUnit = null;
                 }
             }
         }
@@ -108,13 +108,13 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // The cluster total and the living count are both ints, so the division truncates
             // before CeilToInt: 10 enemies over 4 living soldiers gives 2, not 3. Zero living
             // soldiers throws DivideByZeroException.
-            var footStackedCount = Mathf.CeilToInt(_enemyClusters.Sum(_ => _.CountInCluster) /
+            var footStackedCount = Mathf.CeilToInt(_enemyClusters.Sum(_ => _.soliders.Count) /
                                                    _playerFootSoldiers.Count(_ =>
-                                                       _.State != UnitState.Dead));
+                                                       !_.isDead));
 
             var stackedIndex = _playerFootSoldiers.Select(_ => _.GetComponent<FootSolider>())
-                .Where(_ => _.State != UnitState.Dead)
-                .OrderBy(_ => (_.transform.position - _closestUnitCluster.ClusterCenter).sqrMagnitude)
+                .Where(_ => !_.isDead)
+                .OrderBy(_ => (_.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude)
                 .ToList();
 
             var stackedFootSoldiers = new List<FootSolider>();
@@ -132,24 +132,24 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // Counts all tanks, dead included: 7 tanks gives 2 attackers, and fewer than 3 gives
             // none.
             var tankCount = Mathf.FloorToInt(_playerTanks.Count / 3.0f);
-            var unstackedTank = _playerTanks.Where(_ => _.State != UnitState.Dead)
-                .OrderBy(_ => (_.transform.position - _closestUnitCluster.ClusterCenter).sqrMagnitude).Take(tankCount)
+            var unstackedTank = _playerTanks.Where(_ => !_.isDead)
+                .OrderBy(_ => (_.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude).Take(tankCount)
                 .ToList();
 
             var tankIndex = 0;
-            for (var index = 0; index < _closestUnitCluster.UnitIds.Count; index++)
+            for (var index = 0; index < _closestUnitCluster.soliders.Count; index++)
             {
-                var unitId = _closestUnitCluster.UnitIds[index];
-                var enemyUnitStack = unitStackModel.MainPlayStack.Units[unitId];
+                var unitId = _closestUnitCluster.soliders[index];
+                var enemyUnitStack = unitId;
                 var enemyClusterUnit = enemyUnitStack.GetComponent<CombatUnit>();
                 // Every enemy in the cluster targets its nearest player soldier, dead or alive;
                 // First throws if the list is empty.
-                enemyClusterUnit.TargetEntity = _playerFootSoldiers.OrderBy(_ =>
+                enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.OrderBy(_ =>
                     (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).First();
-                // footStackedCount of zero makes the modulo throw when fewer enemies than living
-                // soldiers remain.
+                // With fewer enemies than living soldiers footStackedCount is zero, and every index
+                // counts as stacked.
                 var isStacked = stackCount > 0 && _playerFootSoldiers.Count > 0 &&
-                                index % footStackedCount == 0;
+                                index % Math.Max(footStackedCount, 1) == 0;
                 if (isStacked)
                 {
                     // Needs at least three soldiers left in the pool, and stackCount is
@@ -157,15 +157,15 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     if (stackedFootSoldiers.Count <= 2 || stackCount-- <= 0) continue;
                     var selectedFootSoldier = stackedFootSoldiers.First();
                     stackedFootSoldiers.Remove(selectedFootSoldier);
-                    selectedFootSoldier.FootSoliderMovement.SetDestination(enemyClusterUnit.transform.position);
-                    selectedFootSoldier.TargetEntity = enemyClusterUnit;
+                    selectedFootSoldier.MoveTo(enemyClusterUnit.transform.position);
+                    selectedFootSoldier.currentTargetCombatUnit = enemyClusterUnit;
                 }
                 else if (tankIndex < unstackedTank.Count)
                 {
                     var selectedTankUnit = unstackedTank[tankIndex++];
-                    selectedTankUnit.Tank.CanShoot = true;
-                    selectedTankUnit.Tank.PointEntity(enemyClusterUnit);
-                    selectedTankUnit.Tank.Target = enemyClusterUnit.transform;
+                    selectedTankUnit.AllowAutonomousCombat(true);
+                    selectedTankUnit.currentTargetCombatUnit = enemyClusterUnit;
+                    selectedTankUnit.aimAt = enemyClusterUnit.transform;
                 }
 
                 else
@@ -173,8 +173,8 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     if (stackedFootSoldiers.Count <= 2 || stackCount-- <= 0) continue;
                     var selectedFootSoldier = stackedFootSoldiers.First();
                     stackedFootSoldiers.Remove(selectedFootSoldier);
-                    selectedFootSoldier.FootSoliderMovement.SetDestination(enemyClusterUnit.transform.position);
-                    selectedFootSoldier.TargetEntity = enemyClusterUnit;
+                    selectedFootSoldier.MoveTo(enemyClusterUnit.transform.position);
+                    selectedFootSoldier.currentTargetCombatUnit = enemyClusterUnit;
                 }
 
                 // Set inside the loop, so it stays false when the closest cluster has no units.
@@ -193,9 +193,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             for (var index = 0; index < _enemyClusters.Count; index++)
             {
                 UnitClusterVo unitClusterVo = _enemyClusters[index];
-                if (closestUnitClusterVo is not { IsValid: true })
+                if (closestUnitClusterVo is not { isValid: true })
                 {
-                    if (!unitClusterVo.IsValid) continue;
+                    if (!unitClusterVo.isValid) continue;
                     // Removing while iterating forward shifts the next cluster into the current
                     // index, so it is skipped on this pass.
                     _enemyClusters.Remove(unitClusterVo);
@@ -203,8 +203,8 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     continue;
                 }
 
-                var minDistance = (closestUnitClusterVo.ClusterCenter - toPoint).sqrMagnitude;
-                var currentDistance = (unitClusterVo.ClusterCenter - toPoint).sqrMagnitude;
+                var minDistance = (closestUnitClusterVo.clusterCenter - toPoint).sqrMagnitude;
+                var currentDistance = (unitClusterVo.clusterCenter - toPoint).sqrMagnitude;
                 if (currentDistance > minDistance) continue;
                 _enemyClusters.Remove(unitClusterVo);
                 closestUnitClusterVo = unitClusterVo;
@@ -216,11 +216,14 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         private void OnEnemyClustersCalculated(List<UnitClusterVo> obj)
         {
             _enemyClusters = obj;
+            // The attack starts once there is a valid cluster to charge at.
+            _closestUnitCluster = FindClosestUnitCluster(playerSoldiersAverage);
+            readyToStart = isClosestUnitClusterValid;
         }
 
         protected override void OnInit()
         {
-            var allUnitsInStack = runtimeUnitModel.AllUnitsInStack;
+            var allUnitsInStack = unitStackModel.GetAllUnits();
 
             _playerFootSoldiers = GetAllPlayerUnits(allUnitsInStack);
             _playerTanks = GetAllPlayerTanks(allUnitsInStack);
@@ -230,6 +233,14 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
             AddOnDeadListeners(_playerFootSoldiers);
             AddOnDeadListeners(_playerTanks);
+
+            gameplaySignals.OnEnemyClustersCalculated.AddListener(OnEnemyClustersCalculated);
+            gameplaySignals.RequestCalculateEnemyClusters.Dispatch();
+        }
+
+        protected override void OnRemove()
+        {
+            gameplaySignals.OnEnemyClustersCalculated.RemoveListener(OnEnemyClustersCalculated);
         }
 
         private void MarkUnitsAsInjured(List<FootSolider> footSoliders, int count)
@@ -237,7 +248,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             for (var index = 0; index < count; index++)
             {
                 var footSolider = footSoliders[index];
-                footSolider.IsInjured = true;
+                footSolider.teamData.isInjured = true;
             }
         }
 
@@ -246,20 +257,24 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         {
             // Only the active unit of each stack entry is taken; entries whose active unit is
             // another type are dropped.
-            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.ActiveUnit).OfType<FootSolider>()
+            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.reference).OfType<FootSolider>()
                 .ToList();
         }
 
         private List<TankUnit> GetAllPlayerTanks(
             Dictionary<string, List<UnitVo>> allUnitsInStack)
         {
-            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.ActiveUnit).OfType<TankUnit>().ToList();
+            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.reference).OfType<TankUnit>().ToList();
         }
 
         private void OnCombatComplete(bool hasPlayerWon)
         {
             // Stopped first so OnUpdate cannot report a second result after this one.
-            OnStop();
+            Remove();
+            gameplaySignals.OnCombatFinishStatistics.Dispatch(new GameplaySignals.CombatStatisticsArgs
+            {
+                deadPlayerUnitCount = _deadPlayerUnitCount, deadEnemyUnitCount = _deadEnemyUnitCount, hasWon = hasPlayerWon
+            });
             if (hasPlayerWon)
             {
                 // Reward rounds up per group: 9 soldiers and 4 tanks give 3*2 + 2*3 = 12 units of
@@ -267,7 +282,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 var playerFootStackedCount = Mathf.CeilToInt((float)_playerFootSoldiers.Count / 4);
                 var playerTankCount = Mathf.CeilToInt((float)_playerTanks.Count / 3);
                 var playerUnitRewardCount = playerFootStackedCount * 2 + playerTankCount * 3;
-                gameplaySignals.onUnitsRewarded?.Invoke(new RewardUnitEvent
+                gameplaySignals.onUnitsRewarded.Dispatch(new RewardUnitEvent
                 {
                     unitId = "1",
                     count = playerUnitRewardCount,
@@ -278,20 +293,20 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 for (var index = 0; index < allPlayerUnits.Count; index++)
                 {
                     var unit = allPlayerUnits[index];
-                    var unitStackVo = unitStackModel.GetUnitStackForUnit(unit.Vo);
+                    var unitStackVo = unitStackModel.GetUnitStackForUnit(unit.unitVo);
                     // Dead units and units already at their stack's last level are not upgraded.
-                    if (unit.Vo.IsDead || unit.Vo.UnitLevel >= unitStackVo.LastUnitLevelById) continue;
+                    if (unit.unitVo.unitStatsVo.isDead || unit.unitVo.unitStatsVo.unitLevel >= unitStackVo.LastUnitLevelById) continue;
 
-                    unit.Vo.UnitLevel++;
+                    unit.unitVo.unitStatsVo.unitLevel++;
 
-                    gameplaySignals.onUnitUpgraded?.Invoke(unit, unit.Vo.UnitLevelId);
+                    gameplaySignals.onUnitUpgraded.Dispatch(unit, unit.unitVo.unitStatsVo.unitLevel);
                 }
 
-                gameplaySignals.onLevelComplete?.Invoke();
+                gameplaySignals.OnCombatDone.Dispatch(true);
                 return;
             }
 
-            gameplaySignals.onLevelFailed?.Invoke();
+            gameplaySignals.OnCombatDone.Dispatch(false);
         }
 
         private void OnBaseUnitDead(BaseEntityMono arg0)
@@ -309,7 +324,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     _deadEnemyUnitCount++;
                     // Victory compares against the level's enemy total, not the cluster lists, so
                     // every enemy must die.
-                    if (runtimeLevelDataModel.EnemyUnitCountOnLevel - _deadEnemyUnitCount <= 0)
+                    if (runtimeLevelDataModel.runtimeLevelDataVo.enemyUnitCount - _deadEnemyUnitCount <= 0)
                         OnCombatComplete(true);
                     break;
             }

@@ -1,5 +1,7 @@
 using System;
+using Runtime.Controller.Audio;
 using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Enums;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
 using Runtime.Model.Player;
@@ -16,6 +18,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
     {
         [Inject] private IPlayerModel playerModel { get; set; }
         [Inject] private AnalyticsSignals analyticsSignals { get; set; }
+        [Inject] private GameplaySignals gameplaySignals { get; set; }
 
         private BaseHqBuildingMono _baseHqBuildingMono;
 
@@ -32,28 +35,28 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
             // The null-conditional yields a null level when no building is bound, so the
             // comparison is false and nothing is spent.
-            if (isCompletedTransaction && _baseHqBuildingMono?.HqBuildingVo.UpgradeLevel <= 3)
+            if (isCompletedTransaction && _baseHqBuildingMono?.hqBuildingVo.UpgradeLevel <= 3)
             {
                 var shouldIncreaseLevel = TryToSpendCollectableResourceForUpgrade(new
                 {
                     remainingCostVo = new CurrencyVo(BaseInteractableResourceType,
-                        Convert.ToInt32(CachedGoldReverseMath_X10(_baseHqBuildingMono.HqBuildingVo.ResourceType,
-                            _baseHqBuildingMono.HqBuildingVo.UpgradeLevel,
-                            _baseHqBuildingMono.HqBuildingVo.Faction))),
+                        Convert.ToInt32(CachedGoldReverseMath_X10(_baseHqBuildingMono.hqBuildingVo.ResourceType,
+                            _baseHqBuildingMono.hqBuildingVo.UpgradeLevel,
+                            _baseHqBuildingMono.hqBuildingVo.Faction))),
                     command = this,
                 });
 
                 if (shouldIncreaseLevel)
                 {
-                    int currentHqLevel = _baseHqBuildingMono.HqBuildingVo.HqLevel;
+                    int currentHqLevel = _baseHqBuildingMono.hqBuildingVo.HqLevel;
 
                     // Clamps the step to 4. For example, level 3 becomes 4, and level 4 stays at
                     // 4.
-                    var upgradeLevel = Mathf.Min(_baseHqBuildingMono.HqBuildingVo.UpgradeLevel + 1, 4);
+                    var upgradeLevel = Mathf.Min(_baseHqBuildingMono.hqBuildingVo.UpgradeLevel + 1, 4);
 
                     // When past level 3, the upgrade level wraps to 0 and the HQ level goes up by
                     // one, for example HQ 5 becomes HQ 6. At HQ 10 nothing is upgraded.
-                    if (_baseHqBuildingMono.HqBuildingVo.UpgradeLevel > 3)
+                    if (_baseHqBuildingMono.hqBuildingVo.UpgradeLevel > 3)
                     {
                         upgradeLevel = 0;
                         if (currentHqLevel < 10)
@@ -67,6 +70,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     }
 
                     _baseHqBuildingMono.Upgrade(upgradeLevel, currentHqLevel);
+                    // A new HQ level is raised through the upgrade command, which saves it and
+                    // sends the level update.
+                    if (currentHqLevel != _baseHqBuildingMono.hqBuildingVo.HqLevel)
+                        gameplaySignals.UpgradeHqBuilding.Dispatch(_baseHqBuildingMono.hqBuildingVo, true);
                     // Refreshes the shown cost so it matches the new level.
                     _baseHqBuildingMono.ShowCostWithArrow();
 
@@ -86,40 +93,75 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         }
 
 
+        /// <summary>
+        /// The currency the building's next level asks for.
+        /// </summary>
+        private CurrencyType BaseInteractableResourceType => _baseHqBuildingMono.hqBuildingVo.ResourceType;
+
+        /// <summary>
+        /// The cost of one of the five upgrade steps: a fifth of what the next level asks for in
+        /// that currency, at least one.
+        /// </summary>
+        private float CachedGoldReverseMath_X10(CurrencyType resourceType, int upgradeLevel, Faction faction)
+        {
+            var price = _baseHqBuildingMono.hqBuildingVo.buildingStatsVo.GetNextLevelPrices().Find(item => item.currencyType == resourceType);
+            return Mathf.Max(1, Mathf.CeilToInt((price?.amount ?? 0) / 5f));
+        }
+
+        /// <summary>
+        /// Moves one step's cost (the remainingCostVo of the arguments) from the player into the
+        /// building; false while the player cannot pay it.
+        /// </summary>
+        private bool TryToSpendCollectableResourceForUpgrade(object spendArguments)
+        {
+            var cost = (CurrencyVo)spendArguments.GetType().GetProperty("remainingCostVo").GetValue(spendArguments);
+            var costItem = cost.currencies[0];
+            if (playerModel.PlayerCurrency.GetCurrency(costItem.currencyType) < costItem.amount) return false;
+            playerModel.PlayerCurrency.SpendCurrency(costItem.currencyType, costItem.amount, CurrencySource.UPGRADE_BUILDING);
+            _baseHqBuildingMono.hqBuildingVo.currencyVo.AddCurrency(costItem.currencyType, costItem.amount, CurrencySource.UPGRADE_BUILDING);
+            return true;
+        }
+
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            if (interactable.BaseInteractableMono == _baseHqBuildingMono)
+            if (interactable.GetGameObject() == _baseHqBuildingMono?.gameObject)
             {
                 // Starts the delivery wait that OnUpdate checks before spending again.
                 _lastTransactionTime = Time.time;
 
                 // A building at upgrade level 4 hides its world canvases when the player leaves
                 // and shows them again on entry.
-                if (_baseHqBuildingMono.HqBuildingVo.UpgradeLevel == 4)
+                if (_baseHqBuildingMono.hqBuildingVo.UpgradeLevel == 4)
                 {
                     _baseHqBuildingMono.DeActiveHqBuildingWithWorldCanvases();
                 }
+
+                // Nothing is spent while the player is away from the slot.
+                _baseHqBuildingMono = null;
             }
         }
 
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
-            if (interactable.BaseInteractableMono == _baseHqBuildingMono)
+            // The slot's building is the one spent into while the player stands there.
+            if (interactable.interactableType == InteractableType.UPGRADE_AREA)
+                _baseHqBuildingMono = interactable.GetGameObject().GetComponent<BaseHqBuildingMono>();
+            if (_baseHqBuildingMono != null && interactable.GetGameObject() == _baseHqBuildingMono.gameObject)
             {
                 var levelIncrement = 0;
                 // At level 4 the cost shown is for the next step, not the current one.
-                if (_baseHqBuildingMono.HqBuildingVo.UpgradeLevel == 4)
+                if (_baseHqBuildingMono.hqBuildingVo.UpgradeLevel == 4)
                 {
                     levelIncrement = 1;
                 }
                 _baseHqBuildingMono.ShowCostWithArrow(levelIncrement);
 
                 var decreaseCurrency =
-                    new Currency(_baseHqBuildingMono.HqBuildingVo.ResourceType, (int)(-UnitArg.X_PERS_NEGATIVE));
+                    new Currency(_baseHqBuildingMono.hqBuildingVo.ResourceType, (int)(-UnitArg.X_PERS_NEGATIVE));
                 HqMoneyAreaController.IncorrectHqTransactionBasedPurchases?.Invoke(decreaseCurrency);
 
-                if (_baseHqBuildingMono.HqBuildingVo.UpgradeLevel == 4)
+                if (_baseHqBuildingMono.hqBuildingVo.UpgradeLevel == 4)
                 {
                     _baseHqBuildingMono.ActiveHqBuildingWithWorldCanvases();
                 }

@@ -1,0 +1,8 @@
+namespace Runtime.Model.InAppChest
+{
+    public enum ChestTBSSubActionType
+    {
+        NormalLevelEntered,
+        StageCompleted
+    }
+}
