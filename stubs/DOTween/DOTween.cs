@@ -43,6 +43,7 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public TweenCallback onComplete;
+        public TweenCallback onStepComplete;
         internal object target;
         internal object id;
         internal float delay;
@@ -118,6 +119,7 @@ namespace DG.Tweening
             {
                 Render(Duration);
                 _loopsDone++;
+                onStepComplete?.Invoke();
                 if (Duration <= 0f || loops >= 0 && _loopsDone >= loops)
                 {
                     killed = true;
@@ -340,6 +342,13 @@ namespace DG.Tweening
         public static T SetId<T>(this T t, object id) where T : Tween
         {
             t.id = id;
+            return t;
+        }
+
+        /// <summary>Called at the end of every loop.</summary>
+        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
+        {
+            t.onStepComplete = action;
             return t;
         }
 

@@ -16,6 +16,8 @@ namespace MVC.Base.Runtime.Signals
         public readonly Signal<bool> CloseAll = new Signal<bool>();
         public readonly Signal ClosePanelSignal = new Signal();
         public readonly Signal<Type> Open = new Signal<Type>();
+        /// <summary>A screen by key turned on or off.</summary>
+        public readonly Signal<Key, bool> onScreenActivated = new Signal<Key, bool>();
 
         /// <summary>Screens opened through Open, the last on top.</summary>
         private readonly List<GameObject> _opened = new List<GameObject>();

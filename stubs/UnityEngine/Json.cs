@@ -32,7 +32,10 @@ namespace UnityEngine
             ContractResolver = new FieldResolver(),
             Converters = { new ObjectReferenceConverter() },
             ObjectCreationHandling = ObjectCreationHandling.Replace,
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            EqualityComparer = System.Collections.Generic.ReferenceEqualityComparer.Instance,
+            TypeNameHandling = TypeNameHandling.Auto,
+            SerializationBinder = new ClassNameBinder()
         };
 
         public static Object ReadAsset(string text, Type requested, string name)
@@ -57,7 +60,7 @@ namespace UnityEngine
                 for (var t = objectType; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
                 {
                     members.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(f => Object.IsSerialized(f) || f.IsInitOnly && f.IsPublic));
+                        .Where(f => (Object.IsSerialized(f) || f.IsInitOnly && f.IsPublic) && !typeof(Delegate).IsAssignableFrom(f.FieldType)));
                     members.AddRange(t.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(p => p.CanWrite && p.GetIndexParameters().Length == 0 && p.GetCustomAttributes(true).Any(a => a.GetType().Name == "OdinSerializeAttribute")));
                 }
@@ -73,6 +76,20 @@ namespace UnityEngine
                 property.Ignored = false;
                 return property;
             }
+        }
+
+        /// <summary>A value of a class derived from its field's type names its class in "$type" (a class name, as "m_Script").</summary>
+        private sealed class ClassNameBinder : DefaultSerializationBinder
+        {
+            public override void BindToName(Type serializedType, out string assemblyName, out string typeName)
+            {
+                assemblyName = null;
+                typeName = serializedType.FullName;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName) =>
+                AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null) ??
+                AppDomain.CurrentDomain.GetAssemblies().SelectMany(Resources.SafeTypes).First(t => t.Name == typeName);
         }
 
         /// <summary>Engine objects travel as their asset path; a missing art asset reads back as a blank placeholder.</summary>

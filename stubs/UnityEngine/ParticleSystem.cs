@@ -5,6 +5,14 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
 
+        /// <summary>Main settings; only the duration is kept (Unity's default, 5 seconds).</summary>
+        public MainModule main { get; } = new MainModule { duration = 5f };
+
+        public struct MainModule
+        {
+            public float duration;
+        }
+
         public void Play() => isPlaying = true;
 
         public void Play(bool withChildren) => isPlaying = true;

@@ -75,7 +75,7 @@ namespace UnityEngine
                 .FirstOrDefault(t => (t.Name == script || t.FullName == script) && typeof(Object).IsAssignableFrom(t)) ?? requested;
         }
 
-        private static IEnumerable<Type> SafeTypes(System.Reflection.Assembly assembly)
+        internal static IEnumerable<Type> SafeTypes(System.Reflection.Assembly assembly)
         {
             try
             {

@@ -27,9 +27,10 @@ namespace strange.extensions.signal.impl
             _once.Remove(listener);
         }
 
+        /// <summary>Removes the listeners added to the signal; the command bindings stay (the command binder unbinds them).</summary>
         public void RemoveAllListeners()
         {
-            _listeners.Clear();
+            _listeners.RemoveAll(l => !(l is Action<object[]>));
             _once.Clear();
         }
 

@@ -14,5 +14,9 @@ namespace Runtime.Enums
   MOUNT,
   HELICOPTER,
   Field,
+  /// <summary>
+  /// The enemy flag a section is won at.
+  /// </summary>
+  Flag,
  } 
 }

@@ -23,5 +23,11 @@ namespace Runtime.Signals
   /// </summary>
   public readonly Signal OnPanInOutStarted = new Signal();
   public readonly Signal OnPanInOutFinished = new Signal();
+  /// <summary>
+  /// Turns the camera back to its first rotation over the seconds given. OnTargetAllMountRtb is
+  /// answered by the camera manager with the plane it now follows back to base.
+  /// </summary>
+  public readonly Signal<float> OnResetInitialCameraRot = new Signal<float>();
+  public System.Func<Runtime.Entity.Mounts.BaseMount> OnTargetAllMountRtb;
  }
 }

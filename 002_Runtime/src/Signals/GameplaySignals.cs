@@ -96,6 +96,25 @@ namespace Runtime.Signals
         public readonly Signal<CameraActionStatus> OnCameraActionStatusChange = new();
         public readonly Signal<RewardUnitEvent> onUnitsRewarded = new();
         /// <summary>
+        /// The airport delivered a plane; then the seconds left of its delivery.
+        /// </summary>
+        public readonly Signal<Runtime.Model.Mount.PlaneMountVo> OnPlaneBuildingInteracted = new();
+        public readonly Signal<float> OnRemainingDelivery = new();
+        /// <summary>
+        /// Raises a building one level; the flag also sends ModelSignals.OnHqBuildingLevelUpdated.
+        /// </summary>
+        public readonly Signal<HqBuildingVo, bool> UpgradeHqBuilding = new();
+        /// <summary>
+        /// Fires the nuke of that building.
+        /// </summary>
+        public readonly Signal<NukeHqBuildingMono> FireNuke = new();
+        /// <summary>
+        /// The plane's return to base: objectives off, focus the next building, the return over.
+        /// </summary>
+        public readonly Signal OnDisableObjective = new();
+        public readonly Signal OnFocusNextBuilding = new();
+        public readonly Signal OnIsPlaneRtbFalse = new();
+        /// <summary>
         /// A unit raised a level after a won combat, with its new level.
         /// </summary>
         public readonly Signal<Runtime.Entity.Units.BaseUnitMono, int> onUnitUpgraded = new();

@@ -37,6 +37,18 @@ namespace Runtime.Signals
 		public readonly Signal<StepVo> onMoneyBuildingStepCount = new Signal<StepVo>();
 		public readonly Signal OnRearmNuke = new Signal();
 		/// <summary>
+		/// The plane's return to base: a skin shown or hidden, an HQ building to set up, the
+		/// airport entity found, and a bought mount made ready again.
+		/// </summary>
+		public readonly Signal<Runtime.Entity.Mounts.SkinIDEnum, bool> OnLevelPurchaseSkinRenderSet = new Signal<Runtime.Entity.Mounts.SkinIDEnum, bool>();
+		public readonly Signal<HqBuildingVo> OnInitHqBuildingMono = new Signal<HqBuildingVo>();
+		public readonly Signal<Runtime.Entity.Buildings.AirportHqBuildingMono, Runtime.Entity.Mounts.BuildingEnumID> GetBuildingMono = new Signal<Runtime.Entity.Buildings.AirportHqBuildingMono, Runtime.Entity.Mounts.BuildingEnumID>();
+		public readonly Signal<Runtime.Entity.Mounts.MountIDEnum> OnActivatePurchasedMount = new Signal<Runtime.Entity.Mounts.MountIDEnum>();
+		/// <summary>
+		/// The player drew from a currency building, with how many things are breaking it down.
+		/// </summary>
+		public readonly Signal<CurrencyHolderBuildingVo, int> OnCurrencyHolderBuildingInteracted = new Signal<CurrencyHolderBuildingVo, int>();
+		/// <summary>
 		/// Payload is the id of the plane unit made ready.
 		/// </summary>
 		public readonly Signal<string> onPlaneReady = new Signal<string>();

@@ -14,6 +14,10 @@ namespace Runtime.Signals
         public readonly Signal<BaseMount> OnDetachCurrentPlayerMount = new Signal<BaseMount>();
         public readonly Signal OnMountPurchased = new Signal();
         public readonly Signal<BaseMount> OnMountKilled = new Signal<BaseMount>();
+        /// <summary>
+        /// Answered by the HQ with the airport nearest to the returning plane.
+        /// </summary>
+        public System.Func<Runtime.Entity.Buildings.AirportHqBuildingMono> OnGetNearHqMount;
 
     }
 }

@@ -87,7 +87,10 @@ namespace UnityEngine.SceneManagement
             _building = SceneData.Asset;
             try
             {
-                return builder();
+                var asset = builder();
+                if (asset is GameObject go) Placeholders.Fill(go);
+                else if (asset is Component c) Placeholders.Fill(c.gameObject);
+                return asset;
             }
             finally
             {
@@ -187,6 +190,7 @@ namespace UnityEngine.SceneManagement
             try
             {
                 builder();
+                foreach (var root in new Scene(scene).GetRootGameObjects()) Placeholders.Fill(root);
             }
             finally
             {

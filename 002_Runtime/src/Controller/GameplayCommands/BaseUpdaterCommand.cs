@@ -98,6 +98,13 @@ namespace Runtime.Controller.GameplayCommands
             return unwrapped;
         }
 
+        /// <summary>
+        /// Runs the routine on the update provider.
+        /// </summary>
+        protected UnityEngine.Coroutine StartCoroutine(System.Collections.IEnumerator routine) => updateProvider.StartCoroutine(routine);
+
+        protected static T FindObjectOfType<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
         protected virtual void OnLevelSuccess()
         {
             Remove();

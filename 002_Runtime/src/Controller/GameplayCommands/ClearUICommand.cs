@@ -12,6 +12,7 @@ namespace Runtime.Controller.GameplayCommands
 
         public override void Execute()
         {
+            screenSignals.CloseAll.Dispatch(true);
         }
     }
 }

@@ -9,6 +9,7 @@ using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
+using Runtime.Behaviours.Collectables.DropBox;
 
 namespace Runtime.Controller.GameplayCommands
 {

@@ -10,11 +10,15 @@ namespace Runtime.Controller.GameplayCommands
     {
         [Inject]
         private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject]
+        private GameplaySignals gameplaySignals { get; set; }
         /// <summary>
-        /// Execute is empty, so dispatching this command has no effect.
+        /// Fires the HQ's nuke at once.
         /// </summary>
         public override void Execute()
         {
+            if (runtimeHqModel.GetBuildingByType(Enums.BuildingType.NUKE_BUILDING)?.Mono is Entity.Buildings.NukeHqBuildingMono nuke)
+                gameplaySignals.FireNuke.Dispatch(nuke);
         }
     }
 }

@@ -14,6 +14,7 @@ using Sirenix.OdinInspector;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using Runtime.Model.Level;
+using Runtime.Controller.StatsSystem;
 
 namespace Runtime.Controller.GameplayCommands
 {

@@ -8,15 +8,30 @@ using UnityEngine;
 namespace Runtime.Controller.GameplayCommands
 {
     /// <summary>
-    /// Receives the player's UnitVo, gameplay signals and player model when the player dies.
+    /// Receives the player's UnitVo, gameplay signals and player model when the player dies, and
+    /// revives the player at full health a few seconds later.
     /// </summary>
     public class PlayerDiedCommand : MVCCommand
     {
         [Inject] private UnitVo playerUnitVo { get; set; }
         [Inject] private GameplaySignals gameplaySignals { get; set; }
         [Inject] private IPlayerModel playerModel { get; set; }
+        [Inject] private MVC.Base.Runtime.Abstract.Injectable.Provider.IUpdateProvider updateProvider { get; set; }
         public override void Execute()
         {
+            updateProvider.StartCoroutine(ReviveRoutine());
+        }
+
+        private System.Collections.IEnumerator ReviveRoutine()
+        {
+            yield return new WaitForSeconds(3f);
+            if (playerUnitVo.reference is Entity.Units.PlayerSoldier playerSoldier)
+            {
+                playerSoldier.SetHealth(playerSoldier.maxHealthPoint);
+                playerSoldier.Revive();
+            }
+
+            gameplaySignals.OnPlayerRevived.Dispatch(playerUnitVo);
         }
     }
 }

@@ -6,6 +6,7 @@ using Runtime.Model.Mechanics;
 using Runtime.Model.Headquarters;
 using UnityEngine;
 using UnityEngine.AI;
+using Runtime.View;
 
 namespace Runtime.Controller.GameplayCommands
 {

@@ -4,6 +4,8 @@ using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Enums;
 using Runtime.Model.Mechanics;
 using Sirenix.Serialization;
+using DBSCAN;
+using Runtime.Data.Keys;
 
 namespace Runtime.Controller.GameplayCommands
 {

@@ -13,6 +13,7 @@ using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Unit;
+using Runtime.View;
 #endregion
 namespace Runtime.Controller.GameplayCommands
 {
@@ -33,7 +34,11 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         public override void Execute()
         {
-            
+            // The player is put just in front of the building.
+            var player = runtimeUnitModel.GetPlayer()?.reference;
+            var building = runtimeHqModel.GetBuildingByType(BuildingType.AIRPORT_BUILDING)?.Mono;
+            if (player == null || building == null) return;
+            player.transform.position = building.transform.position + building.transform.forward * 2f;
         }
     }
 }

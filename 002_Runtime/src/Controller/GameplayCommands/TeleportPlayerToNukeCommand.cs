@@ -32,6 +32,11 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         public override void Execute()
         {
+            // The player is put just in front of the building.
+            var player = runtimeUnitModel.GetPlayer()?.reference;
+            var building = runtimeHqModel.GetBuildingByType(BuildingType.NUKE_BUILDING)?.Mono;
+            if (player == null || building == null) return;
+            player.transform.position = building.transform.position + building.transform.forward * 2f;
         }
     }
 }

@@ -4,6 +4,7 @@ using Runtime.Model.Unit;
 using Runtime.Model.Headquarters;
 using UnityEngine;
 using UnityEngine.AI;
+using Runtime.View;
 
 namespace Runtime.Controller.GameplayCommands
 {
@@ -27,6 +28,17 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         public override void Execute()
         {
+            // Injured soldiers of the player lie on the medic tent's stretchers, one each.
+            var medicTent = runtimeHqModel.GetBuildingByType(BuildingType.MEDIC_TENT)?.Mono as Entity.Buildings.MedicTentHqBuildingMono;
+            if (medicTent == null) return;
+            var index = 0;
+            foreach (var unitVo in runtimeUnitModel.AllUnits)
+            {
+                if (index >= medicTent.medicTentVo.maxWoundSoldierCount) break;
+                if (unitVo.faction != Faction.Player || !unitVo.markedAsInjured || unitVo.reference == null) continue;
+                unitVo.reference.transform.SetPositionAndRotation(medicTent.GetWoundedSoliderPosition(index), medicTent.GetWoundedSoliderRotation(index));
+                index++;
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ using Runtime.Model.Headquarters;
 using Runtime.Signals;
 using Runtime.Model.Player;
 using DG.Tweening;
+using Runtime.View;
 
 
 
@@ -24,6 +25,8 @@ namespace Runtime.Controller.GameplayCommands
         private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject]
         private IRuntimeLevelDataModel runtimeLevelDataModel{ get; set; }
+        [Inject]
+        private GameplaySignals gameplaySignals { get; set; }
 
         #endregion
         
@@ -32,7 +35,18 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         public override void Execute()
         {
+            // Every tag left on the ground goes into the dispenser, and the ground is cleared.
+            var dispenser = runtimeHqModel.GetBuildingByType(BuildingType.DISPENSER);
+            if (dispenser == null) return;
+            foreach (var groundedTag in runtimeLevelDataModel.groundedDogTags.GetAllGroundedDogTags())
+            {
+                var held = dispenser.currencyVo.currencies.Find(item => item.currencyType == groundedTag.currencyType);
+                if (held == null) dispenser.currencyVo.currencies.Add(held = new Data.ValueObject.Wrapper.CurrencyItemVo { currencyType = groundedTag.currencyType });
+                held.amount++;
+            }
 
+            runtimeLevelDataModel.groundedDogTags.ClearAll();
+            gameplaySignals.ClearAllGroundedTags.Dispatch();
         }
 
     }

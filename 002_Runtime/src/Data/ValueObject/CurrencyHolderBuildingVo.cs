@@ -31,5 +31,21 @@ namespace Runtime.Data.ValueObject
         public void ClearAllTimeRelatedData()
         {
         }
+
+        /// <summary>
+        /// The stack the player draws this building's currency from, its scene parts and what is
+        /// breaking it down now; CurrencyAmount and MaxCurrencyAmount are the grey tags held and
+        /// the most it holds.
+        /// </summary>
+        [NonSerialized] public Runtime.Entity.Stack.CollectableStack PlayerCollectableStack = new Runtime.Entity.Stack.CollectableStack();
+        [NonSerialized] public Runtime.Entity.Stack.Belt.BuildingMonoRefs BuildingMonoRefs = new Runtime.Entity.Stack.Belt.BuildingMonoRefs();
+        [NonSerialized] public System.Collections.Generic.List<object> BuildingBreakdownList = new System.Collections.Generic.List<object>();
+        public int CurrencyAmount => Money;
+        public int MaxCurrencyAmount => currencyVo.hasCapacity ? currencyVo.totalCapacity : Money;
+
+        /// <summary>
+        /// Lets go of the player once the building is empty.
+        /// </summary>
+        public void UnregisterController() => PlayerCollectableStack.ResetAll();
     }
 }

@@ -19,6 +19,28 @@ namespace Runtime.Data.ValueObject
         public bool IsUnlocked => buildingStatsVo.shouldBeUnlocked;
 
         /// <summary>
+        /// Payment steps toward the next level (0 to 4), the level itself, the currency the next
+        /// level asks for and the amounts it asks; a building is bought once past level 0.
+        /// </summary>
+        [NonSerialized] public int UpgradeLevel;
+        [NonSerialized] public ResourceContainer ResourceContainer = new ResourceContainer();
+        [NonSerialized] public object TentGroupType;
+        /// <summary>
+        /// Materials collected toward the building.
+        /// </summary>
+        [NonSerialized] public List<int> CollectedMaterialVoNumber = new List<int>();
+        /// <summary>
+        /// Which scene building this is, and whether it stands and is bought in the scene.
+        /// </summary>
+        [NonSerialized] public Runtime.Entity.Mounts.BuildingEnumID BuildingEnumID;
+        [NonSerialized] public bool IsActiveState, IsPurchasedState;
+        public int HqLevel => buildingStatsVo.buildingLevel;
+        public Runtime.Enums.CurrencyType ResourceType => buildingStatsVo.GetNextLevelPrices().Select(price => price.currencyType).FirstOrDefault();
+        public List<int> BuildingUpgradePriceList => buildingStatsVo.GetNextLevelPrices().Select(price => price.amount).ToList();
+        public bool IsPurchased => buildingStatsVo.buildingLevel > 0;
+        public Runtime.Enums.Faction Faction => team == 0 ? Runtime.Enums.Faction.Player : Runtime.Enums.Faction.Enemy;
+
+        /// <summary>
         /// A warp building sends units on to another stacking building, described by its asset;
         /// canMerge lets units merge into this one.
         /// </summary>

@@ -42,6 +42,11 @@ namespace Runtime.Data.ValueObject
         /// Seconds a deployed unit stays on the field.
         /// </summary>
         public float lifeTime;
+        /// <summary>
+        /// The transform of the unit's object, and the tween its death plays.
+        /// </summary>
+        public Transform RuntimeTransform => gameObjectRef ? gameObjectRef.transform : null;
+        [NonSerialized] public DG.Tweening.Tween DeathSequence;
 
         public void AddLifeTime(float seconds) => lifeTime += seconds;
         /// <summary>

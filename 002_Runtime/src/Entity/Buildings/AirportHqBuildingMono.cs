@@ -9,6 +9,20 @@ namespace Runtime.Entity.Buildings
     public class AirportHqBuildingMono : BaseHqBuildingMono
     {
         public AirportHqBuildingVo airportHqBuildingVo;
+        public Runtime.Model.Mount.AirportHqBuildingType AirportHqBuildingType;
+        /// <summary>
+        /// The plane standing at the airport.
+        /// </summary>
+        public Mounts.PlaneMount PlaneMount;
+        public Mounts.MountBehaviorMono mountBehaviorMono;
+        public Mounts.BuildingEnumID buildingEnumID = Mounts.BuildingEnumID.AirportHQ;
+
+        /// <summary>
+        /// Takes the airport down; RemoveReferences then lets go of its plane.
+        /// </summary>
+        public void DestroyBuilding() => gameObject.SetActive(false);
+
+        public void RemoveReferences() => PlaneMount = null;
 
         [SerializeField] private GameObject pfBombVisual;
         [SerializeField] private GameObject aircraftFullRoot;

@@ -53,6 +53,28 @@ namespace Runtime.Entity.Buildings
             StartCoroutine(TempUpdateRoutine());
         }
 
+        /// <summary>
+        /// The player's side of the pick-up, the produced ammo, whether it serves more than one
+        /// combat, and whether it is producing.
+        /// </summary>
+        public Runtime.Entity.Stack.CollectableStack AttachedPlayerCollectableStack = new Runtime.Entity.Stack.CollectableStack();
+        public Runtime.Entity.Stack.CollectableStack AttachedProductionStack = new Runtime.Entity.Stack.CollectableStack();
+        public bool IsMultiCombat;
+        public bool IsActive = true;
+
+        /// <summary>
+        /// Looks for colliders of the mask within the distance under the building; result is the
+        /// height of the lowest one relative to the building, and false when there is none.
+        /// </summary>
+        public bool TryNonAllocRaycast(out float result, float distance, int layerMask)
+        {
+            result = 0f;
+            var hits = Physics.OverlapSphere(transform.position, distance, layerMask);
+            if (hits.Length == 0) return false;
+            foreach (var hit in hits) result = Mathf.Min(result, hit.transform.position.y - transform.position.y);
+            return true;
+        }
+
         public bool TempHasCapacity()
         {
             // Compares strings, not numbers: a count that jumps past maxWeaponCapacity[0] never

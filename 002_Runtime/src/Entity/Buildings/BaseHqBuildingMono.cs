@@ -28,6 +28,28 @@ namespace Runtime.Entity.Buildings
         public abstract HqBuildingVo hqBuildingVo { get;  protected set; }
         public string PoolKey { get; set; }
 
+        /// <summary>
+        /// The level step whose cost is shown now, and whether the world canvases are shown.
+        /// </summary>
+        public int shownCostLevelIncrement { get; private set; }
+        public bool worldCanvasesActive { get; private set; } = true;
+
+        /// <summary>
+        /// Sets the payment step reached; the building level itself is raised by the upgrade
+        /// command.
+        /// </summary>
+        public void Upgrade(int upgradeLevel, int hqLevel)
+        {
+            hqBuildingVo.UpgradeLevel = upgradeLevel;
+            OnUnitVoUpdated();
+        }
+
+        public void ShowCostWithArrow(int levelIncrement = 0) => shownCostLevelIncrement = levelIncrement;
+
+        public void ActiveHqBuildingWithWorldCanvases() => worldCanvasesActive = true;
+
+        public void DeActiveHqBuildingWithWorldCanvases() => worldCanvasesActive = false;
+
 
         protected virtual void OnEnable()
         {

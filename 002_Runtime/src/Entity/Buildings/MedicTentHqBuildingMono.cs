@@ -24,6 +24,7 @@ namespace Runtime.Entity.Buildings
         [SerializeField] public  MedicTentVo                         medicTentVo;
         [SerializeField] private TextMeshPro                         woundedSoldiersText;
         public                   int                                 pendingCount;
+        public TextMeshPro ProductionRemainingCountText => woundedSoldiersText;
 
         
         public override HqBuildingVo hqBuildingVo

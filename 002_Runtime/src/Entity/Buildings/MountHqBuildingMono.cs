@@ -21,6 +21,12 @@ namespace Runtime.Entity.Buildings
         /// the object of the mount.
         /// </summary>
         public List<object> LocalMountVoList = new List<object>();
+        public CoinTextPool _playerHoldingCoinTextPool = new CoinTextPool();
+
+        /// <summary>
+        /// The price of the mount the building offers at its level.
+        /// </summary>
+        public float GetPriceResult() => mountBuildingVo.GetClampedMountPriceForCurrentBuildingLevel();
         public float GrowthFactor = 1f;
         public GameObject MountGO;
         public string GetCurrentActiveWeapon() => (LocalMountVoList.Find(m => !((MountVo)m).IsAttackingOnce) as MountVo)?.MountId;

@@ -67,6 +67,15 @@ namespace Runtime.Entity.Buildings
         public bool IsFull(int maxCount) => unitStackBuildingVo.currentCount >= maxCount;
 
         /// <summary>
+        /// A soldier, by id, joins the stack standing here.
+        /// </summary>
+        public void Push(string unitId)
+        {
+            unitStackBuildingVo.currentCount++;
+            OnUnitVoUpdated();
+        }
+
+        /// <summary>
         /// Row-major slot lookup. With maxWidth 5, index 7 gives column 2, row 1. maxWidth must be
         /// nonzero.
         /// </summary>
@@ -79,6 +88,12 @@ namespace Runtime.Entity.Buildings
             };
         }
         
+        /// <summary>
+        /// The world position of a stand point, on the same grid the gizmos draw.
+        /// </summary>
+        public Vector3 GetWorldStandPointFor(int index) =>
+            dots[0].position + unitOffset.As3D() + startOffset.As3D() + Vector3.Scale(GetStandPointFor(index).As2D().As3D(), unitOffset.As3D());
+
         /// <summary>
         /// Editor-only preview of gizmosUnitCount slots, laid out with the same grid as
         /// GetStandPointFor.

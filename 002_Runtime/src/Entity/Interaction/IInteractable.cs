@@ -11,5 +11,10 @@ namespace Runtime.Entity.Interaction
         InteractableType interactableType { get; }
         bool disableInteraction { get; set; }
         GameObject GetGameObject();
+
+        /// <summary>
+        /// The entity the interactable belongs to, null when its object has none.
+        /// </summary>
+        Runtime.Entity.BaseEntityMono BaseInteractableMono => GetGameObject() ? GetGameObject().GetComponent<Runtime.Entity.BaseEntityMono>() : null;
     }
 }

@@ -24,6 +24,12 @@ namespace Runtime.Entity.Mounts
         /// </summary>
         public Animations.Parachute Parachute;
         public Vector3 SpawnPoint;
+        /// <summary>
+        /// The effect played where the mount is destroyed.
+        /// </summary>
+        public ParticleSystem BaseMountDestroyEffect;
+        public MountTypeEnum mountTypeID;
+        public PlayerMountData? playerMountData;
         protected AudioClip idleClip;
         protected AudioClip movingClip;
         public AudioSource audioSource;

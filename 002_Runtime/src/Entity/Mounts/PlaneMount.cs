@@ -22,6 +22,23 @@ namespace Runtime.Entity.Mounts
         [SerializeField] private BaseWeapon baseWeapon;
 
         public int bombCount;
+        /// <summary>
+        /// Planes the player carries to this one.
+        /// </summary>
+        public Runtime.Entity.Stack.CollectableStack AttachedPlayerCollectableStack = new Runtime.Entity.Stack.CollectableStack();
+        /// <summary>
+        /// Parts the plane's return to base drives: its camera, states, properties, pool and the
+        /// interaction and radar visuals it hides.
+        /// </summary>
+        public Component CameraSmoothFollowMono;
+        public Component playerChoiceInteractionMono;
+        public MountPoolMono MountPoolMono;
+        public readonly MountStateManager MountStateManager = new MountStateManager();
+        public MountStateManager StateManager => MountStateManager;
+        public readonly MountPropertyVo MountPropertyVo = new MountPropertyVo();
+        public readonly HolderChild EndChoiceInteractionCanvasVisualHolderChild = new HolderChild();
+        public readonly HolderChild CenterMeshRendererHolderChild = new HolderChild();
+        public readonly RadarHolderPoolable radarHolderPoolable = new RadarHolderPoolable();
 
         public float speed;
         public float detectRadius;

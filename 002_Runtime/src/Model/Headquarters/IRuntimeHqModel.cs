@@ -59,5 +59,18 @@ namespace Runtime.Model.Headquarters
   /// </summary>
   bool TryGetUnitMoveProvider(Runtime.Entity.Units.BaseUnitMono unit, out Runtime.Model.Mechanics.UnitMoveProvider unitMoveProvider);
   Runtime.Model.Mechanics.UnitMoveProvider GetUnitMoveProvider(Runtime.Entity.Units.BaseUnitMono unit);
+  /// <summary>
+  /// The first-tent tutorial's view of the HQ: buildings by kind and key, building lists by HQ
+  /// level, and its steps.
+  /// </summary>
+  Dictionary<Runtime.Model.Runner.HqBuildingType, Dictionary<object, TutorialBuilding>> Buildings { get; }
+  Dictionary<int, List<HqBuildingVo>> HqBuildings { get; }
+  void NextTutorialLevelObject();
+  /// <summary>
+  /// Mounts bought at the HQ, and the kind of mount the player is on.
+  /// </summary>
+  Dictionary<Runtime.Entity.Mounts.MountIDEnum, Runtime.Entity.Mounts.BaseMount> HqPurchasedMounts { get; }
+  Runtime.Entity.Mounts.MountTypeEnum CurrentPlayerMountType { get; set; }
+  void AddTutorialLingering();
  }
 }

@@ -24,6 +24,21 @@ namespace Runtime.Model.Headquarters
         public bool BaristaPurchaseSuccessful { get; set; }
         public int LastOpenableUnlockBuildingId { get; set; }
 
+        public Dictionary<Runtime.Model.Runner.HqBuildingType, Dictionary<object, TutorialBuilding>> Buildings { get; } =
+            System.Enum.GetValues(typeof(Runtime.Model.Runner.HqBuildingType)).Cast<Runtime.Model.Runner.HqBuildingType>()
+                .ToDictionary(type => type, type => new Dictionary<object, TutorialBuilding>());
+        public Dictionary<int, List<HqBuildingVo>> HqBuildings { get; } = new Dictionary<int, List<HqBuildingVo>>();
+        public int tutorialLevelObjectIndex { get; private set; }
+        public bool hasTutorialLingering { get; private set; }
+
+        public void NextTutorialLevelObject() => tutorialLevelObjectIndex++;
+
+        public Dictionary<Runtime.Entity.Mounts.MountIDEnum, Runtime.Entity.Mounts.BaseMount> HqPurchasedMounts { get; } =
+            new Dictionary<Runtime.Entity.Mounts.MountIDEnum, Runtime.Entity.Mounts.BaseMount>();
+        public Runtime.Entity.Mounts.MountTypeEnum CurrentPlayerMountType { get; set; }
+
+        public void AddTutorialLingering() => hasTutorialLingering = true;
+
         private readonly Dictionary<Entity.Units.BaseUnitMono, Mechanics.UnitMoveProvider> _unitMoveProviders =
             new Dictionary<Entity.Units.BaseUnitMono, Mechanics.UnitMoveProvider>();
 
@@ -82,6 +97,12 @@ namespace Runtime.Model.Headquarters
 
         [Inject] private ModelSignals modelSignals { get; set; }
 
+        [System.Serializable]
+        private class HqBuildingListVo
+        {
+            public List<HqBuildingVo> buildings = new List<HqBuildingVo>();
+        }
+
         /// <summary>
         /// Progress counts as saved as soon as the buildings key exists, whatever it holds.
         /// </summary>
@@ -97,10 +118,15 @@ namespace Runtime.Model.Headquarters
 
         public void Save()
         {
+            this.SavePlayerPrefs(DataKey.BuildingsData, new HqBuildingListVo { buildings = _building });
         }
 
         public void Load()
         {
+            // Fills the same list, so holders of AllHqBuildings see the loaded buildings.
+            this.LoadPlayerPrefs(DataKey.BuildingsData, out HqBuildingListVo hqBuildingListVo);
+            _building.Clear();
+            _building.AddRange(hqBuildingListVo.buildings);
         }
 
         public void Clear()

@@ -15,5 +15,15 @@ namespace Runtime.Model.Level
   int BigIceCreamStandCount { get; set; }
   bool IsGameSceneLoaded { get; set; }
   LevelData levelData { get; }
+  Runtime.Enums.FailReason FailReason { get; set; }
+  /// <summary>
+  /// The plane return: whether air strikes and explosions are on, the player's plane, the
+  /// level's plane-selection steps and the transforms the player leaves the plane at.
+  /// </summary>
+  bool AirstrikeState { get; set; }
+  bool ExplosionState { get; set; }
+  Runtime.Entity.Mounts.PlaneMount PlaneMount { get; set; }
+  Runtime.Entity.Mounts.PlaneMountSelectionLevelData PlaneMountSelectionLevelDatas { get; }
+  Runtime.Entity.Mounts.PlayerLevelTransforms PlayerLevelTransforms { get; }
  } 
 }

@@ -55,5 +55,11 @@ namespace Runtime.Model.Level
         public int BigIceCreamStandCount { get; set; }
         public bool IsGameSceneLoaded { get; set; }
         public LevelData levelData { get; } = new LevelData();
+        public Runtime.Enums.FailReason FailReason { get; set; }
+        public bool AirstrikeState { get; set; }
+        public bool ExplosionState { get; set; }
+        public Runtime.Entity.Mounts.PlaneMount PlaneMount { get; set; }
+        public Runtime.Entity.Mounts.PlaneMountSelectionLevelData PlaneMountSelectionLevelDatas { get; } = new Runtime.Entity.Mounts.PlaneMountSelectionLevelData();
+        public Runtime.Entity.Mounts.PlayerLevelTransforms PlayerLevelTransforms { get; } = new Runtime.Entity.Mounts.PlayerLevelTransforms();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.ValueObject;
 using Runtime.Extensions;
 using UnityEngine;
@@ -16,7 +17,10 @@ namespace Runtime.Model.Mechanics
         private readonly Dictionary<string, List<UnitVo>> _stackUnitMap = new(
             StringComparer.Ordinal
         );
-        public bool HasSavedProgress { get; }
+        private const string unitStackKey = DataKey.PlayerPrefsSaveSlotKey + DataKey.UnitStackData;
+        public bool HasSavedProgress => this.Exists(unitStackKey);
+
+        [Inject] private Unit.IRuntimeUnitModel runtimeUnitModel { get; set; }
 
         [Serializable]
         private struct UnitStackMap
@@ -25,12 +29,31 @@ namespace Runtime.Model.Mechanics
             public string stackId;
         }
 
-        public void Save()
+        [Serializable]
+        private class UnitStackMapListVo
         {
+            public List<UnitStackMap> unitStackMaps = new List<UnitStackMap>();
         }
 
+        public void Save()
+        {
+            var unitStackMaps = _stackUnitMap.SelectMany(stack => stack.Value.Select(unitVo => new UnitStackMap { unitId = unitVo.id, stackId = stack.Key }));
+            this.SavePlayerPrefs(unitStackKey, new UnitStackMapListVo { unitStackMaps = unitStackMaps.ToList() });
+        }
+
+        /// <summary>
+        /// Puts the units of the runtime unit model back into their saved stacks, so that model
+        /// loads first; a unit it no longer holds is left out.
+        /// </summary>
         public void Load()
         {
+            this.LoadPlayerPrefs(unitStackKey, out UnitStackMapListVo unitStackMapListVo);
+            RemoveAllUnits();
+            foreach (var unitStackMap in unitStackMapListVo.unitStackMaps)
+            {
+                var unitVo = runtimeUnitModel.FindUnitById(unitStackMap.unitId);
+                if (unitVo != null) AddUnitStack(unitVo, unitStackMap.stackId);
+            }
         }
 
         public void Clear()

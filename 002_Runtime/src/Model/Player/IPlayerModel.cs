@@ -33,6 +33,17 @@ namespace Runtime.Model.Player
    /// Raises playerRankIndex by one.
    /// </summary>
    void IncreaseRank();
+   /// <summary>
+   /// The player's scene parts, the stack of items the player carries, the model signals the
+   /// player's actions are sent on, and the seconds between two deliveries to a building.
+   /// </summary>
+   PlayerController PlayerController { get; }
+   PlayerUnitMonoRefs PlayerUnitMonoRefs { get; }
+   Runtime.Entity.Stack.CollectableStack PlayerAttachableStack { get; }
+   Runtime.Signals.ModelSignals ModelSignals { get; }
+   float hqDeliverTime { get; }
+   ReactiveValue<int> EnergyValue { get; }
+   StartingHqLevelData StartingHQLevelData { get; }
    RuntimePlayerData RuntimeData { get; }
    PlayerData PlayerData { get; }
    /// <summary>

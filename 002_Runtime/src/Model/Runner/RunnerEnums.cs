@@ -6,7 +6,17 @@ namespace Runtime.Model.Runner
         /// <summary>
         /// The HQ area that holds units which are not for sale.
         /// </summary>
-        DontBuyHqArea
+        DontBuyHqArea,
+        /// <summary>
+        /// Building kinds the first-tent tutorial locks and unlocks.
+        /// </summary>
+        Dispenser,
+        Resource,
+        Tent,
+        Manufacture,
+        Unit,
+        MiniGame,
+        GrandPrize
     }
 
     public enum UnitState

@@ -9,5 +9,11 @@ namespace Runtime.Model.TutorialModel
   /// </summary>
   bool HasTutorialCompletedForLevel(TutorialType tutorialType, int levelIndex);
   void SetTutorialCompleted(TutorialType tutorialType, int levelIndex);
+  /// <summary>
+  /// The tutorial's arrow, its state, and the number its settings give a tutorial.
+  /// </summary>
+  ArrowPointerSignal ArrowPointerSignal { get; }
+  ReactiveValue<TutorialStates> TutorialStates { get; }
+  int GetTutorialCustomParamAsInt(TutorialType tutorialType);
  }
 }

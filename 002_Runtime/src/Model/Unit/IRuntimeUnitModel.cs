@@ -19,6 +19,15 @@ namespace Runtime.Model.Unit
   PlayerState PlayerState { get; set; }
   RuntimeUnitData runtimeUnitData { get; }
   /// <summary>
+  /// Airport buildings and the planes they deliver, with the prefabs, settings and level data
+  /// the delivery uses.
+  /// </summary>
+  Runtime.Model.Mount.VoList<Runtime.Data.ValueObject.Wrapper.AirportHqBuildingVo> AirportHqBuildingVo { get; }
+  Runtime.Model.Mount.PlaneMountVoList PlaneMountVo { get; }
+  Runtime.Model.Mount.UnitMonoRefs UnitMonoRefs { get; }
+  Runtime.Model.Mount.UnitConfigs UnitConfigs { get; }
+  Runtime.Model.Mount.UnitLevelData RuntimeLevelDataModel { get; }
+  /// <summary>
   /// Enemy spawners' runtime placements, keyed by spawner index.
   /// </summary>
   Dictionary<int, EnemyRuntimeModel> RuntimeUnitModel { get; }

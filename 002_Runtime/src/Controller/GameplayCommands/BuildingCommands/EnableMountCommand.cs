@@ -6,7 +6,7 @@ using Object = System.Object;
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
     /// <summary>
-    /// Holds only injected dependencies; it defines no execute logic of its own.
+    /// Enables the mount of the injected mount building.
     /// </summary>
     public class EnableMountCommand : MVC.Base.Runtime.Concrete.Controller.MVCCommand
     {
@@ -14,5 +14,15 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [Inject] private HqBuildingVo hqBuildingVo { get; set; }
         [UnityEngine.Scripting.Preserve]
         [Inject] private ModelSignals modelSignals { get; set; }
+
+        /// <summary>
+        /// Puts the mount of a mount building back in place.
+        /// </summary>
+        public override void Execute()
+        {
+            if (hqBuildingVo is not Data.ValueObject.Wrapper.MountBuildingVo mountBuildingVo || mountBuildingVo.isMountPresent) return;
+            mountBuildingVo.isMountPresent = true;
+            modelSignals.OnHqBuildingUpdated.Dispatch(hqBuildingVo);
+        }
     }
 }

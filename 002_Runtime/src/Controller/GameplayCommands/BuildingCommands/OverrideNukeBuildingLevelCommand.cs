@@ -8,7 +8,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
     /// <summary>
     /// StrangeIoC fills the private [Inject] properties before Execute runs, so only the injector
-    /// writes them. Execute has no body, so this command changes no state and dispatches no signal.
+    /// writes them. It opens the nuke at level 1 the first time and starts its tutorial.
     /// </summary>
     public class OverrideNukeBuildingLevelCommand : MVCCommand
     {
@@ -21,6 +21,11 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            // The first time the nuke opens, it is set to level 1 and its tutorial starts.
+            if (hqBuildingVo.buildingType != Runtime.Enums.BuildingType.NUKE_BUILDING || !hqBuildingVo.IsUnlocked || hqBuildingVo.buildingStatsVo.buildingLevel > 0) return;
+            hqBuildingVo.buildingStatsVo.buildingLevel = 1;
+            modelSignals.OnHqBuildingUpdated.Dispatch(hqBuildingVo);
+            tutorialSignals.UseNukeTutorial.Dispatch();
         }
     }
 }

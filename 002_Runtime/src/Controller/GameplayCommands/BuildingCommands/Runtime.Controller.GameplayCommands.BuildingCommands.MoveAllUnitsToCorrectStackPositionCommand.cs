@@ -15,5 +15,12 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
 		[Inject]
 		private IRuntimeHqModel runtimeHqModel { get; set; }
+
+		public override void Execute()
+		{
+			foreach (var stack in unitStackModel.GetAllUnits())
+				foreach (var unitVo in stack.Value)
+					unitVo.MoveToStandPoint(unitStackModel, runtimeHqModel);
+		}
 	}
 }

@@ -33,5 +33,11 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
 		[Inject]
 		private GameplaySignals gameplaySignals { get; set; }
+
+		public override void Execute()
+		{
+			var ammoBuilding = runtimeHqModel.GetBuildingByType(Enums.BuildingType.AMMO_BUILDING)?.Mono;
+			if (ammoBuilding && unitVo.reference is Entity.Units.FootSolider footSolider) footSolider.MoveTo(ammoBuilding.transform.position);
+		}
 	}
 }

@@ -1,5 +1,7 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Mechanics;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
@@ -11,5 +13,14 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 	{
 		[Inject]
 		private UnitVo unitVo { get; set; }
+		[Inject]
+		private IUnitStackModel unitStackModel { get; set; }
+		[Inject]
+		private IRuntimeHqModel runtimeHqModel { get; set; }
+
+		public override void Execute()
+		{
+			unitVo.MoveToStandPoint(unitStackModel, runtimeHqModel);
+		}
 	}
 }

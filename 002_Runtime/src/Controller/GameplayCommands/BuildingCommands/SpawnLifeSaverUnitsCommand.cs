@@ -1,12 +1,13 @@
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Signals;
 using UnityEngine;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
     /// <summary>
-    /// Command with injected dependencies and an empty Execute, so running it has no effect.
+    /// Once the medic tent is unlocked, spawns its life saver at the tent.
     /// </summary>
     public class SpawnLifeSaverUnitsCommand : MVC.Base.Runtime.Concrete.Controller.MVCCommand
     {
@@ -16,12 +17,15 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [Inject] private Signals.GameplaySignals gameplaySignals { get; set; }
         [Inject] private Model.Unit.IRuntimeUnitModel unitModel { get; set; }
         
-        /// <summary>
-        /// Never reads the injected building, models or signals.
-        /// </summary>
         public override void Execute()
         {
-            
+            if (updatedBuilding.buildingType != BuildingType.MEDIC_TENT || !updatedBuilding.IsUnlocked) return;
+            if (runtimeUnitModel.AllUnits.Exists(unit => unit.unitType == UnitType.LIFE_SAVER)) return;
+            var lifeSaver = ((UnitVo)entityDataModel.GetDataFor(PoolKey.Solider_LifeSaver_F)).CloneNewInstance();
+            lifeSaver.poolKey = PoolKey.Solider_LifeSaver_F;
+            lifeSaver.cachedPosition = updatedBuilding.cachedPosition;
+            unitModel.AddUnit(lifeSaver);
+            gameplaySignals.OnLifeSaverSpawned.Dispatch(lifeSaver);
         }
     }
 }

@@ -15,6 +15,8 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            UpgradeSoldierStackBasedOnPlayerRankCommand.SyncLevelWithRank(
+                runtimeHqModel.GetBuildingByType(Enums.BuildingType.STORAGE_BOX), playerModel.playerRankIndex, modelSignals);
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            foreach (var building in runtimeHqModel.AllHqBuildings) modelSignals.OnHqBuildingUpdated.Dispatch(building);
         }
     }
 }

@@ -1,4 +1,5 @@
 using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Extensions;
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
 {
@@ -14,6 +15,8 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            foreach (var building in runtimeHqModel.AllHqBuildings)
+                building.isUpgradeSlotVisible = building.ShouldUpgradeSlotsBeVisible(hqUnlockConfigModel.GetRequirements(building.id), playerModel.currentLevelIndex);
         }
     }
 }

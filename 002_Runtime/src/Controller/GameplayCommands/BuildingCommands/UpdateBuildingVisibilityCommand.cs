@@ -1,5 +1,6 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Signals;
+using Runtime.Extensions;
 
 
 namespace Runtime.Controller.GameplayCommands.BuildingCommands
@@ -19,6 +20,23 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            var buildings = runtimeHqModel.AllHqBuildings;
+            foreach (var building in buildings)
+            {
+                if (building.buildingStatsVo.ignoreVisibilityUpdate) continue;
+                var unlockConfig = hqUnlockConfigModel.GetRequirements(building.id);
+                var wasVisible = building.buildingStatsVo.shouldBeVisible;
+                building.buildingStatsVo.shouldBeVisible = building.ShouldBeVisible(unlockConfig, buildings, playerModel.playerRankIndex);
+                // A building unlocked once stays unlocked, and is announced the time it unlocks.
+                if (!building.IsUnlocked && building.ShouldBeUnlocked(unlockConfig, playerModel.playerRankIndex))
+                {
+                    building.buildingStatsVo.shouldBeUnlocked = true;
+                    unlockHistory.SetBuildingUnlocked(building.id);
+                    modelSignals.OnHqBuildingUpdated.Dispatch(building);
+                    gameplaySignals.OnNewBuildingUnlocked.Dispatch(building);
+                }
+                else if (wasVisible != building.buildingStatsVo.shouldBeVisible) modelSignals.OnHqBuildingUpdated.Dispatch(building);
+            }
         }
     }
 }

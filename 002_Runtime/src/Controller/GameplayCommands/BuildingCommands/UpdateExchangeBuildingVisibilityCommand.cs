@@ -14,6 +14,9 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            // The exchange shows once it is unlocked.
+            var exchange = runtimeHqModel.GetBuildingByType(Enums.BuildingType.EXCHANGE_BUILDING);
+            if (exchange != null) exchange.buildingStatsVo.shouldBeVisible = exchange.IsUnlocked;
         }
     }
 }

@@ -16,6 +16,9 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [Inject] private IPlayerModel playerModel { get; set; }
         public override void Execute()
         {
+            // The player rides the mount the mount building holds at its level.
+            if (hqBuildingVo is Data.ValueObject.Wrapper.MountBuildingVo { isMountPresent: true } mountBuildingVo)
+                playerModel.currentMount = mountBuildingVo.GetClampedMountForCurrentBuildingLevel();
         }
     }
 }

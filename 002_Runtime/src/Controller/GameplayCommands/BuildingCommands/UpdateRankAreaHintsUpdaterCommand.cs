@@ -30,11 +30,22 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         /// </summary>
         private float _lastCheckTime;
 
+        /// <summary>
+        /// The rank area hints at the next step: rank up, then kill every enemy, then take the flag.
+        /// </summary>
         private void UpdateRankHints()
         {
+            if (_rankAreaHqBuildingMono == null) return;
+            if (playerModel.playerRankIndex < _requiredRankToFinishLevel) _rankAreaHqBuildingMono.EnableUpgradeRoot();
+            else if (!runtimeLevelDataModel.runtimeLevelDataVo.allEnemyUnitsAreDead) _rankAreaHqBuildingMono.EnableKillAllRoot();
+            else _rankAreaHqBuildingMono.EnableGotoFlagRoot();
         }
+
         protected override void OnUpdate()
         {
+            if (UnityEngine.Time.time - _lastCheckTime < 1f) return;
+            _lastCheckTime = UnityEngine.Time.time;
+            UpdateRankHints();
         }
         /// <summary>
         /// Handler for a rank upgrade; OnInit and OnRemove are the hooks where it is attached and
@@ -42,13 +53,21 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         /// </summary>
         private void OnRankUpgraded()
         {
+            UpdateRankHints();
         }
+
         protected override void OnInit()
         {
+            _rankAreaHqBuildingMono = runtimeHqModel.GetBuildingByType(BuildingType.RANK_AREA)?.Mono as RankAreaHqBuildingMono;
+            var levelVo = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex);
+            if (levelVo.requiredRankToFinishLevel > 0) _requiredRankToFinishLevel = levelVo.requiredRankToFinishLevel;
+            gameplaySignals.OnRankUpgraded.AddListener(OnRankUpgraded);
+            UpdateRankHints();
         }
 
         protected override void OnRemove()
         {
+            gameplaySignals.OnRankUpgraded.RemoveListener(OnRankUpgraded);
         }
     }
 }

@@ -18,14 +18,18 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [Inject] private ModelSignals modelSignals { get; set; }
         public override void Execute()
         {
+            // The statue shows once any building has been upgraded.
+            var statue = runtimeHqModel.GetBuildingByType(BuildingType.STATUE_BUILDING);
+            if (statue == null || statue.buildingStatsVo.shouldBeVisible == DoesBuildingsHaveAnyUpgrade()) return;
+            statue.buildingStatsVo.shouldBeVisible = DoesBuildingsHaveAnyUpgrade();
+            modelSignals.OnHqBuildingUpdated.Dispatch(statue);
         }
         /// <summary>
-        /// Returns whether any building has an upgrade; with the current body it always returns
-        /// false.
+        /// Returns whether any building has an upgrade.
         /// </summary>
         private bool DoesBuildingsHaveAnyUpgrade()
         {
-            return default;
+            return runtimeHqModel.AllHqBuildings.Exists(building => building.buildingStatsVo.buildingLevel > 0);
         }
 
     }

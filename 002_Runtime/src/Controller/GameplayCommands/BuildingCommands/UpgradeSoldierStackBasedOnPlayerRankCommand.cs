@@ -20,6 +20,17 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            SyncLevelWithRank(runtimeHqModel.GetBuildingByType(BuildingType.SOLIDER_STACK), playerModel.playerRankIndex, modelSignals);
+        }
+
+        /// <summary>
+        /// Sets the building to the level of the player's rank, within its levels.
+        /// </summary>
+        internal static void SyncLevelWithRank(HqBuildingVo building, int rank, ModelSignals modelSignals)
+        {
+            if (building == null) return;
+            building.buildingStatsVo.buildingLevel = Mathf.Clamp(rank, 0, building.buildingStatsVo.buildingMaxLevel);
+            modelSignals.OnHqBuildingUpdated.Dispatch(building);
         }
     }
 }

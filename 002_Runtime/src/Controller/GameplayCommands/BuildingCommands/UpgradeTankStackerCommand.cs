@@ -21,6 +21,11 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
+            // An unlocked tank stack opens the tank hangar.
+            if (!hqBuildingVo.IsUnlocked || hqBuildingVo.buildingType != BuildingType.TANK_STACK) return;
+            runtimeHqModel.ActivateTankHqUnit();
+            var tankHangar = runtimeHqModel.GetBuildingByType(BuildingType.TANK_HANGAR);
+            if (tankHangar != null) modelSignals.OnHqBuildingUpdated.Dispatch(tankHangar);
         }
     }
 }

@@ -8,6 +8,7 @@ using Runtime.ControllerCommand;
 using Runtime.Model.InAppChest;
 using Runtime.Model.Stage;
 using strange.extensions.command.api;
+using Runtime.Util;
 
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers

@@ -3,6 +3,8 @@ using Runtime.Model;
 using Runtime.Model.Level;
 using Runtime.Signals;
 using Runtime.Model.InAppChest;
+using Runtime.ControllerCommand;
+using Runtime.Util;
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
 {

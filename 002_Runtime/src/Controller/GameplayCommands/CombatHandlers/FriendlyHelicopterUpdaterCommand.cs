@@ -8,6 +8,7 @@ using Runtime.Model;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
+using Runtime.ControllerCommand;
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
 {
@@ -36,17 +37,21 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
         Vector3 FindClosestEnemyCluster(Vector3 from)
         {
-            return Vector3.zero;
+            // With no clusters the chopper stays where it is.
+            if (_enemyClusters == null || _enemyClusters.Count == 0) return from;
+            return _enemyClusters.OrderBy(cluster => (cluster.clusterCenter - from).sqrMagnitude).First().clusterCenter;
         }
-
         BaseUnitMono[] GetAllEnemyUnits()
         {
-            return null;
+            return runtimeUnitModel.AllUnits.Where(unitVo => unitVo.faction == Enums.Faction.Enemy)
+                .Select(unitVo => unitVo.reference).Where(unit => unit != null && !unit.isDead).ToArray();
         }
 
 
         private void OnUnitAdded(UnitVo unitVo)
         {
+            if (unitVo.unitType != Enums.UnitType.HELICOPTER || unitVo.faction != Enums.Faction.Player || unitVo.reference == null) return;
+            SetFriendlyChopperParams(unitVo, FindClosestEnemyCluster(unitVo.reference.transform.position), GetAllEnemyUnits());
         }
 
         private void OnUnitRemoved(UnitVo obj)
@@ -55,15 +60,28 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         
         private void FindAlreadyPresentHelicoptersAndSetParams()
         {
+            foreach (var unitVo in runtimeUnitModel.AllUnits.ToArray()) OnUnitAdded(unitVo);
         }
-
+        /// <summary>
+        /// Sends the chopper to the point and lets it fight the nearest of the enemies.
+        /// </summary>
         void SetFriendlyChopperParams(UnitVo unitVo, Vector3 moveToPoint, IEnumerable<BaseUnitMono> enemyList)
         {
+            if (unitVo.reference is not HelicopterUnit helicopterUnit) return;
+            helicopterUnit.MoveTo(moveToPoint);
+            helicopterUnit.currentTargetCombatUnit = enemyList
+                .OrderBy(enemy => (enemy.transform.position - moveToPoint).sqrMagnitude).FirstOrDefault();
+            helicopterUnit.AllowAutonomousCombat(true);
         }
-
         void OnEnemyClustersCalculated(List<UnitClusterVo> obj)
         {
-           
+            _enemyClusters = obj;
+            FindAlreadyPresentHelicoptersAndSetParams();
+        }
+
+        void OnAirSupportSpawned()
+        {
+            gameplaySignals.RequestCalculateEnemyClusters.Dispatch();
         }
         
         #endregion
@@ -72,14 +90,17 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
         protected override void OnInit()
         {
-           
+            modelSignals.OnUnitAdded.AddListener(OnUnitAdded);
+            modelSignals.OnUnitRemoved.AddListener(OnUnitRemoved);
+            gameplaySignals.OnEnemyClustersCalculated.AddListener(OnEnemyClustersCalculated);
+            gameplaySignals.OnAirSupportSpawned.AddListener(OnAirSupportSpawned);
         }
-
-        
-
         protected override void OnRemove()
         {
-            
+            modelSignals.OnUnitAdded.RemoveListener(OnUnitAdded);
+            modelSignals.OnUnitRemoved.RemoveListener(OnUnitRemoved);
+            gameplaySignals.OnEnemyClustersCalculated.RemoveListener(OnEnemyClustersCalculated);
+            gameplaySignals.OnAirSupportSpawned.RemoveListener(OnAirSupportSpawned);
         }
         
 

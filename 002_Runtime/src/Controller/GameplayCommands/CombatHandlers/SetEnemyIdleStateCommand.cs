@@ -11,8 +11,7 @@ using UnityEngine;
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
 {
     /// <summary>
-    /// Execute has an empty body, so running this command changes no unit state; the injected unit
-    /// model is never read.
+    /// Puts every enemy unit back to idle: no target and no fighting on its own.
     /// </summary>
     public class SetEnemyIdleStateCommand : MVCCommand
     {
@@ -20,7 +19,12 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
         public override void Execute()
         {
-           
+            foreach (var unitVo in runtimeUnitModel.AllUnits)
+            {
+                if (unitVo.faction != Enums.Faction.Enemy || unitVo.reference is not CombatUnit combatUnit) continue;
+                combatUnit.AllowAutonomousCombat(false);
+                combatUnit.currentTargetCombatUnit = null;
+            }
         }
     }
 }

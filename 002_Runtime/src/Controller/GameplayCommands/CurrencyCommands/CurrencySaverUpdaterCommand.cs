@@ -4,6 +4,7 @@ using Runtime.Model.Level;
 using Runtime.Signals;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;
+using Runtime.ControllerCommand;
 
 namespace Runtime.Controller.GameplayCommands.CurrencyCommands
 {

@@ -9,6 +9,7 @@ using Runtime.Signals;
 using Cinemachine;
 using Sirenix.Serialization;
 using UnityEngine;
+using Runtime.Managers;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -21,6 +22,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         [Inject] protected IRuntimeUnitModel unitModel { get; set; }
 
         protected IInteractable currentInteractablePlayerIsIn;
+        /// <summary>
+        /// The entity of the interactable the player is in, null while in none.
+        /// </summary>
+        protected Entity.BaseEntityMono BaseInteractableMono => currentInteractablePlayerIsIn?.BaseInteractableMono;
         protected BaseUnitMono playerUnit;
 
         public override void Execute()
@@ -51,10 +56,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected virtual void OnInteractableExit(IInteractable interactable)
         {
+            if (currentInteractablePlayerIsIn == interactable) currentInteractablePlayerIsIn = null;
         }
 
         protected virtual void OnInteractableEnter(IInteractable interactable)
         {
+            currentInteractablePlayerIsIn = interactable;
         }
     }
 }

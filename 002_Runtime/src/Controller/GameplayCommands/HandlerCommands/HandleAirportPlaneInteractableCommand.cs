@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using MVC.Base.Runtime.Extensions;
 using Runtime.Data.ValueObject;
+using Runtime.Entity.Collectables;
+using Runtime.Model.Mount;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
@@ -10,6 +13,7 @@ using Runtime.Model.Level;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
+using Runtime.Entity.Stack;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -119,12 +123,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                         mountController.transform.localScale = scaleHolder.localScale;
                         mountController.Init(runtimeUnitModel.UnitMonoRefs.MountControllerMono.MountConfigs);
                         planeMountVo.MountController = mountController;
-                        gameplaySignals.FireOnPlaneBuildingInteracted(planeMountVo);
+                        gameplaySignals.OnPlaneBuildingInteracted.Dispatch(planeMountVo);
                         // Waiting here spaces out deliveries, so each plane appears
                         // DeliverWorldItemInterval seconds after the one before.
                         yield return new WaitForSeconds(runtimeUnitModel.UnitConfigs.DeliverWorldItemInterval);
                         planeMountVo.CurrentCollectableMono.DeductFromStackAnimated();
-                        gameplaySignals.FireOnRemainingDelivery(5f);
+                        gameplaySignals.OnRemainingDelivery.Dispatch(5f);
                     }
                 }
 
@@ -139,12 +143,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
-            if (interactable is AirportHqBuildingMono airportHqBuildingMono &&
+            if (interactable.BaseInteractableMono is AirportHqBuildingMono airportHqBuildingMono &&
                 _isSpawnRoutinePlaying == false)
             {
-                // The coroutine is hosted on gameplaySignals, since this command has no
+                // The coroutine is hosted on the update provider, since this command has no
                 // MonoBehaviour of its own to run it.
-                gameplaySignals.StartCoroutine(SpawnAndSetupPlane(airportHqBuildingMono));
+                updateProvider.StartCoroutine(SpawnAndSetupPlane(airportHqBuildingMono));
             }
         }
 

@@ -1,4 +1,6 @@
 using DG.Tweening;
+using MVC.Base.Runtime.Extensions;
+using Runtime.Static;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
@@ -8,6 +10,7 @@ using Runtime.Model.Player;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
+using Runtime.Entity.Stack;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -69,7 +72,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            if (interactable is AmmoHqBuildingMono ammoHqBuildingMono)
+            if (interactable.BaseInteractableMono is AmmoHqBuildingMono ammoHqBuildingMono)
             {
                 _ammoHqBuildingMono = null;
                 // Resetting to zero makes the first draw on the next entry happen right away.
@@ -79,7 +82,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
-            if (interactable is AmmoHqBuildingMono ammoHqBuildingMono)
+            if (interactable.BaseInteractableMono is AmmoHqBuildingMono ammoHqBuildingMono)
             {
                 _ammoHqBuildingMono = ammoHqBuildingMono;
                 // The building is turned off on entry while the player is drawing from it.

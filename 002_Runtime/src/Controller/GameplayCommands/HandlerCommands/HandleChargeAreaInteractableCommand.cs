@@ -1,10 +1,13 @@
 using System.Linq;
 using MVC.Base.Runtime.Signals;
+using Runtime.Constants;
 using Runtime.Data.ValueObject;
+using Runtime.Enums;
 using Runtime.Model.Level;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
+using Runtime.Static;
 
 
 
@@ -20,38 +23,43 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         [Inject] private GameplaySignals gameplaySignals { get; set; }
         [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private UISignals uiSignals { get; set; }
         private bool _isButtonVisible = false;
         private bool _isInCombat;
         private bool _hasOneUnit;
 
         protected override void OnInit()
         {
-            // Every building is cast to HqBuildingController, so each one in the list must be of
-            // that type for the subscription to work.
-            var buildings = runtimeLevelDataModel.LevelSettableVo.ModelControllerVo.GetAllBuildingsList();
-            foreach (var building in buildings)
-            {
-                var spawnerBuilding = building.To<HqBuildingController>();
-                spawnerBuilding.OnUnitSpawned += OnSpawnerBuildingUnitSpawned;
-            }
-            gameplaySignals.AddListener(GameplaySignalNames.OnCombatStart, OnCombatStart);
-            gameplaySignals.AddListener(GameplaySignalNames.OnCombatDone, OnCombatDone);
+            base.OnInit();
+            // Any spawner building's new unit counts.
+            gameplaySignals.OnSpawnerBuildingUnitSpawned.AddListener(OnSpawnerBuildingUnitSpawned);
+            gameplaySignals.OnCombatStarted.AddListener(OnCombatStart);
+            gameplaySignals.OnCombatDone.AddListener(OnCombatDone);
         }
 
         /// <summary>
-        /// Unsubscribes from the same building list as OnInit, so spawn events do not reach this
-        /// command once it is removed.
+        /// Unsubscribes what OnInit subscribed, so spawn events do not reach this command once it
+        /// is removed.
         /// </summary>
         protected override void OnRemove()
         {
-            var buildings = runtimeLevelDataModel.LevelSettableVo.ModelControllerVo.GetAllBuildingsList();
-            foreach (var building in buildings)
+            base.OnRemove();
+            gameplaySignals.OnSpawnerBuildingUnitSpawned.RemoveListener(OnSpawnerBuildingUnitSpawned);
+            gameplaySignals.OnCombatStarted.RemoveListener(OnCombatStart);
+            gameplaySignals.OnCombatDone.RemoveListener(OnCombatDone);
+        }
+
+        /// <summary>
+        /// Shows or hides the charge button screen.
+        /// </summary>
+        private bool IsButtonVisible
+        {
+            set
             {
-                var spawnerBuilding = building.To<HqBuildingController>();
-                spawnerBuilding.OnUnitSpawned -= OnSpawnerBuildingUnitSpawned;
+                _isButtonVisible = value;
+                if (value) uiSignals.ShowScreens.Dispatch(new[] { GameScreens.ChargeButton });
+                else uiSignals.HideScreens.Dispatch(new[] { GameScreens.ChargeButton });
             }
-            gameplaySignals.RemoveListener(GameplaySignalNames.OnCombatStart,OnCombatStart);
-            gameplaySignals.RemoveListener(GameplaySignalNames.OnCombatDone,OnCombatDone);
         }
 
         private void OnSpawnerBuildingUnitSpawned(UnitVo _)
@@ -82,13 +90,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 }
                 return;
             }
-            // Units without a charge area collider are filtered out before the player-layer
-            // overlap test is run.
-            var objectExistsInAnyOf = Units
-                .Where(x => x.UnitOnlyAreaData.ChargeAreaCollider)
-                .Any(u => u.UnitOnlyAreaData.ChargeAreaCollider.TriggerArea(
-                    targetLayerMask: PlayerLayerMask,
-                    allocationSyle: AreaAllocationStyle.IgnoreTriggerArea));
+            // True while the player stands in a charge area.
+            var objectExistsInAnyOf = currentInteractablePlayerIsIn?.interactableType == InteractableType.CHARGE_AREA;
             // The button state is written only when visibility changes, never on every frame.
             if (!_isButtonVisible && objectExistsInAnyOf)
             {

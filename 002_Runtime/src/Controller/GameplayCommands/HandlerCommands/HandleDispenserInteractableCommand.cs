@@ -1,5 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using GameAnalyticsSDK;
+using MVC.Base.Runtime.Extensions;
+using Runtime.Entity.Stack.Belt;
+using Runtime.Static;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
@@ -7,6 +11,7 @@ using Runtime.Entity.Interaction;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using UnityEngine;
+using Runtime.Entity.Stack;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -76,7 +81,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            if (interactable is CurrencyHolderBuildingMono { CurrencyHolderBuildingVo: { } currencyHolderBuildingVo })
+            if (interactable.BaseInteractableMono is CurrencyHolderBuildingMono { CurrencyHolderBuildingVo: { } currencyHolderBuildingVo })
             {
                 _currentBuildings.Remove(currencyHolderBuildingVo);
                 // Leaving any dispenser clears the using-dispenser animation, even if the player
@@ -87,7 +92,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
-            if (interactable is CurrencyHolderBuildingMono { CurrencyHolderBuildingVo: { } currencyHolderBuildingVo })
+            if (interactable.BaseInteractableMono is CurrencyHolderBuildingMono { CurrencyHolderBuildingVo: { } currencyHolderBuildingVo })
             {
                 _currentBuildings.Guard(currencyHolderBuildingVo);
                 playerModel.PlayerUnitMonoRefs.Animator.SetBool(PlayerAnimationHelpers.IsUsingDispenser, true);

@@ -6,6 +6,7 @@ using Runtime.Extensions;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using Object = UnityEngine.Object;
+using Runtime.Definitions;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -27,11 +28,21 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         protected override void OnInteractableEnter(IInteractable interactable)
         {
             base.OnInteractableEnter(interactable);
+            // A dog tag the player touches is queued once to be collected.
+            if (interactable is not StackableCurrency currency || currency.disableInteraction) return;
+            currency.disableInteraction = true;
+            _currenciesInteracted.Enqueue(currency);
         }
 
         protected override void OnUpdate()
         {
             base.OnUpdate();
+            // One queued tag a frame goes into the player's currency and off the ground.
+            if (_currenciesInteracted.Count == 0) return;
+            var currency = _currenciesInteracted.Dequeue();
+            playerModel.PlayerCurrency.AddCurrency(currency.currencyType, 1, CurrencySource.GROUND);
+            gameplaySignals.CurrencyRemovedFromGround.Dispatch(currency);
+            gameplaySignals.RemoveCurrency.Dispatch(currency);
         }
     }
 }

@@ -7,6 +7,8 @@ using Runtime.Signals;
 using UnityEngine;
 using Runtime.Entity.Buildings.Special;
 using Object = UnityEngine.Object;
+using System.Linq;
+using Runtime.Definitions;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -17,12 +19,27 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
     public class HandleDropBoxInteractableCommand : BaseOnPlayerInteractableCommand
     {
         [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private IPlayerModel playerModel { get; set; }
 
         private HashSet<DropBoxBuildingMono> _currentDropBoxes = new HashSet<DropBoxBuildingMono>();
 
         protected override void OnUpdate()
         {
             base.OnUpdate();
+            // A landed box the player stands at opens and gives all it holds to the player.
+            foreach (var mono in _currentDropBoxes.ToArray())
+            {
+                if (!mono.hasDropBoxAnimationCompleted || mono.dropBoxBuildingVo.hasOpened) continue;
+                mono.PlayOpenAnimation();
+                mono.MakeOpen();
+                foreach (var item in mono.dropBoxBuildingVo.currencyVo.currencies)
+                {
+                    playerModel.PlayerCurrency.AddCurrency(item.currencyType, item.amount, CurrencySource.DROP_BOX);
+                    item.amount = 0;
+                }
+
+                _currentDropBoxes.Remove(mono);
+            }
         }
 
         /// <summary>
@@ -30,7 +47,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         /// </summary>
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            if (interactable is not DropBoxBuildingMono mono) return;
+            if (interactable.BaseInteractableMono is not DropBoxBuildingMono mono) return;
             // Removing a box that is not in the set does nothing, so a repeated exit is harmless.
             _currentDropBoxes.Remove(mono);
 
@@ -40,8 +57,9 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         protected override void OnInteractableEnter(IInteractable interactable)
         {
             // Non-drop-box interactables stop here and never reach the base enter logic.
-            if (interactable is not DropBoxBuildingMono mono) return;
+            if (interactable.BaseInteractableMono is not DropBoxBuildingMono mono) return;
             base.OnInteractableEnter(interactable);
+            _currentDropBoxes.Add(mono);
         }
     }
 }

@@ -4,6 +4,7 @@ using Runtime.Enums;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
+using Runtime.Definitions;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -31,31 +32,46 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         protected override void OnUpdate()
         {
             base.OnUpdate();
+            // The flag is taken while the player stands at it, with every enemy dead and the rank
+            // the level asks for; then the section, or on the last one the level, is won.
+            if (_flagPole == null || !AllEnemyUnitsAreDead() || playerModel.playerRankIndex < _currentLevelRequiredRankToFinish) return;
+            _flagPole.FlagPoleAnimationUpdate(1f);
+            if (_flagPole.animProgress < 0.97f) return;
+            _flagPole.PlaySuccessParticles();
+            _flagPole = null;
+            if (_isThisLastSection) levelSignals.LevelSuccess.Dispatch();
+            else levelSignals.OnSectionComplete.Dispatch();
         }
 
-        /// <summary>
-        /// As written, this returns true with no enemy check, so any caller treats all enemies as
-        /// dead.
-        /// </summary>
         private bool AllEnemyUnitsAreDead()
         {
-            bool result = true;
+            bool result = runtimeLevelDataModel.runtimeLevelDataVo.allEnemyUnitsAreDead;
             return result;
         }
 
         protected override void OnInit()
         {
             base.OnInit();
+            _currentLevelRequiredRankToFinish = levelConfigData.GetLevelCycled(playerModel.currentLevelIndex).requiredRankToFinishLevel;
         }
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
             base.OnInteractableExit(interactable);
+            if (interactable.interactableType == InteractableType.ENEMY_FLAG) _flagPole = null;
         }
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
             base.OnInteractableEnter(interactable);
+            if (interactable.interactableType != InteractableType.ENEMY_FLAG) return;
+            _flagPole = interactable.GetGameObject().GetComponentInChildren<FlagPole>();
+            var levelDataVo = runtimeLevelDataModel.runtimeLevelDataVo;
+            _isThisLastSection = levelDataVo.enemyCountPerSection == null || levelDataVo.isThisLastSection;
+            // While enemies remain, the capture tutorial shows once.
+            if (_hasShownTutorial || AllEnemyUnitsAreDead()) return;
+            _hasShownTutorial = true;
+            tutorialSignals.ShowCaptureFlagTutorial.Dispatch();
         }
     }
 }

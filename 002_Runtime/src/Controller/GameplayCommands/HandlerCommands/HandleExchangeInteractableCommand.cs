@@ -6,6 +6,7 @@ using Runtime.Model.Player;
 using Runtime.Signals;
 using UnityEngine;
 using Object = UnityEngine.Object;
+using Runtime.Definitions;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -25,19 +26,35 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         /// </summary>
         private float _lastInteractTime;
 
+        /// <summary>
+        /// Grey dog tags given for one yellow dog tag.
+        /// </summary>
+        private const int GreyTagsPerYellowTag = 10;
+
         protected override void OnUpdate()
         {
             base.OnUpdate();
+            // While the player stands at the exchange, grey tags turn into yellow ones every tenth
+            // of a second.
+            if (_exchangedHqBuildingMono == null || Time.time - _lastInteractTime < 0.1f) return;
+            _lastInteractTime = Time.time;
+            var playerCurrency = playerModel.PlayerCurrency;
+            if (playerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY) < GreyTagsPerYellowTag) return;
+            playerCurrency.SpendCurrency(CurrencyType.DOG_TAG_GREY, GreyTagsPerYellowTag, CurrencySource.EXCHANGE_BUILDING);
+            playerCurrency.AddCurrency(CurrencyType.DOG_TAG_YELLOW, 1, CurrencySource.EXCHANGE_BUILDING);
         }
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
             base.OnInteractableExit(interactable);
+            if (interactable.BaseInteractableMono == _exchangedHqBuildingMono) _exchangedHqBuildingMono = null;
         }
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
             base.OnInteractableEnter(interactable);
+            if (interactable.interactableType == InteractableType.EXCHANGE_AREA)
+                _exchangedHqBuildingMono = interactable.BaseInteractableMono as Entity.Buildings.ExchangedHqBuildingMono;
         }
     }
 }

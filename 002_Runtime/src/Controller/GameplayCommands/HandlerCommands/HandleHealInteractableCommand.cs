@@ -38,6 +38,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             // Outside a heal zone the base update is skipped entirely.
             if (!_isInHealZone) return;
             base.OnUpdate();
+            // Each second in the zone heals the player by a tenth of the full health.
+            if (Time.time - _lastHealTime < 1f) return;
+            _lastHealTime = Time.time;
+            playerUnit.Heal(Mathf.Max(1, playerUnit.GetMaxHealth() / 10));
         }
     }
 }

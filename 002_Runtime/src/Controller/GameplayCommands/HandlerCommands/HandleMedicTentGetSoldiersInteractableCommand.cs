@@ -1,4 +1,6 @@
 using System.Linq;
+using Runtime.Controller.Audio;
+using Runtime.Enums;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
@@ -38,28 +40,28 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             // this returns and tries again on a later update.
             if (_soliderStackHqBuilding == null)
             {
-                var soliderStack = unitStackModel.unitStacks.Values
-                    .Where(vo => vo.HqBuildingType == HqBuildingType.SolderStack).FirstOrDefault();
+                var soliderStack = runtimeHqModel.AllHqBuildings
+                    .Where(vo => vo.buildingType == BuildingType.SOLIDER_STACK).FirstOrDefault();
 
                 if (soliderStack == null)
                 {
                     return;
                 }
 
-                _soliderStackHqBuilding = runtimeHqModel.HqUnitStackMonoList[soliderStack.HqBuildingId];
+                _soliderStackHqBuilding = soliderStack.Mono as UnitStackingHqBuildingMono;
             }
 
-            if (_medicTentHqBuildingMono.StoredSoliders.Count > 0)
+            if (_medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Count > 0)
             {
                 // Walks backwards so that removing the current soldier does not shift the ones
                 // still waiting to be moved.
-                for (int i = _medicTentHqBuildingMono.StoredSoliders.Count - 1; i >= 0; i--)
+                for (int i = _medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Count - 1; i >= 0; i--)
                 {
-                    var unitMono = _medicTentHqBuildingMono.StoredSoliders[i];
+                    var unitMono = _medicTentHqBuildingMono.medicTentVo.woundedSoldierList[i];
                     // Each soldier is pushed onto the stack before it is removed from the tent, so
                     // it is never held by neither.
                     _soliderStackHqBuilding.Push(unitMono);
-                    _medicTentHqBuildingMono.StoredSoliders.Remove(unitMono);
+                    _medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Remove(unitMono);
                 }
             }
         }
@@ -75,6 +77,9 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
+            // The tent of the zone entered is the one handed from.
+            if (interactable.interactableType == InteractableType.MEDIC_TENT_GET_SOLDIERS)
+                _medicTentHqBuildingMono = interactable.BaseInteractableMono as MedicTentHqBuildingMono;
             if (interactable.BaseInteractableMono == _medicTentHqBuildingMono)
             {
                 _isPlayerPresent = true;

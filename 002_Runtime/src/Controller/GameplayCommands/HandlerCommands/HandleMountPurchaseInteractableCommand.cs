@@ -2,6 +2,7 @@ using JetBrains.Annotations;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
+using Runtime.Enums;
 using Runtime.Model.Player;
 using Runtime.Signals;
 
@@ -22,17 +23,18 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnUpdate()
         {
+            // Nothing is bought while the player is in no mount building's zone.
+            if (_mountHqBuildingMono == null) return;
             // The price shown to the player comes from GetPriceResult. The amount checked against
             // the player's funds is the first entry of the upgrade price list.
-            var mountPurchaseCurrencyVo = new CurrencyVo(_mountHqBuildingMono.HqBuildingVo.ResourceType,
+            var mountPurchaseCurrencyVo = new CurrencyVo(_mountHqBuildingMono.hqBuildingVo.ResourceType,
                 (int)_mountHqBuildingMono.GetPriceResult());
-            int mountPrice = _mountHqBuildingMono.HqBuildingVo.BuildingUpgradePriceList[0];
+            int mountPrice = _mountHqBuildingMono.hqBuildingVo.BuildingUpgradePriceList[0];
 
             var canPurchase = TryToCoverPurchasePrice(mountPurchaseCurrencyVo, mountPrice);
 
-            // The purchase signal also fires when the mount is already bought, so it keeps firing
-            // on every update while the player stays.
-            if (canPurchase || _mountHqBuildingMono.HqBuildingVo.IsPurchased)
+            // The purchase signal fires once, when the price is covered.
+            if (canPurchase)
             {
                 OnMountPurchased();
             }
@@ -40,7 +42,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         private void OnMountPurchased()
         {
-            mountSignals.MountPurchased?.Invoke();
+            mountSignals.OnMountPurchased.Dispatch();
         }
 
         protected override void OnInteractableExit(IInteractable interactable)
@@ -64,20 +66,45 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             }
         }
 
+        /// <summary>
+        /// Pays the mount's price from the player's currency; false when the mount is there
+        /// already or the player cannot pay.
+        /// </summary>
+        private bool TryToCoverPurchasePrice(CurrencyVo price, int mountPrice)
+        {
+            var mountBuildingVo = _mountHqBuildingMono.mountBuildingVo;
+            var currencyType = price.currencies[0].currencyType;
+            if (mountBuildingVo.isMountPresent || playerModel.PlayerCurrency.GetCurrency(currencyType) < mountPrice) return false;
+            playerModel.PlayerCurrency.SpendCurrency(currencyType, mountPrice, CurrencySource.MOUNT_PURCHASE);
+            mountBuildingVo.isMountPresent = true;
+            _mountHqBuildingMono.OnUnitVoUpdated();
+            return true;
+        }
+
+        /// <summary>
+        /// The player left the building's zone: nothing more is bought until the next entry.
+        /// </summary>
+        private void OnBuildingPurchaseFinished(IInteractable interactable) => _mountHqBuildingMono = null;
+
         protected override void OnInteractableEnter(IInteractable interactable)
         {
+            base.OnInteractableEnter(interactable);
+            // The mount building of the zone entered is the one bought from.
+            if (interactable.interactableType == InteractableType.PURCHASE_MOUNT && BaseInteractableMono is MountHqBuildingMono mount)
+                _mountHqBuildingMono = mount;
             if (interactable.BaseInteractableMono == _mountHqBuildingMono)
             {
                 _mountHqBuildingMono.ShowCostWithArrow();
 
                 var decreaseCurrency =
-                    new Currency(_mountHqBuildingMono.HqBuildingVo.ResourceType, UnitArg.XXX_BIG_NEGATIVE);
+                    new Currency(_mountHqBuildingMono.hqBuildingVo.ResourceType, UnitArg.XXX_BIG_NEGATIVE);
                 HqMoneyAreaController.IncorrectHqTransactionBasedPurchases?.Invoke(decreaseCurrency);
             }
         }
 
         protected override void OnInit()
         {
+            base.OnInit();
             // Binds only to a mount building. For any other building the field stays null.
             if (BaseInteractableMono is not MountHqBuildingMono mountHqBuildingMono)
             {
@@ -88,6 +115,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnRemove()
         {
+            base.OnRemove();
             _mountHqBuildingMono = null;
         }
     }

@@ -1,6 +1,7 @@
 using System.Linq;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
+using Runtime.Enums;
 using Runtime.Model.Headquarters;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
@@ -11,6 +12,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
     public class HandleNukeTriggerAreaInteractableCommand : BaseOnPlayerInteractableCommand
     {
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private Runtime.Signals.GameplaySignals gameplaySignals { get; set; }
 
         private NukeHqBuildingMono _nukeHqBuildingMono;
 
@@ -22,14 +24,14 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnUpdate()
         {
-            if (!_commandCooldown && _nukeHqBuildingMono.NukeHqBuildingVo.IsPurchased)
+            if (_nukeHqBuildingMono != null && !_commandCooldown && _nukeHqBuildingMono.nukeBuildingVo.IsPurchased)
             {
-                // First throws if the collected list holds no Nuke building.
+                // First throws if the HQ holds no nuke building.
                 var tentHqBuildingVos =
-                    runtimeHqModel.CollectedHqBuildingVoList
-                        .First(vo => vo.HqBuildingType == HqBuildingType.Nuke);
+                    runtimeHqModel.AllHqBuildings
+                        .First(vo => vo.buildingType == BuildingType.NUKE_BUILDING);
 
-                _nukeHqBuildingMono.OnAttackLockOn(tentHqBuildingVos);
+                gameplaySignals.FireNuke.Dispatch(_nukeHqBuildingMono);
                 _commandCooldown = true;
             }
         }
@@ -39,11 +41,16 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             if (interactable.BaseInteractableMono == _nukeHqBuildingMono)
             {
                 _commandCooldown = false;
+                _nukeHqBuildingMono = null;
             }
         }
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
+            base.OnInteractableEnter(interactable);
+            // The nuke of the zone entered is the one fired.
+            if (interactable.interactableType == InteractableType.NUKE_TRIGGER_AREA)
+                _nukeHqBuildingMono = BaseInteractableMono as NukeHqBuildingMono;
             if (interactable.BaseInteractableMono == _nukeHqBuildingMono)
             {
             }
@@ -51,6 +58,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInit()
         {
+            base.OnInit();
             if (BaseInteractableMono is not NukeHqBuildingMono nukeHqBuildingMono)
             {
                 return;

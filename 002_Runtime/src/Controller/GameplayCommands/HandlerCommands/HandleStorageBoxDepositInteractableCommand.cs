@@ -1,4 +1,6 @@
+using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
+using Runtime.Enums;
 using Runtime.Entity.Interaction;
 using Runtime.Model.Player;
 
@@ -19,7 +21,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         {
             // Runs every update. The anonymous object carries this command to the shared storage
             // helper.
-            TryToGetItemFromStorage(_storageHqBuildingMono, playerModel.resourceRuntimeItems, new
+            TryGetResourceToStorage(_storageHqBuildingMono, playerModel.PlayerCurrency, new
             {
                 command = this
             });
@@ -35,8 +37,28 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             }
         }
 
+        /// <summary>
+        /// Moves one of the player's items into the storage every tenth of a second.
+        /// </summary>
+        private void TryGetResourceToStorage(StorageHqBuildingMono storage, CurrencyVo playerItems, object arguments)
+        {
+            if (storage == null || UnityEngine.Time.time - _lastInteractTime < 0.1f) return;
+            _lastInteractTime = UnityEngine.Time.time;
+            var item = playerItems.currencies.Find(currency => currency.amount > 0);
+            if (item == null) return;
+            playerItems.SpendCurrency(item.currencyType, 1, CurrencySource.STORAGE_BOX);
+            storage.hqBuildingVo.currencyVo.AddCurrency(item.currencyType, 1, CurrencySource.STORAGE_BOX);
+        }
+
+        private void OnStoragePutResourceStarted(StorageHqBuildingMono storage) => _lastInteractTime = UnityEngine.Time.time;
+
+        private void OnStoragePutResourceCompleted(StorageHqBuildingMono storage) => _storageHqBuildingMono = null;
+
         protected override void OnInteractableEnter(IInteractable interactable)
         {
+            // The storage of the zone entered is the one filled.
+            if (interactable.interactableType == InteractableType.STORAGE_AREA_DEPOSIT)
+                _storageHqBuildingMono = interactable.BaseInteractableMono as StorageHqBuildingMono;
             if (interactable.BaseInteractableMono == _storageHqBuildingMono)
             {
                 OnStoragePutResourceStarted(_storageHqBuildingMono);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Model.EntityData;
@@ -7,6 +8,7 @@ using Runtime.Signals;
 using DG.Tweening;
 using MVC.Base.Runtime.Concrete.Controller;
 using UnityEngine;
+using Runtime.Managers;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {
@@ -31,6 +33,14 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         
         public override void Execute()
         {
+            // The player boards the plane, the camera follows it and the bomb screen opens.
+            var player = runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier;
+            var plane = runtimeUnitModel.AllUnits.Select(unit => unit.reference).OfType<Entity.Mounts.PlaneMount>().FirstOrDefault();
+            if (player == null || plane == null) return;
+            plane.AttachDriver(player);
+            mountSignals.OnAttachCurrentPlayerMount.Dispatch(plane);
+            cameraSignals.SwitchToPlaneCamera.Dispatch();
+            screenSignals.Open.Dispatch(typeof(Views.Screens.PlaneBombScreensView));
         }
     }
 }

@@ -1,12 +1,14 @@
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Model.EntityData;
 using Runtime.Model.Player;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using DG.Tweening;
 using UnityEngine;
+using Runtime.Managers;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {
@@ -35,6 +37,24 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
 
         public override void Execute()
         {
+            // The player mounts the kind of mount the player model holds, made from its entity data.
+            var player = runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier;
+            if (playerModel.currentMount == MountType.NONE || player == null || player.currentMount != null) return;
+            var poolKey = playerModel.currentMount switch
+            {
+                MountType.HORSE => PoolKey.Mount_Horse_1,
+                MountType.MOTORCYCLE => PoolKey.Mount_Motorcycle_1,
+                MountType.JEEP => PoolKey.Mount_Jeep_1,
+                MountType.MOTORCYCLE_SINGLE => PoolKey.Mount_MotorcycleSingle_1,
+                _ => PoolKey.Mount_Plane_1
+            };
+            var mountVo = ((UnitVo)entityDataModel.GetDataFor(poolKey)).CloneNewInstance();
+            mountVo.poolKey = poolKey;
+            mountVo.cachedPosition = player.transform.position;
+            runtimeUnitModel.AddUnit(mountVo);
+            if (mountVo.reference is not Entity.Mounts.BaseMount mount) return;
+            mount.AttachDriver(player);
+            mountSignals.OnAttachCurrentPlayerMount.Dispatch(mount);
         }
     }
 }

@@ -3,6 +3,7 @@ using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Model.Unit;
 using UnityEngine;
+using Runtime.Managers;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {
@@ -20,6 +21,11 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
 
         public override void Execute()
         {
+            var mount = (runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier)?.currentMount;
+            if (mount == null) return;
+            mount.DetachCurrentDriver();
+            runtimeUnitModel.RemoveUnit(mount.unitVo);
+            mount.ReturnToTheMemoryPool();
         }
     }
 }

@@ -6,6 +6,7 @@ using Runtime.Model.Player;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using DG.Tweening;
+using Runtime.Managers;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {
@@ -23,6 +24,10 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         /// </summary>
         public override void Execute()
         {
+            var mount = (runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier)?.currentMount;
+            if (mount == null) return;
+            mount.DetachCurrentDriver();
+            mountSignals.OnDetachCurrentPlayerMount.Dispatch(mount);
         }
     }
 }

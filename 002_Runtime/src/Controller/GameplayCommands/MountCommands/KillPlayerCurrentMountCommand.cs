@@ -28,6 +28,11 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
 
         public override void Execute(UnitVo executeParameter)
         {
+            // The mount of the unit that died is lost with it.
+            var mount = (executeParameter.reference as Entity.Units.PlayerSoldier)?.currentMount;
+            if (mount == null) return;
+            mount.DetachCurrentDriver();
+            mountSignals.OnMountKilled.Dispatch(mount);
         }
     }
 }

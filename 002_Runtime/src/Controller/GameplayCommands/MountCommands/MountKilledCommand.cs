@@ -1,5 +1,6 @@
 using System.Linq;
 using Runtime.Entity.Interaction;
+using Runtime.Managers;
 using Runtime.Entity.Mounts;
 using Runtime.Entity.Units;
 using Runtime.Model.Headquarters;
@@ -24,26 +25,27 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
         [Inject] private ModelSignals modelSignals { get; set; }
+        [Inject] private LevelSignals levelSignals { get; set; }
 
         public override void Execute()
         {
-            var baseMountDestroyEffect = baseMount.mountVo.BaseMountDestroyEffect;
+            var baseMountDestroyEffect = baseMount.BaseMountDestroyEffect;
             var instance = Object.Instantiate(baseMountDestroyEffect, baseMount.transform.position,
                 baseMountDestroyEffect.transform.rotation);
             // The effect instance is destroyed after one main duration of its particle system, so
             // looping effects are cut off at that point.
             Object.Destroy(instance, instance.main.duration);
 
-            // Any false in the Barn's mount status means another mount remains usable, so the
+            // Any false in the mount building's status means another mount remains usable, so the
             // level continues and no fail reason is recorded.
             if (MountManager.Instance.GetMountsStatus(runtimeHqModel,
-                    runtimeHqModel.HqBuildingModelList.Where(vo => vo.BuildingId == "Barn").FirstOrDefault()).Contains(false))
+                    runtimeHqModel.AllHqBuildings.Where(vo => vo.buildingType == BuildingType.MOUNT_BUILDING).FirstOrDefault()).Contains(false))
                 return;
 
-            // FailReason is set before onPlayerLose is dispatched so listeners of the loss can
-            // read why the level failed.
+            // FailReason is set before LevelFail is dispatched so listeners of the loss can read
+            // why the level failed.
             runtimeLevelDataModel.FailReason = FailReason.HorseDied;
-            modelSignals.onPlayerLose.Dispatch();
+            levelSignals.LevelFail.Dispatch();
         }
     }
 }

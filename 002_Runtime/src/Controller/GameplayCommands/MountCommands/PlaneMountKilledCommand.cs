@@ -2,6 +2,7 @@ using System.Linq;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
 using Runtime.Entity.Interaction;
+using Runtime.Managers;
 using Runtime.Entity.Mounts;
 using Runtime.Entity.Units;
 using Runtime.Model.Headquarters;
@@ -24,20 +25,21 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         [Inject] private BaseMount baseMount { get; set; }
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject] private ModelSignals modelSignals { get; set; }
+        [Inject] private LevelSignals levelSignals { get; set; }
         [Inject] private CameraSignals cameraSignals { get; set; }
         [Inject] private ScreenSignals screenSignals { get; set; }
 
         public override void Execute()
         {
-            var baseMountDestroyEffect = baseMount.mountVo.BaseMountDestroyEffect;
+            var baseMountDestroyEffect = baseMount.BaseMountDestroyEffect;
             var instance = Object.Instantiate(baseMountDestroyEffect, baseMount.transform.position,
                 baseMountDestroyEffect.transform.rotation);
             Object.Destroy(instance, instance.main.duration);
             
-            var stableBuildingVo = runtimeHqModel.HqBuildingModelList.Where(vo => vo.BuildingId == "Stable")
+            var stableBuildingVo = runtimeHqModel.AllHqBuildings.Where(vo => vo.buildingType == BuildingType.AIRPORT_BUILDING)
                 .FirstOrDefault();
             var hqBuildingVos = MountManager.Instance.GetMountsStatus(runtimeHqModel, stableBuildingVo);
-            // Returns early when a Stable mount is still usable, or when materials have been
+            // Returns early when a plane of the airport is still usable, or when materials have been
             // collected and CheckLock reports the stable as not locked.
             if (hqBuildingVos.Contains(false)
                 || (stableBuildingVo is {CollectedMaterialVoNumber: {Count: > 0}} &&
@@ -48,15 +50,15 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
             switch (MountManager.Instance.CheckLockType(stableBuildingVo))
             {
                 case LockedReason.Timer:
-                    modelSignals.onPlayerLose.Dispatch();
+                    levelSignals.LevelFail.Dispatch();
                     break;
                 case LockedReason.Material:
                     // The cargo camera is found from an object tagged CargoRoot, which must exist
                     // in the scene for this branch.
                     var cargoRoot = GameObject.FindWithTag("CargoRoot");
 
-                    cameraSignals.onCameraChanged.Dispatch(MountManager.Instance.GetCargoCamera(cargoRoot),
-                        Consts.CamLBlendTime);
+                    cameraSignals.PanToObject.Dispatch(MountManager.Instance.GetCargoCamera(cargoRoot)
+                        .transform);
                     screenSignals.onScreenActivated.Dispatch(Key.TitleScreen, true);
                     break;
             }

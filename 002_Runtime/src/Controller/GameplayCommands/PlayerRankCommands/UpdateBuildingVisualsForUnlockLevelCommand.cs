@@ -14,7 +14,10 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
 
         public override void Execute()
         {
-            
+            // Buildings whose levels open with the rank redraw for the new rank.
+            foreach (var building in runtimeHqModel.AllHqBuildings)
+                if (hqUnlockConfigModel.GetRequirements(building.id).buildingLevelsUnlockRank?.Length > 0 && building.Mono)
+                    building.Mono.OnUnitVoUpdated();
         }
     }
 }

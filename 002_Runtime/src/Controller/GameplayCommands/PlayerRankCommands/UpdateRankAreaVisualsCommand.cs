@@ -12,6 +12,10 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
 
         public override void Execute()
         {
+            // The rank area shows the rank of its level.
+            var rankArea = runtimeHqModel.GetBuildingByType(Enums.BuildingType.RANK_AREA);
+            if (rankArea?.Mono is not Entity.Buildings.RankAreaHqBuildingMono rankAreaMono) return;
+            rankAreaMono.UpdateRankTexture(rankDataModel.GetRankSprite(rankArea.CurrentRankValue), rankDataModel.GetRankName(rankArea.CurrentRankValue));
         }
     }
 }

@@ -13,7 +13,8 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
         [Inject] private IRankDataModel rankDataModel { get; set; }
         public override void Execute()
         {
-            
+            foreach (var building in runtimeHqModel.AllHqBuildings)
+                if (building.Mono) building.Mono.OnUnitVoUpdated();
         }
     }
 }

@@ -9,19 +9,17 @@ using UnityEngine;
 namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 {
     /// <summary>
-    /// Function that takes a building value and returns a bool; the current body returns false for
-    /// every input.
+    /// Function that removes an opened drop box from the buildings; false when it was not there.
     /// </summary>
     public class RemoveDropBoxFunction : MVCFunction<bool, BuildingVo>
     {
         [Inject] private IRuntimeBuildingModel runtimeBuildingModel { get; set; }
 
-        /// <summary>
-        /// The injected building model is not read here.
-        /// </summary>
         public override bool Execute(BuildingVo param)
         {
-            return false;
+            if (!runtimeBuildingModel.AllBuildings.Contains(param)) return false;
+            runtimeBuildingModel.RemoveBuilding(param);
+            return true;
         }
     }
 }

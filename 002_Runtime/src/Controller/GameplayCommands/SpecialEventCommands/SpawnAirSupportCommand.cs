@@ -3,18 +3,19 @@ using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Model.EntityData;
 using Runtime.Model.Headquarters;
 using Runtime.Model.RuntimeBuildingModel;
 using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
+using Runtime.Helper;
 
 namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 {
     /// <summary>
-    /// Command for the air-support special event; its injected models and signals are not used by
-    /// the current Execute.
+    /// Command for the air-support special event: a friendly helicopter comes in over the player.
     /// </summary>
     public class SpawnAirSupportCommand : MVCCommand
     {
@@ -25,7 +26,13 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 
         public override void Execute()
         {
-            
+            var player = runtimeUnitModel.GetPlayer();
+            var helicopterVo = ((UnitVo)entityDataModel.GetDataFor(PoolKey.Helicopter_1_F)).CloneNewInstance();
+            helicopterVo.poolKey = PoolKey.Helicopter_1_F;
+            helicopterVo.team = player.team;
+            helicopterVo.cachedPosition = (player.reference != null ? player.reference.transform.position : Vector3.zero) + Vector3.up * 10f;
+            runtimeUnitModel.AddUnit(helicopterVo);
+            gameplaySignals.OnAirSupportSpawned.Dispatch();
         }
     }
 }

@@ -1,5 +1,6 @@
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Model.EntityData;
 using Runtime.Model.RuntimeBuildingModel;
 using UnityEngine;
@@ -9,8 +10,8 @@ using MVC.Base.Runtime.Concrete.Controller;
 namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 {
     /// <summary>
-    /// Function that takes a position and count and returns a building value; the current body
-    /// returns null for any arguments.
+    /// Function that makes a drop box at the position holding count grey dog tags, adds it to the
+    /// buildings and returns it.
     /// </summary>
     public class SpawnDropBoxFunction : MVCFunction<BuildingVo, Vector3, int>
     {
@@ -19,7 +20,12 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 
         public override BuildingVo Execute(Vector3 position, int count)
         {
-            return null;
+            var dropBoxVo = ((DropBoxBuildingVo)entityDataModel.GetDataFor(PoolKey.Building_DropBox_1)).CloneNewInstance();
+            dropBoxVo.poolKey = PoolKey.Building_DropBox_1;
+            dropBoxVo.cachedPosition = position;
+            dropBoxVo.currencyVo = new Data.ValueObject.Wrapper.CurrencyVo(CurrencyType.DOG_TAG_GREY, count);
+            runtimeBuildingModel.AddBuilding(dropBoxVo);
+            return dropBoxVo;
         }
     }
 }

@@ -5,6 +5,7 @@ using UnityEngine;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
+using Runtime.View;
 
 namespace Runtime.Controller.GameplayCommands.TutorialCommands
 {

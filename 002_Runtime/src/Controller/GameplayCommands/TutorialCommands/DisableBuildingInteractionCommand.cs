@@ -13,10 +13,14 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         private Runtime.Model.Headquarters.IRuntimeHqModel runtimeHqModel { get; set; }
 
         /// <summary>
-        /// The body is empty, so no building is affected.
+        /// Turns the interaction of every interactable of that building off or back on.
         /// </summary>
         public override void Execute()
         {
+            var building = runtimeHqModel.GetBuildingById(buildingId)?.gameObjectRef;
+            if (building == null) return;
+            foreach (var interactable in building.GetComponentsInChildren<Entity.Interaction.IInteractable>())
+                interactable.disableInteraction = shouldBeDisabled;
         }
     }
 }

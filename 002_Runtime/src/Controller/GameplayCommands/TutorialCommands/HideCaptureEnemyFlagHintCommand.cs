@@ -21,7 +21,7 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
 
         public override void Execute()
         {
-          
+            screenSignals.Send(new MVC.Base.Runtime.Impl.Signals.ScreenCloseSignal(Constants.GameScreens.CaptureEnemyFlagHint));
         }
     }
 }

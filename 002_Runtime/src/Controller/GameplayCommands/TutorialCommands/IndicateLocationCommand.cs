@@ -20,7 +20,20 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
 
         public override void Execute()
         {
-          
+            if (args.clear)
+            {
+                screenSignals.Send(new MVC.Base.Runtime.Impl.Signals.ScreenCloseSignal(Constants.GameScreens.LocationIndicator));
+                return;
+            }
+
+            // The indicator points from the given transform, or from the player when asked to.
+            screenSignals.Open.Dispatch(typeof(LocationIndicatorScreensView));
+            var view = UnityEngine.Object.FindObjectOfType<LocationIndicatorScreensView>();
+            if (view == null) return;
+            var from = args.from;
+            if (from == null && args.userPlayerIfFromIsNull && runtimeUnitModel.GetPlayer()?.reference != null)
+                from = runtimeUnitModel.GetPlayer().reference.transform;
+            view.ShowPosition(from, args.to, args.selfDestroyAfter > 0 ? args.selfDestroyAfter : -1);
         }
     }
 }

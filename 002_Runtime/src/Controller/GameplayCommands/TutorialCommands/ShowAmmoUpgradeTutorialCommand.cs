@@ -24,7 +24,11 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         
         public override void Execute()
         {
-         
+            // The first time the ammo building is built, the camera shows it, once.
+            if (updatedBuilding.buildingType != Enums.BuildingType.AMMO_BUILDING || updatedBuilding.buildingStatsVo.buildingLevel != 1
+                || tutorialModel.HasTutorialCompletedForLevel(Enums.TutorialType.AMMO_UPGRADE, 0)) return;
+            if (updatedBuilding.gameObjectRef) cameraSignals.PanInOutToObject.Dispatch(updatedBuilding.gameObjectRef.transform);
+            tutorialModel.SetTutorialCompleted(Enums.TutorialType.AMMO_UPGRADE, 0);
         }
     }
 }

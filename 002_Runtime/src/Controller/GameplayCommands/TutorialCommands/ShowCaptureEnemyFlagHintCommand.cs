@@ -20,7 +20,7 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
 
         public override void Execute()
         {
-           
+            screenSignals.Open.Dispatch(typeof(Views.Screens.CaptureEnemyFlagHintScreensView));
         }
     }
 }

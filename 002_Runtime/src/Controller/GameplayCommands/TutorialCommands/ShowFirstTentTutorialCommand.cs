@@ -11,6 +11,7 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
     using UnityEngine;
     using Model.Player;
     using Model.TutorialModel;
+    using Runtime.Model.Runner;
     using Random = UnityEngine.Random;
 
     /// <summary>
@@ -56,8 +57,8 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
             // fraction is dropped.
             playerModel.EnergyValue.Value -= (int)_startingDispenser.ResourceContainer.Amount.Value;
 
-            gameplaySignals.TutorialPointerSpawnSignal.Dispatch(runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].Transform,
-                                                                TutorialTypes.StartingDispenser);
+            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { to = runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].Transform,
+                                                                userPlayerIfFromIsNull = true, message = "StartingDispenser" });
 
             // Blocks until the upgrade flag clears; if nothing resets it, the routine never
             // reaches the tent step.
@@ -85,8 +86,8 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
 
             playerModel.EnergyValue.Value -= (int)_firstTent.ResourceContainer.Amount.Value;
 
-            gameplaySignals.TutorialPointerSpawnSignal.Dispatch(runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].Transform,
-                                                                TutorialTypes.FirstTent);
+            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { to = runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].Transform,
+                                                                userPlayerIfFromIsNull = true, message = "FirstTent" });
 
             yield return new WaitUntil(() => runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].IsUpgrading.Value == false);
 
@@ -96,8 +97,8 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
 
             tutorialModel.TutorialStates.Value = TutorialStates.Completed;
 
-            // Unsubscribe runs last, after the state is set to Completed.
-            Unsubscribe();
+            // Removal runs last, after the state is set to Completed.
+            Remove();
         }
 
         /// <summary>

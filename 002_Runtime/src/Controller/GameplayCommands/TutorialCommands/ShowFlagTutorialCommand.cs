@@ -8,6 +8,7 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
     using Model.TutorialModel;
     using Model.Unit;
     using Runtime.Data.ValueObject;
+    using Runtime.Entity.Animations.Flag;
     using Runtime.Enums;
     using Runtime.Signals;
     using UnityEngine;
@@ -29,14 +30,14 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         private IEnumerator TutorialRoutine()
         {
             // First is only safe after this wait, since it throws when no flag unit exists.
-            yield return new WaitUntil(() => runtimeUnitModel.Units.Values.Any(vo => vo.UnitType == UnitType.Flag));
+            yield return new WaitUntil(() => runtimeUnitModel.AllUnits.Any(vo => vo.unitType == UnitType.Flag));
             
-            _flagUnit = runtimeUnitModel.Units.Values
-                                        .First(vo => vo.UnitType == UnitType.Flag);
+            _flagUnit = runtimeUnitModel.AllUnits
+                                        .First(vo => vo.unitType == UnitType.Flag);
             
-            // Assumes a Player unit exists once the flag does; First throws otherwise.
-            _player = runtimeUnitModel.Units.Values
-                                      .First(vo => vo.UnitType == UnitType.Player);
+            // The player's unit, once the flag is there.
+            _player = runtimeUnitModel
+                                      .GetPlayer();
 
             tutorialModel.TutorialStates.Value = TutorialStates.Started;
 

@@ -1,5 +1,6 @@
 using System.Collections;
 using Runtime.Data.ValueObject;
+using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
@@ -22,32 +23,31 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         {
             // Polls once per frame and completes the tutorial only once the rank building no
             // longer reports as unlocked.
-            while (runtimeHqModel.CheckHqBuildingIsUnlocked(_rankAreaBuildingVo.ID))
+            while (_rankAreaBuildingVo.IsUnlocked)
             {
                 yield return new WaitForEndOfFrame();
             }
 
-            tutorialModel.CompleteFromClient(TutorialModel.GameplayTutorials
-                .ShowRankUpgradeAreaOnGameEndTutorial);
+            tutorialModel.SetTutorialCompleted(TutorialType.SHOW_RANK_AREA,
+                playerModel.currentLevelIndex);
         }
 
         protected override void OnInit()
         {
             // Read from the tutorial's custom parameter, which is expected to be an int.
             _requiredRankIndexToFinish =
-                tutorialModel.GetTutorialCustomParamAsInt(TutorialModel.GameplayTutorials
-                    .ShowRankUpgradeAreaOnGameEndTutorial);
+                tutorialModel.GetTutorialCustomParamAsInt(
+                    TutorialType.SHOW_RANK_AREA);
             Debug.LogWarning("_requiredLevelIndexToFinish " + _requiredRankIndexToFinish);
-            Debug.LogWarning("RankUpgradeBuildingCount " + playerModel.GetPlayerData().RankData.RankIndex);
-            // The building is looked up by the enum name of HqBuildingType.Rank, so its ID must
-            // match that string.
-            _rankAreaBuildingVo = runtimeHqModel.GetUpgradedBuildingVoById(HqBuildingType.Rank.ToString());
+            Debug.LogWarning("RankUpgradeBuildingCount " + playerModel.playerRankIndex);
+            // The HQ's rank area building.
+            _rankAreaBuildingVo = runtimeHqModel.GetBuildingByType(BuildingType.RANK_AREA);
             // With the rank area locked there is nothing to show, so the tutorial completes at
             // once and no coroutine starts.
-            if (!runtimeHqModel.CheckHqBuildingIsUnlocked(_rankAreaBuildingVo.ID))
+            if (!_rankAreaBuildingVo.IsUnlocked)
             {
-                tutorialModel.CompleteFromClient(TutorialModel.GameplayTutorials
-                    .ShowRankUpgradeAreaOnGameEndTutorial);
+                tutorialModel.SetTutorialCompleted(TutorialType.SHOW_RANK_AREA,
+                    playerModel.currentLevelIndex);
                 return;
             }
 

@@ -1,5 +1,6 @@
 using System.Collections;
 using Runtime.Entity;
+using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Runtime.Model.TutorialModel;
@@ -24,9 +25,9 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
             var hasEnteredPlane = false;
             // Mounts of any other type are ignored. The flag is captured by the lambda and set
             // from the signal, outside the coroutine.
-            mountSignals.MountEntered.AddListener(mountBase =>
+            mountSignals.OnAttachCurrentPlayerMount.AddListener(mountBase =>
             {
-                if (mountBase.GetMountType() == MountableEntityClassType.Airport)
+                if (mountBase.mountType == MountType.PLANE)
                 {
                     hasEnteredPlane = true;
                 }
@@ -39,17 +40,17 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
                 yield return new WaitForEndOfFrame();
             }
 
-            tutorialModel.CompleteFromClient(TutorialModel.GameplayTutorials
-                .UseAirportBuildingTutorial);
+            tutorialModel.SetTutorialCompleted(TutorialType.USE_AIRPORT,
+                playerModel.currentLevelIndex);
         }
         
         protected override void OnInit()
         {
             // With the airport locked the player cannot board, so the tutorial completes at once.
-            if (!runtimeHqModel.CheckHqBuildingIsUnlocked(HqBuildings.Airport))
+            if (!runtimeHqModel.GetBuildingByType(BuildingType.AIRPORT_BUILDING).IsUnlocked)
             {
-                tutorialModel.CompleteFromClient(TutorialModel.GameplayTutorials
-                    .UseAirportBuildingTutorial);
+                tutorialModel.SetTutorialCompleted(TutorialType.USE_AIRPORT,
+                    playerModel.currentLevelIndex);
                 return;
             }
 

@@ -1,4 +1,5 @@
 using System.Collections;
+using Runtime.Enums;
 using Runtime.Model;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
@@ -18,31 +19,29 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
 
         private IEnumerator TutorialRoutine()
         {
-            // Polls each frame until the headquarters holds a door handler of the nuke door type;
-            // GetIndexOfObject returns -1 while none exists.
-            int nukeDoorType = (int)FixedPlatformsType.NukeDoor;
+            // Polls each frame until the headquarters' nuke building is unlocked.
+            int nukeDoorType = (int)BuildingType.NUKE_BUILDING;
 
             do
             {
                 yield return null;
             }
-            while (runtimeHqModel.GetIndexOfObject(typeof(IDoorHandler), nukeDoorType) == -1);
+            while (runtimeHqModel.GetBuildingByType((BuildingType)nukeDoorType)?.IsUnlocked != true);
 
             // The listener is added only after the building exists, so a strike dealt earlier does
             // not complete this step.
             bool hasNukeFired = false;
-            gameplaySignals.NukeStrikeDealtSignal.AddOnce(() => hasNukeFired = true);
+            gameplaySignals.OnNukeExploded.AddOnce(() => hasNukeFired = true);
 
             yield return new WaitUntil(() => hasNukeFired);
 
-            OnComplete();
+            tutorialModel.SetTutorialCompleted(TutorialType.USE_NUKE, playerModel.currentLevelIndex);
         }
 
         protected override void OnInit()
         {
-            // The routine runs on the context object, so it stops if that object is disabled or
-            // destroyed.
-            Context.StartCoroutine(TutorialRoutine());
+            // The routine runs on the update provider.
+            StartCoroutine(TutorialRoutine());
         }
 
         protected override void OnRemove()

@@ -17,6 +17,8 @@ using Runtime.Entity;
 using System.Collections;
 using System.Collections.Generic;
 using MVC.Base.Runtime.Concrete.Controller;
+using Runtime.Utility;
+using Runtime.View;
 
 namespace Runtime.Controller.GameplayCommands.VehicleCommands
 {
@@ -131,18 +133,18 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
         /// </summary>
         private IEnumerator RTBRoutine()
         {
-            var hqBuildingVos = runtimeHqModel.HqBuildingVos;
+            var hqBuildingVos = runtimeHqModel.AllHqBuildings;
             // This assumes the dictionary has a Plane entry; a missing key throws.
             var planeMount = (PlaneMount)runtimeHqModel
                 .HqPurchasedMounts[MountIDEnum.Plane];
-            gameplaySignals.OnDisableObjective?.Invoke();
+            gameplaySignals.OnDisableObjective.Dispatch();
             runtimeLevelDataModel.AirstrikeState = false;
             var playerLevelTransforms = runtimeLevelDataModel.PlayerLevelTransforms;
             PlayerMono.playerMono.ActivatePlayerParachute(false);
             // The detach handler removes itself on its first call. The attach handler stays
             // subscribed until OnRemove.
-            mountSignals.OnDetachCurrentPlayerMount += OnDetachCurrentPlayerMount;
-            mountSignals.OnAttachCurrentPlayerMount += OnAttachCurrentPlayerMount;
+            mountSignals.OnDetachCurrentPlayerMount.AddListener(OnDetachCurrentPlayerMount);
+            mountSignals.OnAttachCurrentPlayerMount.AddListener(OnAttachCurrentPlayerMount);
             PlayerMono.playerMono.transform.parent = null;
             // The exit point is moved to the sky point, so the player leaves the plane from the
             // air.
@@ -150,7 +152,7 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                 playerLevelTransforms.playerExitPlaneSkyTransform.transform.position;
             _plane.MountStateManager.ChangeState(MountStateEnum.Interpolating);
 
-            modelSignals.OnLevelPurchaseSkinRenderSet?.Invoke(
+            modelSignals.OnLevelPurchaseSkinRenderSet.Dispatch(
                 (SkinIDEnum)_plane.MountPropertyVo.skinID, false);
 
             var headBoneRotX = PlayerMono.playerMono.headMeshBoneMono.headBone
@@ -217,11 +219,11 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
 
                 // First throws if no AirportHQ entry exists, unlike the FirstOrDefault lookup
                 // below.
-                modelSignals.OnInitHqBuildingMono?.Invoke(runtimeHqModel.HqBuildingVos.First(vo =>
+                modelSignals.OnInitHqBuildingMono.Dispatch(runtimeHqModel.AllHqBuildings.First(vo =>
                     vo.BuildingEnumID == BuildingEnumID.AirportHQ));
 
                 modelSignals.GetBuildingMono
-                    ?.Invoke(_airportHqBuildingMono,
+                    .Dispatch(_airportHqBuildingMono,
                         BuildingEnumID.AirportHQ);
 
                 // The building is re-activated and initialized first so it can then be destroyed
@@ -240,10 +242,10 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                     hqBuildingVo.IsPurchasedState = false;
                 }
 
-                gameplaySignals.OnFocusNextBuilding?.Invoke();
+                gameplaySignals.OnFocusNextBuilding.Dispatch();
                 playerMount.MountPoolMono.Push();
 
-                cameraSignals.OnResetInitialCameraRot?.Invoke(0.2f);
+                cameraSignals.OnResetInitialCameraRot.Dispatch(0.2f);
                 _plane =  (PlaneMount)cameraSignals.OnTargetAllMountRtb.Invoke();
                 // The returning plane waits 0.8 s, then moves to the nearest HQ mount position
                 // over 9.8 s.
@@ -252,14 +254,14 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                 {
                     // On arrival the mount is activated as purchased again and the plane object
                     // goes back to the pool.
-                    modelSignals.OnActivatePurchasedMount.Invoke(_plane.MountPropertyVo.mountEnumID);
+                    modelSignals.OnActivatePurchasedMount.Dispatch(_plane.MountPropertyVo.mountEnumID);
                     _plane.MountPoolMono.Push();
                 }).OnStepComplete(() =>
                 {
                     _plane.MountStateManager.ChangeState(MountStateEnum.TakingDown);
                 });
 
-                gameplaySignals.OnIsPlaneRtbFalse?.Invoke();
+                gameplaySignals.OnIsPlaneRtbFalse.Dispatch();
 
                 runtimeLevelDataModel.PlaneMount = null;
     
@@ -277,7 +279,7 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
             // The cast throws if a non-plane mount is detached while subscribed.
             var pmm = (PlaneMount) baseMount;
             runtimeLevelDataModel.AirstrikeState = true;
-            mountSignals.OnDetachCurrentPlayerMount -= OnDetachCurrentPlayerMount;
+            mountSignals.OnDetachCurrentPlayerMount.RemoveListener(OnDetachCurrentPlayerMount);
             PlayerMono.playerMono.transform.position = baseMount.playerMountData.Value.playerTransform.position;
             PlayerMono.playerMono.animatorMono.IsAiming = false;
             PlayerMono.playerMono.transform.parent = null;
@@ -314,9 +316,9 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
 
         protected override void OnRemove()
         {
-            // Unsubscribing when the handler isn't attached is harmless for C# events.
-            mountSignals.OnDetachCurrentPlayerMount -= OnDetachCurrentPlayerMount;
-            mountSignals.OnAttachCurrentPlayerMount -= OnAttachCurrentPlayerMount;
+            // Removing a listener that isn't attached is harmless.
+            mountSignals.OnDetachCurrentPlayerMount.RemoveListener(OnDetachCurrentPlayerMount);
+            mountSignals.OnAttachCurrentPlayerMount.RemoveListener(OnAttachCurrentPlayerMount);
         }
     }
 }

@@ -41,6 +41,13 @@ namespace Runtime.Data.ValueObject.Wrapper
         [NonSerialized] public bool isInited, isPlayerNear;
 
         /// <summary>
+        /// Which airport this is, what it asks for now and the plane it holds.
+        /// </summary>
+        public Runtime.Model.Mount.AirportHqBuildingType AirportHqBuildingType;
+        [NonSerialized] public Runtime.Model.Mount.ItemRequirementVo CurrentItemRequirementVo;
+        [NonSerialized] public Runtime.Model.Mount.PlaneCollectableVo CurrentPlaneCollectableVo;
+
+        /// <summary>
         /// Despite the name, there is no clamping: a level at or beyond the array length throws.
         /// </summary>
         public int GetCurrentLevelMaxBombClamped()

@@ -23,6 +23,24 @@ namespace Runtime.Data.ValueObject.Wrapper
         [SerializeField]
         public List<CurrencyItemVo> currencies = new List<CurrencyItemVo>();
 
+        public CurrencyVo()
+        {
+        }
+
+        /// <summary>
+        /// The key of the building this wallet belongs to, and the amount it holds.
+        /// </summary>
+        [NonSerialized] public object ResourceDataBase;
+        [NonSerialized] public ResourceContainer ResourceContainer = new ResourceContainer();
+
+        /// <summary>
+        /// A wallet holding one amount of one currency.
+        /// </summary>
+        public CurrencyVo(CurrencyType currencyType, int amount)
+        {
+            currencies.Add(new CurrencyItemVo { currencyType = currencyType, amount = amount });
+        }
+
         /// <summary>
         /// Runtime link to the stacker that displays this wallet, kept out of serialization.
         /// </summary>

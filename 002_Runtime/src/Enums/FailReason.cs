@@ -1,0 +1,8 @@
+namespace Runtime.Enums
+{
+    public enum FailReason
+    {
+        None,
+        HorseDied
+    }
+}
