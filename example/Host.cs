@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using MVC.Base.Runtime.Abstract.View;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Units;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -84,7 +86,13 @@ namespace Example
         private static void PrintScreens(TextWriter output)
         {
             var screens = UnityEngine.Object.FindObjectsOfType<MVCScreenView>();
-            output.WriteLine($"scenes: {string.Join(", ", Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name))}");
+            output.WriteLine("scenes: " + string.Join(", ", Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i))
+                .Select(scene => scene.name + string.Concat(scene.GetRootGameObjects()
+                    .SelectMany(root => root.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name.EndsWith("ContextRoot"))
+                    .Select(c => $" [{c.GetType().Name.Replace("Root", "")}]")))));
+            output.WriteLine("buildings: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseHqBuildingMono>().Select(b => $"{b.name} at {b.transform.position}")));
+            output.WriteLine("units: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseUnitMono>()
+                .Select(u => $"{u.name} (team {u.unitVo?.team}) at {u.transform.position}")));
             output.WriteLine(screens.Length == 0 ? "no active screens" : $"{screens.Length} active screens");
             foreach (var screen in screens)
             {

@@ -1,21 +1,285 @@
+using System;
+using Cinemachine;
 using Runtime.Context;
+using Runtime.Entity.Animations;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Interaction;
+using Runtime.Entity.Tags;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Views.Managers.BuildingManager;
+using Runtime.Views.Managers.CameraManager;
+using Runtime.Views.Managers.ClusterManager;
+using Runtime.Views.Managers.Player;
+using Runtime.Views.Managers.ProjectileManager;
+using Runtime.Views.Managers.SoundManager;
+using Runtime.Views.Managers.StackerManager;
+using Runtime.Views.Managers.UnitManager;
+using Runtime.Views.Screens;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 namespace Example
 {
     /// <summary>
-    /// The scenes, built in code in their plainest form: what the game's code looks up, nothing for looks.
+    /// The scenes and prefabs, built in code in their plainest form: what the game's code looks up, nothing for looks.
     /// </summary>
     public static class Scenes
     {
         public const string Game = "Game";
         public const string UI = "UI";
+        public const string Level = "Level";
+        public const string LevelArt = "Level_1";
 
         public static void Register()
         {
-            SceneManager.Register(Game, () => new GameObject("GameContext").AddComponent<GameContextRoot>());
-            SceneManager.Register(UI, () => new GameObject("UIContext").AddComponent<UIContextRoot>());
+            RegisterPrefabs();
+            SceneManager.Register(Game, () =>
+            {
+                new GameObject("GameContext").AddComponent<GameContextRoot>();
+                new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            });
+            SceneManager.Register(UI, BuildUI);
+            SceneManager.Register(Level, BuildLevel);
+            SceneManager.Register(LevelArt, BuildLevelArt);
+        }
+
+        /// <summary>The UI scene: its context and the screens, closed until the game opens them.</summary>
+        private static void BuildUI()
+        {
+            var root = new GameObject("UIContext");
+            root.AddComponent<UIContextRoot>();
+            Screen<JoystickScreensView>(root, false);
+            Screen<PlayerCurrencyScreensView>(root, false);
+            Screen<RankUpgradeProgressScreensView>(root, false);
+            Screen<WarProgressScreensView>(root, false);
+            var specialItems = Screen<SpecialItemProgressScreensView>(root, false).GetComponent<SpecialItemProgressScreensView>();
+            specialItems.CapacityStatesImage = Children<Image>(specialItems, "capacityState", 2);
+            specialItems.CapacityTexts = Children<TMPro.TextMeshProUGUI>(specialItems, "capacityText", 2);
+            specialItems.PlaneRewardedHandler = Children<RewardedHandler>(specialItems, "PlaneRewarded", 1)[0];
+            specialItems.NukeRewardedHandler = Children<RewardedHandler>(specialItems, "NukeRewarded", 1)[0];
+            specialItems.DropBoxView = Children<DropBoxView>(specialItems, "DropBox", 1)[0];
+            Screen<CaptureEnemyFlagHintScreensView>(root, false);
+            Screen<RateUsScreensView>(root, false);
+            Screen<AirSupportRequestScreensView>(root, false);
+            Button<ChargeButtonScreensView>(Screen<ChargeButtonScreensView>(root, false), "ChargeButton", v => v.OnChargeClick());
+            Screen<PlaneBombScreensView>(root, true).GetComponent<PlaneBombScreensView>().startHidden = true;
+            Screen<LocationIndicatorScreensView>(root, true);
+            Screen<RankUpgradedScreensView>(root, true);
+            Set(Screen<PlayerHealthBarScreensView>(root, true).GetComponent<PlayerHealthBarScreensView>(), "playerTransform", null);
+            Screen<FadeScreensView>(root, true);
+            var settings = Screen<SettingsScreensView>(root, true).GetComponent<SettingsScreensView>();
+            foreach (var toggle in new[] { "soundButton", "hapticButton" })
+            {
+                // A toggle shows its state on its second and third children.
+                var button = (Component)Get(settings, toggle);
+                for (var i = 0; i < 3; i++) new GameObject("label" + i).AddComponent<Image>().transform.SetParent(button.transform, false);
+            }
+        }
+
+        private static GameObject Screen<T>(GameObject root, bool active) where T : Component
+        {
+            var screen = new GameObject(typeof(T).Name.Replace("ScreensView", ""));
+            screen.transform.SetParent(root.transform, false);
+            screen.AddComponent<T>();
+            screen.SetActive(active);
+            return screen;
+        }
+
+        private static void Button<T>(GameObject screen, string name, Action<T> onClick) where T : Component
+        {
+            var button = new GameObject(name).AddComponent<Button>();
+            button.transform.SetParent(screen.transform, false);
+            var view = screen.GetComponent<T>();
+            button.onClick.AddListener(() => onClick(view));
+        }
+
+        /// <summary>The level scene: its context and the managers that show the level's models.</summary>
+        private static void BuildLevel()
+        {
+            var root = new GameObject("LevelContext");
+            root.AddComponent<LevelContextRoot>();
+            Child<BuildingManagerView>(root);
+            Child<HqBuildingManagerView>(root);
+            var clusters = Child<EnemyClusterManagerView>(root);
+            clusters.unitCluster = clusters.gameObject.AddComponent<Runtime.Entity.Cluster.UnitCluster>();
+            Child<PlayerView>(root).allowControl = true;
+            Child<ProjectileManagerView>(root);
+            var sound = Child<SoundManagerView>(root);
+            sound.audioSourceCount = 8;
+            Set(sound, "audioSources", new AudioSource[8]);
+            Child<CurrencyVisualManagerView>(root);
+            Child<UnitManagerView>(root);
+            var cameras = Child<CameraManagerView>(root);
+            cameras.cameraMap = new System.Collections.Generic.List<CameraManagerView.CameraMap>();
+            foreach (CameraKey key in Enum.GetValues(typeof(CameraKey)))
+            {
+                var camera = new GameObject(key.ToString()).AddComponent<CinemachineVirtualCamera>();
+                camera.transform.SetParent(cameras.transform, false);
+                cameras.cameraMap.Add(new CameraManagerView.CameraMap { cameraKey = key, virtualCamera = camera });
+            }
+        }
+
+        /// <summary>The level's own scene: the objects placed in the level.</summary>
+        private static void BuildLevelArt()
+        {
+            var further = new GameObject("FurtherCinematicTrigger") { tag = "FurtherCinematicTrigger" };
+            further.AddComponent<CinemachineVirtualCamera>();
+        }
+
+        private static T[] Children<T>(Component parent, string name, int count) where T : Component
+        {
+            var children = new T[count];
+            for (var i = 0; i < count; i++)
+            {
+                children[i] = new GameObject(name + i).AddComponent<T>();
+                children[i].transform.SetParent(parent.transform, false);
+            }
+
+            return children;
+        }
+
+        private static T Child<T>(GameObject root) where T : Component
+        {
+            var child = new GameObject(typeof(T).Name);
+            child.transform.SetParent(root.transform, false);
+            return child.AddComponent<T>();
+        }
+
+        /// <summary>The prefabs the game spawns by key.</summary>
+        private static void RegisterPrefabs()
+        {
+            Prefab("PlayerPrefab", go => Unit<PlayerSoldier>(go, 0));
+            Prefab("Solider_Rifle_F", go => Unit<FootSolider>(go, 0));
+            Prefab("Solider_Rifle_E", go => Unit<FootSolider>(go, 1));
+            Prefab("HQ_Dispanser_1", go =>
+            {
+                Building<CurrencyHolderBuildingMono>(go);
+                Zone(go, InteractableType.DISPENSER);
+            });
+            Prefab("HQ_Tent_1", go => Building<SpawnerHqBuildingMono>(go));
+            Prefab("HQ_SoliderStack_1", go =>
+            {
+                var stack = Building<UnitStackingHqBuildingMono>(go);
+                stack.unitOffset = new Vector2(1f, 1f);
+                var dots = new Transform[stack.maxWidth];
+                for (var i = 0; i < dots.Length; i++)
+                {
+                    dots[i] = new GameObject("dot" + i).transform;
+                    dots[i].SetParent(go.transform, false);
+                    dots[i].localPosition = new Vector3(i, 0f, 0f);
+                }
+
+                Set(stack, "dots", dots);
+            });
+            Prefab("HQ_MedicTent_1", go => Building<MedicTentHqBuildingMono>(go));
+            Prefab("HQ_ChargeArea_1", go =>
+            {
+                Building<BasicBuilding>(go);
+                Zone(go, InteractableType.CHARGE_AREA);
+            });
+            foreach (var currency in new[] { "DOG_TAG_GREY", "DOG_TAG_YELLOW", "AMMO" })
+                Prefab(currency, go => go.AddComponent<StackableCurrency>());
+            Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
+        }
+
+        private static void Prefab(string key, Action<GameObject> build) =>
+            Resources.Register(key, SceneManager.BuildAsset(() =>
+            {
+                var go = new GameObject(key);
+                build(go);
+                return go;
+            }));
+
+        private static void Unit<T>(GameObject go, int team) where T : Component
+        {
+            go.AddComponent<Rigidbody>().isKinematic = true;
+            go.AddComponent<CapsuleCollider>();
+            go.AddComponent<UnityEngine.AI.NavMeshAgent>();
+            var unit = go.AddComponent<T>();
+            Set(unit, "unitController", go.AddComponent<Runtime.Entity.Controls.UnitController>());
+            Set(unit, "unitAnimation", go.AddComponent<UnitAnimation>());
+            Set(unit, "_weaponController", Weapons(go));
+            var soldier = (FootSolider)(object)unit;
+            soldier.speedPerLevel = new[] { 3.5f };
+            soldier.navMeshAgentSpeedModifier.value = 5f;
+            if (unit is PlayerSoldier) Set(unit, "ikControl", go.AddComponent<IKControl>());
+        }
+
+        /// <summary>A weapon list with an entry per weapon type up to the Mauser the soldiers carry (the list is indexed
+        /// by type).</summary>
+        private static Runtime.Entity.Weapons.WeaponList Weapons(GameObject unit)
+        {
+            var grab = new GameObject("WeaponGrabSource");
+            grab.transform.SetParent(unit.transform, false);
+            var list = unit.AddComponent<Runtime.Entity.Weapons.WeaponList>();
+            var mapType = typeof(Runtime.Entity.Weapons.WeaponList).GetNestedType("WeaponMap", System.Reflection.BindingFlags.NonPublic)!;
+            var maps = Array.CreateInstance(mapType, (int)WeaponType.MAUSER_RIFLE + 1);
+            for (var type = (WeaponType)0; type <= WeaponType.MAUSER_RIFLE; type++)
+            {
+                var weaponObject = new GameObject(type.ToString());
+                weaponObject.transform.SetParent(grab.transform, false);
+                weaponObject.AddComponent<Animator>();
+                var weapon = type == WeaponType.MAUSER_RIFLE
+                    ? weaponObject.AddComponent<Runtime.Entity.Weapons.MauserWeapon>()
+                    : weaponObject.AddComponent<Runtime.Entity.Weapons.BaseWeapon>();
+                weapon.weaponVo = new Runtime.Data.ValueObject.WeaponVo
+                {
+                    weaponType = type, bulletKey = PoolKey.Bullet_Mauser, damageChance = 1f, fireDelay = 1f, damage = 10,
+                    projectileSpeed = 30f, damageRange = 1f, shootRange = 10f
+                };
+                weapon.runtimeAnimatorController = new AnimatorOverrideController
+                    { animationClips = new[] { new AnimationClip(), new AnimationClip(), new AnimationClip() } };
+                var map = Activator.CreateInstance(mapType);
+                Set(map, "weaponType", type);
+                Set(map, "weaponObjectsToEnable", new GameObject[0]);
+                Set(map, "baseWeapon", weapon);
+                maps.SetValue(map, (int)type);
+            }
+
+            Set(list, "weaponMaps", maps);
+            Set(list, "weaponGrabSource", grab.transform);
+            list.defaultWeapon = WeaponType.MAUSER_RIFLE;
+            return list;
+        }
+
+        private static T Building<T>(GameObject go) where T : Component
+        {
+            go.AddComponent<Runtime.Entity.Misc.ModelsRenderers>();
+            return go.AddComponent<T>();
+        }
+
+        private static void Zone(GameObject building, InteractableType type)
+        {
+            var zone = new GameObject(type.ToString());
+            zone.transform.SetParent(building.transform, false);
+            var trigger = zone.AddComponent<BoxCollider>();
+            trigger.isTrigger = true;
+            trigger.size = new Vector3(3f, 2f, 3f);
+            var interactable = zone.AddComponent<GenericBuildingInteractable>();
+            Set(interactable, "_interactableType", type);
+            Set(interactable, "rootHqBuilding", building.GetComponent<BaseHqBuildingMono>());
+        }
+
+        private static object Get(object target, string field) =>
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic |
+                                             System.Reflection.BindingFlags.Public)!.GetValue(target);
+
+        /// <summary>A serialized field, as the editor would have set it.</summary>
+        private static void Set(object target, string field, object value)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var info = type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public |
+                                                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (info == null) continue;
+                info.SetValue(target, value);
+                return;
+            }
+
+            throw new MissingFieldException(target.GetType().Name, field);
         }
     }
 }

@@ -3,7 +3,10 @@
 // launches, and is removed with its root object.
 using System.Collections.Generic;
 using System.Linq;
+using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Abstract.Injectable.Provider;
+using MVC.Base.Runtime.Abstract.Model;
+using MVC.Base.Runtime.Signals;
 using strange.extensions.command.impl;
 using strange.extensions.injector.impl;
 using strange.extensions.mediation.impl;
@@ -22,7 +25,8 @@ namespace MVC.Base.Runtime.Concrete.Context
         protected MediationBinder mediationBinder { get; private set; }
         public GameObject contextView { get; private set; }
 
-        /// <summary>Starts the context on its root object: core bindings, mapBindings, the waiting views, Launch.</summary>
+        /// <summary>Starts the context on its root object: core bindings, mapBindings, the views already there; it launches
+        /// on the first frame, when every object of its scene is awake.</summary>
         public MVCContext Start(MonoBehaviour root)
         {
             contextView = root.gameObject;
@@ -37,11 +41,13 @@ namespace MVC.Base.Runtime.Concrete.Context
                 var provider = new GameObject("[UpdateProvider]").AddComponent<UpdateProvider>();
                 Object.DontDestroyOnLoad(provider.gameObject);
                 injectionBinder.Bind<IUpdateProvider>().ToValue(provider).CrossContext();
+                injectionBinder.Bind<ScreenSignals>().ToSingleton().CrossContext();
+                injectionBinder.Bind<IObjectPoolModel>().To<ObjectPoolModel>().ToSingleton().CrossContext();
+                injectionBinder.Bind<IMVCFunctionBinder>().To<MVCFunctionBinder>().ToSingleton().CrossContext();
             }
 
             mapBindings();
             foreach (var view in Object.FindObjectsOfType<Abstract.View.MVCView>().Where(v => For(v.gameObject) == this)) view.Register();
-            Launch();
             return this;
         }
 
@@ -57,7 +63,7 @@ namespace MVC.Base.Runtime.Concrete.Context
         {
         }
 
-        /// <summary>The context of an object: the nearest root above it, else the one of its scene, else the first.</summary>
+        /// <summary>The context of an object: the nearest root above it, else the one of its scene.</summary>
         internal static MVCContext For(GameObject go)
         {
             for (var t = go.transform; t != null; t = t.parent)
@@ -66,7 +72,7 @@ namespace MVC.Base.Runtime.Concrete.Context
                 if (own != null) return own;
             }
 
-            return Contexts.LastOrDefault(c => c.contextView && c.contextView.scene == go.scene) ?? Contexts.FirstOrDefault();
+            return Contexts.LastOrDefault(c => c.contextView && c.contextView.scene == go.scene);
         }
 
         internal void AddView(MonoBehaviour view) => mediationBinder.Trigger(view);
@@ -81,9 +87,12 @@ namespace MVC.Base.Runtime.Concrete.Context
             Contexts.Remove(this);
         }
 
+        /// <summary>Launches the context once every object of its scene is awake, and removes it with its root.</summary>
         private sealed class ContextLifetime : MonoBehaviour
         {
             public MVCContext context;
+
+            private void Start() => context.Launch();
 
             private void OnDestroy() => context.Remove();
         }

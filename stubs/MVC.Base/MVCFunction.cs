@@ -15,4 +15,8 @@ namespace MVC.Base.Runtime.Abstract.Controller
     public interface IMVCFunctionBinder
     {
     }
+
+    internal sealed class MVCFunctionBinder : IMVCFunctionBinder
+    {
+    }
 }

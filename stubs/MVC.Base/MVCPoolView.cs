@@ -11,6 +11,13 @@ namespace MVC.Base.Runtime.Abstract.View
         protected readonly ViewPool _pool;
 
         public MVCPoolView() => _pool = new ViewPool(this);
+
+        internal void DespawnAll()
+        {
+            foreach (var pod in _pool.Pods.Values)
+            foreach (var instance in pod.instances)
+                if (instance && instance.activeSelf) _pool.Despawn(instance);
+        }
     }
 
     /// <summary>The pooled instances of one key.</summary>

@@ -19,8 +19,11 @@ namespace MVC.Base.Runtime.Signals
         /// <summary>A screen by key turned on or off.</summary>
         public readonly Signal<Key, bool> onScreenActivated = new Signal<Key, bool>();
 
-        /// <summary>Screens opened through Open, the last on top.</summary>
+        /// <summary>Screens opened by type or key, the last on top.</summary>
         private readonly List<GameObject> _opened = new List<GameObject>();
+
+        /// <summary>The screens opened by type through Open: the popups over the game.</summary>
+        private readonly List<GameObject> _popups = new List<GameObject>();
 
         public ScreenSignals()
         {
@@ -31,6 +34,7 @@ namespace MVC.Base.Runtime.Signals
                     screen.SetActive(true);
                     _opened.Remove(screen);
                     _opened.Add(screen);
+                    if (!_popups.Contains(screen)) _popups.Add(screen);
                 }
             });
             ClosePanelSignal.AddListener(() =>
@@ -44,7 +48,7 @@ namespace MVC.Base.Runtime.Signals
             });
         }
 
-        public bool AnyInternalScreenOpens() => _opened.Any(s => s && s.activeInHierarchy);
+        public bool AnyInternalScreenOpens() => _popups.Any(s => s && s.activeInHierarchy);
 
         /// <summary>Opens the screens whose view class name starts with the key; Clear closes every open screen.</summary>
         public void DispatchPopPanel(PopPanelArgs args)

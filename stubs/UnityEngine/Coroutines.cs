@@ -127,7 +127,14 @@ namespace UnityEngine
         internal void Complete()
         {
             isDone = true;
-            completed?.Invoke(this);
+            try
+            {
+                completed?.Invoke(this);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
     }
 }

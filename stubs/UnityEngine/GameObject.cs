@@ -70,6 +70,7 @@ namespace UnityEngine
                         AddComponent(r);
             var component = (Component)Activator.CreateInstance(type, true);
             Attach(component);
+            if (sceneData != null && (sceneData.isAsset || sceneData.isLoading)) Placeholders.Fill(component);
             PlayerLoop.ComponentAdded(component);
             return component;
         }

@@ -169,7 +169,7 @@ namespace UnityEngine
             {
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!IsSerialized(f)) continue;
+                    if (!IsSerialized(f) || !IsSerializableType(f.FieldType)) continue;
                     f.SetValue(target, CopyValue(f.GetValue(source), map));
                 }
             }
@@ -179,6 +179,16 @@ namespace UnityEngine
             !f.IsInitOnly && !f.IsNotSerialized && !f.IsLiteral &&
             (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true) ||
              f.GetCustomAttributes(true).Any(a => a.GetType().Name == "OdinSerializeAttribute"));
+
+        /// <summary>Unity copies only fields of types it can serialize; the others keep what the copy's constructor made.</summary>
+        private static bool IsSerializableType(Type type)
+        {
+            if (type.IsArray) return IsSerializableType(type.GetElementType());
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(type.GetGenericArguments()[0]);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>)) return true;
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type) ||
+                   !typeof(Delegate).IsAssignableFrom(type) && !type.IsInterface && type.IsDefined(typeof(SerializableAttribute), false);
+        }
 
         private static object CopyValue(object value, Dictionary<Object, Object> map)
         {

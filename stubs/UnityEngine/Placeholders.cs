@@ -1,7 +1,8 @@
-// Stand-in for what the Unity editor leaves in a scene or prefab: serialized fields are never null. Once a scene or
-// prefab is built, its components' empty serialized fields get blank placeholders: an engine component or GameObject
-// as a child named after the field ([OwnComponent] ones are found on the object itself), a blank engine asset, empty
-// arrays, lists and strings, and new serializable objects. Links to the game's own types are left to the builder.
+// Stand-in for what the Unity editor leaves in a scene or prefab: serialized fields are never null. A component added
+// while a scene or prefab is built gets blank placeholders in its empty serialized fields: an engine component of that
+// exact type on the object itself, else one on a child named after the field (so is a GameObject or Transform), a
+// blank engine asset, empty arrays, lists and strings, and new serializable objects. The builder sets the links a job
+// depends on (and clears the ones that must stay empty); links to the game's own types are left to it.
 using System;
 using System.Collections;
 using System.Linq;
@@ -11,16 +12,9 @@ namespace UnityEngine
 {
     internal static class Placeholders
     {
-        public static void Fill(GameObject root)
+        public static void Fill(Component component)
         {
-            foreach (var go in root.Descendants(true).ToArray())
-            foreach (var component in go.components.ToArray())
-                if (component is MonoBehaviour)
-                    Fill(component);
-        }
-
-        private static void Fill(Component component)
-        {
+            if (!(component is MonoBehaviour)) return;
             for (var type = component.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
             foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
@@ -43,7 +37,8 @@ namespace UnityEngine
             if (field.GetCustomAttributes(true).Any(a => a.GetType().Name == "OwnComponentAttribute")) return owner.GetComponent(type);
             if (type == typeof(GameObject)) return Child(owner, field.Name);
             if (type == typeof(Transform)) return Child(owner, field.Name).transform;
-            if (typeof(Component).IsAssignableFrom(type)) return Child(owner, field.Name).AddComponent(type);
+            if (typeof(Component).IsAssignableFrom(type))
+                return owner.GetComponents<Component>().FirstOrDefault(c => c.GetType() == type) ?? Child(owner, field.Name).AddComponent(type);
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
             var asset = (Object)Activator.CreateInstance(type, true);
             asset.name = field.Name;

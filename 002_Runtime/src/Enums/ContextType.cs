@@ -6,6 +6,7 @@ namespace Runtime.Enums
     public enum ContextType
     {
         NONE,
+        UI_CONTEXT,
         LEVEL_CONTEXT,
     }
 }

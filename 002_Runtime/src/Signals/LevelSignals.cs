@@ -9,6 +9,10 @@ namespace Runtime.Signals
     public class LevelSignals
     {
         public readonly Signal InitializeCurrentLevel = new Signal();
+        /// <summary>
+        /// The config of the level being set up, once its player is in place, for the enemies.
+        /// </summary>
+        public readonly Signal<Data.ValueObject.LevelVo> OnLevelConfigLoaded = new Signal<Data.ValueObject.LevelVo>();
         public readonly Signal OnLevelInitilized = new Signal();
         public readonly Signal LevelStart = new Signal();
 

@@ -87,10 +87,7 @@ namespace UnityEngine.SceneManagement
             _building = SceneData.Asset;
             try
             {
-                var asset = builder();
-                if (asset is GameObject go) Placeholders.Fill(go);
-                else if (asset is Component c) Placeholders.Fill(c.gameObject);
-                return asset;
+                return builder();
             }
             finally
             {
@@ -168,7 +165,17 @@ namespace UnityEngine.SceneManagement
         {
             var work = Pending.ToArray();
             Pending.Clear();
-            foreach (var action in work) action();
+            foreach (var action in work)
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
         }
 
         /// <summary>Builds the named scene now (the host's first scene, and LoadScene).</summary>
@@ -190,7 +197,6 @@ namespace UnityEngine.SceneManagement
             try
             {
                 builder();
-                foreach (var root in new Scene(scene).GetRootGameObjects()) Placeholders.Fill(root);
             }
             finally
             {

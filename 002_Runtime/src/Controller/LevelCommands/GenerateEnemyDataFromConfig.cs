@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
+using Runtime.Data.ValueObject;
+using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Model.Constructable;
 using UnityEngine;
 
@@ -19,8 +23,31 @@ namespace Runtime.Controller.LevelCommands
 		[Inject]
 		private Model.Level.IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
 
+		[Inject]
+		private Signals.ModelSignals modelSignals { get; set; }
+
 		public override void Execute(Runtime.Data.ValueObject.LevelVo levelVo)
 		{
+			// The enemies of the level's placements, each from its entity template, and the level's enemy counts per
+			// section; enemies the saved game brought back are kept instead.
+			var placements = levelVo.enemyPlacements ?? new EnemyPlacement[0];
+			var levelData = runtimeLevelDataModel.runtimeLevelDataVo;
+			levelData.enemyCountPerSection = new int[placements.Select(p => p.sectionIndex + 1).DefaultIfEmpty(1).Max()];
+			foreach (var placement in placements) levelData.enemyCountPerSection[placement.sectionIndex]++;
+			levelData.enemyUnitCount = placements.Length;
+			if (!runtimeUnitModel.AllUnits.Exists(unit => unit.faction == Faction.Enemy))
+				foreach (var placement in placements)
+				{
+					var enemy = ((UnitVo)entityDataModel.GetDataFor(placement.enemyPoolKey)).CloneNewInstance();
+					enemy.cachedPosition = placement.localPosition;
+					enemy.cachedRotation = placement.localRotation;
+					enemy.cachedScale = placement.localScale;
+					enemy.weaponType = placement.overrideUnitWeapon;
+					enemy.unitStatsVo.unitLevel = placement.overrideUnitLevel;
+					runtimeUnitModel.AddUnit(enemy);
+					modelSignals.OnUnitAdded.Dispatch(enemy);
+				}
+
 			for (int i = 0; i < levelVo.EnemySpawnerData.Count; i++)
 			{
 				// If no entity matches the spawner's enemy type, enemy is null and building a new

@@ -3,6 +3,7 @@ using Runtime.Data;
 using Runtime.Enums;
 using Runtime.Model.Level;
 using Runtime.Model.Constructable;
+using Runtime.Extensions;
 using UnityEngine;
 
 namespace Runtime.Controller.LevelCommands 
@@ -24,9 +25,24 @@ namespace Runtime.Controller.LevelCommands
 		private Runtime.Model.Player.IPlayerModel playerModel { get; set; }
 		[Inject]
 		private Model.Headquarters.IRuntimeHqModel runtimeHqModel { get; set; }
+		[Inject]
+		private Signals.ModelSignals modelSignals { get; set; }
+		[Inject]
+		private Signals.LevelSignals levelSignals { get; set; }
 
 		public override void Execute()
 		{
+			// The player is made from its entity template at the level's first section start, unless the saved game
+			// brought one back; the enemies follow from the same level config.
+			var levelConfig = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex);
+			if (runtimeUnitModel.GetPlayer() == null)
+			{
+				var player = ((Data.ValueObject.UnitVo)entityDataModel.GetDataFor(levelConfigDataModel.GetPlayerPoolKey())).CloneNewInstance();
+				if (levelConfig.sectionStartPositions?.Length > 0) player.cachedPosition = levelConfig.sectionStartPositions[0];
+				runtimeUnitModel.AddUnit(player);
+			}
+			modelSignals.OnUnitsLoaded.Dispatch(runtimeUnitModel.AllUnits);
+
 			var levelVo = GameData.LevelRuntimeConfig;
 			var list = runtimeHqModel.RuntimeHqData
 				.Where(state => state.Value.BuildingType != GameConfigs.TEST).Select(model => model.Key).ToList();
@@ -78,6 +94,7 @@ namespace Runtime.Controller.LevelCommands
 					}
 				}
 			}
+			levelSignals.OnLevelConfigLoaded.Dispatch(levelConfig);
 		}
 
 		/// <summary>

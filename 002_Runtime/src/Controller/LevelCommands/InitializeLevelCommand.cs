@@ -25,7 +25,7 @@ namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
     /// Runs when a level is set up. It rewires the initialize-complete signal so that finishing
-    /// setup counts as a level win.
+    /// setup starts the level.
     /// </summary>
     public class InitializeLevelCommand : MVCCommand
     {
@@ -51,13 +51,12 @@ namespace Runtime.Controller.LevelCommands
         private void TryToRecover(LevelVo levelConfig)
         {
             var signal = levelSignals.OnLevelInitilized;
-            // Clears old listeners first, so running this again adds no second handler that would
-            // dispatch success twice.
-            signal.RemoveAllListeners();
-            signal.AddListener(() =>
+            // A one-shot handler, so running this again adds no second handler that would start the
+            // level twice, and the other listeners of the signal stay.
+            signal.AddOnce(() =>
             {
-                // The null-conditional skips the dispatch when no success signal is bound.
-                levelSignals.LevelSuccess?.Dispatch();
+                // The null-conditional skips the dispatch when no start signal is bound.
+                levelSignals.LevelStart?.Dispatch();
             });
 
             // Recovery treats the barista purchase as already made.
@@ -69,12 +68,10 @@ namespace Runtime.Controller.LevelCommands
         public override void Execute()
         {
             var signal = levelSignals.OnLevelInitilized;
-            // Same clear-then-add order as in TryToRecover, so exactly one success handler stays
-            // bound.
-            signal.RemoveAllListeners();
-            signal.AddListener(() =>
+            // A one-shot handler as in TryToRecover, so exactly one start handler is bound.
+            signal.AddOnce(() =>
             {
-                levelSignals.LevelSuccess?.Dispatch();
+                levelSignals.LevelStart?.Dispatch();
             });
         }
     }

@@ -27,6 +27,7 @@ namespace Runtime.Controller.LevelCommands
         [Inject] private IPlayerModel playerModel { get; set; }
         [Inject] private ILevelConfigDataModel levelConfigDataModel { get; set; }
         [Inject] private GameSignals gameSignals { get; set; }
+        [Inject] private LevelSignals levelSignals { get; set; }
         
         #endregion
 
@@ -48,7 +49,7 @@ namespace Runtime.Controller.LevelCommands
            // Closing the loading canvas comes before the level-loaded signal, so listeners of the
            // second signal run with the loading screen already closed.
            gameSignals.OnCloseLoadingCanvas.Dispatch();
-           gameSignals.OnSceneLoaded.Dispatch(sceneLoaded);
+           levelSignals.OnLevelInitilized.Dispatch();
         }
     }
 }

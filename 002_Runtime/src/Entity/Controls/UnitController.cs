@@ -32,7 +32,10 @@ namespace Runtime.Entity.Controls
             moveInfo.navMeshAgent.updateRotation = moveInfo.lookAtMovementDirOnMoving;
         }
 
-        private NavMeshAgent agent => _moveInfo.navMeshAgent;
+        /// <summary>
+        /// The mover's agent, or, on the unit's own component before its first mover exists, the unit's agent.
+        /// </summary>
+        private NavMeshAgent agent => _moveInfo != null ? _moveInfo.navMeshAgent : GetComponent<NavMeshAgent>();
         public float speed => agent.speed;
         public bool canInteract => agent && agent.isOnNavMesh;
         public bool isArrivedToDestination => !agent.hasPath || agent.remainingDistance <= agent.stoppingDistance;

@@ -8,6 +8,7 @@ using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
 using Runtime.Static;
+using Runtime.Extensions;
 
 
 
@@ -23,7 +24,6 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         [Inject] private GameplaySignals gameplaySignals { get; set; }
         [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
-        [Inject] private UISignals uiSignals { get; set; }
         private bool _isButtonVisible = false;
         private bool _isInCombat;
         private bool _hasOneUnit;
@@ -57,8 +57,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             set
             {
                 _isButtonVisible = value;
-                if (value) uiSignals.ShowScreens.Dispatch(new[] { GameScreens.ChargeButton });
-                else uiSignals.HideScreens.Dispatch(new[] { GameScreens.ChargeButton });
+                if (value) screenSignals.Open(GameScreens.ChargeButton);
+                else screenSignals.DispatchClearPanel(GameScreens.ChargeButton);
             }
         }
 

@@ -10,10 +10,10 @@ namespace Runtime.Data.ValueObject.Wrapper
     public class MedicTentVo : HqBuildingVo
     {
         /// <summary>
-        /// Not serialized, so it must be assigned before hasWoundedSoldiers is read.
+        /// Not serialized: each tent starts with no wounded soldiers.
         /// </summary>
         [NonSerialized]
-        public List<string> woundedSoldierList;
+        public List<string> woundedSoldierList = new List<string>();
         
         public int maxWoundSoldierCount;
 
