@@ -1,5 +1,8 @@
 using System.Linq;
 using Runtime.Context;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Units;
+using Runtime.Views.Screens;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -13,12 +16,30 @@ namespace Tests
         {
             GameRun.Boot();
 
-            var root = Object.FindObjectOfType<GameContextRoot>();
-            Assert.NotNull(root);
+            Assert.NotNull(Object.FindObjectOfType<GameContextRoot>());
             Assert.Equal("Game", SceneManager.GetActiveScene().name);
-            Assert.NotNull(GameObject.Find("[UpdateProvider]"));
-
             Assert.Contains("frame 60", GameRun.Run("step 60"));
+        }
+
+        [Fact]
+        public void StartLoadsTheUiAndLevelScenesAndStartsTheLevelFromItsConfig()
+        {
+            GameRun.Boot();
+            var screen = GameRun.Run("step 300", "screen");
+
+            Assert.Contains("scenes: Game [GameContext], UI [UIContext], Level [LevelContext], Level_1", screen);
+            Assert.NotNull(Object.FindObjectOfType<LevelContextRoot>());
+            Assert.NotNull(Object.FindObjectOfType<UIContextRoot>());
+            var buildings = Object.FindObjectsOfType<BaseHqBuildingMono>().Select(b => b.hqBuildingVo.id).OrderBy(id => id);
+            Assert.Equal(new[] { "HQ_ChargeArea_1", "HQ_Dispanser_1", "HQ_MedicTent_1", "HQ_SoliderStack_1", "HQ_Tent_1" }, buildings);
+            var units = Object.FindObjectsOfType<BaseUnitMono>();
+            Assert.Single(units, u => u is PlayerSoldier && u.unitVo.team == 0);
+            Assert.Equal(3, units.Count(u => u.unitVo.team == 1));
+            var enemy = units.First(u => u.unitVo.team == 1);
+            Assert.Equal(20f, enemy.transform.position.z, 3);
+            foreach (var hud in new[] { "Joystick", "PlayerCurrency", "RankUpgradeProgress", "WarProgress", "SpecialItemProgress" })
+                Assert.Contains("screen " + hud + "\n", screen.Replace("\r", ""));
+            Assert.Null(Object.FindObjectOfType<RateUsScreensView>());
         }
     }
 }

@@ -25,6 +25,10 @@ namespace Runtime.Controller.LevelCommands
 		[Inject] private IBuildingUnlockHistoryModel buildingUnlockHistoryModel { get; set; }
 		public override void Execute()
 		{
+			// Each model keeps its own part of the progress.
+			foreach (var model in new ISaveLoad[] { runtimeUnitModel, runtimeHqModel, runtimeBuildingModel, unitStackModel, playerModel, runtimeLevelDataModel, analyticsModel, buildingUnlockHistoryModel })
+				model.Save();
+
 			// Version comes from the analytics game version, so saves are stamped with the build
 			// that wrote them.
 			var saveGameModel = new SaveGameModel()
