@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Runtime.Entity.CurrencyStacker;
 using Runtime.Enums;
 using UnityEngine;
@@ -98,15 +99,17 @@ namespace Runtime.Data.ValueObject.Wrapper
             }
             else
             {
-                // Example: with a capacity of 5, 3 items and an amount of 4, this fills 2 now and
-                // the other 2 each raise OnCurrencyAdd.
-                var amountToBeFilled = totalCapacity - currencies.Count;
+                // Example: with a capacity of 5, 3 items held and an amount of 4, this fills 2 now and
+                // the other 2 are added one by one, each raising OnCurrencyAdd; a wallet without a
+                // capacity adds them all that way.
+                var amountToBeFilled = hasCapacity ? Mathf.Clamp(totalCapacity - currencies.Sum(item => item.amount), 0, amount) : 0;
                 AddCurrency(currencyType, amountToBeFilled, currencySource);
 
                 totalCapacity += amount - amountToBeFilled;
                 
                 for (int i = amountToBeFilled; i < amount; i++)
                 {
+                    AddCurrency(currencyType, 1, currencySource);
                     OnCurrencyAdd?.Invoke(this, currencyType, source,currencySource);
                 }
             }
