@@ -54,7 +54,8 @@ namespace Example
             Screen<JoystickScreensView>(root, false);
             Screen<PlayerCurrencyScreensView>(root, false);
             Screen<RankUpgradeProgressScreensView>(root, false);
-            Screen<WarProgressScreensView>(root, false);
+            var warProgress = Screen<WarProgressScreensView>(root, false).GetComponent<WarProgressScreensView>();
+            ((GameObject)Get(warProgress, "pfFlag")).AddComponent<Image>();
             var specialItems = Screen<SpecialItemProgressScreensView>(root, false).GetComponent<SpecialItemProgressScreensView>();
             specialItems.CapacityStatesImage = Children<Image>(specialItems, "capacityState", 2);
             specialItems.CapacityTexts = Children<TMPro.TextMeshProUGUI>(specialItems, "capacityText", 2);
@@ -105,6 +106,8 @@ namespace Example
             Child<HqBuildingManagerView>(root);
             var clusters = Child<EnemyClusterManagerView>(root);
             clusters.unitCluster = clusters.gameObject.AddComponent<Runtime.Entity.Cluster.UnitCluster>();
+            clusters.unitCluster.epsilon = 5f;
+            clusters.unitCluster.minPointPerCluster = 1;
             Child<PlayerView>(root).allowControl = true;
             Child<ProjectileManagerView>(root);
             var sound = Child<SoundManagerView>(root);
@@ -180,6 +183,54 @@ namespace Example
                 Building<BasicBuilding>(go);
                 Zone(go, InteractableType.CHARGE_AREA);
             });
+            Prefab("HQ_MountBuilding_1", go =>
+            {
+                var building = Building<MountHqBuildingMono>(go);
+                building.purchaseMountCurrencyStacker = Children<Runtime.Entity.CurrencyStacker.StorageBoxCurrencyStacker>(building, "purchaseMountCurrencyStacker", 1)[0];
+                Zone(go, InteractableType.PURCHASE_MOUNT);
+            });
+            Prefab("Mount_Horse_1", go => Set(Mount<Runtime.Entity.Mounts.HorseMount>(go), "animal", go.AddComponent<LanlerelAnimations.Controller.MAnimal>()));
+            Prefab("Mount_Motorcycle_1", go =>
+            {
+                var motorcycle = Mount<Runtime.Entity.Mounts.MotorcycleMount>(go, SoundType.MOTOR_IDLE);
+                motorcycle.speed = 8f;
+                Set(motorcycle, "_vehicleController", go.AddComponent<Runtime.Entity.Controls.VehicleController>());
+            });
+            Prefab("Mount_Jeep_1", go =>
+            {
+                var jeep = Mount<Runtime.Entity.Mounts.JeepMount>(go, SoundType.JEEP_IDLE);
+                jeep.speed = 10f;
+                Set(jeep, "_vehicleController", go.AddComponent<Runtime.Entity.Controls.VehicleController>());
+            });
+            Prefab("HQ_NukeBuilding_1", go =>
+            {
+                Building<NukeHqBuildingMono>(go);
+                Zone(go, InteractableType.NUKE_TRIGGER_AREA);
+            });
+            Prefab("HQ_Airport_1", go => Building<AirportHqBuildingMono>(go));
+            Prefab("Mount_Plane_1", go =>
+            {
+                var plane = Mount<Runtime.Entity.Mounts.PlaneMount>(go, SoundType.PLANE_IDLE);
+                plane.mountType = MountType.PLANE;
+                plane.bombCount = 3;
+                var controller = go.AddComponent<Runtime.Entity.Controls.PlaneController>();
+                controller.planeMovementRoot = new GameObject("planeMovementRoot").transform;
+                controller.planeMovementRoot.SetParent(go.transform, false);
+                new GameObject("model").transform.SetParent(controller.planeMovementRoot, false);
+                plane.planeController = controller;
+            });
+            Prefab("Helicopter_1_F", go =>
+            {
+                go.AddComponent<Rigidbody>().isKinematic = true;
+                go.AddComponent<CapsuleCollider>();
+                Set(go.AddComponent<HelicopterUnit>(), "helicopterController", go.AddComponent<Runtime.Entity.Controls.HelicopterController>());
+            });
+            Prefab("NukeBomb", go =>
+            {
+                go.AddComponent<Runtime.Entity.Specials.NukeBomb>().nukeRadius = 8f;
+                Children<Runtime.Entity.Specials.NukeBombExplosion>(go.transform, "explosion", 1);
+            });
+            Prefab("NukeBombExplosion", go => go.AddComponent<Runtime.Entity.Specials.NukeBombExplosion>());
             foreach (var currency in new[] { "DOG_TAG_GREY", "DOG_TAG_YELLOW", "AMMO" })
                 Prefab(currency, go => go.AddComponent<StackableCurrency>());
             Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
@@ -206,6 +257,15 @@ namespace Example
             soldier.speedPerLevel = new[] { 3.5f };
             soldier.navMeshAgentSpeedModifier.value = 5f;
             if (unit is PlayerSoldier) Set(unit, "ikControl", go.AddComponent<IKControl>());
+        }
+
+        private static T Mount<T>(GameObject go, SoundType idleSound = SoundType.NONE) where T : Runtime.Entity.Mounts.BaseMount
+        {
+            go.AddComponent<Rigidbody>().isKinematic = true;
+            go.AddComponent<BoxCollider>();
+            var mount = go.AddComponent<T>();
+            mount.idleSound = idleSound;
+            return mount;
         }
 
         /// <summary>A weapon list with an entry per weapon type up to the Mauser the soldiers carry (the list is indexed

@@ -117,8 +117,8 @@ namespace Runtime.Context
                 .To<UpdateBuildingVisibilityCommand>().To<UpgradeTankStackerCommand>().To<SyncPlayerRankWithRankAreaCommand>()
                 .To<UpdatePlayerMountCommand>().To<ChangePlayerWeaponUsingAmmoBuildingCommand>().To<SpawnLifeSaverUnitsCommand>()
                 .To<UpdateStatueBuildingAvailabilityCommand>().To<UpdateExchangeBuildingVisibilityCommand>()
-                .To<EnableMountCommand>().To<CheckMountBuildingAvailableMountCommand>().To<OverrideAirportBuildingLevelCommand>()
-                .To<OverrideNukeBuildingLevelCommand>().To<ShowAmmoUpgradeTutorialCommand>();
+                .To<EnableMountCommand>().To<CheckMountBuildingAvailableMountCommand>().To<ShowAmmoUpgradeTutorialCommand>();
+            commandBinder.Bind(model.OnHqBuildingUpdated).To<OverrideAirportBuildingLevelCommand>().To<OverrideNukeBuildingLevelCommand>();
             commandBinder.Bind(gameplay.OnNewBuildingUnlocked).To<PanToNewUnlockedBuilding>();
             commandBinder.Bind(gameplay.SpawnerBuildingSpawn).To<SpawnUnitFromSpawnerBuildingCommand>();
             commandBinder.Bind(gameplay.OnSpawnerBuildingUnitSpawned).To<AddUnitToCorrectStackCommand>();

@@ -10,8 +10,16 @@ namespace Runtime.Entity.Specials {
         public float nukeRadius;
 
         /// <summary>
-        /// The bomb is spent once it has gone off.
+        /// The blast kills every enemy unit within nukeRadius of the explosion; the bomb is spent
+        /// once it has gone off.
         /// </summary>
-        public void Explode() => gameObject.SetActive(false);
+        public void Explode()
+        {
+            var center = GetComponentInChildren<NukeBombExplosion>(true).transform.position;
+            foreach (var unit in FindObjectsOfType<Units.BaseUnitMono>())
+                if (unit.unitVo?.faction == Enums.Faction.Enemy && Vector3.Distance(unit.transform.position, center) <= nukeRadius)
+                    unit.TakeDamage(unit.currentHealthPoints);
+            gameObject.SetActive(false);
+        }
     }
 }

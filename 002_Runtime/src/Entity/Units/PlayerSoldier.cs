@@ -175,6 +175,12 @@ namespace Runtime.Entity.Units
             if (!IsDead())
             {
                 var localMovementDirection = joystickInput.MovementDirection;
+                // A riding soldier steers its mount and stays in the seat.
+                if (currentMount)
+                {
+                    currentMount.Move(localMovementDirection);
+                    localMovementDirection = Vector3.zero;
+                }
 
                 // The joystick vector is copied straight into velocity with y dropped, so it is
                 // scaled only by the speed modifier.

@@ -46,7 +46,7 @@ namespace Runtime.Views.Screens
 
         /// <summary>
         /// Marks the nuke (slot 1) as launch-ready and consumes it. This handler is bound to
-        /// ReadyNukeButton and to the nuke rewarded handler.
+        /// ReadyNukeButton, to the nuke rewarded handler and to a rearmed nuke.
         /// </summary>
         private void OnReadyNukeClick()
         {
@@ -235,6 +235,7 @@ namespace Runtime.Views.Screens
             modelSignals.OnHqBuildingLevelUpdated.AddListener(OnHqBuildingLevelUpdated);
             gameplaySignals.OnNukeFired.AddListener(OnNukeFired);
             gameplaySignals.OnNukeExploded.AddListener(OnNukeExploded);
+            modelSignals.OnRearmNuke.AddListener(OnReadyNukeClick);
 
             for (int i = 0; i < 2; i++)
             {
@@ -311,6 +312,7 @@ namespace Runtime.Views.Screens
             modelSignals.OnHqBuildingLevelUpdated.RemoveListener(OnHqBuildingLevelUpdated);
             gameplaySignals.OnNukeFired.RemoveListener(OnNukeFired);
             gameplaySignals.OnNukeExploded.RemoveListener(OnNukeExploded);
+            modelSignals.OnRearmNuke.RemoveListener(OnReadyNukeClick);
 
             view.ReadyNukeButton.onClick.RemoveAllListeners();
             view.ReadyPlaneButton.onClick.RemoveAllListeners();

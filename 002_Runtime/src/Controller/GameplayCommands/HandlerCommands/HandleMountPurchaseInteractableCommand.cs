@@ -43,6 +43,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         private void OnMountPurchased()
         {
             mountSignals.OnMountPurchased.Dispatch();
+            mountSignals.AttachCurrentPlayerMount.Dispatch();
         }
 
         protected override void OnInteractableExit(IInteractable interactable)
@@ -77,6 +78,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             if (mountBuildingVo.isMountPresent || playerModel.PlayerCurrency.GetCurrency(currencyType) < mountPrice) return false;
             playerModel.PlayerCurrency.SpendCurrency(currencyType, mountPrice, CurrencySource.MOUNT_PURCHASE);
             mountBuildingVo.isMountPresent = true;
+            playerModel.currentMount = mountBuildingVo.GetClampedMountForCurrentBuildingLevel();
             _mountHqBuildingMono.OnUnitVoUpdated();
             return true;
         }

@@ -9,6 +9,7 @@ using DG.Tweening;
 using MVC.Base.Runtime.Concrete.Controller;
 using UnityEngine;
 using Runtime.Managers;
+using Runtime.Extensions;
 
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {
@@ -30,14 +31,25 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         /// Written with its full namespace so it is never confused with another ScreenSignals type.
         /// </summary>
         [Inject] private MVC.Base.Runtime.Signals.ScreenSignals screenSignals { get; set; }
+        [Inject] private Runtime.Model.Headquarters.IRuntimeHqModel runtimeHqModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
         
         public override void Execute()
         {
-            // The player boards the plane, the camera follows it and the bomb screen opens.
+            // A plane from its entity data spawns at the airport's aircraft, the player boards it,
+            // the camera follows it and the bomb screen opens.
             var player = runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier;
-            var plane = runtimeUnitModel.AllUnits.Select(unit => unit.reference).OfType<Entity.Mounts.PlaneMount>().FirstOrDefault();
-            if (player == null || plane == null) return;
+            var airport = runtimeHqModel.GetBuildingByType(BuildingType.AIRPORT_BUILDING)?.Mono as Entity.Buildings.AirportHqBuildingMono;
+            if (player == null || airport == null || player.currentMount != null) return;
+            var planeVo = ((UnitVo)entityDataModel.GetDataFor(PoolKey.Mount_Plane_1)).CloneNewInstance();
+            planeVo.poolKey = PoolKey.Mount_Plane_1;
+            planeVo.cachedPosition = airport.planeSpawnPos;
+            planeVo.cachedRotation = airport.planeSpawnRot;
+            runtimeUnitModel.AddUnit(planeVo);
+            modelSignals.OnUnitAdded.Dispatch(planeVo);
+            if (planeVo.reference is not Entity.Mounts.PlaneMount plane) return;
             plane.AttachDriver(player);
+            player.currentMount = plane;
             mountSignals.OnAttachCurrentPlayerMount.Dispatch(plane);
             cameraSignals.SwitchToPlaneCamera.Dispatch();
             screenSignals.Open.Dispatch(typeof(Views.Screens.PlaneBombScreensView));

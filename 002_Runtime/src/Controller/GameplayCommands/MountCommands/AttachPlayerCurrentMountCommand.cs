@@ -32,6 +32,7 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         /// Signal group for mount events, shared with the other mount commands in this folder.
         /// </summary>
         [Inject] private MountSignals mountSignals { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
 
         #endregion
 
@@ -52,8 +53,10 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
             mountVo.poolKey = poolKey;
             mountVo.cachedPosition = player.transform.position;
             runtimeUnitModel.AddUnit(mountVo);
+            modelSignals.OnUnitAdded.Dispatch(mountVo);
             if (mountVo.reference is not Entity.Mounts.BaseMount mount) return;
             mount.AttachDriver(player);
+            player.currentMount = mount;
             mountSignals.OnAttachCurrentPlayerMount.Dispatch(mount);
         }
     }

@@ -21,9 +21,11 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
 
         public override void Execute()
         {
-            var mount = (runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier)?.currentMount;
+            var player = runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier;
+            var mount = player?.currentMount;
             if (mount == null) return;
             mount.DetachCurrentDriver();
+            player.currentMount = null;
             runtimeUnitModel.RemoveUnit(mount.unitVo);
             mount.ReturnToTheMemoryPool();
         }

@@ -24,9 +24,11 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         /// </summary>
         public override void Execute()
         {
-            var mount = (runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier)?.currentMount;
+            var player = runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier;
+            var mount = player?.currentMount;
             if (mount == null) return;
             mount.DetachCurrentDriver();
+            player.currentMount = null;
             mountSignals.OnDetachCurrentPlayerMount.Dispatch(mount);
         }
     }

@@ -29,9 +29,11 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         public override void Execute(UnitVo executeParameter)
         {
             // The mount of the unit that died is lost with it.
-            var mount = (executeParameter.reference as Entity.Units.PlayerSoldier)?.currentMount;
+            var player = executeParameter.reference as Entity.Units.PlayerSoldier;
+            var mount = player?.currentMount;
             if (mount == null) return;
             mount.DetachCurrentDriver();
+            player.currentMount = null;
             mountSignals.OnMountKilled.Dispatch(mount);
         }
     }

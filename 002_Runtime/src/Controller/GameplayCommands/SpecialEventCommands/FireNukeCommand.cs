@@ -75,6 +75,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
             // The target point is set before Init.
             nukeBombExplosion.HitPointCallback = point;
             nukeBombExplosion.Init();
+            gameplaySignals.OnNukeFired.Dispatch();
         }
 
         private int Comparison(UnitClusterVo x, UnitClusterVo y)

@@ -1,0 +1,182 @@
+using System.Linq;
+using Cinemachine;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Mounts;
+using Runtime.Entity.Specials;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Player;
+using Runtime.Model.TutorialModel;
+using Runtime.Model.Unit;
+using Runtime.Signals;
+using Runtime.Views.Screens;
+using strange.extensions.injector.impl;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Mounts, the airport's plane, the nuke, the rewarded air support and nuke, and the tutorials and hints on them.
+    /// </summary>
+    public class MountsTests
+    {
+        private static T Model<T>() => new InjectionBinder().GetInstance<T>();
+
+        private static PlayerSoldier Player => (PlayerSoldier)Model<IRuntimeUnitModel>().GetPlayer().reference;
+
+        private static int Tags => Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY);
+
+        private static void Boot(int tags)
+        {
+            GameRun.Boot();
+            GameRun.Run("step 300");
+            if (tags > 0) Model<IPlayerModel>().PlayerCurrency.AddCurrency(CurrencyType.DOG_TAG_GREY, tags, CurrencySource.DROP_BOX);
+        }
+
+        /// <summary>Walks the player from the start into the mount building's purchase zone.</summary>
+        private static void WalkToMountBuilding() => GameRun.Run("axis -1 0.33", "step 72", "axis 0 0", "step 10");
+
+        private static int EnemiesAlive => Object.FindObjectsOfType<BaseUnitMono>().Count(u => u.unitVo.faction == Faction.Enemy && !u.isDead);
+
+        [Fact]
+        public void BuyingAMountAtTheMountBuildingPutsThePlayerOnItAndTheJoystickRidesIt()
+        {
+            Boot(15);
+            WalkToMountBuilding();
+
+            var horse = Assert.IsType<HorseMount>(Player.currentMount);
+            Assert.Same(Player, horse.riderSoldier);
+            Assert.Equal(MountType.HORSE, Model<IPlayerModel>().currentMount);
+            Assert.True(((MountBuildingVo)Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.MOUNT_BUILDING)).isMountPresent);
+            Assert.Equal(5, Tags);
+            var start = horse.transform.position;
+            GameRun.Run("axis 1 0", "step 60");
+            Assert.True(horse.transform.position.x > start.x + 3f);
+            Assert.Equal(horse.transform.position.x, Player.transform.position.x, 3);
+            // Staying with a mount present buys nothing more.
+            Assert.Equal(5, Tags);
+            Assert.Single(Model<IRuntimeUnitModel>().AllUnits, u => u.unitType == UnitType.MOUNT);
+        }
+
+        [Fact]
+        public void AMountIsBoughtOnlyOnceThePlayerInTheZoneCanPayItsPrice()
+        {
+            Boot(9);
+            WalkToMountBuilding();
+            Assert.Null(Player.currentMount);
+            Assert.Equal(9, Tags);
+
+            Model<IPlayerModel>().PlayerCurrency.AddCurrency(CurrencyType.DOG_TAG_GREY, 1, CurrencySource.DROP_BOX);
+            GameRun.Run("step 2");
+            Assert.IsType<HorseMount>(Player.currentMount);
+            Assert.Equal(0, Tags);
+        }
+
+        [Fact]
+        public void TheMountBuildingsLevelPicksTheMountAndTheRiderSteersItsVehicle()
+        {
+            Boot(10);
+            Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.MOUNT_BUILDING).buildingStatsVo.buildingLevel = 2;
+            WalkToMountBuilding();
+
+            var jeep = Assert.IsType<JeepMount>(Player.currentMount);
+            Assert.Equal(MountType.JEEP, Model<IPlayerModel>().currentMount);
+            GameRun.Run("axis 0 1", "step 3");
+            Assert.Equal(new Vector3(0f, 0f, jeep.speed), jeep.GetComponent<Rigidbody>().velocity);
+        }
+
+        [Fact]
+        public void TheReadyPlaneButtonBoardsThePlayerOnAPlaneAtTheAirport()
+        {
+            Boot(0);
+            var output = GameRun.Run("click ReadyPlaneButton", "step 2", "screen");
+
+            var plane = Assert.IsType<PlaneMount>(Player.currentMount);
+            var airport = Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.AIRPORT_BUILDING);
+            Assert.Equal(airport.gameObjectRef.transform.position, plane.transform.position);
+            Assert.Same(plane.transform, Player.transform.parent);
+            Assert.Equal(10, Object.FindObjectsOfType<CinemachineVirtualCamera>().Single(c => c.name == "PLANE_CAMERA").Priority);
+            Assert.Contains("screen PlaneBomb\n  bombeCount: text=3", output.Replace("\r", ""));
+            // The airport opens at level 1 and its tutorial ends once the player is in a plane.
+            Assert.Equal(1, airport.buildingStatsVo.buildingLevel);
+            Assert.True(Model<ITutorialModel>().HasTutorialCompletedForLevel(TutorialType.USE_AIRPORT, 0));
+
+            GameRun.Run("click ReadyPlaneButton", "step 2");
+            Assert.Single(Model<IRuntimeUnitModel>().AllUnits, u => u.poolKey == PoolKey.Mount_Plane_1);
+        }
+
+        [Fact]
+        public void EnteringTheNukeZoneFiresTheNukeAtTheLargestEnemyClusterOncePerVisit()
+        {
+            Boot(0);
+            var fired = 0;
+            Model<GameplaySignals>().OnNukeFired.AddListener(() => fired++);
+            GameRun.Run("axis 1 0.33", "step 72", "axis 0 0", "step 60");
+            Assert.Equal(1, fired);
+            Assert.Equal(3, EnemiesAlive);
+            Assert.False(Model<ITutorialModel>().HasTutorialCompletedForLevel(TutorialType.USE_NUKE, 0));
+
+            GameRun.Run("step 300");
+            Assert.Equal(0, EnemiesAlive);
+            Assert.Equal(1, fired);
+            Assert.True(Model<ITutorialModel>().HasTutorialCompletedForLevel(TutorialType.USE_NUKE, 0));
+
+            // Leaving and coming back fires again.
+            GameRun.Run("axis -1 0", "step 30", "axis 1 0", "step 30", "axis 0 0", "step 2");
+            Assert.Equal(2, fired);
+        }
+
+        [Fact]
+        public void ARearmedNukeIsLaunchReadyAndFiresAtOnce()
+        {
+            Boot(0);
+            var fired = 0;
+            Model<GameplaySignals>().OnNukeFired.AddListener(() => fired++);
+            Model<ModelSignals>().OnRearmNuke.Dispatch();
+            GameRun.Run("step 2");
+
+            Assert.Equal(1, fired);
+            Assert.True(Model<IRuntimeHqModel>().SpecialItemBuildingVo[1].IsLaunchAvailable);
+            GameRun.Run("step 330");
+            Assert.Equal(0, EnemiesAlive);
+        }
+
+        [Fact]
+        public void AirSupportSpawnsAFriendlyHelicopterOverThePlayer()
+        {
+            Boot(0);
+            var spawned = 0;
+            Model<GameplaySignals>().OnAirSupportSpawned.AddListener(() => spawned++);
+            Model<DebuggerSignals>().OnSpawnAirSupportClick.Dispatch();
+            GameRun.Run("step 1");
+
+            var helicopter = Object.FindObjectsOfType<HelicopterUnit>().Single();
+            Assert.Equal(1, spawned);
+            Assert.Equal(0, helicopter.unitVo.team);
+            Assert.Contains(helicopter.unitVo, Model<IRuntimeUnitModel>().AllUnits);
+        }
+
+        [Fact]
+        public void ALocationHintPointsFromThePlayerToATargetUntilCleared()
+        {
+            Boot(0);
+            var nuke = Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.NUKE_BUILDING).gameObjectRef.transform;
+            var gameplay = Model<GameplaySignals>();
+            gameplay.IndicateLocation.Dispatch(new LocationIndicatorScreensView.IndicateLocationArgs { to = nuke, userPlayerIfFromIsNull = true });
+            GameRun.Run("step 1");
+
+            var view = Object.FindObjectOfType<LocationIndicatorScreensView>();
+            Assert.Same(Player.transform, Get(view, "showPosFrom"));
+            Assert.Same(nuke, Get(view, "showPosTo"));
+            gameplay.IndicateLocation.Dispatch(new LocationIndicatorScreensView.IndicateLocationArgs { clear = true });
+            GameRun.Run("step 1");
+            Assert.Null(Object.FindObjectOfType<LocationIndicatorScreensView>());
+        }
+
+        private static object Get(object target, string field) =>
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(target);
+    }
+}
