@@ -46,7 +46,7 @@ namespace Runtime.Views.Screens
 
         /// <summary>
         /// Marks the nuke (slot 1) as launch-ready and consumes it. This handler is bound to
-        /// ReadyNukeButton, to the nuke rewarded handler and to a rearmed nuke.
+        /// ReadyNukeButton and to the nuke rewarded handler.
         /// </summary>
         private void OnReadyNukeClick()
         {
