@@ -235,6 +235,7 @@ namespace Runtime.Views.Screens
             modelSignals.OnHqBuildingLevelUpdated.AddListener(OnHqBuildingLevelUpdated);
             gameplaySignals.OnNukeFired.AddListener(OnNukeFired);
             gameplaySignals.OnNukeExploded.AddListener(OnNukeExploded);
+            modelSignals.OnRearmNuke.AddListener(OnReadyNukeClick);
 
             for (int i = 0; i < 2; i++)
             {
@@ -311,6 +312,7 @@ namespace Runtime.Views.Screens
             modelSignals.OnHqBuildingLevelUpdated.RemoveListener(OnHqBuildingLevelUpdated);
             gameplaySignals.OnNukeFired.RemoveListener(OnNukeFired);
             gameplaySignals.OnNukeExploded.RemoveListener(OnNukeExploded);
+            modelSignals.OnRearmNuke.RemoveListener(OnReadyNukeClick);
 
             view.ReadyNukeButton.onClick.RemoveAllListeners();
             view.ReadyPlaneButton.onClick.RemoveAllListeners();
