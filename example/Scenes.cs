@@ -54,7 +54,8 @@ namespace Example
             Screen<JoystickScreensView>(root, false);
             Screen<PlayerCurrencyScreensView>(root, false);
             Screen<RankUpgradeProgressScreensView>(root, false);
-            Screen<WarProgressScreensView>(root, false);
+            // A war progress flag shows its state on its image.
+            ((GameObject)Get(Screen<WarProgressScreensView>(root, false).GetComponent<WarProgressScreensView>(), "pfFlag")).AddComponent<Image>();
             var specialItems = Screen<SpecialItemProgressScreensView>(root, false).GetComponent<SpecialItemProgressScreensView>();
             specialItems.CapacityStatesImage = Children<Image>(specialItems, "capacityState", 2);
             specialItems.CapacityTexts = Children<TMPro.TextMeshProUGUI>(specialItems, "capacityText", 2);
@@ -159,7 +160,11 @@ namespace Example
                 Building<CurrencyHolderBuildingMono>(go);
                 Zone(go, InteractableType.DISPENSER);
             });
-            Prefab("HQ_Tent_1", go => Building<SpawnerHqBuildingMono>(go));
+            Prefab("HQ_Tent_1", go =>
+            {
+                Building<SpawnerHqBuildingMono>(go);
+                Zone(go, InteractableType.UPGRADE_AREA);
+            });
             Prefab("HQ_SoliderStack_1", go =>
             {
                 var stack = Building<UnitStackingHqBuildingMono>(go);
@@ -175,6 +180,22 @@ namespace Example
                 Set(stack, "dots", dots);
             });
             Prefab("HQ_MedicTent_1", go => Building<MedicTentHqBuildingMono>(go));
+            Prefab("HQ_RankArea_1", go =>
+            {
+                Building<RankAreaHqBuildingMono>(go);
+                Zone(go, InteractableType.UPGRADE_AREA);
+            });
+            Prefab("HQ_StorageBox_1", go =>
+            {
+                Building<StorageHqBuildingMono>(go);
+                Zone(go, InteractableType.STORAGE_AREA_DEPOSIT, new Vector3(-2f, 0f, 0f));
+                Zone(go, InteractableType.STORAGE_AREA_WITHDRAW, new Vector3(2f, 0f, 0f));
+            });
+            Prefab("HQ_ExchangeBuilding_1", go =>
+            {
+                Building<ExchangedHqBuildingMono>(go);
+                Zone(go, InteractableType.EXCHANGE_AREA);
+            });
             Prefab("HQ_ChargeArea_1", go =>
             {
                 Building<BasicBuilding>(go);
@@ -251,15 +272,18 @@ namespace Example
             return go.AddComponent<T>();
         }
 
-        private static void Zone(GameObject building, InteractableType type)
+        private static void Zone(GameObject building, InteractableType type, Vector3 offset = default)
         {
             var zone = new GameObject(type.ToString());
             zone.transform.SetParent(building.transform, false);
+            zone.transform.localPosition = offset;
             var trigger = zone.AddComponent<BoxCollider>();
             trigger.isTrigger = true;
             trigger.size = new Vector3(3f, 2f, 3f);
-            var interactable = zone.AddComponent<GenericBuildingInteractable>();
-            Set(interactable, "_interactableType", type);
+            // An upgrade slot is an interactable of its own kind.
+            Component interactable = type == InteractableType.UPGRADE_AREA
+                ? zone.AddComponent<UpgradeSlotInteractable>() : zone.AddComponent<GenericBuildingInteractable>();
+            if (interactable is GenericBuildingInteractable) Set(interactable, "_interactableType", type);
             Set(interactable, "rootHqBuilding", building.GetComponent<BaseHqBuildingMono>());
         }
 

@@ -7,12 +7,13 @@ using Runtime.Model.Headquarters;
 using UnityEngine;
 using UnityEngine.AI;
 using Runtime.View;
+using Runtime.Controller.GameplayCommands.BuildingCommands;
 
 namespace Runtime.Controller.GameplayCommands
 {
     /// <summary>
-    /// Every half second, puts stacked units back in front of their buildings. It also drops stacks
-    /// whose units all have no animator.
+    /// Every half second, sends stacked units back to their stand points. It also drops stacks
+    /// whose units all have no view.
     /// </summary>
     public class StackedUnitsReAlignerUpdaterCommand : BaseUpdaterCommand
     {
@@ -60,14 +61,8 @@ namespace Runtime.Controller.GameplayCommands
                 {
                     if (unitVo.gameObjectRef == null) continue;
                     
-                    // The unit sits 1.5 units ahead of the building along its forward and 1 unit
-                    // up. For example, a building at (0,0,0) facing +Z puts the unit at (0,1,1.5).
-                    unitVo.gameObjectRef.transform.position = 
-                        building.transform.position + 
-                        building.transform.forward * 1.5f + Vector3.up;
-                    
-                    unitVo.gameObjectRef.transform.rotation = 
-                        building.transform.rotation;
+                    // The unit is sent back to its stand point in its stack.
+                    unitVo.MoveToStandPoint(unitStackModel, runtimeHqModel);
                 }
             }
 

@@ -29,7 +29,7 @@ namespace Runtime.Controller.LevelCommands
                 var hqBuildingVo = runtimeHqModel.AllHqBuildings[index];
                 var money = level.startingMoney;
                 // The dispenser's wallet gets its own copy of the level's starting money.
-                hqBuildingVo.currencyVo.currencies = new List<CurrencyItemVo>(money.currencies);
+                hqBuildingVo.currencyVo.currencies = money.currencies.ConvertAll(item => new CurrencyItemVo { currencyType = item.currencyType, amount = item.amount });
                 // Written back by index in case the vo is a struct, where the edits above would
                 // only change a copy.
                 runtimeHqModel.AllHqBuildings[index] = hqBuildingVo;

@@ -47,5 +47,18 @@ namespace Runtime.Data.ValueObject
         /// Lets go of the player once the building is empty.
         /// </summary>
         public void UnregisterController() => PlayerCollectableStack.ResetAll();
+
+        /// <summary>
+        /// Moves one unit of the first currency held into the wallet, as coming from source; false
+        /// once the building is empty.
+        /// </summary>
+        public bool PayOneTo(CurrencyVo wallet, TransformVo source)
+        {
+            var held = currencyVo.currencies.Find(item => item.amount > 0);
+            if (held == null) return false;
+            currencyVo.SpendCurrency(held.currencyType, 1, Enums.CurrencySource.INITIAL_DISPENSER);
+            wallet.AddCurrency(held.currencyType, 1, source, Enums.CurrencySource.INITIAL_DISPENSER);
+            return true;
+        }
     }
 }

@@ -17,14 +17,14 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
-            // Takes the first ammo pack entry only; with none, the result is null and the
-            // dereference below throws.
+            // Takes the first ammo pack entry only; a headquarters without one has nothing to change.
             HqBuildingVo TheHqBuildingVo = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo =>
             {
                 return vo is AmmoBuildingVo;
             });
             
             AmmoBuildingVo ammoPackWrapper = TheHqBuildingVo as AmmoBuildingVo;
+            if (ammoPackWrapper == null) return;
             
             // Looks up WeaponBuilding on the same object as the model, not its children or
             // parents.

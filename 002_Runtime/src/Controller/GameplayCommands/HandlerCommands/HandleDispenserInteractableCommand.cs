@@ -51,7 +51,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 var animationSpeed =
                     Mathf.Max((-.4f * comingSpeed) + 4.5f, baseAnimationSpeed);
                 
-                if (!building.PlayerCollectableStack.Collectables.HasAny())
+                if (!building.currencyVo.currencies.Exists(item => item.amount > 0))
                 {
                     // An empty dispenser is unregistered and dropped from the set, but the rest of
                     // this pass still runs for it.
@@ -60,7 +60,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 }
 
                 var draw =
-                    building.PlayerCollectableStack.DrawToPosition(root, animationSpeed);
+                    building.PayOneTo(playerModel.PlayerCurrency, new TransformVo(building.gameObjectRef.transform));
                 if (draw)
                 {
                     // Each successful draw adds one to the gold analytics counter.

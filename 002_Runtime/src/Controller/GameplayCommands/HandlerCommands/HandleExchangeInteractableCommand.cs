@@ -41,7 +41,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             var playerCurrency = playerModel.PlayerCurrency;
             if (playerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY) < GreyTagsPerYellowTag) return;
             playerCurrency.SpendCurrency(CurrencyType.DOG_TAG_GREY, GreyTagsPerYellowTag, CurrencySource.EXCHANGE_BUILDING);
-            playerCurrency.AddCurrency(CurrencyType.DOG_TAG_YELLOW, 1, CurrencySource.EXCHANGE_BUILDING);
+            playerCurrency.AddCurrency(CurrencyType.DOG_TAG_YELLOW, 1, new Data.ValueObject.Wrapper.TransformVo(_exchangedHqBuildingMono.yellowPoint), CurrencySource.EXCHANGE_BUILDING);
         }
 
         protected override void OnInteractableExit(IInteractable interactable)

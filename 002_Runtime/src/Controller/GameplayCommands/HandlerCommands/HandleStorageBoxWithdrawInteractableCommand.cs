@@ -47,7 +47,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             var item = storage.hqBuildingVo.currencyVo.currencies.Find(currency => currency.amount > 0);
             if (item == null) return;
             storage.hqBuildingVo.currencyVo.SpendCurrency(item.currencyType, 1, CurrencySource.STORAGE_BOX);
-            playerItems.AddCurrency(item.currencyType, 1, CurrencySource.STORAGE_BOX);
+            playerItems.AddCurrency(item.currencyType, 1, new TransformVo(storage.transform), CurrencySource.STORAGE_BOX);
         }
 
         private void OnStorageGetResourceStarted(StorageHqBuildingMono storage) => _lastInteractTime = UnityEngine.Time.time;

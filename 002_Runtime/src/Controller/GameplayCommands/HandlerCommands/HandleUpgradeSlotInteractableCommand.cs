@@ -35,7 +35,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
             // The null-conditional yields a null level when no building is bound, so the
             // comparison is false and nothing is spent.
-            if (isCompletedTransaction && _baseHqBuildingMono?.hqBuildingVo.UpgradeLevel <= 3)
+            if (isCompletedTransaction && _baseHqBuildingMono?.hqBuildingVo.UpgradeLevel <= 4)
             {
                 var shouldIncreaseLevel = TryToSpendCollectableResourceForUpgrade(new
                 {
@@ -110,10 +110,11 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         /// <summary>
         /// Moves one step's cost (the remainingCostVo of the arguments) from the player into the
-        /// building; false while the player cannot pay it.
+        /// building; false while the player cannot pay it or the building has no level left.
         /// </summary>
         private bool TryToSpendCollectableResourceForUpgrade(object spendArguments)
         {
+            if (!_baseHqBuildingMono.hqBuildingVo.buildingStatsVo.canUpgrade) return false;
             var cost = (CurrencyVo)spendArguments.GetType().GetProperty("remainingCostVo").GetValue(spendArguments);
             var costItem = cost.currencies[0];
             if (playerModel.PlayerCurrency.GetCurrency(costItem.currencyType) < costItem.amount) return false;

@@ -17,10 +17,13 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
 
         public override void Execute()
         {
+            // Only the rank area's levels are ranks.
+            if (!buildingVo.IsRankIncreaser) return;
 
             var value = buildingVo.buildingStatsVo;
 
-            var buyedCrewCountWithoutBase = value.buildingLevel;
+            // The rank area's levels past the player's rank, plus the base.
+            var buyedCrewCountWithoutBase = value.buildingLevel - playerModel.playerRankIndex + 1;
             
             // The increase count is the stored value minus one, rounded. For example, 4 gives 3
             // increases and 2.6 gives RoundToInt(1.6) = 2. A value of 1.5 or less gives none, and

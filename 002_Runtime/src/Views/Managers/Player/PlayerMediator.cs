@@ -43,6 +43,8 @@ namespace Runtime.Views.Managers.Player
             RemovePlayerListeners();
             _playerSolider = runtimeUnitModel.GetPlayer().gameObjectRef.GetComponent<FootSolider>();
             view.SetPlayerMono(_playerSolider);
+            playerModel.PlayerController.PlayerAttachableStackRoot = _playerSolider.transform;
+            playerModel.PlayerUnitMonoRefs.Animator = _playerSolider.GetComponentInChildren<Animator>();
             _playerSolider.OnDead += OnDead;
             _playerSolider.OnHealthChange += OnHealthChange;
             playerModel.PlayerCurrency.OnCurrencyAdd += OnCurrencyAdd;

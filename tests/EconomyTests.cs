@@ -1,0 +1,237 @@
+using System.Linq;
+using System.Reflection;
+using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Buildings;
+using Runtime.Entity.Units;
+using Runtime.Enums;
+using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Model.Mechanics;
+using Runtime.Model.Player;
+using Runtime.Model.Rank;
+using Runtime.Signals;
+using Runtime.Views.Screens;
+using strange.extensions.injector.impl;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The player's economy, played on the host's keyboard: walking, the dispenser, paying at upgrade slots, the rank
+    /// area, the tents' soldiers, the storage box, the exchange and the HUD.
+    /// </summary>
+    public class EconomyTests
+    {
+        private static T Model<T>() => new InjectionBinder().GetInstance<T>();
+        private static PlayerSoldier Player => Object.FindObjectOfType<PlayerSoldier>();
+        private static int Grey => Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY);
+        private static HqBuildingVo Building(string id) => Model<IRuntimeHqModel>().GetBuildingById(id);
+
+        /// <summary>Boots and lets the level start.</summary>
+        private static void Start()
+        {
+            GameRun.Boot();
+            GameRun.Run("step 300");
+        }
+
+        /// <summary>Walks with the joystick along z, then along x (the player covers 5 units a second), then stops.</summary>
+        private static void WalkTo(float x, float z, bool zFirst = true)
+        {
+            void Leg(bool alongZ)
+            {
+                var position = Player.transform.position;
+                var distance = alongZ ? z - position.z : x - position.x;
+                if (Mathf.Abs(distance) < 0.05f) return;
+                var sign = distance > 0 ? "1" : "-1";
+                GameRun.Run(alongZ ? $"axis 0 {sign}" : $"axis {sign} 0", $"step {Mathf.RoundToInt(Mathf.Abs(distance) * 12)}", "axis 0 0");
+            }
+
+            Leg(zFirst);
+            Leg(!zFirst);
+        }
+
+        /// <summary>Takes the level's starting money from the dispenser.</summary>
+        private static void TakeStartingMoney()
+        {
+            WalkTo(0, -6);
+            GameRun.Run("step 150");
+        }
+
+        [Fact]
+        public void JoystickMovesThePlayerAndReleasingItStopsHim()
+        {
+            Start();
+
+            GameRun.Run("axis 0 1", "step 60");
+            Assert.InRange(Player.transform.position.z, 4.5f, 5f);
+            var z = Player.transform.position.z;
+            GameRun.Run("axis 1 0", "step 60", "axis 0 0", "step 60");
+            Assert.InRange(Player.transform.position.x, 4.5f, 5f);
+            Assert.Equal(z, Player.transform.position.z, 0.1f);
+        }
+
+        [Fact]
+        public void DispenserPaysTheLevelsStartingMoneyToThePlayerAndTheHud()
+        {
+            Start();
+            Assert.Equal(20, Building("HQ_Dispanser_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+
+            TakeStartingMoney();
+
+            Assert.Equal(20, Grey);
+            Assert.Equal(0, Building("HQ_Dispanser_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+            Assert.Contains("greyTagCount: text=20", GameRun.Run("screen"));
+            // The level's own starting money is not spent with the dispenser's.
+            Assert.Equal(20, Model<ILevelConfigDataModel>().GetLevelCycled(0).startingMoney.GetCurrency(CurrencyType.DOG_TAG_GREY));
+        }
+
+        [Fact]
+        public void PayingAtTheTentsUpgradeSlotRaisesItsLevelAndSavesIt()
+        {
+            var dataPath = GameRun.Boot();
+            GameRun.Run("step 300");
+            TakeStartingMoney();
+
+            WalkTo(-6, -4);
+            GameRun.Run("step 30");
+
+            var tent = Building("HQ_Tent_1");
+            Assert.Equal(1, tent.buildingStatsVo.buildingLevel);
+            Assert.Equal(1, ((SpawnerHqBuildingMono)tent.Mono).spawnerBuildingVo.HqLevel);
+            Assert.Equal(0, tent.currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+            // At its last level the tent takes no more money.
+            Assert.Equal(10, Grey);
+            Assert.Contains("greyTagCount: text=10", GameRun.Run("screen"));
+            // Only the rank area ranks the player up.
+            Assert.Equal(0, Model<IPlayerModel>().playerRankIndex);
+
+            GameRun.Run("quit");
+            Example.Host.Quit();
+            GameRun.Boot(dataPath);
+            GameRun.Run("step 300");
+            Assert.Equal(1, Building("HQ_Tent_1").buildingStatsVo.buildingLevel);
+        }
+
+        [Fact]
+        public void UpgradeSlotTakesNothingFromAPlayerWhoCannotPayAStep()
+        {
+            Start();
+            WalkTo(-6, -4);
+            GameRun.Run("step 30");
+
+            Assert.Equal(0, Building("HQ_Tent_1").buildingStatsVo.buildingLevel);
+            Assert.Equal(0, Building("HQ_Tent_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+        }
+
+        [Fact]
+        public void LeavingTheUpgradeSlotStopsThePayment()
+        {
+            Start();
+            TakeStartingMoney();
+            WalkTo(0, 2);
+            GameRun.Run("axis -1 0", "step 57", "axis 1 0", "step 30", "axis 0 0");
+            var left = Grey;
+            GameRun.Run("step 60");
+
+            Assert.InRange(left, 1, 19);
+            Assert.Equal(left, Grey);
+        }
+
+        [Fact]
+        public void RankAreaLevelsRankThePlayerUpAndTheHudShowsIt()
+        {
+            Start();
+            var wallet = Model<IPlayerModel>().PlayerCurrency;
+            wallet.SetCurrency(CurrencyType.DOG_TAG_GREY, 10);
+            WalkTo(0, 2);
+            WalkTo(-6, 2);
+
+            Assert.Equal(1, Model<IPlayerModel>().playerRankIndex);
+            var upgraded = Object.FindObjectOfType<RankUpgradedScreensView>();
+            Assert.Same(Model<IRankDataModel>().GetRankSprite(1), ((Image)Field(upgraded, "currentRank")).sprite);
+            Assert.Contains("progress: fillAmount=0\n", GameRun.Run("screen").Replace("\r", ""));
+
+            wallet.SetCurrency(CurrencyType.DOG_TAG_GREY, 8);
+            GameRun.Run("step 5");
+            Assert.Contains("progress: fillAmount=0.4\n", GameRun.Run("screen").Replace("\r", ""));
+            wallet.SetCurrency(CurrencyType.DOG_TAG_GREY, 12);
+            GameRun.Run("step 5");
+            Assert.Equal(2, Building("HQ_RankArea_1").buildingStatsVo.buildingLevel);
+            // Each level is one rank, whatever the ranks before it.
+            Assert.Equal(2, Model<IPlayerModel>().playerRankIndex);
+            var progress = Object.FindObjectOfType<RankUpgradeProgressScreensView>();
+            Assert.Same(Model<IRankDataModel>().GetRankSprite(3), ((Image)Field(progress, "nextRank")).sprite);
+            Assert.Equal(0, wallet.GetCurrency(CurrencyType.DOG_TAG_GREY));
+        }
+
+        [Fact]
+        public void TentSoldiersJoinTheSoldierStackUntilItIsFullAndStandInItsRows()
+        {
+            Start();
+            GameRun.Run("step 1200");
+
+            var soldiers = Object.FindObjectsOfType<FootSolider>().Where(s => s.unitVo.team == 0 && !(s is PlayerSoldier)).ToList();
+            var stack = Model<IUnitStackModel>().GetAllUnitsIn("HQ_SoliderStack_1");
+            var stackMono = (UnitStackingHqBuildingMono)Building("HQ_SoliderStack_1").Mono;
+            Assert.Equal(10, soldiers.Count);
+            Assert.Equal(soldiers.Select(s => s.unitVo), stack.OrderBy(u => soldiers.FindIndex(s => s.unitVo == u)));
+            Assert.Equal(10, stackMono.unitStackBuildingVo.currentCount);
+            for (var i = 0; i < stack.Count; i++)
+                Assert.Equal(stackMono.GetWorldStandPointFor(i), stack[i].reference.transform.position);
+        }
+
+        [Fact]
+        public void StorageBoxTakesThePlayersMoneyAndGivesItBack()
+        {
+            Start();
+            TakeStartingMoney();
+            WalkTo(0, 2);
+            WalkTo(4, 2);
+            GameRun.Run("step 150");
+
+            Assert.Equal(0, Grey);
+            Assert.Equal(20, Building("HQ_StorageBox_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+
+            WalkTo(8, 2);
+            GameRun.Run("step 60");
+            Assert.Equal(Grey, 20 - Building("HQ_StorageBox_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+            Assert.InRange(Grey, 8, 12);
+            GameRun.Run("step 120");
+            Assert.Equal(20, Grey);
+            Assert.Contains("greyTagCount: text=20", GameRun.Run("screen"));
+        }
+
+        [Fact]
+        public void ExchangeTurnsTenGreyTagsIntoAYellowOneAndLeavesTheRest()
+        {
+            Start();
+            TakeStartingMoney();
+            Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 25);
+            WalkTo(0, -10);
+            WalkTo(-6, -10);
+            GameRun.Run("step 60");
+
+            Assert.Equal(5, Grey);
+            Assert.Equal(2, Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_YELLOW));
+            Assert.Contains("yellowTagCount: text=2", GameRun.Run("screen"));
+        }
+
+        [Fact]
+        public void WarProgressShowsTheShareOfEnemiesKilled()
+        {
+            Start();
+            var enemy = Object.FindObjectsOfType<FootSolider>().First(s => s.unitVo.team == 1);
+            enemy.TakeDamage(1000);
+            GameRun.Run("step 60");
+
+            Assert.Equal(1, Model<IRuntimeLevelDataModel>().runtimeLevelDataVo.killedEnemyUnitCount);
+            Assert.Contains("blueProgress: fillAmount=0.33", GameRun.Run("screen"));
+        }
+
+        private static object Field(object target, string name) =>
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)!.GetValue(target);
+    }
+}
