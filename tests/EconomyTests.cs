@@ -152,6 +152,7 @@ namespace Tests
             Assert.Equal(1, Model<IPlayerModel>().playerRankIndex);
             var upgraded = Object.FindObjectOfType<RankUpgradedScreensView>();
             Assert.Same(Model<IRankDataModel>().GetRankSprite(1), ((Image)Field(upgraded, "currentRank")).sprite);
+            Assert.Same(Model<IRankDataModel>().GetRankSprite(1), ((SpriteRenderer)Field(Building("HQ_RankArea_1").Mono, "ranks")).sprite);
             Assert.Contains("progress: fillAmount=0\n", GameRun.Run("screen").Replace("\r", ""));
 
             wallet.SetCurrency(CurrencyType.DOG_TAG_GREY, 8);
