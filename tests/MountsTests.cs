@@ -37,7 +37,7 @@ namespace Tests
         }
 
         /// <summary>Walks the player from the start into the mount building's purchase zone.</summary>
-        private static void WalkToMountBuilding() => GameRun.Run("axis -1 0.33", "step 72", "axis 0 0", "step 10");
+        private static void WalkToMountBuilding() => GameRun.Run("axis -0.375 -1", "step 192", "axis 0 0", "step 10");
 
         private static int EnemiesAlive => Object.FindObjectsOfType<BaseUnitMono>().Count(u => u.unitVo.faction == Faction.Enemy && !u.isDead);
 
@@ -114,7 +114,7 @@ namespace Tests
             Boot(0);
             var fired = 0;
             Model<GameplaySignals>().OnNukeFired.AddListener(() => fired++);
-            GameRun.Run("axis 1 0.33", "step 72", "axis 0 0", "step 60");
+            GameRun.Run("axis 0.375 -1", "step 192", "axis 0 0", "step 60");
             Assert.Equal(1, fired);
             Assert.Equal(3, EnemiesAlive);
             Assert.False(Model<ITutorialModel>().HasTutorialCompletedForLevel(TutorialType.USE_NUKE, 0));
