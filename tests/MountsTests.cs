@@ -96,7 +96,7 @@ namespace Tests
 
             var plane = Assert.IsType<PlaneMount>(Player.currentMount);
             var airport = Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.AIRPORT_BUILDING);
-            Assert.Equal(airport.gameObjectRef.transform.position, plane.transform.position);
+            Assert.InRange(Vector3.Distance(airport.gameObjectRef.transform.position, plane.transform.position), 0f, 1f);
             Assert.Same(plane.transform, Player.transform.parent);
             Assert.Equal(10, Object.FindObjectsOfType<CinemachineVirtualCamera>().Single(c => c.name == "PLANE_CAMERA").Priority);
             Assert.Contains("screen PlaneBomb\n  bombeCount: text=3", output.Replace("\r", ""));

@@ -1,4 +1,4 @@
-// Stand-in for Unity physics: colliders as world-space boxes, rigidbodies as state, and trigger messages
+// Stand-in for Unity physics: colliders as world-space boxes, rigidbodies moved by their velocity, and trigger messages
 // (OnTriggerEnter/Stay/Exit, OnCollisionEnter/Stay/Exit) from bounds overlap each physics step; as in Unity, a pair needs a
 // rigidbody on one side; queries (OverlapBox/OverlapSphere/BoxCastNonAlloc) test the live colliders' bounds.
 using System.Collections.Generic;
@@ -259,6 +259,10 @@ namespace UnityEngine
         /// collision messages when neither is a trigger and one has a non-kinematic rigidbody.</summary>
         internal static void Simulate()
         {
+            // A body that physics drives moves by its velocity; there is no ground here, so no gravity.
+            foreach (var body in GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()))
+                if (!body.isKinematic && body.velocity != Vector3.zero)
+                    body.transform.position += body.velocity * Time.fixedDeltaTime;
             var colliders = Active().ToArray();
             var bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
             var bounds = colliders.Select(c => c.bounds).ToArray();
