@@ -61,9 +61,22 @@ namespace Example
             specialItems.PlaneRewardedHandler = Children<RewardedHandler>(specialItems, "PlaneRewarded", 1)[0];
             specialItems.NukeRewardedHandler = Children<RewardedHandler>(specialItems, "NukeRewarded", 1)[0];
             specialItems.DropBoxView = Children<DropBoxView>(specialItems, "DropBox", 1)[0];
+            Children<Button>(specialItems.DropBoxView, "DropBoxRewardedButton", 1)[0].gameObject.AddComponent<RewardedHandler>();
             Screen<CaptureEnemyFlagHintScreensView>(root, false);
-            Screen<RateUsScreensView>(root, false);
-            Screen<AirSupportRequestScreensView>(root, false);
+            var rateUs = Screen<RateUsScreensView>(root, false).GetComponent<RateUsScreensView>();
+            var stars = new Button[5];
+            for (var i = 0; i < stars.Length; i++)
+            {
+                stars[i] = new GameObject("star" + (i + 1)).AddComponent<Button>();
+                stars[i].gameObject.AddComponent<Image>();
+                stars[i].transform.SetParent(rateUs.transform, false);
+                new GameObject("icon").AddComponent<Image>().transform.SetParent(stars[i].transform, false);
+            }
+            Set(rateUs, "starButtons", stars);
+            Button<AirSupportRequestScreensView>(Screen<AirSupportRequestScreensView>(root, false), "AirSupportRewardedButton", v => v.RewardedClick());
+            // The air-support offer: its buy action calls the air support in.
+            Children<Runtime.UI.Screens.Gameplay.SpecialEvents.AirSupportActorPanel>(root.transform, "AirSupportActorPanel", 1)[0].onBuy
+                .AddListener(() => new strange.extensions.injector.impl.InjectionBinder().GetInstance<Runtime.Signals.DebuggerSignals>().OnSpawnAirSupportClick.Dispatch());
             Button<ChargeButtonScreensView>(Screen<ChargeButtonScreensView>(root, false), "ChargeButton", v => v.OnChargeClick());
             Screen<PlaneBombScreensView>(root, true).GetComponent<PlaneBombScreensView>().startHidden = true;
             Screen<LocationIndicatorScreensView>(root, true);
@@ -154,6 +167,7 @@ namespace Example
             Prefab("PlayerPrefab", go => Unit<PlayerSoldier>(go, 0));
             Prefab("Solider_Rifle_F", go => Unit<FootSolider>(go, 0));
             Prefab("Solider_Rifle_E", go => Unit<FootSolider>(go, 1));
+            Prefab("Helicopter_1_F", go => go.AddComponent<HelicopterUnit>());
             Prefab("HQ_Dispanser_1", go =>
             {
                 Building<CurrencyHolderBuildingMono>(go);
@@ -183,6 +197,11 @@ namespace Example
             foreach (var currency in new[] { "DOG_TAG_GREY", "DOG_TAG_YELLOW", "AMMO" })
                 Prefab(currency, go => go.AddComponent<StackableCurrency>());
             Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
+            Prefab("PellaVo/Panel/RatePopup", go =>
+            {
+                var popup = go.AddComponent<Garnodor.Utilities.RatePopup>();
+                for (var i = 1; i <= 5; i++) Set(popup, "m_GT_StarButton" + i, Children<Garnodor.Utilities.GTButton>(popup, "star", 1)[0]);
+            });
         }
 
         private static void Prefab(string key, Action<GameObject> build) =>

@@ -17,8 +17,12 @@ namespace Runtime.Controller
 	    private int star { get; set; }
 	    // Methods
 
+	    /// <summary>
+	    /// A rating of four or five stars sends the player to the store page, as the SDK's rate popup does.
+	    /// </summary>
 	    public override void Execute()
 		{
+			if (star >= 4) UnityEngine.Application.OpenURL("market://details?id=" + UnityEngine.Application.identifier);
 		}
     }
 }

@@ -18,6 +18,7 @@ namespace Runtime.Controller
 
     public override void Execute()
 	{
+		screenSignals.Open.Dispatch(typeof(Views.Screens.RateUsScreensView));
 		}
     }
 }

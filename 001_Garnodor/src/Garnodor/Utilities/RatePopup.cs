@@ -29,6 +29,7 @@ namespace Garnodor.Utilities
         }
         public void NoThanksClicked()
         {
+            Destroy(gameObject);
         }
 
         public void StarClicked(int stars)

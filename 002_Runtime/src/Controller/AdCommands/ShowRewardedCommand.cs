@@ -51,7 +51,7 @@ namespace Runtime.Controller.AdCommands
         }
 
         /// <summary>
-        /// The reward for source is dispatched only when result is true.
+        /// The result for source is dispatched either way, so a request whose ad failed or closed unrewarded ends too.
         /// </summary>
         private void RewardedCallback(bool result)
         {
@@ -59,6 +59,7 @@ namespace Runtime.Controller.AdCommands
             {
                 adSignals.OnRewardedResult.Dispatch(source, true);
             }
+            else adSignals.OnRewardedResult.Dispatch(source, false);
         }
       
     }

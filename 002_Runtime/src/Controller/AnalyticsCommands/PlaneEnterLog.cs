@@ -22,8 +22,14 @@ namespace Runtime.Controller.AnalyticsCommands
         IPlayerModel playerModel { get; set; }
         [Inject]
         IAnalyticsModel analyticsModel { get; set; }
+        /// <summary>
+        /// The mount boarded; only a plane is logged.
+        /// </summary>
+        [Inject]
+        Entity.Mounts.BaseMount mount { get; set; }
         public override void Execute()
         {
+            if (!(mount is Entity.Mounts.PlaneMount)) return;
             Analytics.LogEvent("plane_entered", new Dictionary<string, object>
             {
                 { "level", playerModel.currentLevelIndex }

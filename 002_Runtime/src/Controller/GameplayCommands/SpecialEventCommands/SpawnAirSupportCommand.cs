@@ -23,6 +23,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
         [Inject] private IEntityDataModel entityDataModel { get; set; }
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
         [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
 
         public override void Execute()
         {
@@ -32,6 +33,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
             helicopterVo.team = player.team;
             helicopterVo.cachedPosition = (player.reference != null ? player.reference.transform.position : Vector3.zero) + Vector3.up * 10f;
             runtimeUnitModel.AddUnit(helicopterVo);
+            modelSignals.OnUnitAdded.Dispatch(helicopterVo);
             gameplaySignals.OnAirSupportSpawned.Dispatch();
         }
     }

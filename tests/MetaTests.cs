@@ -1,0 +1,368 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Garnodor;
+using Garnodor.Utilities;
+using MVC.Base.Runtime.Signals;
+using Runtime.Entity.Units;
+using Runtime.Model.IAP;
+using Runtime.Model.Level;
+using Runtime.Model.Player;
+using Runtime.Signals;
+using Runtime.Views.Screens;
+using strange.extensions.injector.impl;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Tests
+{
+    /// <summary>
+    /// Ads, purchases, settings, rating and analytics, driven through the host; the stand-ins' printed lines show what
+    /// reached the ad service, the store page and the analytics endpoints.
+    /// </summary>
+    public class MetaTests
+    {
+        private static T Get<T>() => new InjectionBinder().GetInstance<T>();
+
+        /// <summary>Runs the host commands and returns everything printed meanwhile.</summary>
+        private static string Printed(params string[] commands) => Printed(() => GameRun.Run(commands));
+
+        private static string Printed(Action action)
+        {
+            var previous = Console.Out;
+            var writer = new StringWriter();
+            Console.SetOut(writer);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(previous);
+            }
+
+            return writer.ToString();
+        }
+
+        private static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
+
+        private static string BootLevel(string dataPath = null)
+        {
+            var path = GameRun.Boot(dataPath);
+            GameRun.Run("step 300");
+            return path;
+        }
+
+        private static List<(string source, bool result)> RewardedResults()
+        {
+            var results = new List<(string, bool)>();
+            Get<AdSignals>().OnRewardedResult.AddListener((source, result) => results.Add((source, result)));
+            return results;
+        }
+
+        [Fact]
+        public void RewardedAirSupportFromTheRequestScreenSpawnsAFriendlyHelicopter()
+        {
+            BootLevel();
+            var results = RewardedResults();
+            Get<ScreenSignals>().Open.Dispatch(typeof(AirSupportRequestScreensView));
+            var printed = Printed("step 2", "click AirSupportRewardedButton", "step 2");
+
+            Assert.Contains("[MaxSdk] Show android-rewarded", printed);
+            Assert.Contains("\"source\":\"AirSupport\"", printed);
+            Assert.Contains(("AirSupport", true), results);
+            var helicopter = Assert.Single(Object.FindObjectsOfType<HelicopterUnit>());
+            Assert.Equal(0, helicopter.unitVo.team);
+            Assert.False(Object.FindObjectOfType<AirSupportRequestScreensView>(true).gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void SpecialItemRewardedButtonsShowAnAdAndGrantTheirReward()
+        {
+            BootLevel();
+            var results = RewardedResults();
+            var rearmed = 0;
+            Get<ModelSignals>().OnRearmNuke.AddListener(() => rearmed++);
+            var printed = Printed("click BuyNukeButton", "step 5", "click BuyPlaneButton", "step 5", "click DropBoxRewardedButton0", "step 5");
+
+            Assert.Equal(3, Count(printed, "[MaxSdk] Show android-rewarded"));
+            Assert.Equal(new[] { "RearmNuke", "instant_repair_rearm", "DropBox" },
+                results.Where(r => r.result).Select(r => Regex.Replace(r.source, "[0-9]", "")));
+            Assert.Equal(1, rearmed);
+            foreach (var type in new[] { "willDisplay", "displayed", "started" })
+                Assert.Contains($"custom RewardedVideoShown {{\"type\":\"{type}\",\"source\":\"RearmNuke\"", printed);
+            Assert.Contains("[Bigquery] ad_rewarded_revenue", printed);
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
+        public void ARewardedAdThatIsNotLoadedEndsItsRequestSoTheNextAdRewardsOnce()
+        {
+            BootLevel();
+            var results = RewardedResults();
+            var rearmed = 0;
+            Get<ModelSignals>().OnRearmNuke.AddListener(() => rearmed++);
+
+            // The second click comes before the next ad has loaded.
+            GameRun.Run("click BuyNukeButton", "click BuyNukeButton", "step 5", "click BuyNukeButton", "step 5");
+
+            Assert.Contains(("RearmNuke", false), results);
+            Assert.Equal(2, results.Count(r => r.result));
+            Assert.Equal(2, rearmed);
+        }
+
+        [Fact]
+        public void InterstitialIsDueOnlyFromTheAdSectionAndBringsTheBannerBack()
+        {
+            BootLevel();
+            var before = Printed("step 3800");
+            Get<IRuntimeLevelDataModel>().runtimeLevelDataVo.currentSectionIndex = 1;
+            var after = Printed("step 120");
+
+            Assert.DoesNotContain("[MaxSdk] Show android-interstitial", before);
+            Assert.Contains("[MaxSdk] Show android-interstitial", after);
+            Assert.Contains("custom InterstitialShown {\"type\":\"willDisplay\",\"source\":\"interstitial_timer\"", after);
+            Assert.Contains("[MaxSdk] ShowBanner android-banner", after);
+            Assert.Contains("{\"path\":\"ad_revenue\",\"revenueData\":{\"adtype\":\"interstitial\"", after);
+            Assert.True(PlayerPrefs.GetFloat("INTERSTITIAL") > 60f);
+        }
+
+        [Fact]
+        public void NoAdsPurchaseFailsUnpaidAndOncePaidHidesTheBanner()
+        {
+            BootLevel();
+            var iap = Get<IIAPModel>();
+            var shown = Printed("click settingsButton", "click restoreButton", "click removeAdsButton");
+            Assert.Contains("[MaxSdk] ShowBanner android-banner", shown);
+            Assert.False(iap.HasNoAdsPurchased());
+
+            Store.PurchasesSucceed = true;
+            var paid = Printed("click noAdsOutsideOfPanel", "click restoreButton");
+
+            Assert.True(iap.HasNoAdsPurchased());
+            Assert.Contains("[MaxSdk] HideBanner android-banner", paid);
+            Assert.DoesNotContain("ShowBanner", paid);
+        }
+
+        [Fact]
+        public void RestoreBringsBackOnlyWhatWasBought()
+        {
+            BootLevel();
+            var iap = Get<IIAPModel>();
+            GameRun.Run("click settingsButton", "click restoreButton");
+            Assert.False(iap.HasNoAdsPurchased());
+
+            Store.PurchasesSucceed = true;
+            GameRun.Run("click removeAdsButton");
+            iap.SetNoAdsPurchased(false);
+            GameRun.Run("click restoreButton");
+
+            Assert.True(iap.HasNoAdsPurchased());
+        }
+
+        [Fact]
+        public void SettingsPanelTogglesSoundAndHapticAndOpensThePrivacyPage()
+        {
+            BootLevel();
+            var player = Get<IPlayerModel>();
+            var printed = Printed("click settingsButton", "click soundButton", "click hapticButton", "click hapticButton", "click privacyButton");
+            var settings = Object.FindObjectOfType<SettingsScreensView>();
+            var panel = settings.transform.Find("settingsPanel").gameObject;
+
+            Assert.True(panel.activeSelf);
+            Assert.False(player.SoundEnabled);
+            Assert.True(player.HapticEnabled);
+            Assert.Contains("OpenURL: http://games.example/fast-trooper-privacy", printed);
+            GameRun.Run("click closeBGButton");
+            Assert.False(panel.activeSelf);
+            Assert.True(settings.transform.Find("settingsButton").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void SoundSettingSurvivesARestartAndTheToggleShowsIt()
+        {
+            var path = BootLevel();
+            GameRun.Run("click soundButton");
+            Example.Host.Quit();
+
+            BootLevel(path);
+            var label = Object.FindObjectOfType<SettingsScreensView>().transform.Find("soundButton").GetChild(1).GetComponent<Image>();
+
+            Assert.False(Get<IPlayerModel>().SoundEnabled);
+            Assert.Equal("offSprite", label.sprite.name);
+            GameRun.Run("click soundButton");
+            Assert.True(Get<IPlayerModel>().SoundEnabled);
+        }
+
+        [Fact]
+        public void LevelSuccessOpensRateUsAndFourStarsOpenTheStorePage()
+        {
+            BootLevel();
+            var stars = new List<int>();
+            Get<UISignals>().RateUs.AddListener(stars.Add);
+            Get<LevelSignals>().LevelSuccess.Dispatch();
+            var printed = Printed("step 2", "click star4", "click rateButton");
+
+            Assert.Equal(new[] { 4 }, stars);
+            Assert.Contains("OpenURL: market://details?id=com.company.game", printed);
+            GameRun.Run("click closeButton");
+            Assert.False(Object.FindObjectOfType<RateUsScreensView>(true).gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void LowRatingsStayInTheGameAndFiveStarsSubmitAtOnce()
+        {
+            BootLevel();
+            var stars = new List<int>();
+            Get<UISignals>().RateUs.AddListener(stars.Add);
+            Get<LevelSignals>().LevelSuccess.Dispatch();
+
+            Assert.DoesNotContain("OpenURL", Printed("step 2", "click star3", "click rateButton"));
+            Assert.Contains("OpenURL: market://", Printed("click star5"));
+            Assert.Equal(new[] { 3, 5 }, stars);
+        }
+
+        [Fact]
+        public void LevelStartAndSuccessReachBothAnalyticsEndpoints()
+        {
+            var boot = Printed(() => BootLevel());
+            Assert.Contains("[Bigquery] AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Start\"", boot);
+            Assert.Contains("[DeltaDNA] AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Start\"", boot);
+
+            var success = Printed(() => Get<LevelSignals>().LevelSuccess.Dispatch());
+            Assert.Contains("[Bigquery] AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Success\"", success);
+        }
+
+        [Fact]
+        public void UpgradesAreLoggedTheFirstTimeOnlyAndCurrencyChangesAreGrouped()
+        {
+            BootLevel();
+            var upgrade = new InteractionArgs { level_id = "0", game_id = "HQ_Tent_1" };
+            var currency = Get<ModelSignals>().OnPlayerCurrencyChanged;
+            var printed = Printed(() =>
+            {
+                Get<AnalyticsSignals>().OnUpgrade.Dispatch(upgrade);
+                Get<AnalyticsSignals>().OnUpgrade.Dispatch(upgrade);
+                currency.Dispatch(new ModelSignals.PlayerCurrencyChangeArgs { currencyType = Runtime.Enums.CurrencyType.DOG_TAG_GREY, newAmount = 3 });
+                currency.Dispatch(new ModelSignals.PlayerCurrencyChangeArgs { currencyType = Runtime.Enums.CurrencyType.DOG_TAG_GREY, newAmount = 5 });
+                GameRun.Run("step 60");
+            });
+            Assert.DoesNotContain("currency_changed", printed);
+            printed += Printed("step 90");
+
+            Assert.Equal(1, Count(printed, "[Bigquery] first_upgrade {\"level_id\":\"0\",\"game_id\":\"HQ_Tent_1\""));
+            Assert.Equal(1, Count(printed, "[Bigquery] currency_changed"));
+            Assert.Contains("\"currency\":\"DOG_TAG_GREY\",\"amount\":5,\"balance\":5", printed);
+        }
+
+        [Fact]
+        public void PlaneEnterIsLoggedForThePlaneOnly()
+        {
+            BootLevel();
+            var attached = Get<MountSignals>().OnAttachCurrentPlayerMount;
+            Runtime.Entity.Mounts.BaseMount Mount<T>() where T : Runtime.Entity.Mounts.BaseMount
+            {
+                var mount = new GameObject(typeof(T).Name).AddComponent<T>();
+                mount.idleSound = Runtime.Enums.SoundType.PLAYER_DEAD;
+                return mount;
+            }
+
+            var horse = Printed(() => attached.Dispatch(Mount<Runtime.Entity.Mounts.HorseMount>()));
+            var plane = Printed(() => attached.Dispatch(Mount<Runtime.Entity.Mounts.PlaneMount>()));
+
+            Assert.DoesNotContain("plane_entered", horse);
+            Assert.Contains("[Bigquery] plane_entered {\"level\":0", plane);
+        }
+
+        [Fact]
+        public void FirstLaunchLogsTheInstallAndEveryLaunchTheSession()
+        {
+            string path = null;
+            var first = Printed(() => path = GameRun.Boot());
+            Example.Host.Quit();
+            var second = Printed(() => GameRun.Boot(path));
+
+            foreach (var line in new[] { "[Bigquery] Init", "[DeltaDNA] Install {", "[Adjust] trackEvent session", "[Bigquery] hardware_info", "Advertising ID:" })
+                Assert.Contains(line, first);
+            Assert.DoesNotContain("Install {", second);
+            Assert.Contains("[Adjust] trackEvent session", second);
+        }
+
+        [Fact]
+        public void CustomEventsLoseReservedKeysAndCarryTheAbGroup()
+        {
+            GameRun.Boot();
+            var printed = Printed(() => Analytics.LogEvent("bonus", new Dictionary<string, object> { { "Install", 1 }, { "stars", 2 } }));
+
+            Assert.Contains("Warning: Event parameter key is reserved: Install", printed);
+            Assert.Matches("\\[DeltaDNA\\] bonus \\{\"stars\":2,\"abTestDefault\":\"[AB]\",\"cohort_date\":0\\}", printed);
+        }
+
+        [Fact]
+        public void AbTestGroupIsKeptAndCanBeOverriddenAndCleared()
+        {
+            var path = GameRun.Boot();
+            var drawn = Analytics.GetGroupForABTest("Default");
+            Analytics.OverrideGroupForABTest("Default", 1 - drawn);
+
+            Assert.Equal(1 - drawn, Analytics.GetGroupForABTest("Default"));
+            Assert.Contains($"\"abTestDefault\":\"{(drawn == 0 ? "B" : "A")}\"", Printed(() => Analytics.LogEvent("probe")));
+            Example.Host.Quit();
+            GameRun.Boot(path);
+            Assert.Equal(1 - drawn, Analytics.GetGroupForABTest("Default"));
+
+            Analytics.ClearOverrideGroupForABTest("Default");
+            Assert.Equal(Analytics.GetGroupForABTest("Default"), PlayerPrefs.GetInt("Default"));
+        }
+
+        [Fact]
+        public void MachineLearningPredictionComesBackFromTheServer()
+        {
+            GameRun.Boot();
+            GameRun.Run("step 610");
+            var answers = new List<(bool prediction, int id)>();
+            var features = new Dictionary<string, object> { { "level", 3 }, { "country", "TR" } };
+            var printed = Printed(() =>
+            {
+                MachineLearning.PredictBooleanWithExperiment("ad_frequency", features, (p, id) => answers.Add((p, id)));
+                MachineLearning.PredictBooleanWithExperiment("ad_frequency", features, (p, id) => answers.Add((p, id)));
+                for (var i = 0; i < 500 && answers.Count < 2; i++)
+                {
+                    GameRun.Run("step 1");
+                    System.Threading.Thread.Sleep(10);
+                }
+            });
+
+            Assert.True(MachineLearning.IsExperimentActive("ad_frequency"));
+            Assert.Equal(2, answers.Count);
+            Assert.Equal(answers[0], answers[1]);
+            Assert.InRange(answers[0].id, 0, 999);
+            Assert.Contains("/ml_features response:{\"result\":" + answers[0].prediction.ToString().ToLower(), printed);
+        }
+
+        [Fact]
+        public void RatePopupSendsHighRatingsToTheStoreAndCloses()
+        {
+            GameRun.Boot();
+            RatePopup.Show();
+            var popup = Object.FindObjectOfType<RatePopup>();
+            var printed = Printed(() =>
+            {
+                popup.StarClicked(5);
+                GameRun.Run("step 40");
+            });
+
+            Assert.Contains("OpenURL: market://details?id=com.company.game", printed);
+            Assert.Null(Object.FindObjectOfType<RatePopup>());
+            RatePopup.Show();
+            Object.FindObjectOfType<RatePopup>().NoThanksClicked();
+            GameRun.Run("step 1");
+            Assert.Null(Object.FindObjectOfType<RatePopup>());
+        }
+    }
+}
