@@ -87,13 +87,15 @@ namespace Tests
             BootLevel();
             var results = RewardedResults();
             var rearmed = 0;
+            var shown = 0;
             Get<ModelSignals>().OnRearmNuke.AddListener(() => rearmed++);
+            Get<AdSignals>().OnRewardedShown.AddListener(() => shown++);
             var printed = Printed("click BuyNukeButton", "step 5", "click BuyPlaneButton", "step 5", "click DropBoxRewardedButton0", "step 5");
 
             Assert.Equal(3, Count(printed, "[MaxSdk] Show android-rewarded"));
             Assert.Equal(new[] { "RearmNuke", "instant_repair_rearm", "DropBox" },
                 results.Where(r => r.result).Select(r => Regex.Replace(r.source, "[0-9]", "")));
-            Assert.Equal(1, rearmed);
+            Assert.Equal((1, 3), (rearmed, shown));
             foreach (var type in new[] { "willDisplay", "displayed", "started" })
                 Assert.Contains($"custom RewardedVideoShown {{\"type\":\"{type}\",\"source\":\"RearmNuke\"", printed);
             Assert.Contains("[Bigquery] ad_rewarded_revenue", printed);
@@ -122,10 +124,13 @@ namespace Tests
             BootLevel();
             var before = Printed("step 3800");
             Get<IRuntimeLevelDataModel>().runtimeLevelDataVo.currentSectionIndex = 1;
+            var shown = 0;
+            Get<AdSignals>().OnInterShown.AddListener(() => shown++);
             var after = Printed("step 120");
 
             Assert.DoesNotContain("[MaxSdk] Show android-interstitial", before);
             Assert.Contains("[MaxSdk] Show android-interstitial", after);
+            Assert.Equal(1, shown);
             Assert.Contains("custom InterstitialShown {\"type\":\"willDisplay\",\"source\":\"interstitial_timer\"", after);
             Assert.Contains("[MaxSdk] ShowBanner android-banner", after);
             Assert.Contains("{\"path\":\"ad_revenue\",\"revenueData\":{\"adtype\":\"interstitial\"", after);

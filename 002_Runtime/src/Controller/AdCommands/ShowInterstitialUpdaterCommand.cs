@@ -72,6 +72,7 @@ namespace Runtime.Controller.AdCommands
                     // again. CloseCallBack brings the banner back and turns the timer on again.
                     PlayerPrefs.SetFloat(AdType.INTERSTITIAL.ToString(), Time.time);
                     AdManager.Instance.ShowInterstitialAd("interstitial_timer", CloseCallBack);
+                    adSignals.OnInterShown.Dispatch();
 
                   
                 }

@@ -31,6 +31,7 @@ namespace Runtime.Controller.AdCommands
             playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer = false;
             playerModel.RuntimeData.AdTimerController.CoroutineIsBusy = true;
             AdManager.Instance.ShowRewardedAd(source, RewardedCallback, ClosedCallback);
+            adSignals.OnRewardedShown.Dispatch();
             
             // Taps that close tabs are ignored for one second after the show call, except when the
             // main popup asked for the video.
