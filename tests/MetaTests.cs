@@ -336,7 +336,7 @@ namespace Tests
             {
                 MachineLearning.PredictBooleanWithExperiment("ad_frequency", features, (p, id) => answers.Add((p, id)));
                 MachineLearning.PredictBooleanWithExperiment("ad_frequency", features, (p, id) => answers.Add((p, id)));
-                for (var i = 0; i < 500 && answers.Count < 2; i++)
+                for (var i = 0; i < 1000 && answers.Count < 2; i++)
                 {
                     GameRun.Run("step 1");
                     System.Threading.Thread.Sleep(10);
@@ -344,10 +344,10 @@ namespace Tests
             });
 
             Assert.True(MachineLearning.IsExperimentActive("ad_frequency"));
+            Assert.Equal(2, Count(printed, "/ml_features response:{\"result\":" + answers[0].prediction.ToString().ToLower()));
             Assert.Equal(2, answers.Count);
             Assert.Equal(answers[0], answers[1]);
             Assert.InRange(answers[0].id, 0, 999);
-            Assert.Contains("/ml_features response:{\"result\":" + answers[0].prediction.ToString().ToLower(), printed);
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace MLServer
         private static readonly string[] Models = { "ad_frequency" };
         private static HttpListener _listener;
 
-        /// <summary>Starts listening on 127.0.0.1:port; later calls do nothing.</summary>
+        /// <summary>Starts listening on 127.0.0.1:port; later calls do nothing once it listens.</summary>
         public static void Start(int port)
         {
             if (_listener != null) return;
@@ -31,6 +31,7 @@ namespace MLServer
             catch (HttpListenerException e)
             {
                 Debug.LogWarning($"[MLServer] cannot listen on port {port}: {e.Message}");
+                _listener = null;
                 return;
             }
 
