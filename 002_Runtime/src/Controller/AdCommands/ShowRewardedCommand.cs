@@ -31,6 +31,7 @@ namespace Runtime.Controller.AdCommands
             playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer = false;
             playerModel.RuntimeData.AdTimerController.CoroutineIsBusy = true;
             AdManager.Instance.ShowRewardedAd(source, RewardedCallback, ClosedCallback);
+            adSignals.OnRewardedShown.Dispatch();
             
             // Taps that close tabs are ignored for one second after the show call, except when the
             // main popup asked for the video.
@@ -51,7 +52,7 @@ namespace Runtime.Controller.AdCommands
         }
 
         /// <summary>
-        /// The reward for source is dispatched only when result is true.
+        /// The result for source is dispatched either way, so a request whose ad failed or closed unrewarded ends too.
         /// </summary>
         private void RewardedCallback(bool result)
         {
@@ -59,6 +60,7 @@ namespace Runtime.Controller.AdCommands
             {
                 adSignals.OnRewardedResult.Dispatch(source, true);
             }
+            else adSignals.OnRewardedResult.Dispatch(source, false);
         }
       
     }
