@@ -170,7 +170,6 @@ namespace Example
             Prefab("PlayerPrefab", go => Unit<PlayerSoldier>(go, 0));
             Prefab("Solider_Rifle_F", go => Unit<FootSolider>(go, 0));
             Prefab("Solider_Rifle_E", go => Unit<FootSolider>(go, 1));
-            Prefab("Helicopter_1_F", go => go.AddComponent<HelicopterUnit>());
             Prefab("HQ_Dispanser_1", go =>
             {
                 Building<CurrencyHolderBuildingMono>(go);
