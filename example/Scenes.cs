@@ -54,7 +54,8 @@ namespace Example
             Screen<JoystickScreensView>(root, false);
             Screen<PlayerCurrencyScreensView>(root, false);
             Screen<RankUpgradeProgressScreensView>(root, false);
-            Screen<WarProgressScreensView>(root, false);
+            var warProgress = Screen<WarProgressScreensView>(root, false).GetComponent<WarProgressScreensView>();
+            ((GameObject)Get(warProgress, "pfFlag")).AddComponent<Image>();
             var specialItems = Screen<SpecialItemProgressScreensView>(root, false).GetComponent<SpecialItemProgressScreensView>();
             specialItems.CapacityStatesImage = Children<Image>(specialItems, "capacityState", 2);
             specialItems.CapacityTexts = Children<TMPro.TextMeshProUGUI>(specialItems, "capacityText", 2);
@@ -105,13 +106,15 @@ namespace Example
             Child<HqBuildingManagerView>(root);
             var clusters = Child<EnemyClusterManagerView>(root);
             clusters.unitCluster = clusters.gameObject.AddComponent<Runtime.Entity.Cluster.UnitCluster>();
+            clusters.unitCluster.epsilon = 5f;
+            clusters.unitCluster.minPointPerCluster = 1;
             Child<PlayerView>(root).allowControl = true;
-            Child<ProjectileManagerView>(root);
             var sound = Child<SoundManagerView>(root);
             sound.audioSourceCount = 8;
             Set(sound, "audioSources", new AudioSource[8]);
             Child<CurrencyVisualManagerView>(root);
             Child<UnitManagerView>(root);
+            Child<ProjectileManagerView>(root);
             var cameras = Child<CameraManagerView>(root);
             cameras.cameraMap = new System.Collections.Generic.List<CameraManagerView.CameraMap>();
             foreach (CameraKey key in Enum.GetValues(typeof(CameraKey)))

@@ -22,12 +22,33 @@ namespace Runtime.Controller.GameplayCommands
         [Inject]
         private IRuntimeHqModel runtimeHqModel { get; set; }
 
+        [Inject]
+        private Runtime.Signals.GameplaySignals gameplaySignals { get; set; }
+
         private float _lastCheckTime;
+        private bool _isInCombat;
+
+        protected override void OnInit()
+        {
+            // Units that charged stay on the field until the combat is done.
+            gameplaySignals.OnCombatStarted.AddListener(OnCombatStarted);
+            gameplaySignals.OnCombatDone.AddListener(OnCombatDone);
+        }
+
+        protected override void OnRemove()
+        {
+            gameplaySignals.OnCombatStarted.RemoveListener(OnCombatStarted);
+            gameplaySignals.OnCombatDone.RemoveListener(OnCombatDone);
+        }
+
+        private void OnCombatStarted() => _isInCombat = true;
+
+        private void OnCombatDone(bool _) => _isInCombat = false;
 
         protected override void OnUpdate()
         {
             // Limits the realign to at most once per 0.5 seconds of game time.
-            if (Time.time < _lastCheckTime) return;
+            if (_isInCombat || Time.time < _lastCheckTime) return;
             
             _lastCheckTime = Time.time + 0.5f;
             

@@ -30,6 +30,7 @@ namespace Runtime.Entity.Units
             _unitVo.gameObjectRef = gameObject;
             unitType = (int)_unitVo.unitType;
             isDead = _unitVo.unitStatsVo.isDead;
+            IsFromHostStack = _unitVo.faction == Runtime.Enums.Faction.Enemy;
             OnUnitVoSet(baseGameEntityVo);
             OnBaseEntityVoSet?.Invoke();
         }

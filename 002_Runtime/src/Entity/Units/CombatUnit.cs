@@ -27,7 +27,6 @@ namespace Runtime.Entity.Units
         public SpriteRenderer icon;
         public Renderer rendererMono;
         public GameObject unitEntityGO;
-        public Transform currentTarget;
         public Transform defaultWeaponMuzzle;
         public Transform turretTransform;
         public CapsuleCollider _normalCollider;
@@ -56,6 +55,7 @@ namespace Runtime.Entity.Units
         public NavMeshAgent agent => _agent ? _agent : _agent = GetComponent<NavMeshAgent>();
         public NavMeshObstacle navMeshObstacle => _navMeshObstacle ? _navMeshObstacle : _navMeshObstacle = GetComponent<NavMeshObstacle>();
         public NavMeshAgent navMeshAgent => agent;
+        public Transform currentTarget => currentTargetCombatUnit ? currentTargetCombatUnit.transform : null;
         public WeaponList weaponController => _weaponController ? _weaponController : _weaponController = GetComponentInChildren<WeaponList>();
         public int level => _unitVo.unitStatsVo.unitLevel;
         public Stat maxHealth => new Stat { value = maxHealthPoint };
@@ -101,7 +101,6 @@ namespace Runtime.Entity.Units
         {
             if (!ShouldFindNewTarget()) return;
             currentTargetCombatUnit = FindClosestTarget(out var closest) ? closest : null;
-            currentTarget = currentTargetCombatUnit ? currentTargetCombatUnit.transform : null;
         }
 
         protected virtual bool ShouldFindNewTarget() => !currentTargetCombatUnit || currentTargetCombatUnit.isDead;

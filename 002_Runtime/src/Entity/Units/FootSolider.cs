@@ -213,12 +213,12 @@ namespace Runtime.Entity.Units
         {
             base.UpdateTick();
             unitController.UpdateTick(isAlive);
-            // Combat and animation only run on ticks after a move order; LateUpdateTick clears the
-            // flag every frame.
+            // A living soldier fights on every tick; speed and animation only run on ticks after a
+            // move order, and LateUpdateTick clears the flag every frame.
+            if (isAlive) CombatLoop();
             if (_hasGivenMoveOrder)
             {
                 UpdateSpeedLevel();
-                CombatLoop();
                 AnimatorParametersLoop();
             }
         }

@@ -112,21 +112,18 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                                                    _playerFootSoldiers.Count(_ =>
                                                        !_.isDead));
 
-            var stackedIndex = _playerFootSoldiers.Select(_ => _.GetComponent<FootSolider>())
-                .Where(_ => !_.isDead)
+            var stackedIndex = _playerFootSoldiers.Where(_ => !_.isDead)
+                .Select(_ => _.GetComponent<FootSolider>())
                 .OrderBy(_ => (_.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude)
                 .ToList();
 
             var stackedFootSoldiers = new List<FootSolider>();
-            // Counts dead soldiers, not living ones, divided into groups of four: 12 soldiers with
-            // 10 alive gives ceil(2/4) = 1.
-            var stackCount = Mathf.CeilToInt((float)(_playerFootSoldiers.Count - stackedIndex.Count) / 4);
+            // Every living soldier is in the pool, nearest to the cluster first.
+            var stackCount = stackedIndex.Count;
             for (var i = 0; i < stackCount; i++)
             {
-                stackedFootSoldiers.Add(stackedIndex[i]);
-                // Removing at i while i grows skips an element each pass; with stackCount above
-                // about half the list, stackedIndex[i] goes out of range.
-                stackedIndex.Remove(stackedIndex[i]);
+                stackedFootSoldiers.Add(stackedIndex[0]);
+                stackedIndex.Remove(stackedIndex[0]);
             }
 
             // Counts all tanks, dead included: 7 tanks gives 2 attackers, and fewer than 3 gives
@@ -142,9 +139,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 var unitId = _closestUnitCluster.soliders[index];
                 var enemyUnitStack = unitId;
                 var enemyClusterUnit = enemyUnitStack.GetComponent<CombatUnit>();
-                // Every enemy in the cluster targets its nearest player soldier, dead or alive;
-                // First throws if the list is empty.
-                enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.OrderBy(_ =>
+                // Every enemy in the cluster targets its nearest living player soldier; First throws
+                // if none is left.
+                enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.Where(_ => !_.isDead).OrderBy(_ =>
                     (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).First();
                 // With fewer enemies than living soldiers footStackedCount is zero, and every index
                 // counts as stacked.
@@ -152,9 +149,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                                 index % Math.Max(footStackedCount, 1) == 0;
                 if (isStacked)
                 {
-                    // Needs at least three soldiers left in the pool, and stackCount is
-                    // decremented only when the pool check passes.
-                    if (stackedFootSoldiers.Count <= 2 || stackCount-- <= 0) continue;
+                    // Needs a soldier left in the pool, and stackCount is decremented only when the
+                    // pool check passes.
+                    if (stackedFootSoldiers.Count == 0 || stackCount-- <= 0) continue;
                     var selectedFootSoldier = stackedFootSoldiers.First();
                     stackedFootSoldiers.Remove(selectedFootSoldier);
                     selectedFootSoldier.MoveTo(enemyClusterUnit.transform.position);
@@ -170,7 +167,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
                 else
                 {
-                    if (stackedFootSoldiers.Count <= 2 || stackCount-- <= 0) continue;
+                    if (stackedFootSoldiers.Count == 0 || stackCount-- <= 0) continue;
                     var selectedFootSoldier = stackedFootSoldiers.First();
                     stackedFootSoldiers.Remove(selectedFootSoldier);
                     selectedFootSoldier.MoveTo(enemyClusterUnit.transform.position);
@@ -216,6 +213,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         private void OnEnemyClustersCalculated(List<UnitClusterVo> obj)
         {
             _enemyClusters = obj;
+            // Each enemy is hooked once: its start point is kept and its death counted.
+            foreach (var enemy in obj.SelectMany(_ => _.soliders).OfType<CombatUnit>())
+                if (_allEnemyStartPosition.TryAdd(enemy, enemy.transform.position)) enemy.OnDead += OnBaseUnitDead;
             // The attack starts once there is a valid cluster to charge at.
             _closestUnitCluster = FindClosestUnitCluster(playerSoldiersAverage);
             readyToStart = isClosestUnitClusterValid;
@@ -234,6 +234,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             AddOnDeadListeners(_playerFootSoldiers);
             AddOnDeadListeners(_playerTanks);
 
+            gameplaySignals.OnCombatStarted.Dispatch();
             gameplaySignals.OnEnemyClustersCalculated.AddListener(OnEnemyClustersCalculated);
             gameplaySignals.RequestCalculateEnemyClusters.Dispatch();
         }
@@ -322,10 +323,13 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     break;
                 case BaseUnitMono baseUnitMono when baseUnitMono.IsFromHostStack:
                     _deadEnemyUnitCount++;
-                    // Victory compares against the level's enemy total, not the cluster lists, so
-                    // every enemy must die.
-                    if (runtimeLevelDataModel.runtimeLevelDataVo.enemyUnitCount - _deadEnemyUnitCount <= 0)
+                    // Victory compares against the enemy total of the current section, not the cluster
+                    // lists, so every enemy of the section must die; until then the next cluster is
+                    // charged.
+                    var levelData = runtimeLevelDataModel.runtimeLevelDataVo;
+                    if (levelData.enemyCountPerSection[levelData.currentSectionIndex] - _deadEnemyUnitCount <= 0)
                         OnCombatComplete(true);
+                    else gameplaySignals.RequestCalculateEnemyClusters.Dispatch();
                     break;
             }
         }

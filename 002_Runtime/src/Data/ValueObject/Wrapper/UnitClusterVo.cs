@@ -17,8 +17,8 @@ namespace Runtime.Data.ValueObject.Wrapper
             
         public bool doesHaveAnyAliveSoldiers =>  soliders.Count > 0;
         /// <summary>
-        /// A clusterId of -1 marks a cluster that is not valid.
+        /// A clusterId of -1, or no soldier list (the default value), marks a cluster that is not valid.
         /// </summary>
-        public bool isValid                  => clusterId != -1;
+        public bool isValid                  => clusterId != -1 && soliders != null;
     }
 }
