@@ -130,6 +130,19 @@ namespace Example
         {
             var further = new GameObject("FurtherCinematicTrigger") { tag = "FurtherCinematicTrigger" };
             further.AddComponent<CinemachineVirtualCamera>();
+            // The enemy flag behind the enemies of each section.
+            foreach (var z in new[] { 26f, 56f })
+            {
+                var flag = new GameObject("EnemyFlag");
+                flag.transform.position = new Vector3(0f, 0f, z);
+                var trigger = flag.AddComponent<BoxCollider>();
+                trigger.isTrigger = true;
+                trigger.size = new Vector3(3f, 2f, 3f);
+                var interactable = flag.AddComponent<GenericGameObjectIntractable>();
+                Set(interactable, "_interactableType", InteractableType.ENEMY_FLAG);
+                Set(interactable, "referencedGameObject", flag);
+                flag.AddComponent<Runtime.Entity.Animations.Flag.FlagPole>();
+            }
         }
 
         private static T[] Children<T>(Component parent, string name, int count) where T : Component
@@ -184,7 +197,11 @@ namespace Example
                 Zone(go, InteractableType.CHARGE_AREA);
             });
             foreach (var currency in new[] { "DOG_TAG_GREY", "DOG_TAG_YELLOW", "AMMO" })
-                Prefab(currency, go => go.AddComponent<StackableCurrency>());
+                Prefab(currency, go =>
+                {
+                    go.AddComponent<BoxCollider>().isTrigger = true;
+                    go.AddComponent<StackableCurrency>().currencyType = Enum.Parse<CurrencyType>(currency);
+                });
             Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
         }
 
@@ -208,7 +225,14 @@ namespace Example
             var soldier = (FootSolider)(object)unit;
             soldier.speedPerLevel = new[] { 3.5f };
             soldier.navMeshAgentSpeedModifier.value = 5f;
-            if (unit is PlayerSoldier) Set(unit, "ikControl", go.AddComponent<IKControl>());
+            if (!(unit is PlayerSoldier)) return;
+            Set(unit, "ikControl", go.AddComponent<IKControl>());
+            // The player's body stays on the field when it dies, to be revived.
+            soldier.canOverrideAnimationCollection = ScriptableObject.CreateInstance<AnimationCollection>();
+            soldier.canOverrideAnimationCollection.shouldPlayDeathAnimation = true;
+            soldier.unitVisual.credit = Children<TMPro.TextMeshPro>(soldier, "credit", 1)[0];
+            soldier.unitVisual.dealItemVisualParent = new GameObject("dealItemVisualParent");
+            soldier.unitVisual.dealItemVisualParent.transform.SetParent(go.transform, false);
         }
 
         /// <summary>A weapon list with an entry per weapon type up to the Mauser the soldiers carry (the list is indexed

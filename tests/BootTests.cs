@@ -34,7 +34,7 @@ namespace Tests
             Assert.Equal(new[] { "HQ_ChargeArea_1", "HQ_Dispanser_1", "HQ_MedicTent_1", "HQ_SoliderStack_1", "HQ_Tent_1" }, buildings);
             var units = Object.FindObjectsOfType<BaseUnitMono>();
             Assert.Single(units, u => u is PlayerSoldier && u.unitVo.team == 0);
-            Assert.Equal(3, units.Count(u => u.unitVo.team == 1));
+            Assert.Equal(5, units.Count(u => u.unitVo.team == 1));
             var enemy = units.First(u => u.unitVo.team == 1);
             Assert.Equal(20f, enemy.transform.position.z, 3);
             foreach (var hud in new[] { "Joystick", "PlayerCurrency", "RankUpgradeProgress", "WarProgress", "SpecialItemProgress" })

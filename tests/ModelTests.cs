@@ -33,7 +33,7 @@ namespace Tests
 
             var level = models.GetInstance<ILevelConfigDataModel>().GetLevelCycled(0);
             Assert.Equal("Level_1", level.sceneName);
-            Assert.Equal(3, level.enemyPlacements.Length);
+            Assert.Equal(5, level.enemyPlacements.Length);
             Assert.Equal(PoolKey.PlayerPrefab, models.GetInstance<ILevelConfigDataModel>().GetPlayerPoolKey());
             Assert.IsType<SpawnerBuildingVo>(models.GetInstance<IEntityDataModel>().GetDataFor(PoolKey.HQ_Tent_1));
             Assert.Equal(5, models.GetInstance<IRuntimeHqModel>().GetConfig.buildingPlacements.Length);

@@ -13,6 +13,7 @@ namespace Runtime.Controller.LevelCommands
 
         public override void Execute()
         {
+            foreach (var hqBuildingVo in runtimeHqModel.AllHqBuildings) hqBuildingVo.ApplyCachedTransformFromVo();
         }
     }
 }

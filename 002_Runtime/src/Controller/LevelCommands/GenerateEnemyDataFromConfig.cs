@@ -28,13 +28,13 @@ namespace Runtime.Controller.LevelCommands
 
 		public override void Execute(Runtime.Data.ValueObject.LevelVo levelVo)
 		{
-			// The enemies of the level's placements, each from its entity template, and the level's enemy counts per
-			// section; enemies the saved game brought back are kept instead.
+			// The enemies of the level's placements, each from its entity template, the level's enemy counts per
+			// section and the count of the section in play; enemies the saved game brought back are kept instead.
 			var placements = levelVo.enemyPlacements ?? new EnemyPlacement[0];
 			var levelData = runtimeLevelDataModel.runtimeLevelDataVo;
 			levelData.enemyCountPerSection = new int[placements.Select(p => p.sectionIndex + 1).DefaultIfEmpty(1).Max()];
 			foreach (var placement in placements) levelData.enemyCountPerSection[placement.sectionIndex]++;
-			levelData.enemyUnitCount = placements.Length;
+			levelData.enemyUnitCount = levelData.enemyCountPerSection[Mathf.Min(levelData.currentSectionIndex, levelData.sectionCount - 1)];
 			if (!runtimeUnitModel.AllUnits.Exists(unit => unit.faction == Faction.Enemy))
 				foreach (var placement in placements)
 				{

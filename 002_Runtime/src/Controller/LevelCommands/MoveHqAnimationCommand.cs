@@ -49,6 +49,8 @@ namespace Runtime.Controller.LevelCommands
         private IGameModel                    gameModel              { get; set; }
         [Inject]
         private GameplaySignals               gameplaySignals        { get; set; }
+        [Inject]
+        private LevelSignals                  levelSignals           { get; set; }
 
         /// <summary>
         /// Returns the world origin whatever the level or headquarters data holds.
@@ -59,11 +61,26 @@ namespace Runtime.Controller.LevelCommands
         }
 
         /// <summary>
-        /// Runs no step; the scaling and truck helpers below are only reached if a caller inside
-        /// this class invokes them.
+        /// The HQ shrinks away, the next section is loaded (its buildings placed there grow back),
+        /// and the move ends.
         /// </summary>
         public override void Execute()
         {
+            updateProvider.StartCoroutine(MoveToNextSection());
+        }
+
+        private IEnumerator MoveToNextSection()
+        {
+            gameplaySignals.OnHqTransferAnimStarted.Dispatch();
+            ScaleDownAllBuildings(0.5f);
+            yield return new WaitForSeconds(0.5f);
+            var levelData = runtimeLevelDataModel.runtimeLevelDataVo;
+            levelData.currentSectionIndex++;
+            levelData.killedEnemyUnitCount = 0;
+            levelData.enemyUnitCount = levelData.enemyCountPerSection[levelData.currentSectionIndex];
+            levelSignals.OnNewSectionLoaded.Dispatch();
+            yield return new WaitForSeconds(0.3f);
+            gameplaySignals.OnHqTransferAnimEnded.Dispatch();
         }
 
         /// <summary>

@@ -25,8 +25,16 @@ namespace Runtime.Controller.LevelCommands
 
         #endregion
 
+        /// <summary>
+        /// Each building keeps its offset from the HQ origin, which is the start of the section in play.
+        /// </summary>
         public override void Execute()
         {
+            var origin = (Vector3)levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex)
+                .sectionStartPositions[runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex];
+            var offsets = runtimeHqModel.defaultHqBuildingsOffsetFromOrigin;
+            foreach (var hqBuildingVo in runtimeHqModel.AllHqBuildings)
+                if (offsets.TryGetValue(hqBuildingVo.id, out var offset)) hqBuildingVo.cachedPosition = origin + offset;
         }
     }
 }

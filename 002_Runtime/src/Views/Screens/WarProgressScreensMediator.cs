@@ -14,10 +14,11 @@ namespace Runtime.Views.Screens
         [Inject] private GameplaySignals gameplaySignals { get; set; }
 
         /// <summary>
-        /// Counts one kill toward the win, then moves the bar and refreshes flags.
+        /// Counts one enemy kill toward the win, then moves the bar and refreshes flags.
         /// </summary>
         private void OnUniDied(UnitVo _)
         {
+            if (_.faction != Runtime.Enums.Faction.Enemy) return;
             // kill some
             runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount++;
 

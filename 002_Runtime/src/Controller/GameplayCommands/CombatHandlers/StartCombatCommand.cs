@@ -242,6 +242,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         protected override void OnRemove()
         {
             gameplaySignals.OnEnemyClustersCalculated.RemoveListener(OnEnemyClustersCalculated);
+            // A finished combat no longer counts the deaths of a later one.
+            foreach (var unit in _playerFootSoldiers.Concat<BaseUnitMono>(_playerTanks).Concat(_allEnemyStartPosition.Keys))
+                unit.OnDead -= OnBaseUnitDead;
         }
 
         private void MarkUnitsAsInjured(List<FootSolider> footSoliders, int count)
@@ -323,11 +326,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     break;
                 case BaseUnitMono baseUnitMono when baseUnitMono.IsFromHostStack:
                     _deadEnemyUnitCount++;
-                    // Victory compares against the enemy total of the current section, not the cluster
-                    // lists, so every enemy of the section must die; until then the next cluster is
-                    // charged.
-                    var levelData = runtimeLevelDataModel.runtimeLevelDataVo;
-                    if (levelData.enemyCountPerSection[levelData.currentSectionIndex] - _deadEnemyUnitCount <= 0)
+                    // Victory compares against the enemy total of the section in play, not the cluster
+                    // lists, so every enemy must die; until then the next cluster is charged.
+                    if (runtimeLevelDataModel.runtimeLevelDataVo.enemyUnitCount - _deadEnemyUnitCount <= 0)
                         OnCombatComplete(true);
                     else gameplaySignals.RequestCalculateEnemyClusters.Dispatch();
                     break;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Interaction;
 using Runtime.Entity.Tags;
 using Runtime.Enums;
@@ -37,10 +38,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         protected override void OnUpdate()
         {
             base.OnUpdate();
-            // One queued tag a frame goes into the player's currency and off the ground.
+            // One queued tag a frame goes into the player's currency (from where it lay) and off the
+            // ground, free to be dropped and taken again.
             if (_currenciesInteracted.Count == 0) return;
             var currency = _currenciesInteracted.Dequeue();
-            playerModel.PlayerCurrency.AddCurrency(currency.currencyType, 1, CurrencySource.GROUND);
+            playerModel.PlayerCurrency.AddCurrency(currency.currencyType, 1, new TransformVo(currency.transform), CurrencySource.GROUND);
+            currency.disableInteraction = false;
             gameplaySignals.CurrencyRemovedFromGround.Dispatch(currency);
             gameplaySignals.RemoveCurrency.Dispatch(currency);
         }

@@ -68,7 +68,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            if (interactable.BaseInteractableMono == _medicTentHqBuildingMono)
+            if (_medicTentHqBuildingMono && interactable.BaseInteractableMono == _medicTentHqBuildingMono)
             {
                 _isPlayerPresent = false;
                 AudioController.PlayAudio(24);
@@ -80,7 +80,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             // The tent of the zone entered is the one handed from.
             if (interactable.interactableType == InteractableType.MEDIC_TENT_GET_SOLDIERS)
                 _medicTentHqBuildingMono = interactable.BaseInteractableMono as MedicTentHqBuildingMono;
-            if (interactable.BaseInteractableMono == _medicTentHqBuildingMono)
+            if (_medicTentHqBuildingMono && interactable.BaseInteractableMono == _medicTentHqBuildingMono)
             {
                 _isPlayerPresent = true;
                 AudioController.PlayAudio(25);

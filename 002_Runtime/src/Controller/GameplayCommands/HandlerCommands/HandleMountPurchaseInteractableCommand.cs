@@ -47,7 +47,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            if (interactable.BaseInteractableMono == _mountHqBuildingMono)
+            if (_mountHqBuildingMono && interactable.BaseInteractableMono == _mountHqBuildingMono)
             {
                 var currentTime = UnityEngine.Time.time;
                 var timeSinceLastInteract = currentTime - _lastInteractTime;
@@ -92,7 +92,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             // The mount building of the zone entered is the one bought from.
             if (interactable.interactableType == InteractableType.PURCHASE_MOUNT && BaseInteractableMono is MountHqBuildingMono mount)
                 _mountHqBuildingMono = mount;
-            if (interactable.BaseInteractableMono == _mountHqBuildingMono)
+            if (_mountHqBuildingMono && interactable.BaseInteractableMono == _mountHqBuildingMono)
             {
                 _mountHqBuildingMono.ShowCostWithArrow();
 

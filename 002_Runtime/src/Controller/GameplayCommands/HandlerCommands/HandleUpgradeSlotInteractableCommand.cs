@@ -124,7 +124,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableExit(IInteractable interactable)
         {
-            if (interactable.BaseInteractableMono == _baseHqBuildingMono)
+            if (_baseHqBuildingMono && interactable.BaseInteractableMono == _baseHqBuildingMono)
             {
                 // Starts the delivery wait that OnUpdate checks before spending again.
                 _lastTransactionTime = Time.time;
@@ -147,7 +147,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             // The slot's building is the one spent into while the player stands there.
             if (interactable.interactableType == InteractableType.UPGRADE_AREA)
                 _baseHqBuildingMono = interactable.BaseInteractableMono as BaseHqBuildingMono;
-            if (interactable.BaseInteractableMono == _baseHqBuildingMono)
+            if (_baseHqBuildingMono && interactable.BaseInteractableMono == _baseHqBuildingMono)
             {
                 var levelIncrement = 0;
                 // At level 4 the cost shown is for the next step, not the current one.

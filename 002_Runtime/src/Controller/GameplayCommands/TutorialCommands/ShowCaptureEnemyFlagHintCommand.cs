@@ -2,6 +2,7 @@ using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Signals;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
+using Runtime.Extensions;
 
 namespace Runtime.Controller.GameplayCommands.TutorialCommands
 {
@@ -20,7 +21,7 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
 
         public override void Execute()
         {
-            screenSignals.Open.Dispatch(typeof(Views.Screens.CaptureEnemyFlagHintScreensView));
+            screenSignals.Open(Constants.GameScreens.CaptureEnemyFlagHint);
         }
     }
 }

@@ -11,6 +11,8 @@ namespace Runtime.Views.Managers.BuildingManager
         private HqBuildingManagerView view { get; set; }
         [Inject]
         private ModelSignals modelSignals { get; set; }
+        [Inject]
+        private Runtime.Model.Headquarters.IRuntimeHqModel runtimeHqModel { get; set; }
        
 
         /// <summary>
@@ -27,6 +29,9 @@ namespace Runtime.Views.Managers.BuildingManager
             modelSignals.OnHqBuildingsLoaded.AddListener(view.OnBuildingsLoaded);
 
             view.Init();
+            // Every HQ building stands under this view, so its groups are the view itself.
+            var objectView = runtimeHqModel.CurrentHqData.HqView.ObjectView;
+            objectView.Platforms = objectView.DistributionArea = objectView.Houses = objectView.Machines = view.transform;
         }
 
         /// <summary>

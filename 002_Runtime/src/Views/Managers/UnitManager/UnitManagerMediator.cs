@@ -23,6 +23,13 @@ namespace Runtime.Views.Managers.UnitManager
         private void OnUnitDied(UnitVo unitVo)
         {
             gameplaySignals.OnUnitDied.Dispatch(unitVo);
+            // A dead enemy leaves a dog tag on the ground where it fell.
+            if (unitVo.faction == Faction.Enemy && unitVo.RuntimeTransform)
+                gameplaySignals.SpawnUnitCurrency.Dispatch(new GameplaySignals.UnitCurrencySpawnArgs
+                {
+                    spawnPoint = unitVo.RuntimeTransform.position, spawnRotation = unitVo.RuntimeTransform.rotation,
+                    poolKey = PoolKey.DogTag, currencyType = CurrencyType.DOG_TAG_GREY, Amount = 1
+                });
         }
 
         public override void OnRegister()
