@@ -170,6 +170,13 @@ namespace Example
             Prefab("PlayerPrefab", go => Unit<PlayerSoldier>(go, 0));
             Prefab("Solider_Rifle_F", go => Unit<FootSolider>(go, 0));
             Prefab("Solider_Rifle_E", go => Unit<FootSolider>(go, 1));
+            Prefab("Solider_LifeSaver_F", go =>
+            {
+                // Two stretcher bearers, front and back, carry the wounded.
+                go.AddComponent<CharacterController>();
+                var lifeSaver = go.AddComponent<LifeSaverUnit>();
+                lifeSaver.fakeChild = Children<FakeChild>(lifeSaver, "stretcher", 1)[0];
+            });
             Prefab("HQ_Dispanser_1", go =>
             {
                 Building<CurrencyHolderBuildingMono>(go);
@@ -225,11 +232,13 @@ namespace Example
             var soldier = (FootSolider)(object)unit;
             soldier.speedPerLevel = new[] { 3.5f };
             soldier.navMeshAgentSpeedModifier.value = 5f;
-            if (!(unit is PlayerSoldier)) return;
-            Set(unit, "ikControl", go.AddComponent<IKControl>());
-            // The player's body stays on the field when it dies, to be revived.
+            if (team != 0) return;
+            // The bodies of the player and his soldiers stay on the field when they die, to be revived.
             soldier.canOverrideAnimationCollection = ScriptableObject.CreateInstance<AnimationCollection>();
             soldier.canOverrideAnimationCollection.shouldPlayDeathAnimation = true;
+            soldier.canOverrideAnimationCollection.TeamWeaponVo = new TeamWeaponVo();
+            if (!(unit is PlayerSoldier)) return;
+            Set(unit, "ikControl", go.AddComponent<IKControl>());
             soldier.unitVisual.credit = Children<TMPro.TextMeshPro>(soldier, "credit", 1)[0];
             soldier.unitVisual.dealItemVisualParent = new GameObject("dealItemVisualParent");
             soldier.unitVisual.dealItemVisualParent.transform.SetParent(go.transform, false);

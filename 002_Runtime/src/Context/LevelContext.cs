@@ -64,10 +64,10 @@ namespace Runtime.Context
             commandBinder.Bind(game.OnApplicationExit).To<SaveGameCommand>();
             commandBinder.Bind(level.SaveLevel).To<SaveGameCommand>();
 
-            // The level pipeline: the level to play, the saved game, the HQ, the player and the enemies; the level
+            // The level pipeline: the saved game, the level to play, the HQ, the player and the enemies; the level
             // scene's load then initialises the level and starts it.
-            commandBinder.Bind(level.InitializeCurrentLevel).To<ValidatePlayerLevelCommand>().To<SetCurrentLevelToLoadLevelCommand>()
-                .To<LoadGameCommand>().To<LoadHeadQuartersFromConfig>().To<RecoverHqBuildingsCommand>()
+            commandBinder.Bind(level.InitializeCurrentLevel).To<LoadGameCommand>().To<ValidatePlayerLevelCommand>()
+                .To<SetCurrentLevelToLoadLevelCommand>().To<LoadHeadQuartersFromConfig>().To<RecoverHqBuildingsCommand>()
                 .To<ApplyStartingMoneyToDispenserCommand>().To<GeneratePlayerFromConfig>().To<InitializeLevelCommand>()
                 .To<LoadLevelSceneCommand>();
             commandBinder.Bind(level.OnLevelConfigLoaded).To<GenerateEnemyDataFromConfig>();

@@ -7,7 +7,8 @@ using Runtime.Signals;
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Command bound to level success. Its only effect is the success sound.
+    /// Command bound to level success: the success sound, the next level kept as the one to load, and the switch
+    /// to it.
     /// </summary>
     public class LevelSuccessCommand : MVCCommand
     {
@@ -15,10 +16,15 @@ namespace Runtime.Controller.LevelCommands
         private IPlayerModel playerModel { get; set; }
         [Inject]
         private GameSignals gameSignals { get; set; }
+        [Inject]
+        private LevelSignals levelSignals { get; set; }
 
         public override void Execute()
         {
             gameSignals.onSoundPlay.Dispatch(FMODEvents.OnSuccess);
+            playerModel.loadLevelIndex = playerModel.currentLevelIndex + 1;
+            playerModel.Save();
+            levelSignals.ReadyToSwitchNextLevel.Dispatch();
         }
     }
 }

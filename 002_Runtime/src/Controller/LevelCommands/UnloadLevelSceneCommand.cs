@@ -35,22 +35,33 @@ namespace Runtime.Controller.LevelCommands
         [Inject] private IPlayerModel playerModel { get; set; }
         [Inject] private ILevelConfigDataModel levelConfigDataModel { get; set; }
         [Inject] private GameSignals gameSignals { get; set; }
+        [Inject] private Model.SceneContextModel.ISceneContextModel sceneContextModel { get; set; }
 
         #endregion
 
         public override void Execute()
         {
             _levelVo = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex);
+            gameSignals.OnSceneUnloaded.AddListener(OnSceneUnloaded);
             gameSignals.UnloadScene.Dispatch(_levelVo.sceneName);
         }
         
         /// <summary>
         /// Scene-unload callback, keyed by scene name. It runs after Execute, once the unload has
-        /// finished.
+        /// finished: the level context's scene goes next, and is loaded again to start the next level.
         /// </summary>
         private void OnSceneUnloaded(string sceneName)
         {
-            
+            var levelContextScene = sceneContextModel.GetSceneName(ContextType.LEVEL_CONTEXT);
+            if (sceneName == _levelVo.sceneName)
+            {
+                gameSignals.UnloadScene.Dispatch(levelContextScene);
+                return;
+            }
+
+            if (sceneName != levelContextScene) return;
+            gameSignals.OnSceneUnloaded.RemoveListener(OnSceneUnloaded);
+            gameSignals.LoadScene.Dispatch(levelContextScene);
         }
       
     }

@@ -49,7 +49,8 @@ namespace Runtime.Entity.Animations
         {
             fakeParent = fp;
             updateType = ut;
-            RecalculateLocalPosition();
+            // No parent releases the child where it is.
+            if (fp) RecalculateLocalPosition();
         }
 
         // RVA: 0x20CEF6C Offset: 0x20CEF6C VA: 0x20CEF6C

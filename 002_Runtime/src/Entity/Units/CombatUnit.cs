@@ -72,12 +72,13 @@ namespace Runtime.Entity.Units
         }
 
         /// <summary>
-        /// Sets the health outright; a unit set above zero lives again.
+        /// Sets the health outright; a unit set above zero lives again and moves again.
         /// </summary>
         public void SetHealth(int health)
         {
             _health = health;
             isDead = health <= 0;
+            if (agent) agent.enabled = !isDead;
         }
 
         public virtual void AllowAutonomousCombat(bool allowAutonomousCombat)

@@ -16,6 +16,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [Inject] private Model.EntityData.IEntityDataModel entityDataModel { get; set; }
         [Inject] private Signals.GameplaySignals gameplaySignals { get; set; }
         [Inject] private Model.Unit.IRuntimeUnitModel unitModel { get; set; }
+        [Inject] private ModelSignals modelSignals { get; set; }
         
         public override void Execute()
         {
@@ -24,7 +25,9 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             var lifeSaver = ((UnitVo)entityDataModel.GetDataFor(PoolKey.Solider_LifeSaver_F)).CloneNewInstance();
             lifeSaver.poolKey = PoolKey.Solider_LifeSaver_F;
             lifeSaver.cachedPosition = updatedBuilding.cachedPosition;
+            lifeSaver.cachedScale = updatedBuilding.cachedScale;
             unitModel.AddUnit(lifeSaver);
+            modelSignals.OnUnitAdded.Dispatch(lifeSaver);
             gameplaySignals.OnLifeSaverSpawned.Dispatch(lifeSaver);
         }
     }
