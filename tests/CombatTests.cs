@@ -1,51 +1,236 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Runtime.Controller.GameplayCommands.BuildingCommands;
+using Runtime.Data.ValueObject;
+using Runtime.Entity.Buildings;
 using Runtime.Entity.Tags;
 using Runtime.Entity.Units;
 using Runtime.Enums;
-using Runtime.Model.Player;
 using Runtime.Model.Headquarters;
+using Runtime.Model.Level;
+using Runtime.Model.Player;
 using Runtime.Signals;
-using Runtime.Extensions;
 using strange.extensions.injector.impl;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
+using Object = UnityEngine.Object;
 
 namespace Tests
 {
+    /// <summary>
+    /// Combat and the level's progress: charge, win or lose, dog tags, the flag and the sections, the next level, the
+    /// player's death and the life savers. The level has two sections: three enemies around z 20 and two at z 50,
+    /// with a flag behind each (z 26 and 56); the charge area stands 6 ahead of the HQ.
+    /// </summary>
     public class CombatTests
     {
-        private readonly ITestOutputHelper _out;
-        public CombatTests(ITestOutputHelper output) => _out = output;
+        private static T Model<T>() => new InjectionBinder().GetInstance<T>();
+
+        private static void Walk(float x, float z, int frames) => GameRun.Run($"axis {x} {z}", $"step {frames}", "axis 0 0", "step 1");
+
+        private static FootSolider[] Soldiers() => Object.FindObjectsOfType<FootSolider>().Where(u => u.unitVo.team == 0 && !(u is PlayerSoldier)).ToArray();
+
+        private static BaseUnitMono[] Enemies() => Object.FindObjectsOfType<BaseUnitMono>().Where(u => u.unitVo.team == 1).ToArray();
+
+        private static Runtime.Data.ValueObject.Wrapper.RuntimeLevelDataVo Level => Model<IRuntimeLevelDataModel>().runtimeLevelDataVo;
+
+        /// <summary>Boots, lets the tent fill the stack for the given frames, walks into the charge area and charges;
+        /// the combat results are collected as they come.</summary>
+        private static List<bool> Charge(int frames)
+        {
+            GameRun.Boot();
+            var results = new List<bool>();
+            Model<GameplaySignals>().OnCombatDone.AddListener(results.Add);
+            GameRun.Run($"step {frames}");
+            Walk(0, 1, 60);
+            GameRun.Run("click ChargeButton");
+            return results;
+        }
+
+        /// <summary>Wins the first section's combat.</summary>
+        private static List<bool> WinFirstSection()
+        {
+            var results = Charge(300);
+            GameRun.Run("step 900");
+            return results;
+        }
+
+        private static string Captured(Action run)
+        {
+            var console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            return output.ToString();
+        }
 
         [Fact]
-        public void Scratch()
+        public void ChargeSendsTheSoldiersAtTheNearestEnemyCluster()
         {
             GameRun.Boot();
             GameRun.Run("step 300");
-            var models = new InjectionBinder();
-            var lifeSaver = ((Runtime.Data.ValueObject.UnitVo)models.GetInstance<Runtime.Model.EntityData.IEntityDataModel>().GetDataFor(PoolKey.Solider_LifeSaver_F)).CloneNewInstance();
-            lifeSaver.cachedPosition = new Vector3(6, 0, -10);
-            lifeSaver.cachedScale = Vector3.one;
-            models.GetInstance<Runtime.Model.Unit.IRuntimeUnitModel>().AddUnit(lifeSaver);
-            models.GetInstance<ModelSignals>().OnUnitAdded.Dispatch(lifeSaver);
-            models.GetInstance<GameplaySignals>().OnLifeSaverSpawned.Dispatch(lifeSaver);
-            GameRun.Run("step 5");
-            _out.WriteLine("lifesavers " + UnityEngine.Object.FindObjectsOfType<LifeSaverUnit>().Length);
-            var o = GameRun.Run("axis 0 1", "step 60", "axis 0 0", "step 10", "click ChargeButton");
-            var l0 = UnityEngine.Object.FindObjectOfType<LifeSaverUnit>();
-            var ff = (Component)typeof(LifeSaverUnit).GetField("unitFront", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(l0);
-            _out.WriteLine($"speed {l0.speed} dt {Time.deltaTime} front {ff.transform.position} parent {ff.transform.parent?.name} go {ff.gameObject.name} same {ff.transform.parent == l0.transform}");
-            try { typeof(LifeSaverUnit).GetMethod("Update", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).Invoke(UnityEngine.Object.FindObjectOfType<LifeSaverUnit>(), null); } catch (Exception e) { _out.WriteLine(e.InnerException.ToString()); }
-            _out.WriteLine($"after front {ff.transform.position}");
-            for (int i = 0; i < 30; i++)
+            Walk(0, 1, 60);
+            Assert.Contains("screen ChargeButton\n", GameRun.Run("screen").Replace("\r", ""));
+            var before = Soldiers().Average(s => s.transform.position.z);
+
+            GameRun.Run("click ChargeButton", "step 90");
+
+            Assert.DoesNotContain("screen ChargeButton", GameRun.Run("screen"));
+            var charging = Soldiers().Where(s => s.currentTargetCombatUnit).ToArray();
+            Assert.NotEmpty(charging);
+            Assert.All(charging, s => Assert.InRange(s.currentTargetCombatUnit.transform.position.z, 19f, 23f));
+            Assert.True(Soldiers().Average(s => s.transform.position.z) > before + 3f);
+            Assert.All(Enemies().Where(e => e.transform.position.z < 30f), e => Assert.Equal(0, e.currentTargetCombatUnit.unitVo.team));
+        }
+
+        [Fact]
+        public void AWonCombatClearsItsSectionOnlyAndCountsOnlyEnemyKills()
+        {
+            var levelSuccess = 0;
+            var results = Charge(300);
+            Model<LevelSignals>().LevelSuccess.AddListener(() => levelSuccess++);
+            GameRun.Run("step 900");
+
+            Assert.Equal(new[] { true }, results);
+            Assert.Equal(2, Enemies().Count(e => !e.isDead));
+            Assert.All(Enemies(), e => Assert.Equal(50f, e.transform.position.z, 3));
+            Assert.Contains(Soldiers(), s => s.isDead);
+            Assert.Equal(3, Level.killedEnemyUnitCount);
+            Assert.True(Level.allEnemyUnitsAreDead);
+            Assert.Equal(0, levelSuccess);
+            Assert.Equal(0, Model<IPlayerModel>().currentLevelIndex);
+        }
+
+        [Fact]
+        public void ALostCombatFailsTheLevelAndTheChargeCanBeTriedAgain()
+        {
+            var levelFail = 0;
+            var results = Charge(1);
+            Model<LevelSignals>().LevelFail.AddListener(() => levelFail++);
+            GameRun.Run("step 600");
+
+            Assert.Equal(new[] { false }, results);
+            Assert.Equal(1, levelFail);
+            Assert.Equal(5, Enemies().Count(e => !e.isDead));
+            Assert.Equal(0, Level.killedEnemyUnitCount);
+            Assert.Contains("screen ChargeButton\n", GameRun.Run("screen").Replace("\r", ""));
+        }
+
+        [Fact]
+        public void DeadEnemiesDropDogTagsThePlayerPicksUp()
+        {
+            WinFirstSection();
+            var tags = Object.FindObjectsOfType<StackableCurrency>();
+            Assert.Equal(3, tags.Length);
+            Assert.All(tags, t => Assert.InRange(t.transform.position.z, 19f, 23f));
+
+            Walk(0, 1, 206);
+
+            Assert.Equal(1, Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY));
+            Assert.Contains("greyTagCount: text=1", GameRun.Run("step 60", "screen"));
+            Assert.Equal(2, Object.FindObjectsOfType<StackableCurrency>().Length);
+            var taken = tags.Single(t => !t.gameObject.activeSelf);
+            Assert.False(taken.disableInteraction);
+        }
+
+        [Fact]
+        public void TheCapturedFlagCompletesTheSectionAndMovesTheHqForward()
+        {
+            WinFirstSection();
+            var hq = Object.FindObjectsOfType<BaseHqBuildingMono>().ToDictionary(b => b.hqBuildingVo.id, b => b.transform.position.z);
+
+            Walk(0, 1, 250);
+            GameRun.Run("step 60");
+
+            Assert.Equal(1, Level.currentSectionIndex);
+            Assert.Equal(2, Level.enemyUnitCount);
+            Assert.Equal(0, Level.killedEnemyUnitCount);
+            Assert.All(Object.FindObjectsOfType<BaseHqBuildingMono>(), b => Assert.Equal(hq[b.hqBuildingVo.id] + 30f, b.transform.position.z, 3));
+            Assert.Equal(Vector3.one, Object.FindObjectOfType<Runtime.Views.Managers.BuildingManager.HqBuildingManagerView>().transform.localScale);
+            Assert.Contains("screen CaptureEnemyFlagHint", GameRun.Run("screen"));
+        }
+
+        [Fact]
+        public void TheLastSectionWonStartsTheNextLevel()
+        {
+            List<bool> results = null;
+            var console = Captured(() =>
             {
-                GameRun.Run("step 30");
-                var ls = UnityEngine.Object.FindObjectOfType<LifeSaverUnit>();
-                var dead = UnityEngine.Object.FindObjectsOfType<FootSolider>().Count(f => f.unitVo.team == 0 && f.isDead);
-                _out.WriteLine($"t={Time.time:0.0} dead={dead} ls free={ls.isFree} assigned={ls.isAssignedToTheTask} front={((Component)typeof(LifeSaverUnit).GetField("unitFront", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(ls)).transform.position} dest={typeof(LifeSaverUnit).GetField("_currentDest", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(ls)} act={ls.isActiveAndEnabled} fc={(ls.fakeChild==null?"null":"ok")}");
-            }
+                results = WinFirstSection();
+                Walk(0, 1, 250);
+                GameRun.Run("step 120");
+                Walk(0, 1, 120);
+                Assert.Contains("screen ChargeButton", GameRun.Run("screen"));
+                GameRun.Run("click ChargeButton", "step 900");
+            });
+
+            Assert.Equal(new[] { true, true }, results);
+            Assert.DoesNotContain("Exception", console);
+            Assert.Equal(1, Model<IPlayerModel>().currentLevelIndex);
+            Assert.Equal(0, Level.currentSectionIndex);
+            Assert.Equal(5, Enemies().Count(e => !e.isDead));
+            var chargeArea = Object.FindObjectsOfType<BaseHqBuildingMono>().Single(b => b.hqBuildingVo.id == "HQ_ChargeArea_1");
+            Assert.Equal(6f, chargeArea.transform.position.z, 3);
+            Assert.Contains("scenes: Game [GameContext], UI [UIContext], Level [LevelContext], Level_1", GameRun.Run("screen"));
+        }
+
+        [Fact]
+        public void ThePlayerShotDownRevivesWithFullHealthAndIsNoEnemyKill()
+        {
+            GameRun.Boot();
+            var died = new List<UnitVo>();
+            var revivedHealth = new List<int>();
+            Model<GameplaySignals>().OnPlayerDied.AddListener(died.Add);
+            Model<GameplaySignals>().OnPlayerRevived.AddListener(vo => revivedHealth.Add(vo.reference.currentHealthPoints));
+
+            Walk(0, 1, 150);
+            GameRun.Run("step 300");
+            var player = Object.FindObjectOfType<PlayerSoldier>();
+            Assert.Single(died);
+            Assert.Same(player.unitVo, died[0]);
+            Assert.Equal(0, Level.killedEnemyUnitCount);
+
+            GameRun.Run("step 200");
+
+            Assert.Equal(new[] { player.maxHealthPoint }, revivedHealth.Take(1));
+            Assert.True(player);
+            Assert.InRange(player.transform.position.z, 12f, 13f);
+        }
+
+        [Fact]
+        public void ALifeSaverFromTheMedicTentRevivesTheFallenSoldiers()
+        {
+            GameRun.Boot();
+            GameRun.Run("step 300");
+            var binder = new InjectionBinder();
+            binder.Bind<HqBuildingVo>().ToValue(Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.MEDIC_TENT));
+            binder.Bind<SpawnLifeSaverUnitsCommand>().To<SpawnLifeSaverUnitsCommand>();
+            binder.GetInstance<SpawnLifeSaverUnitsCommand>().Execute();
+            var lifeSaver = Object.FindObjectOfType<LifeSaverUnit>();
+            Assert.Equal(new Vector3(6f, 0f, -10f), lifeSaver.transform.position);
+
+            var fallen = new HashSet<UnitVo>();
+            Model<GameplaySignals>().OnUnitDied.AddListener(vo =>
+            {
+                if (vo.faction == Faction.Player) fallen.Add(vo);
+            });
+            Walk(0, 1, 60);
+            GameRun.Run("click ChargeButton", "step 900");
+
+            Assert.NotEmpty(fallen);
+            Assert.All(fallen, vo => Assert.False(vo.unitStatsVo.isDead));
+            Assert.All(fallen, vo => Assert.True(((CombatUnit)vo.reference).agent.enabled));
+            Assert.False(lifeSaver.isAssignedToTheTask);
         }
     }
 }
