@@ -164,6 +164,7 @@ namespace Tests
         public void TheLastSectionWonStartsTheNextLevel()
         {
             List<bool> results = null;
+            var fallen = 0;
             var console = Captured(() =>
             {
                 results = WinFirstSection();
@@ -171,10 +172,12 @@ namespace Tests
                 GameRun.Run("step 120");
                 Walk(0, 1, 120);
                 Assert.Contains("screen ChargeButton", GameRun.Run("screen"));
-                GameRun.Run("click ChargeButton", "step 900");
+                Model<GameplaySignals>().OnUnitDied.AddListener(vo => fallen += vo.faction == Faction.Player ? 1 : 0);
+                GameRun.Run("click ChargeButton", "step 1800");
             });
 
             Assert.Equal(new[] { true, true }, results);
+            Assert.True(fallen > 0);
             Assert.DoesNotContain("Exception", console);
             Assert.Equal(1, Model<IPlayerModel>().currentLevelIndex);
             Assert.Equal(0, Level.currentSectionIndex);

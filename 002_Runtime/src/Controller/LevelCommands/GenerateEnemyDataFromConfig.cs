@@ -34,7 +34,7 @@ namespace Runtime.Controller.LevelCommands
 			var levelData = runtimeLevelDataModel.runtimeLevelDataVo;
 			levelData.enemyCountPerSection = new int[placements.Select(p => p.sectionIndex + 1).DefaultIfEmpty(1).Max()];
 			foreach (var placement in placements) levelData.enemyCountPerSection[placement.sectionIndex]++;
-			levelData.enemyUnitCount = levelData.enemyCountPerSection[Mathf.Min(levelData.currentSectionIndex, levelData.sectionCount - 1)];
+			levelData.enemyUnitCount = levelData.enemyCountPerSection[levelData.currentSectionIndex];
 			if (!runtimeUnitModel.AllUnits.Exists(unit => unit.faction == Faction.Enemy))
 				foreach (var placement in placements)
 				{

@@ -139,8 +139,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 var unitId = _closestUnitCluster.soliders[index];
                 var enemyUnitStack = unitId;
                 var enemyClusterUnit = enemyUnitStack.GetComponent<CombatUnit>();
-                // Every enemy in the cluster targets its nearest living player soldier; First throws
-                // if none is left.
+                // Every enemy in the cluster fights back at its nearest living player soldier; First
+                // throws if none is left.
+                enemyClusterUnit.AllowAutonomousCombat(true);
                 enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.Where(_ => !_.isDead).OrderBy(_ =>
                     (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).First();
                 // With fewer enemies than living soldiers footStackedCount is zero, and every index
