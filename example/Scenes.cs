@@ -122,12 +122,12 @@ namespace Example
             clusters.unitCluster.epsilon = 5f;
             clusters.unitCluster.minPointPerCluster = 1;
             Child<PlayerView>(root).allowControl = true;
-            Child<ProjectileManagerView>(root);
             var sound = Child<SoundManagerView>(root);
             sound.audioSourceCount = 8;
             Set(sound, "audioSources", new AudioSource[8]);
             Child<CurrencyVisualManagerView>(root);
             Child<UnitManagerView>(root);
+            Child<ProjectileManagerView>(root);
             var cameras = Child<CameraManagerView>(root);
             cameras.cameraMap = new System.Collections.Generic.List<CameraManagerView.CameraMap>();
             foreach (CameraKey key in Enum.GetValues(typeof(CameraKey)))
@@ -143,6 +143,19 @@ namespace Example
         {
             var further = new GameObject("FurtherCinematicTrigger") { tag = "FurtherCinematicTrigger" };
             further.AddComponent<CinemachineVirtualCamera>();
+            // The enemy flag behind the enemies of each section.
+            foreach (var z in new[] { 26f, 56f })
+            {
+                var flag = new GameObject("EnemyFlag");
+                flag.transform.position = new Vector3(0f, 0f, z);
+                var trigger = flag.AddComponent<BoxCollider>();
+                trigger.isTrigger = true;
+                trigger.size = new Vector3(3f, 2f, 3f);
+                var interactable = flag.AddComponent<GenericGameObjectIntractable>();
+                Set(interactable, "_interactableType", InteractableType.ENEMY_FLAG);
+                Set(interactable, "referencedGameObject", flag);
+                flag.AddComponent<Runtime.Entity.Animations.Flag.FlagPole>();
+            }
         }
 
         private static T[] Children<T>(Component parent, string name, int count) where T : Component
@@ -170,6 +183,13 @@ namespace Example
             Prefab("PlayerPrefab", go => Unit<PlayerSoldier>(go, 0));
             Prefab("Solider_Rifle_F", go => Unit<FootSolider>(go, 0));
             Prefab("Solider_Rifle_E", go => Unit<FootSolider>(go, 1));
+            Prefab("Solider_LifeSaver_F", go =>
+            {
+                // Two stretcher bearers, front and back, carry the wounded.
+                go.AddComponent<CharacterController>();
+                var lifeSaver = go.AddComponent<LifeSaverUnit>();
+                lifeSaver.fakeChild = Children<FakeChild>(lifeSaver, "stretcher", 1)[0];
+            });
             Prefab("HQ_Dispanser_1", go =>
             {
                 Building<CurrencyHolderBuildingMono>(go);
@@ -265,7 +285,11 @@ namespace Example
             });
             Prefab("NukeBombExplosion", go => go.AddComponent<Runtime.Entity.Specials.NukeBombExplosion>());
             foreach (var currency in new[] { "DOG_TAG_GREY", "DOG_TAG_YELLOW", "AMMO" })
-                Prefab(currency, go => go.AddComponent<StackableCurrency>());
+                Prefab(currency, go =>
+                {
+                    go.AddComponent<BoxCollider>().isTrigger = true;
+                    go.AddComponent<StackableCurrency>().currencyType = Enum.Parse<CurrencyType>(currency);
+                });
             Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
             Prefab("PellaVo/Panel/RatePopup", go =>
             {
@@ -294,7 +318,16 @@ namespace Example
             var soldier = (FootSolider)(object)unit;
             soldier.speedPerLevel = new[] { 3.5f };
             soldier.navMeshAgentSpeedModifier.value = 5f;
-            if (unit is PlayerSoldier) Set(unit, "ikControl", go.AddComponent<IKControl>());
+            if (team != 0) return;
+            // The bodies of the player and his soldiers stay on the field when they die, to be revived.
+            soldier.canOverrideAnimationCollection = ScriptableObject.CreateInstance<AnimationCollection>();
+            soldier.canOverrideAnimationCollection.shouldPlayDeathAnimation = true;
+            soldier.canOverrideAnimationCollection.TeamWeaponVo = new TeamWeaponVo();
+            if (!(unit is PlayerSoldier)) return;
+            Set(unit, "ikControl", go.AddComponent<IKControl>());
+            soldier.unitVisual.credit = Children<TMPro.TextMeshPro>(soldier, "credit", 1)[0];
+            soldier.unitVisual.dealItemVisualParent = new GameObject("dealItemVisualParent");
+            soldier.unitVisual.dealItemVisualParent.transform.SetParent(go.transform, false);
         }
 
         private static T Mount<T>(GameObject go, SoundType idleSound = SoundType.NONE) where T : Runtime.Entity.Mounts.BaseMount

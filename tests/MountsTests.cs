@@ -39,7 +39,8 @@ namespace Tests
         /// <summary>Walks the player from the start into the mount building's purchase zone.</summary>
         private static void WalkToMountBuilding() => GameRun.Run("axis -0.375 -1", "step 192", "axis 0 0", "step 10");
 
-        private static int EnemiesAlive => Object.FindObjectsOfType<BaseUnitMono>().Count(u => u.unitVo.faction == Faction.Enemy && !u.isDead);
+        /// <summary>The living enemies of the first section (the second section's stand out of the blast, at z 50).</summary>
+        private static int EnemiesAlive => Object.FindObjectsOfType<BaseUnitMono>().Count(u => u.unitVo.faction == Faction.Enemy && !u.isDead && u.transform.position.z < 40f);
 
         [Fact]
         public void BuyingAMountAtTheMountBuildingPutsThePlayerOnItAndTheJoystickRidesIt()

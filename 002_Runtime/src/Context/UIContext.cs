@@ -14,7 +14,6 @@ namespace Runtime.Context
 
             var level = injectionBinder.GetInstance<LevelSignals>();
             commandBinder.Bind(injectionBinder.GetInstance<UISignals>().RateUs).To<RateUsCommand>();
-            commandBinder.Bind(level.LevelSuccess).To<ShowRateUsScreenCommand>();
             commandBinder.Bind(level.ReadyToSwitchNextLevel).To<ClearUICommand>();
 
             mediationBinder.Bind<AirSupportRequestScreensView>().To<AirSupportRequestScreensMediator>();
