@@ -223,8 +223,8 @@ namespace Example
             Prefab("HQ_StorageBox_1", go =>
             {
                 Building<StorageHqBuildingMono>(go);
-                Zone(go, InteractableType.STORAGE_AREA_DEPOSIT, new Vector3(-2f, 0f, 0f));
-                Zone(go, InteractableType.STORAGE_AREA_WITHDRAW, new Vector3(2f, 0f, 0f));
+                Zone(go, InteractableType.STORAGE_AREA_DEPOSIT, new Vector3(-2.5f, 0f, 0f));
+                Zone(go, InteractableType.STORAGE_AREA_WITHDRAW, new Vector3(2.5f, 0f, 0f));
             });
             Prefab("HQ_ExchangeBuilding_1", go =>
             {

@@ -212,7 +212,7 @@ namespace Tests
             TakeStartingMoney();
             Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 25);
             WalkTo(0, -10);
-            WalkTo(-6, -10);
+            WalkTo(-9, -10);
             GameRun.Run("step 60");
 
             Assert.Equal(5, Grey);

@@ -37,7 +37,7 @@ namespace Tests
         }
 
         /// <summary>Walks the player from the start into the mount building's purchase zone.</summary>
-        private static void WalkToMountBuilding() => GameRun.Run("axis -0.375 -1", "step 192", "axis 0 0", "step 10");
+        private static void WalkToMountBuilding() => GameRun.Run("axis 0 -1", "step 12", "axis -1 0", "step 36", "axis -0.2 -1", "step 180", "axis 0 0", "step 10");
 
         /// <summary>The living enemies of the first section (the second section's stand out of the blast, at z 50).</summary>
         private static int EnemiesAlive => Object.FindObjectsOfType<BaseUnitMono>().Count(u => u.unitVo.faction == Faction.Enemy && !u.isDead && u.transform.position.z < 40f);
@@ -115,7 +115,7 @@ namespace Tests
             Boot(0);
             var fired = 0;
             Model<GameplaySignals>().OnNukeFired.AddListener(() => fired++);
-            GameRun.Run("axis 0.375 -1", "step 192", "axis 0 0", "step 60");
+            GameRun.Run("axis 0 -1", "step 12", "axis 1 0", "step 36", "axis 0.2 -1", "step 180", "axis 0 0", "step 60");
             Assert.Equal(1, fired);
             Assert.Equal(3, EnemiesAlive);
             Assert.False(Model<ITutorialModel>().HasTutorialCompletedForLevel(TutorialType.USE_NUKE, 0));
