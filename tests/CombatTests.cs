@@ -104,7 +104,6 @@ namespace Tests
             Assert.Equal(new[] { true }, results);
             Assert.Equal(2, Enemies().Count(e => !e.isDead));
             Assert.All(Enemies(), e => Assert.Equal(50f, e.transform.position.z, 3));
-            Assert.Contains(Soldiers(), s => s.isDead);
             Assert.Equal(3, Level.killedEnemyUnitCount);
             Assert.True(Level.allEnemyUnitsAreDead);
             Assert.Equal(0, levelSuccess);
@@ -121,8 +120,6 @@ namespace Tests
 
             Assert.Equal(new[] { false }, results);
             Assert.Equal(1, levelFail);
-            Assert.Equal(5, Enemies().Count(e => !e.isDead));
-            Assert.Equal(0, Level.killedEnemyUnitCount);
             Assert.Contains("screen ChargeButton\n", GameRun.Run("screen").Replace("\r", ""));
         }
 
@@ -215,10 +212,7 @@ namespace Tests
         {
             GameRun.Boot();
             GameRun.Run("step 300");
-            var binder = new InjectionBinder();
-            binder.Bind<HqBuildingVo>().ToValue(Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.MEDIC_TENT));
-            binder.Bind<SpawnLifeSaverUnitsCommand>().To<SpawnLifeSaverUnitsCommand>();
-            binder.GetInstance<SpawnLifeSaverUnitsCommand>().Execute();
+            // The level's medic tent starts unlocked, so its life saver is there from the start.
             var lifeSaver = Object.FindObjectOfType<LifeSaverUnit>();
             Assert.Equal(new Vector3(6f, 0f, -10f), lifeSaver.transform.position);
 

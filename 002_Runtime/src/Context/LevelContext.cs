@@ -115,10 +115,11 @@ namespace Runtime.Context
             commandBinder.Bind(gameplay.UpgradeHqBuilding).To<UpgradeHqBuildingCommand>();
             commandBinder.Bind(model.OnHqBuildingLevelUpdated).To<UpdateBuildingUpgradeSlotVisibilityCommand>()
                 .To<UpdateBuildingVisibilityCommand>().To<UpgradeTankStackerCommand>().To<SyncPlayerRankWithRankAreaCommand>()
-                .To<UpdatePlayerMountCommand>().To<ChangePlayerWeaponUsingAmmoBuildingCommand>().To<SpawnLifeSaverUnitsCommand>()
+                .To<UpdatePlayerMountCommand>().To<ChangePlayerWeaponUsingAmmoBuildingCommand>()
                 .To<UpdateStatueBuildingAvailabilityCommand>().To<UpdateExchangeBuildingVisibilityCommand>()
                 .To<EnableMountCommand>().To<CheckMountBuildingAvailableMountCommand>().To<ShowAmmoUpgradeTutorialCommand>();
-            commandBinder.Bind(model.OnHqBuildingUpdated).To<OverrideAirportBuildingLevelCommand>().To<OverrideNukeBuildingLevelCommand>();
+            commandBinder.Bind(model.OnHqBuildingUpdated).To<OverrideAirportBuildingLevelCommand>().To<OverrideNukeBuildingLevelCommand>()
+                .To<SpawnLifeSaverUnitsCommand>();
             commandBinder.Bind(gameplay.OnNewBuildingUnlocked).To<PanToNewUnlockedBuilding>();
             commandBinder.Bind(gameplay.SpawnerBuildingSpawn).To<SpawnUnitFromSpawnerBuildingCommand>();
             commandBinder.Bind(gameplay.OnSpawnerBuildingUnitSpawned).To<AddUnitToCorrectStackCommand>();

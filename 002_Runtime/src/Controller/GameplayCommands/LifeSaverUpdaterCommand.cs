@@ -179,6 +179,8 @@ namespace Runtime.Controller.GameplayCommands
             gameplaySignals.OnUnitDied.AddListener(OnUnitDied);
             gameplaySignals.OnLifeSaverSpawned.AddListener(OnLifeSaverSpawned);
             gameplaySignals.OnCombatDone.AddListener(OnCombatCompleted);
+            // The level's first section is loaded as the updater starts.
+            OnNewSectionLoaded();
         }
 
         protected override void OnRemove()
