@@ -13,19 +13,11 @@ namespace Runtime.Utility
         public float y;
         public float z;
 
-        public float X => x;
-        public float Y => y;
-        public float Z => z;
-
-        public SerializableVector3(float x, float y, float z)
+        public SerializableVector3(Vector3 vector)
         {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
-
-        public SerializableVector3(Vector3 vector) : this(vector.x, vector.y, vector.z)
-        {
+            x = vector.x;
+            y = vector.y;
+            z = vector.z;
         }
 
         public Vector3 ToVector3() => new Vector3(x, y, z);

@@ -12,17 +12,6 @@ namespace Runtime.Entity.Stack
         public int Capacity = 10;
         public int Count => Collectables.Count;
 
-        /// <summary>
-        /// Sends the bottom item to the position; false when the stack is empty.
-        /// </summary>
-        public bool DrawToPosition(Vector3 position, float speed)
-        {
-            var item = DrawStack();
-            if (item == null) return false;
-            item.transform.position = position;
-            return true;
-        }
-
         public CollectableMono DrawStack()
         {
             Collectables.RemoveFirstItem(out var item);

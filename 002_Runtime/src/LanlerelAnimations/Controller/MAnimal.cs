@@ -19,13 +19,11 @@ namespace LanlerelAnimations.Controller
     [Serializable]
     public class StateID : ScriptableObject
     {
-        public int ID;
     }
 
     [Serializable]
     public class StanceID : ScriptableObject
     {
-        public int ID;
     }
 
     public enum AbilityStatus

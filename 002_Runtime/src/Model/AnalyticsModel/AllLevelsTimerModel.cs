@@ -1,14 +1,12 @@
 using System;
-using System.Collections.Generic;
 
 namespace Runtime.Model.AnalyticsModel
 {
     /// <summary>
-    /// Seconds played in each level, by level index.
+    /// The analytics model's level timers, saved with the game; nothing in the game fills them.
     /// </summary>
     [Serializable]
     public class AllLevelsTimerModel
     {
-        public List<float> levelSeconds = new List<float>();
     }
 }
