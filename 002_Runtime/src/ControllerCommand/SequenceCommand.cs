@@ -4,23 +4,16 @@ using strange.extensions.command.api;
 namespace Runtime.ControllerCommand
 {
     /// <summary>
-    /// A sequence of steps the game runs as one command; each instance runs the steps once.
+    /// A sequence of steps the game runs as one command.
     /// </summary>
-    public class SequenceCommand
+    public class SequenceCommand : ICommand
     {
         private readonly Action _steps;
 
         public SequenceCommand(Action steps) => _steps = steps;
 
-        public ICommand GetCommandInstance() => new Instance(_steps);
+        public ICommand GetCommandInstance() => this;
 
-        private class Instance : ICommand
-        {
-            private readonly Action _steps;
-
-            public Instance(Action steps) => _steps = steps;
-
-            public void Execute() => _steps();
-        }
+        public void Execute() => _steps();
     }
 }
