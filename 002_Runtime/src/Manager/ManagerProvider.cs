@@ -1,5 +1,6 @@
 using System.Linq;
 using Runtime.Entity.Units;
+using Runtime.Utility;
 using UnityEngine;
 
 namespace Runtime.Manager
@@ -35,20 +36,9 @@ namespace Runtime.Manager
         /// </summary>
         public bool TryToTarget(GameObject seeker, float range, out Vector3 point)
         {
-            point = Vector3.zero;
-            var self = seeker.GetComponentInParent<BaseUnitMono>();
-            var closestDistance = range;
-            var found = false;
-            foreach (var unit in Object.FindObjectsOfType<BaseUnitMono>())
-            {
-                if (unit == self || unit.isDead || unit.unitVo == null || (self && self.unitVo != null && unit.unitVo.team == self.unitVo.team)) continue;
-                var distance = Vector3.Distance(unit.transform.position, seeker.transform.position);
-                if (distance > closestDistance) continue;
-                closestDistance = distance;
-                point = unit.transform.position;
-                found = true;
-            }
-
+            var found = SpatialHashGridSystem.GetClosest(Object.FindObjectsOfType<BaseUnitMono>(), seeker.GetComponentInParent<BaseUnitMono>(),
+                seeker.transform.position, range, out var closest);
+            point = found ? closest.transform.position : Vector3.zero;
             return found;
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Runtime.Entity.Mounts;
 using Runtime.Entity.Units;
 using UnityEngine;
@@ -63,17 +64,22 @@ namespace Runtime.Utility
         /// <summary>
         /// Closest living enemy unit among the colliders.
         /// </summary>
-        public static bool GetClosestFromArray(Collider[] colliders, BaseUnitMono self, out BaseUnitMono closest)
+        public static bool GetClosestFromArray(Collider[] colliders, BaseUnitMono self, out BaseUnitMono closest) =>
+            GetClosest(colliders.Select(collider => collider ? collider.GetComponentInParent<BaseUnitMono>() : null), self,
+                self.transform.position, float.MaxValue, out closest);
+
+        /// <summary>
+        /// Closest living unit within range of the point that is not self nor on self's team.
+        /// </summary>
+        public static bool GetClosest(IEnumerable<BaseUnitMono> units, BaseUnitMono self, Vector3 point, float range, out BaseUnitMono closest)
         {
             closest = null;
-            var closestDistance = float.MaxValue;
-            foreach (var collider in colliders)
+            foreach (var unit in units)
             {
-                var unit = collider ? collider.GetComponentInParent<BaseUnitMono>() : null;
-                if (!unit || unit == self || unit.isDead || unit.unitVo == null || unit.unitVo.team == self.unitVo.team) continue;
-                var distance = Vector3.Distance(unit.transform.position, self.transform.position);
-                if (distance >= closestDistance) continue;
-                closestDistance = distance;
+                if (!unit || unit == self || unit.isDead || unit.unitVo == null || (self && self.unitVo != null && unit.unitVo.team == self.unitVo.team)) continue;
+                var distance = Vector3.Distance(unit.transform.position, point);
+                if (distance > range) continue;
+                range = distance;
                 closest = unit;
             }
 

@@ -106,21 +106,8 @@ namespace Runtime.Entity.Units
 
         protected virtual bool ShouldFindNewTarget() => !currentTargetCombatUnit || currentTargetCombatUnit.isDead;
 
-        protected virtual bool FindClosestTarget(out BaseUnitMono closest)
-        {
-            closest = null;
-            var closestDistance = _visionRange;
-            foreach (var unit in FindObjectsOfType<BaseUnitMono>())
-            {
-                if (unit.isDead || unit.unitVo == null || unit.unitVo.team == _unitVo.team) continue;
-                var distance = Vector3.Distance(unit.transform.position, transform.position);
-                if (distance > closestDistance) continue;
-                closestDistance = distance;
-                closest = unit;
-            }
-
-            return closest != null;
-        }
+        protected virtual bool FindClosestTarget(out BaseUnitMono closest) =>
+            SpatialHashGridSystem.GetClosest(FindObjectsOfType<BaseUnitMono>(), this, transform.position, _visionRange, out closest);
 
         protected virtual void OnCachedTransformApplied()
         {
