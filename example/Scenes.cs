@@ -397,20 +397,18 @@ namespace Example
             Set(interactable, "rootHqBuilding", building.GetComponent<BaseHqBuildingMono>());
         }
 
-        private static object Get(object target, string field) =>
-            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic |
-                                             System.Reflection.BindingFlags.Public)!.GetValue(target);
+        private static object Get(object target, string field) => Field(target, field).GetValue(target);
 
         /// <summary>A serialized field, as the editor would have set it.</summary>
-        private static void Set(object target, string field, object value)
+        private static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
+
+        private static System.Reflection.FieldInfo Field(object target, string field)
         {
             for (var type = target.GetType(); type != null; type = type.BaseType)
             {
                 var info = type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public |
                                                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-                if (info == null) continue;
-                info.SetValue(target, value);
-                return;
+                if (info != null) return info;
             }
 
             throw new MissingFieldException(target.GetType().Name, field);
