@@ -58,12 +58,10 @@ namespace Runtime.Manager
     {
         public static CashController Instance = new CashController();
 
-        public Dictionary<MountType, MountItemVo> mountItemVos = new Dictionary<MountType, MountItemVo>();
-
-        public MountItemVo GetMountItemVo(MountType mountType)
-        {
-            return mountItemVos.TryGetValue(mountType, out var itemVo) ? itemVo : new MountItemVo();
-        }
+        /// <summary>
+        /// Where the rider of a mount stands; no mount has an offset of its own here.
+        /// </summary>
+        public MountItemVo GetMountItemVo(MountType mountType) => new MountItemVo();
 
         public class MountItemVo
         {

@@ -1,11 +1,10 @@
-using System.Collections.Generic;
 using Runtime.Enums;
 using UnityEngine;
 
 namespace Runtime.Manager
 {
     /// <summary>
-    /// Shared entity settings; materials are keyed by entity type and name.
+    /// Shared entity settings.
     /// </summary>
     public class GameEntityManager
     {
@@ -18,11 +17,9 @@ namespace Runtime.Manager
 
     public class GameEntities
     {
-        public Dictionary<string, Material> materials = new Dictionary<string, Material>();
-
-        public Material GetMaterial(GameEntityType gameEntityType, string materialName)
-        {
-            return materials.TryGetValue(gameEntityType + "/" + materialName, out var material) ? material : null;
-        }
+        /// <summary>
+        /// Materials are art: none is loaded here, so every lookup gives null.
+        /// </summary>
+        public Material GetMaterial(GameEntityType gameEntityType, string materialName) => null;
     }
 }
