@@ -128,8 +128,6 @@ namespace UnityEngine
                 yield return g;
         }
 
-        public void SendMessage(string methodName, object value = null) => PlayerLoop.Send(this, methodName, value);
-
         public static GameObject Find(string name) =>
             AllLive().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || name.Contains('/') && PathOf(g).EndsWith(name)));
 

@@ -297,18 +297,10 @@ namespace UnityEngine
         private static void Send(Collider self, Collider other, string message)
         {
             if (!self || !other) return;
-            if (message.StartsWith("OnCollision"))
-            {
-                var collision = new Collision(other);
-                PlayerLoop.Send(self.gameObject, message, collision);
-                var own = self.attachedRigidbody;
-                if (own != null && own.gameObject != self.gameObject) PlayerLoop.Send(own.gameObject, message, collision);
-                return;
-            }
-
-            PlayerLoop.SendTrigger(self.gameObject, message, other);
+            var value = message.StartsWith("OnCollision") ? new Collision(other) : (object)other;
+            PlayerLoop.Send(self.gameObject, message, value);
             var body = self.attachedRigidbody;
-            if (body != null && body.gameObject != self.gameObject) PlayerLoop.SendTrigger(body.gameObject, message, other);
+            if (body != null && body.gameObject != self.gameObject) PlayerLoop.Send(body.gameObject, message, value);
         }
     }
 }

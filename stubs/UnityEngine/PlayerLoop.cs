@@ -16,7 +16,7 @@ namespace UnityEngine
 
         private static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-        private static readonly List<Invocation> Invocations = new List<Invocation>();
+        private static readonly List<(MonoBehaviour owner, string method, float due)> Invocations = new List<(MonoBehaviour, string, float)>();
         private static readonly List<(Object target, float due)> Destroys = new List<(Object, float)>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
@@ -72,14 +72,6 @@ namespace UnityEngine
             foreach (var go in GameObject.AllLive().Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
         }
 
-        /// <summary>Sends OnApplicationPause to every active behaviour.</summary>
-        public static void Pause(bool paused)
-        {
-            foreach (var b in Behaviours.ToArray())
-                if (b && b.gameObject.activeInHierarchy)
-                    Call(b, "OnApplicationPause", paused);
-        }
-
         /// <summary>Drops every object, scene, timer and cache, as a fresh start of the player.</summary>
         public static void Reset()
         {
@@ -108,13 +100,6 @@ namespace UnityEngine
             foreach (var b in go.GetComponents<MonoBehaviour>())
                 if (b.awakened && b.isActiveAndEnabled)
                     Call(b, message, value, true);
-        }
-
-        internal static void SendTrigger(GameObject go, string message, Collider other)
-        {
-            foreach (var b in go.GetComponents<MonoBehaviour>())
-                if (b.awakened && b.isActiveAndEnabled)
-                    Call(b, message, other, true);
         }
 
         private static MethodInfo Find(Type type, string message, int parameters)
@@ -219,7 +204,7 @@ namespace UnityEngine
             Disable(b);
             Call(b, "OnDestroy");
             StopCoroutines(b);
-            CancelInvoke(b, null);
+            CancelInvoke(b);
             Behaviours.Remove(b);
         }
 
@@ -242,10 +227,9 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine coroutine, IEnumerator routine)
+        internal static void StopCoroutine(MonoBehaviour owner, Coroutine coroutine)
         {
-            foreach (var c in Coroutines.Where(c => c.owner == owner && (c == coroutine || routine != null && c.root == routine)).ToArray())
-                Finish(c);
+            if (coroutine != null && coroutine.owner == owner) Finish(coroutine);
         }
 
         internal static void StopCoroutines(MonoBehaviour owner)
@@ -306,37 +290,17 @@ namespace UnityEngine
 
         // ---- Invoke -------------------------------------------------------------------------------------------------
 
-        private sealed class Invocation
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float due;
-            public float repeat;
-        }
+        internal static void Invoke(MonoBehaviour owner, string method, float delay) => Invocations.Add((owner, method, Time.time + delay));
 
-        internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat) =>
-            Invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + delay, repeat = repeat });
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            Invocations.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            Invocations.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
+        internal static void CancelInvoke(MonoBehaviour owner) => Invocations.RemoveAll(i => ReferenceEquals(i.owner, owner));
 
         private static void RunInvocations()
         {
-            foreach (var i in Invocations.Where(i => i.due <= Time.time).ToArray())
-            {
-                if (i.repeat > 0f) i.due += i.repeat;
-                else Invocations.Remove(i);
-                if (!i.owner)
-                {
-                    Invocations.Remove(i);
-                    continue;
-                }
-
-                Call(i.owner, i.method);
-            }
+            var due = Invocations.Where(i => i.due <= Time.time).ToArray();
+            Invocations.RemoveAll(i => i.due <= Time.time);
+            foreach (var i in due)
+                if (i.owner)
+                    Call(i.owner, i.method);
         }
     }
 }
