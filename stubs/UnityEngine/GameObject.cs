@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: components, activation, tags and layers, lookup by name and tag, scene membership.
+// Stand-in for UnityEngine.GameObject: components, activation, tags and layers, lookup by tag, scene membership.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,10 +12,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         private bool _activeSelf = true;
         internal SceneData sceneData;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name, params Type[] components)
         {
@@ -34,7 +30,6 @@ namespace UnityEngine
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public Scene scene => new Scene(sceneData);
-        public bool isStatic { get; set; }
 
         internal static IEnumerable<GameObject> AllLive() => Live.ToArray().Where(g => g && g.sceneData != null && !g.sceneData.isAsset);
 
@@ -102,21 +97,15 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) =>
-            Descendants(includeInactive).SelectMany(g => g.components).FirstOrDefault(c => c && type.IsInstanceOfType(c));
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             Descendants(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
 
-        public T GetComponentInParent<T>(bool includeInactive = false) => GetComponentsInParent<T>(includeInactive).FirstOrDefault();
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        public T GetComponentInParent<T>(bool includeInactive = false)
         {
-            var found = new List<T>();
             for (var t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                    found.AddRange(t.gameObject.GetComponents<T>());
-            return found.ToArray();
+                if ((includeInactive || t.gameObject.activeInHierarchy) && t.gameObject.GetComponent<T>() is T found)
+                    return found;
+            return default;
         }
 
         internal IEnumerable<GameObject> Descendants(bool includeInactive)
@@ -128,16 +117,7 @@ namespace UnityEngine
                 yield return g;
         }
 
-        public static GameObject Find(string name) =>
-            AllLive().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || name.Contains('/') && PathOf(g).EndsWith(name)));
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) => AllLive().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-
-        private static string PathOf(GameObject g) => g.transform.parent == null ? "/" + g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
+        public static GameObject FindWithTag(string tag) => AllLive().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
 
         internal void MoveToScene(SceneData target)
         {

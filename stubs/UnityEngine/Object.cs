@@ -7,18 +7,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    [Flags]
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
+        HideInHierarchy = 1
     }
 
     public class Object
@@ -35,8 +26,6 @@ namespace UnityEngine
         }
 
         public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID() => _id;
 
         public override string ToString() => $"{name} ({GetType().Name})";
         public override int GetHashCode() => _id;
@@ -92,14 +81,10 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
-        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object => FindAll(typeof(T), false).Cast<T>().ToArray();
 
         public static T FindObjectOfType<T>(bool includeInactive) where T : Object =>
             FindAll(typeof(T), includeInactive).Cast<T>().FirstOrDefault();
-
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-
-        public static Object[] FindObjectsOfType(Type type) => FindAll(type, false).ToArray();
 
         private static IEnumerable<Object> FindAll(Type type, bool includeInactive)
         {
@@ -124,8 +109,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
             (T)Clone(original, parent, position, rotation);
-
-        public static Object Instantiate(Object original) => Clone(original, null, null, null);
 
         private static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool worldSpace = true)
         {

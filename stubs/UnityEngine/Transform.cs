@@ -5,12 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World,
-        Self
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
@@ -31,8 +25,6 @@ namespace UnityEngine
             get => _localScale;
             set => _localScale = value;
         }
-
-        public bool hasChanged { get; set; }
 
         public Transform parent
         {
@@ -131,14 +123,12 @@ namespace UnityEngine
 
         public int GetSiblingIndex() => _parent?.children.IndexOf(this) ?? 0;
 
-        public void SetSiblingIndex(int index)
+        public void SetAsFirstSibling()
         {
             if (_parent == null) return;
             _parent.children.Remove(this);
-            _parent.children.Insert(Mathf.Clamp(index, 0, _parent.children.Count), this);
+            _parent.children.Insert(0, this);
         }
-
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -155,32 +145,20 @@ namespace UnityEngine
 
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
         public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            var delta = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) _localRotation *= delta;
-            else rotation = delta * rotation;
-        }
+        /// <summary>Turns about the object's own axes.</summary>
+        public void Rotate(Vector3 eulers) => _localRotation *= Quaternion.Euler(eulers);
 
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            var delta = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis);
-            rotation = delta * rotation;
-        }
+        public void Rotate(Vector3 axis, float angle) => rotation = Quaternion.AngleAxis(angle, TransformDirection(axis)) * rotation;
 
-        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
+        public void LookAt(Transform target) => LookAt(target.position);
 
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        public void LookAt(Vector3 worldPosition)
         {
             var direction = worldPosition - position;
-            if (direction.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(direction, worldUp);
+            if (direction.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(direction);
         }
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
