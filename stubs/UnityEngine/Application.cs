@@ -6,20 +6,14 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public enum SystemLanguage
     {
-        English = 10,
-        Unknown = 43
+        English = 10
     }
 
     public static class Application
@@ -27,17 +21,11 @@ namespace UnityEngine
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isMobilePlatform => false;
         public static string productName { get; set; } = "Game";
         public static string companyName { get; set; } = "Company";
         public static string identifier { get; set; } = "com.company.game";
         public static string version { get; set; } = "1.0.0";
-        public static string unityVersion => "2021.3.0f1";
-        public static int targetFrameRate { get; set; } = 60;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
-        public static string dataPath => AppContext.BaseDirectory;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
         /// <summary>Where PlayerPrefs and saved files live; the UNITY_PERSISTENT_DATA_PATH variable moves it.</summary>
@@ -68,6 +56,5 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static float dpi => 326f;
     }
 }

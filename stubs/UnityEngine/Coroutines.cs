@@ -88,14 +88,9 @@ namespace UnityEngine
 
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        public float waitTime { get; set; }
         private readonly float _until;
 
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-            _until = Time.unscaledTime + time;
-        }
+        public WaitForSecondsRealtime(float time) => _until = Time.unscaledTime + time;
 
         public override bool keepWaiting => Time.unscaledTime < _until - 1e-5f;
     }
@@ -117,9 +112,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Complete()

@@ -11,18 +11,12 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, UnityJson.Settings);
+        public static string ToJson(object obj) => obj == null ? "" : JsonConvert.SerializeObject(obj, Formatting.None, UnityJson.Settings);
 
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 
         public static object FromJson(string json, Type type) =>
             string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, UnityJson.Settings);
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) =>
-            JsonConvert.PopulateObject(json, objectToOverwrite, UnityJson.Settings);
     }
 
     internal static class UnityJson
@@ -95,9 +89,7 @@ namespace UnityEngine
         /// <summary>Engine objects travel as their asset path; a missing art asset reads back as a blank placeholder.</summary>
         private sealed class ObjectReferenceConverter : JsonConverter
         {
-            public override bool CanConvert(Type objectType) =>
-                typeof(Object).IsAssignableFrom(objectType) && !typeof(ScriptableObject).IsAssignableFrom(objectType) ||
-                typeof(ScriptableObject).IsAssignableFrom(objectType);
+            public override bool CanConvert(Type objectType) => typeof(Object).IsAssignableFrom(objectType);
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
             {

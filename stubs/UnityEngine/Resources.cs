@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         public static Object Load(string path, Type type)
         {
             if (Registered.TryGetValue(path, out var asset) && type.IsInstanceOfType(asset)) return asset;
@@ -54,17 +52,6 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object =>
             Registered.Values.Concat(Loaded.Values).OfType<T>().Concat(Object.FindObjectsOfType<T>()).Distinct().ToArray();
-
-        public static void UnloadAsset(Object asset)
-        {
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var operation = new AsyncOperation();
-            operation.Complete();
-            return operation;
-        }
 
         /// <summary>The class a JSON asset names in "m_Script", or the requested one.</summary>
         internal static Type AssetType(JObject json, Type requested)

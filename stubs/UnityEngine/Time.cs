@@ -12,12 +12,7 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time;
-        public static float unscaledDeltaTime => _frameDelta;
         public static float deltaTime => _inFixed ? fixedDeltaTime : _frameDelta * timeScale;
-        public static float smoothDeltaTime => deltaTime;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         internal static void Advance(float delta)
         {
