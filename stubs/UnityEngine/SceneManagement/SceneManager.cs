@@ -14,11 +14,9 @@ namespace UnityEngine.SceneManagement
 
     internal sealed class SceneData
     {
-        private static int _nextHandle;
         public static readonly SceneData Asset = new SceneData("Asset") { isAsset = true };
         public static readonly SceneData Building = new SceneData("Building") { isAsset = true };
 
-        public readonly int handle = ++_nextHandle;
         public readonly string name;
         public int buildIndex = -1;
         public bool isLoaded;
@@ -35,9 +33,6 @@ namespace UnityEngine.SceneManagement
 
         public string name => data?.name;
         public int buildIndex => data?.buildIndex ?? -1;
-        public bool isLoaded => data != null && data.isLoaded;
-        public int handle => data?.handle ?? 0;
-        public bool IsValid() => data != null && !data.isAsset;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -48,7 +43,7 @@ namespace UnityEngine.SceneManagement
         public static bool operator ==(Scene a, Scene b) => a.data == b.data;
         public static bool operator !=(Scene a, Scene b) => a.data != b.data;
         public override bool Equals(object obj) => obj is Scene s && s.data == data;
-        public override int GetHashCode() => data?.handle ?? 0;
+        public override int GetHashCode() => data?.GetHashCode() ?? 0;
     }
 
     public static class SceneManager
@@ -60,10 +55,6 @@ namespace UnityEngine.SceneManagement
         private static SceneData _active;
         private static SceneData _building;
         private static SceneData _dontDestroy;
-
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
 
         internal static SceneData DontDestroyScene => _dontDestroy ??= new SceneData("DontDestroyOnLoad") { isLoaded = true };
 
@@ -114,20 +105,18 @@ namespace UnityEngine.SceneManagement
         public static bool SetActiveScene(Scene scene)
         {
             if (scene.data == null || !scene.data.isLoaded) return false;
-            var previous = _active;
             _active = scene.data;
-            activeSceneChanged?.Invoke(new Scene(previous), scene);
             return true;
         }
 
         public static Scene GetSceneByName(string name) => new Scene(Scenes.LastOrDefault(s => s.name == name));
         public static Scene GetSceneAt(int index) => new Scene(Scenes[index]);
 
-        public static void LoadScene(string name) => LoadScene(name, LoadSceneMode.Single);
-
-        public static void LoadScene(string name, LoadSceneMode mode) => Pending.Add(() => Load(name, mode));
-
-        public static void LoadScene(int buildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadScene(BuildOrder[buildIndex], mode);
+        public static void LoadScene(int buildIndex)
+        {
+            var name = BuildOrder[buildIndex];
+            Pending.Add(() => Load(name));
+        }
 
         public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single)
         {
@@ -146,15 +135,14 @@ namespace UnityEngine.SceneManagement
             return operation;
         }
 
-        public static AsyncOperation UnloadSceneAsync(string name) => UnloadSceneAsync(GetSceneByName(name));
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        public static AsyncOperation UnloadSceneAsync(string name)
         {
-            if (scene.data == null) return null;
+            var scene = GetSceneByName(name).data;
+            if (scene == null) return null;
             var operation = new AsyncOperation();
             Pending.Add(() =>
             {
-                Unload(scene.data);
+                Unload(scene);
                 operation.Complete();
             });
             return operation;
@@ -206,7 +194,6 @@ namespace UnityEngine.SceneManagement
 
             if (_active == null || mode == LoadSceneMode.Single) _active = scene;
             foreach (var root in new Scene(scene).GetRootGameObjects()) PlayerLoop.Activate(root);
-            sceneLoaded?.Invoke(new Scene(scene), mode);
             return new Scene(scene);
         }
 
@@ -216,7 +203,6 @@ namespace UnityEngine.SceneManagement
             scene.isLoaded = false;
             Scenes.Remove(scene);
             if (_active == scene) _active = Scenes.LastOrDefault();
-            sceneUnloaded?.Invoke(new Scene(scene));
         }
     }
 }
