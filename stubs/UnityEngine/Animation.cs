@@ -17,7 +17,6 @@ namespace UnityEngine
 
     public enum PlayMode
     {
-        StopSameLayer = 0
     }
 
     public enum AvatarIKGoal
@@ -103,13 +102,10 @@ namespace UnityEngine
 
     public struct Keyframe
     {
-        public float time;
-        public float value;
     }
 
     [System.Serializable]
     public class AnimationCurve
     {
-        public Keyframe[] keys;
     }
 }

@@ -39,9 +39,6 @@ namespace UnityEngine
 
     public sealed class SpaceAttribute : PropertyAttribute
     {
-        public SpaceAttribute(float height = 8f)
-        {
-        }
     }
 
     public sealed class RangeAttribute : PropertyAttribute
@@ -53,9 +50,6 @@ namespace UnityEngine
 
     public sealed class MultilineAttribute : PropertyAttribute
     {
-        public MultilineAttribute(int lines = 3)
-        {
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -77,7 +71,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName, int order = 0)
+        public AddComponentMenu(string menuName)
         {
         }
     }

@@ -17,12 +17,6 @@ namespace UnityEngine.AI
         public Vector3 velocity { get; set; }
         public float remainingDistance => hasPath ? Vector3.Distance(transform.position, _destination) : 0f;
 
-        public Vector3 destination
-        {
-            get => _destination;
-            set => SetDestination(value);
-        }
-
         public bool SetDestination(Vector3 target)
         {
             _destination = target;

@@ -3,7 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IPointerClickHandler
     {
-        void OnPointerClick(PointerEventData eventData);
     }
 
     public class PointerEventData

@@ -48,11 +48,6 @@ namespace UnityEngine
             return new Vector3(v.x, v.y, 0f);
         }
 
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
-
         public bool Equals(Vector2 other)
         {
             return x.Equals(other.x) && y.Equals(other.y);
