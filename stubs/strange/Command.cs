@@ -12,14 +12,9 @@ namespace strange.extensions.command.impl
 {
     public class Command
     {
-        public bool retain { get; private set; }
-
         public virtual void Execute()
         {
         }
-
-        public void Retain() => retain = true;
-        public void Release() => retain = false;
     }
 
     public class CommandBinding

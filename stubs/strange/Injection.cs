@@ -42,11 +42,9 @@ namespace strange.extensions.injector.impl
             concrete = key;
         }
 
-        public InjectionBinding To<T>() => To(typeof(T));
-
-        public InjectionBinding To(Type type)
+        public InjectionBinding To<T>()
         {
-            concrete = type;
+            concrete = typeof(T);
             return this;
         }
 
@@ -96,8 +94,6 @@ namespace strange.extensions.injector.impl
             _bindings[type] = binding;
             return binding;
         }
-
-        public void Unbind<T>() => Remove(typeof(T));
 
         internal void Remove(Type type) => _bindings.Remove(type);
 

@@ -10,10 +10,6 @@ namespace strange.extensions.mediation.impl
 {
     public class Mediator : MonoBehaviour
     {
-        public virtual void PreRegister()
-        {
-        }
-
         public virtual void OnRegister()
         {
         }
@@ -60,7 +56,6 @@ namespace strange.extensions.mediation.impl
                 for (var t = view.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                     scope.Bind(t).ToValue(view).injected = true;
                 scope.Inject(mediator);
-                mediator.PreRegister();
                 mediator.OnRegister();
                 list.Add(mediator);
             }

@@ -27,13 +27,6 @@ namespace strange.extensions.signal.impl
             _once.Remove(listener);
         }
 
-        /// <summary>Removes the listeners added to the signal; the command bindings stay (the command binder unbinds them).</summary>
-        public void RemoveAllListeners()
-        {
-            _listeners.RemoveAll(l => !(l is Action<object[]>));
-            _once.Clear();
-        }
-
         internal Type[] PayloadTypes
         {
             get
@@ -79,7 +72,6 @@ namespace strange.extensions.signal.impl
     public class Signal<T, TU> : BaseSignal
     {
         public void AddListener(Action<T, TU> callback) => Add(callback);
-        public void AddOnce(Action<T, TU> callback) => AddOnceListener(callback);
         public void RemoveListener(Action<T, TU> callback) => Remove(callback);
         public void Dispatch(T type1, TU type2) => Raise(new object[] { type1, type2 }, l => ((Action<T, TU>)l)(type1, type2));
     }
