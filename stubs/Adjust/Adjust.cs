@@ -1,5 +1,5 @@
-// Stand-in for the Adjust attribution service (com.adjust.sdk): records and prints what it is sent; it reports no
-// attribution of its own.
+// Stand-in for the Adjust attribution service (com.adjust.sdk): prints what it is sent; it reports no attribution of
+// its own.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,8 +9,7 @@ namespace com.adjust.sdk
 {
     public enum AdjustEnvironment
     {
-        Sandbox,
-        Production
+        Sandbox
     }
 
     public enum AdjustLogLevel
@@ -54,9 +53,6 @@ namespace com.adjust.sdk
 
     public static class Adjust
     {
-        /// <summary>Every call received, in order.</summary>
-        public static readonly List<string> Sent = new List<string>();
-
         public static void start(AdjustConfig config) => Record($"start {config.appToken} {config.environment}");
 
         public static void trackEvent(AdjustEvent adjustEvent) => Record("trackEvent " + adjustEvent.eventToken);
@@ -68,10 +64,6 @@ namespace com.adjust.sdk
         public static void setTestOptions(Dictionary<string, string> testOptions) =>
             Record("setTestOptions " + string.Join(",", testOptions.Select(o => o.Key + "=" + o.Value)));
 
-        private static void Record(string call)
-        {
-            Sent.Add(call);
-            Debug.Log("[Adjust] " + call);
-        }
+        private static void Record(string call) => Debug.Log("[Adjust] " + call);
     }
 }

@@ -25,7 +25,6 @@ namespace DBSCAN
     public class ClusterSet<T>
     {
         public List<Cluster<T>> Clusters { get; } = new List<Cluster<T>>();
-        public List<T> UnclusteredObjects { get; } = new List<T>();
     }
 
     public static class Dbscan
@@ -62,9 +61,6 @@ namespace DBSCAN
                 }
             }
 
-            for (var i = 0; i < points.Count; i++)
-                if (labels[i] < 0)
-                    set.UnclusteredObjects.Add(points[i]);
             return set;
         }
 

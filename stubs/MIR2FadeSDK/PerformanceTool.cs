@@ -1,12 +1,12 @@
-// Stand-in for the performance tool SDK (MIR2FadeSDK): no device to measure, so Initialize only keeps the prefab.
+// Stand-in for the performance tool SDK (MIR2FadeSDK): no device to measure, so Initialize does nothing.
 using UnityEngine;
 
 namespace MIR2FadeSDK
 {
     public static class PerformanceTool
     {
-        public static GameObject Prefab { get; private set; }
-
-        public static void Initialize(GameObject prefab) => Prefab = prefab;
+        public static void Initialize(GameObject prefab)
+        {
+        }
     }
 }

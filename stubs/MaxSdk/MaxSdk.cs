@@ -27,8 +27,6 @@ public class MaxSdkBase
 
     public class AdInfo
     {
-        internal AdInfo(string adUnitId) => AdUnitIdentifier = adUnitId;
-        public string AdUnitIdentifier { get; }
         public string NetworkName => "StandIn";
         public double Revenue => 0.01;
     }
@@ -101,7 +99,7 @@ public class MaxSdk : MaxSdkBase
         {
             Ready.Add(adUnitId);
             Print("Loaded " + adUnitId);
-            events.OnAdLoadedEvent?.Invoke(adUnitId, new AdInfo(adUnitId));
+            events.OnAdLoadedEvent?.Invoke(adUnitId, new AdInfo());
         }));
     }
 
@@ -113,7 +111,7 @@ public class MaxSdk : MaxSdkBase
 
     private static void Show(string adUnitId, MaxSdkCallbacks.AdEvents events, bool rewarded)
     {
-        var info = new AdInfo(adUnitId);
+        var info = new AdInfo();
         if (!Ready.Remove(adUnitId))
         {
             events.OnAdDisplayFailedEvent?.Invoke(adUnitId, new ErrorInfo(), info);

@@ -1,4 +1,4 @@
-// Stand-in for Nice Vibrations (Lofelt.NiceVibrations): haptics on a device with no motor; the last preset is kept.
+// Stand-in for Nice Vibrations (Lofelt.NiceVibrations): haptics on a device with no motor: nothing plays.
 namespace Lofelt.NiceVibrations
 {
     public static class HapticPatterns
@@ -13,8 +13,8 @@ namespace Lofelt.NiceVibrations
     {
         public static HapticController Instance { get; } = new HapticController();
 
-        public HapticPatterns.PresetType? lastPreset { get; private set; }
-
-        public void PlayPresetForDuration(HapticPatterns.PresetType presetType) => lastPreset = presetType;
+        public void PlayPresetForDuration(HapticPatterns.PresetType presetType)
+        {
+        }
     }
 }

@@ -6,8 +6,8 @@ namespace SRDebugger
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method | AttributeTargets.Field)]
     public sealed class CategoryAttribute : Attribute
     {
-        public CategoryAttribute(string category) => Category = category;
-
-        public string Category { get; }
+        public CategoryAttribute(string category)
+        {
+        }
     }
 }

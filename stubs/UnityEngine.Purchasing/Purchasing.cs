@@ -15,7 +15,6 @@ namespace UnityEngine.Purchasing
     {
         public Product(string id) => definition = new ProductDefinition { id = id };
         public ProductDefinition definition { get; }
-        public bool hasReceipt { get; set; }
     }
 
     public class ProductDefinition
@@ -40,7 +39,7 @@ namespace UnityEngine.Purchasing
 
         public static void Purchase(string productId, Action<bool, Product> onCompleted)
         {
-            var product = new Product(productId) { hasReceipt = PurchasesSucceed };
+            var product = new Product(productId);
             if (PurchasesSucceed) Owned.Add(product);
             onCompleted(PurchasesSucceed, product);
         }

@@ -1,10 +1,8 @@
-// Stand-in for UnityEngine.ParticleSystem: whether it plays, as state; nothing is emitted.
+// Stand-in for UnityEngine.ParticleSystem: nothing is emitted; the main module keeps the duration.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
         /// <summary>Main settings; only the duration is kept (Unity's default, 5 seconds).</summary>
         public MainModule main { get; } = new MainModule { duration = 5f };
 
@@ -13,10 +11,16 @@ namespace UnityEngine
             public float duration;
         }
 
-        public void Play() => isPlaying = true;
+        public void Play()
+        {
+        }
 
-        public void Play(bool withChildren) => isPlaying = true;
+        public void Play(bool withChildren)
+        {
+        }
 
-        public void Stop() => isPlaying = false;
+        public void Stop()
+        {
+        }
     }
 }

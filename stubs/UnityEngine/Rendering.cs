@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [field: SerializeField] public bool enabled { get; set; } = true;
-        [field: SerializeField] public Material material { get; set; } = new Material(null);
+        [field: SerializeField] public Material material { get; set; } = new Material();
 
         public Material sharedMaterial
         {
@@ -58,13 +58,6 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private Material()
-        {
-        }
-
-        public Material(Shader shader) => this.shader = shader;
-
-        [field: SerializeField] public Shader shader { get; set; }
         [field: SerializeField] public Texture mainTexture { get; set; }
 
         public void SetFloat(int nameID, float value)
