@@ -90,10 +90,9 @@ namespace UnityEngine
         {
             foreach (var go in GameObject.AllLive())
             {
-                if (!includeInactive && !go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) yield return go;
-                foreach (var c in go.components.ToArray())
-                    if (type.IsInstanceOfType(c)) yield return c;
+                if (type.IsInstanceOfType(go) && (includeInactive || go.activeInHierarchy)) yield return go;
+                foreach (var c in go.components)
+                    if (type.IsInstanceOfType(c) && (includeInactive || go.activeInHierarchy)) yield return c;
             }
         }
 

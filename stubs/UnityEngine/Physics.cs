@@ -178,7 +178,7 @@ namespace UnityEngine
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
         internal static IEnumerable<Collider> Active() =>
-            GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled);
+            GameObject.AllLive().SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && c.gameObject.activeInHierarchy);
 
         private static IEnumerable<Collider> InMask(int layerMask) => Active().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0);
 
@@ -260,8 +260,8 @@ namespace UnityEngine
         internal static void Simulate()
         {
             // A body that physics drives moves by its velocity; there is no ground here, so no gravity.
-            foreach (var body in GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()))
-                if (!body.isKinematic && body.velocity != Vector3.zero)
+            foreach (var body in GameObject.AllLive().SelectMany(g => g.GetComponents<Rigidbody>()))
+                if (!body.isKinematic && body.velocity != Vector3.zero && body.gameObject.activeInHierarchy)
                     body.transform.position += body.velocity * Time.fixedDeltaTime;
             var colliders = Active().ToArray();
             var bodies = colliders.Select(c => c.attachedRigidbody).ToArray();

@@ -114,11 +114,12 @@ namespace UnityEngine
 
         internal static void Call(MonoBehaviour b, string message, object value = null, bool hasValue = false)
         {
-            var method = Find(b.GetType(), message, hasValue ? 1 : 0) ?? (hasValue ? Find(b.GetType(), message, 0) : null);
+            var withValue = hasValue ? Find(b.GetType(), message, 1) : null;
+            var method = withValue ?? Find(b.GetType(), message, 0);
             if (method == null) return;
             try
             {
-                var result = method.Invoke(b, method.GetParameters().Length == 1 ? new[] { value } : null);
+                var result = method.Invoke(b, withValue != null ? new[] { value } : null);
                 if (result is IEnumerator routine && b.gameObject.activeInHierarchy) StartCoroutine(b, routine);
             }
             catch (TargetInvocationException e)

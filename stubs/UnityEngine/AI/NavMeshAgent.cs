@@ -39,7 +39,7 @@ namespace UnityEngine.AI
 
         internal static void StepAll(float deltaTime)
         {
-            foreach (var agent in GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<NavMeshAgent>()).ToArray())
+            foreach (var agent in GameObject.AllLive().SelectMany(g => g.GetComponents<NavMeshAgent>()).Where(a => a.gameObject.activeInHierarchy).ToArray())
                 agent.Step(deltaTime);
         }
 
