@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        internal const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         public const float FrameTime = 1f / 60f;
 
         private static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
@@ -102,7 +102,7 @@ namespace UnityEngine
                     Call(b, message, value, true);
         }
 
-        private static MethodInfo Find(Type type, string message, int parameters)
+        internal static MethodInfo Find(Type type, string message, int parameters)
         {
             var key = (type, message, parameters);
             if (Methods.TryGetValue(key, out var found)) return found;

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.ScriptableObject: a data asset, created in code or loaded by Resources from JSON.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -17,16 +16,6 @@ namespace UnityEngine
             return instance;
         }
 
-        internal void Message(string message)
-        {
-            for (var t = GetType(); t != null && t != typeof(ScriptableObject); t = t.BaseType)
-            {
-                var method = t.GetMethods(PlayerLoop.AnyInstance | System.Reflection.BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(m => m.Name == message && m.GetParameters().Length == 0);
-                if (method == null) continue;
-                method.Invoke(this, null);
-                return;
-            }
-        }
+        internal void Message(string message) => PlayerLoop.Find(GetType(), message, 0)?.Invoke(this, null);
     }
 }
