@@ -9,22 +9,10 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform _parent;
-        private Vector3 _localScale = Vector3.one;
-        private Quaternion _localRotation = Quaternion.identity;
 
         public Vector3 localPosition { get; set; }
-
-        public Quaternion localRotation
-        {
-            get => _localRotation;
-            set => _localRotation = value;
-        }
-
-        public Vector3 localScale
-        {
-            get => _localScale;
-            set => _localScale = value;
-        }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent
         {
@@ -43,8 +31,8 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get => _parent == null ? _localRotation : _parent.rotation * _localRotation;
-            set => _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+            get => _parent == null ? localRotation : _parent.rotation * localRotation;
+            set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
 
         public Vector3 eulerAngles
@@ -55,11 +43,11 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles
         {
-            get => _localRotation.eulerAngles;
-            set => _localRotation = Quaternion.Euler(value);
+            get => localRotation.eulerAngles;
+            set => localRotation = Quaternion.Euler(value);
         }
 
-        public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
+        public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 
         public Vector3 forward
         {
@@ -92,7 +80,7 @@ namespace UnityEngine
                 position = worldPosition;
                 rotation = worldRotation;
                 var parentScale = _parent == null ? Vector3.one : _parent.lossyScale;
-                _localScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
+                localScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
             }
 
             if (gameObject != null && wasActive != gameObject.activeInHierarchy)
@@ -132,22 +120,22 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 point)
         {
-            var local = localPosition + _localRotation * Vector3.Scale(_localScale, point);
+            var local = localPosition + localRotation * Vector3.Scale(localScale, point);
             return _parent == null ? local : _parent.TransformPoint(local);
         }
 
         public Vector3 InverseTransformPoint(Vector3 point)
         {
             var inParent = _parent == null ? point : _parent.InverseTransformPoint(point);
-            var unrotated = Quaternion.Inverse(_localRotation) * (inParent - localPosition);
-            return new Vector3(Divide(unrotated.x, _localScale.x), Divide(unrotated.y, _localScale.y), Divide(unrotated.z, _localScale.z));
+            var unrotated = Quaternion.Inverse(localRotation) * (inParent - localPosition);
+            return new Vector3(Divide(unrotated.x, localScale.x), Divide(unrotated.y, localScale.y), Divide(unrotated.z, localScale.z));
         }
 
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
         public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
         /// <summary>Turns about the object's own axes.</summary>
-        public void Rotate(Vector3 eulers) => _localRotation *= Quaternion.Euler(eulers);
+        public void Rotate(Vector3 eulers) => localRotation *= Quaternion.Euler(eulers);
 
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
