@@ -130,17 +130,18 @@ namespace UnityEngine
 
         // ---- component lifetime -------------------------------------------------------------------------------------
 
+        /// <summary>Objects of a prefab, or of a scene still being built, get no messages.</summary>
+        private static bool Dormant(GameObject go) => go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading;
+
         internal static void ComponentAdded(Component c)
         {
-            var go = c.gameObject;
-            if (!(c is MonoBehaviour b) || go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading) return;
-            if (go.activeInHierarchy) Wake(b);
+            if (c is MonoBehaviour b && !Dormant(c.gameObject) && c.gameObject.activeInHierarchy) Wake(b);
         }
 
         /// <summary>Wakes a hierarchy that was built or copied as a whole: Awake and OnEnable once every part exists.</summary>
         internal static void Activate(GameObject root)
         {
-            if (root.sceneData == null || root.sceneData.isAsset || root.sceneData.isLoading) return;
+            if (Dormant(root)) return;
             foreach (var go in root.Descendants(false).ToArray())
             foreach (var b in go.GetComponents<MonoBehaviour>())
                 if (go.activeInHierarchy)
@@ -172,7 +173,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
-            if (go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading) return;
+            if (Dormant(go)) return;
             foreach (var g in go.Descendants(true).ToArray())
             {
                 if (g.activeInHierarchy != nowActive) continue;
