@@ -32,9 +32,8 @@ namespace UnityEngine
             SerializationBinder = new ClassNameBinder()
         };
 
-        public static Object ReadAsset(string text, Type requested, string name)
+        public static Object ReadAsset(JObject json, Type requested, string name)
         {
-            var json = JObject.Parse(text);
             var type = Resources.AssetType(json, requested);
             if (!typeof(ScriptableObject).IsAssignableFrom(type)) return null;
             var asset = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -103,8 +102,7 @@ namespace UnityEngine
                 if (reader.TokenType == JsonToken.Null) return null;
                 if (reader.TokenType == JsonToken.StartObject && typeof(ScriptableObject).IsAssignableFrom(objectType))
                 {
-                    var json = JObject.Load(reader);
-                    return ReadAsset(json.ToString(), objectType, objectType.Name);
+                    return ReadAsset(JObject.Load(reader), objectType, objectType.Name);
                 }
 
                 var path = reader.Value?.ToString() ?? "";

@@ -29,7 +29,7 @@ namespace UnityEngine
             if (Loaded.TryGetValue(path, out asset)) return type.IsInstanceOfType(asset) ? asset : null;
             var file = Roots.Select(r => Path.Combine(r, path + ".json")).FirstOrDefault(File.Exists);
             if (file == null) return null;
-            asset = UnityJson.ReadAsset(File.ReadAllText(file), type, Path.GetFileName(path));
+            asset = UnityJson.ReadAsset(JObject.Parse(File.ReadAllText(file)), type, Path.GetFileName(path));
             Loaded[path] = asset;
             return type.IsInstanceOfType(asset) ? asset : null;
         }
