@@ -11,17 +11,17 @@ namespace UnityEngine
         [field: SerializeField] public bool enabled { get; set; } = true;
         [field: SerializeField] public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>(true);
-        public Bounds bounds => WorldBounds(LocalCenter, LocalSize);
-        internal virtual Vector3 LocalCenter => Vector3.zero;
+        public Bounds bounds => WorldBounds(LocalSize);
         internal virtual Vector3 LocalSize => Vector3.one;
 
-        private Bounds WorldBounds(Vector3 center, Vector3 size)
+        /// <summary>The world box around the collider's local box, centred on its object.</summary>
+        private Bounds WorldBounds(Vector3 size)
         {
             var min = Vector3.one * float.MaxValue;
             var max = Vector3.one * float.MinValue;
             for (var i = 0; i < 8; i++)
             {
-                var corner = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+                var corner = Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
                 var world = transform.TransformPoint(corner);
                 min = new Vector3(Mathf.Min(min.x, world.x), Mathf.Min(min.y, world.y), Mathf.Min(min.z, world.z));
                 max = new Vector3(Mathf.Max(max.x, world.x), Mathf.Max(max.y, world.y), Mathf.Max(max.z, world.z));
@@ -33,40 +33,21 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        [field: SerializeField] public Vector3 center { get; set; }
         [field: SerializeField] public Vector3 size { get; set; } = Vector3.one;
-        internal override Vector3 LocalCenter => center;
         internal override Vector3 LocalSize => size;
     }
 
     public class SphereCollider : Collider
     {
-        [field: SerializeField] public Vector3 center { get; set; }
         [field: SerializeField] public float radius { get; set; } = 0.5f;
-        internal override Vector3 LocalCenter => center;
         internal override Vector3 LocalSize => Vector3.one * (radius * 2f);
     }
 
     public class CapsuleCollider : Collider
     {
-        [field: SerializeField] public Vector3 center { get; set; }
         [field: SerializeField] public float radius { get; set; } = 0.5f;
         [field: SerializeField] public float height { get; set; } = 2f;
-        [field: SerializeField] public int direction { get; set; } = 1;
-        internal override Vector3 LocalCenter => center;
-
-        internal override Vector3 LocalSize
-        {
-            get
-            {
-                var size = Vector3.one * (radius * 2f);
-                var length = Mathf.Max(height, radius * 2f);
-                if (direction == 0) size.x = length;
-                else if (direction == 1) size.y = length;
-                else size.z = length;
-                return size;
-            }
-        }
+        internal override Vector3 LocalSize => new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f);
     }
 
     public class Rigidbody : Component
