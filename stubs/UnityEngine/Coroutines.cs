@@ -19,7 +19,6 @@ namespace UnityEngine
         }
 
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal Phase phase;
@@ -28,7 +27,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            root = routine;
             stack.Push(routine);
         }
 
@@ -90,14 +88,9 @@ namespace UnityEngine
 
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        public float waitTime { get; set; }
         private readonly float _until;
 
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-            _until = Time.unscaledTime + time;
-        }
+        public WaitForSecondsRealtime(float time) => _until = Time.unscaledTime + time;
 
         public override bool keepWaiting => Time.unscaledTime < _until - 1e-5f;
     }
@@ -119,9 +112,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Complete()

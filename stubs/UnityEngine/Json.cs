@@ -11,18 +11,12 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, UnityJson.Settings);
+        public static string ToJson(object obj) => obj == null ? "" : JsonConvert.SerializeObject(obj, Formatting.None, UnityJson.Settings);
 
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 
         public static object FromJson(string json, Type type) =>
             string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, UnityJson.Settings);
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) =>
-            JsonConvert.PopulateObject(json, objectToOverwrite, UnityJson.Settings);
     }
 
     internal static class UnityJson
@@ -38,9 +32,8 @@ namespace UnityEngine
             SerializationBinder = new ClassNameBinder()
         };
 
-        public static Object ReadAsset(string text, Type requested, string name)
+        public static Object ReadAsset(JObject json, Type requested, string name)
         {
-            var json = JObject.Parse(text);
             var type = Resources.AssetType(json, requested);
             if (!typeof(ScriptableObject).IsAssignableFrom(type)) return null;
             var asset = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -95,9 +88,7 @@ namespace UnityEngine
         /// <summary>Engine objects travel as their asset path; a missing art asset reads back as a blank placeholder.</summary>
         private sealed class ObjectReferenceConverter : JsonConverter
         {
-            public override bool CanConvert(Type objectType) =>
-                typeof(Object).IsAssignableFrom(objectType) && !typeof(ScriptableObject).IsAssignableFrom(objectType) ||
-                typeof(ScriptableObject).IsAssignableFrom(objectType);
+            public override bool CanConvert(Type objectType) => typeof(Object).IsAssignableFrom(objectType);
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
             {
@@ -111,8 +102,7 @@ namespace UnityEngine
                 if (reader.TokenType == JsonToken.Null) return null;
                 if (reader.TokenType == JsonToken.StartObject && typeof(ScriptableObject).IsAssignableFrom(objectType))
                 {
-                    var json = JObject.Load(reader);
-                    return ReadAsset(json.ToString(), objectType, objectType.Name);
+                    return ReadAsset(JObject.Load(reader), objectType, objectType.Name);
                 }
 
                 var path = reader.Value?.ToString() ?? "";

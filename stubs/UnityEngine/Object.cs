@@ -7,18 +7,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    [Flags]
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
+        HideInHierarchy = 1
     }
 
     public class Object
@@ -35,8 +26,6 @@ namespace UnityEngine
         }
 
         public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID() => _id;
 
         public override string ToString() => $"{name} ({GetType().Name})";
         public override int GetHashCode() => _id;
@@ -90,25 +79,20 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.MoveToScene(SceneManagement.SceneManager.DontDestroyScene);
         }
 
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => FindObjectOfType<T>(false);
 
-        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object => FindAll(typeof(T), false).Cast<T>().ToArray();
 
         public static T FindObjectOfType<T>(bool includeInactive) where T : Object =>
             FindAll(typeof(T), includeInactive).Cast<T>().FirstOrDefault();
-
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-
-        public static Object[] FindObjectsOfType(Type type) => FindAll(type, false).ToArray();
 
         private static IEnumerable<Object> FindAll(Type type, bool includeInactive)
         {
             foreach (var go in GameObject.AllLive())
             {
-                if (!includeInactive && !go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) yield return go;
-                foreach (var c in go.components.ToArray())
-                    if (type.IsInstanceOfType(c)) yield return c;
+                if (type.IsInstanceOfType(go) && (includeInactive || go.activeInHierarchy)) yield return go;
+                foreach (var c in go.components)
+                    if (type.IsInstanceOfType(c) && (includeInactive || go.activeInHierarchy)) yield return c;
             }
         }
 
@@ -124,8 +108,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
             (T)Clone(original, parent, position, rotation);
-
-        public static Object Instantiate(Object original) => Clone(original, null, null, null);
 
         private static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool worldSpace = true)
         {

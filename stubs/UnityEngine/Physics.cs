@@ -11,17 +11,17 @@ namespace UnityEngine
         [field: SerializeField] public bool enabled { get; set; } = true;
         [field: SerializeField] public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>(true);
-        public Bounds bounds => WorldBounds(LocalCenter, LocalSize);
-        internal virtual Vector3 LocalCenter => Vector3.zero;
+        public Bounds bounds => WorldBounds(LocalSize);
         internal virtual Vector3 LocalSize => Vector3.one;
 
-        private Bounds WorldBounds(Vector3 center, Vector3 size)
+        /// <summary>The world box around the collider's local box, centred on its object.</summary>
+        private Bounds WorldBounds(Vector3 size)
         {
             var min = Vector3.one * float.MaxValue;
             var max = Vector3.one * float.MinValue;
             for (var i = 0; i < 8; i++)
             {
-                var corner = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+                var corner = Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
                 var world = transform.TransformPoint(corner);
                 min = new Vector3(Mathf.Min(min.x, world.x), Mathf.Min(min.y, world.y), Mathf.Min(min.z, world.z));
                 max = new Vector3(Mathf.Max(max.x, world.x), Mathf.Max(max.y, world.y), Mathf.Max(max.z, world.z));
@@ -33,40 +33,21 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        [field: SerializeField] public Vector3 center { get; set; }
         [field: SerializeField] public Vector3 size { get; set; } = Vector3.one;
-        internal override Vector3 LocalCenter => center;
         internal override Vector3 LocalSize => size;
     }
 
     public class SphereCollider : Collider
     {
-        [field: SerializeField] public Vector3 center { get; set; }
         [field: SerializeField] public float radius { get; set; } = 0.5f;
-        internal override Vector3 LocalCenter => center;
         internal override Vector3 LocalSize => Vector3.one * (radius * 2f);
     }
 
     public class CapsuleCollider : Collider
     {
-        [field: SerializeField] public Vector3 center { get; set; }
         [field: SerializeField] public float radius { get; set; } = 0.5f;
         [field: SerializeField] public float height { get; set; } = 2f;
-        [field: SerializeField] public int direction { get; set; } = 1;
-        internal override Vector3 LocalCenter => center;
-
-        internal override Vector3 LocalSize
-        {
-            get
-            {
-                var size = Vector3.one * (radius * 2f);
-                var length = Mathf.Max(height, radius * 2f);
-                if (direction == 0) size.x = length;
-                else if (direction == 1) size.y = length;
-                else size.z = length;
-                return size;
-            }
-        }
+        internal override Vector3 LocalSize => new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f);
     }
 
     public class Rigidbody : Component
@@ -178,7 +159,7 @@ namespace UnityEngine
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
         internal static IEnumerable<Collider> Active() =>
-            GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled);
+            GameObject.AllLive().SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && c.gameObject.activeInHierarchy);
 
         private static IEnumerable<Collider> InMask(int layerMask) => Active().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0);
 
@@ -260,8 +241,8 @@ namespace UnityEngine
         internal static void Simulate()
         {
             // A body that physics drives moves by its velocity; there is no ground here, so no gravity.
-            foreach (var body in GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()))
-                if (!body.isKinematic && body.velocity != Vector3.zero)
+            foreach (var body in GameObject.AllLive().SelectMany(g => g.GetComponents<Rigidbody>()))
+                if (!body.isKinematic && body.velocity != Vector3.zero && body.gameObject.activeInHierarchy)
                     body.transform.position += body.velocity * Time.fixedDeltaTime;
             var colliders = Active().ToArray();
             var bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
@@ -297,18 +278,10 @@ namespace UnityEngine
         private static void Send(Collider self, Collider other, string message)
         {
             if (!self || !other) return;
-            if (message.StartsWith("OnCollision"))
-            {
-                var collision = new Collision(other);
-                PlayerLoop.Send(self.gameObject, message, collision);
-                var own = self.attachedRigidbody;
-                if (own != null && own.gameObject != self.gameObject) PlayerLoop.Send(own.gameObject, message, collision);
-                return;
-            }
-
-            PlayerLoop.SendTrigger(self.gameObject, message, other);
+            var value = message.StartsWith("OnCollision") ? new Collision(other) : (object)other;
+            PlayerLoop.Send(self.gameObject, message, value);
             var body = self.attachedRigidbody;
-            if (body != null && body.gameObject != self.gameObject) PlayerLoop.SendTrigger(body.gameObject, message, other);
+            if (body != null && body.gameObject != self.gameObject) PlayerLoop.Send(body.gameObject, message, value);
         }
     }
 }

@@ -11,12 +11,12 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        internal const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         public const float FrameTime = 1f / 60f;
 
         private static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-        private static readonly List<Invocation> Invocations = new List<Invocation>();
+        private static readonly List<(MonoBehaviour owner, string method, float due)> Invocations = new List<(MonoBehaviour, string, float)>();
         private static readonly List<(Object target, float due)> Destroys = new List<(Object, float)>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
@@ -72,14 +72,6 @@ namespace UnityEngine
             foreach (var go in GameObject.AllLive().Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
         }
 
-        /// <summary>Sends OnApplicationPause to every active behaviour.</summary>
-        public static void Pause(bool paused)
-        {
-            foreach (var b in Behaviours.ToArray())
-                if (b && b.gameObject.activeInHierarchy)
-                    Call(b, "OnApplicationPause", paused);
-        }
-
         /// <summary>Drops every object, scene, timer and cache, as a fresh start of the player.</summary>
         public static void Reset()
         {
@@ -110,14 +102,7 @@ namespace UnityEngine
                     Call(b, message, value, true);
         }
 
-        internal static void SendTrigger(GameObject go, string message, Collider other)
-        {
-            foreach (var b in go.GetComponents<MonoBehaviour>())
-                if (b.awakened && b.isActiveAndEnabled)
-                    Call(b, message, other, true);
-        }
-
-        private static MethodInfo Find(Type type, string message, int parameters)
+        internal static MethodInfo Find(Type type, string message, int parameters)
         {
             var key = (type, message, parameters);
             if (Methods.TryGetValue(key, out var found)) return found;
@@ -129,11 +114,12 @@ namespace UnityEngine
 
         internal static void Call(MonoBehaviour b, string message, object value = null, bool hasValue = false)
         {
-            var method = Find(b.GetType(), message, hasValue ? 1 : 0) ?? (hasValue ? Find(b.GetType(), message, 0) : null);
+            var withValue = hasValue ? Find(b.GetType(), message, 1) : null;
+            var method = withValue ?? Find(b.GetType(), message, 0);
             if (method == null) return;
             try
             {
-                var result = method.Invoke(b, method.GetParameters().Length == 1 ? new[] { value } : null);
+                var result = method.Invoke(b, withValue != null ? new[] { value } : null);
                 if (result is IEnumerator routine && b.gameObject.activeInHierarchy) StartCoroutine(b, routine);
             }
             catch (TargetInvocationException e)
@@ -144,17 +130,18 @@ namespace UnityEngine
 
         // ---- component lifetime -------------------------------------------------------------------------------------
 
+        /// <summary>Objects of a prefab, or of a scene still being built, get no messages.</summary>
+        private static bool Dormant(GameObject go) => go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading;
+
         internal static void ComponentAdded(Component c)
         {
-            var go = c.gameObject;
-            if (!(c is MonoBehaviour b) || go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading) return;
-            if (go.activeInHierarchy) Wake(b);
+            if (c is MonoBehaviour b && !Dormant(c.gameObject) && c.gameObject.activeInHierarchy) Wake(b);
         }
 
         /// <summary>Wakes a hierarchy that was built or copied as a whole: Awake and OnEnable once every part exists.</summary>
         internal static void Activate(GameObject root)
         {
-            if (root.sceneData == null || root.sceneData.isAsset || root.sceneData.isLoading) return;
+            if (Dormant(root)) return;
             foreach (var go in root.Descendants(false).ToArray())
             foreach (var b in go.GetComponents<MonoBehaviour>())
                 if (go.activeInHierarchy)
@@ -186,7 +173,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
-            if (go.sceneData == null || go.sceneData.isAsset || go.sceneData.isLoading) return;
+            if (Dormant(go)) return;
             foreach (var g in go.Descendants(true).ToArray())
             {
                 if (g.activeInHierarchy != nowActive) continue;
@@ -219,7 +206,7 @@ namespace UnityEngine
             Disable(b);
             Call(b, "OnDestroy");
             StopCoroutines(b);
-            CancelInvoke(b, null);
+            CancelInvoke(b);
             Behaviours.Remove(b);
         }
 
@@ -242,10 +229,9 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine coroutine, IEnumerator routine)
+        internal static void StopCoroutine(MonoBehaviour owner, Coroutine coroutine)
         {
-            foreach (var c in Coroutines.Where(c => c.owner == owner && (c == coroutine || routine != null && c.root == routine)).ToArray())
-                Finish(c);
+            if (coroutine != null && coroutine.owner == owner) Finish(coroutine);
         }
 
         internal static void StopCoroutines(MonoBehaviour owner)
@@ -306,37 +292,17 @@ namespace UnityEngine
 
         // ---- Invoke -------------------------------------------------------------------------------------------------
 
-        private sealed class Invocation
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float due;
-            public float repeat;
-        }
+        internal static void Invoke(MonoBehaviour owner, string method, float delay) => Invocations.Add((owner, method, Time.time + delay));
 
-        internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat) =>
-            Invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + delay, repeat = repeat });
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            Invocations.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            Invocations.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
+        internal static void CancelInvoke(MonoBehaviour owner) => Invocations.RemoveAll(i => ReferenceEquals(i.owner, owner));
 
         private static void RunInvocations()
         {
-            foreach (var i in Invocations.Where(i => i.due <= Time.time).ToArray())
-            {
-                if (i.repeat > 0f) i.due += i.repeat;
-                else Invocations.Remove(i);
-                if (!i.owner)
-                {
-                    Invocations.Remove(i);
-                    continue;
-                }
-
-                Call(i.owner, i.method);
-            }
+            var due = Invocations.Where(i => i.due <= Time.time).ToArray();
+            Invocations.RemoveAll(i => i.due <= Time.time);
+            foreach (var i in due)
+                if (i.owner)
+                    Call(i.owner, i.method);
         }
     }
 }

@@ -17,12 +17,6 @@ namespace UnityEngine.AI
         public Vector3 velocity { get; set; }
         public float remainingDistance => hasPath ? Vector3.Distance(transform.position, _destination) : 0f;
 
-        public Vector3 destination
-        {
-            get => _destination;
-            set => SetDestination(value);
-        }
-
         public bool SetDestination(Vector3 target)
         {
             _destination = target;
@@ -45,7 +39,7 @@ namespace UnityEngine.AI
 
         internal static void StepAll(float deltaTime)
         {
-            foreach (var agent in GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<NavMeshAgent>()).ToArray())
+            foreach (var agent in GameObject.AllLive().SelectMany(g => g.GetComponents<NavMeshAgent>()).Where(a => a.gameObject.activeInHierarchy).ToArray())
                 agent.Step(deltaTime);
         }
 
