@@ -62,6 +62,8 @@ namespace Example
             specialItems.PlaneRewardedHandler = Children<RewardedHandler>(specialItems, "PlaneRewarded", 1)[0];
             specialItems.NukeRewardedHandler = Children<RewardedHandler>(specialItems, "NukeRewarded", 1)[0];
             specialItems.DropBoxView = Children<DropBoxView>(specialItems, "DropBox", 1)[0];
+            // The nuke's button group fades in when its timer runs out.
+            ((GameObject)Get(specialItems, "nukeRoot")).AddComponent<CanvasGroup>();
             Children<Button>(specialItems.DropBoxView, "DropBoxRewardedButton", 1)[0].gameObject.AddComponent<RewardedHandler>();
             Screen<CaptureEnemyFlagHintScreensView>(root, false);
             var rateUs = Screen<RateUsScreensView>(root, false).GetComponent<RateUsScreensView>();

@@ -110,7 +110,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EnteringTheNukeZoneFiresTheNukeAtTheLargestEnemyClusterOncePerVisit()
+        public void EnteringTheNukeZoneFiresTheNukeAtTheLargestEnemyClusterThenWaitsForItsTimerOrTheRewardedRearm()
         {
             Boot(0);
             var fired = 0;
@@ -125,24 +125,18 @@ namespace Tests
             Assert.Equal(1, fired);
             Assert.True(Model<ITutorialModel>().HasTutorialCompletedForLevel(TutorialType.USE_NUKE, 0));
 
-            // Leaving and coming back fires again.
-            GameRun.Run("axis -1 0", "step 30", "axis 1 0", "step 30", "axis 0 0", "step 2");
-            Assert.Equal(2, fired);
-        }
-
-        [Fact]
-        public void ARearmedNukeIsLaunchReadyAndFiresAtOnce()
-        {
-            Boot(0);
-            var fired = 0;
-            Model<GameplaySignals>().OnNukeFired.AddListener(() => fired++);
-            Model<ModelSignals>().OnRearmNuke.Dispatch();
-            GameRun.Run("step 2");
-
+            // While the level-1 timer (60 s) runs, neither coming back nor the ready button fires, and the screen shows the time left.
+            var outAndBack = new[] { "axis -1 0", "step 30", "axis 1 0", "step 30", "axis 0 0", "step 2" };
+            var screen = GameRun.Run(outAndBack.Concat(new[] { "click ReadyNukeButton", "step 1", "screen" }).ToArray());
             Assert.Equal(1, fired);
-            Assert.True(Model<IRuntimeHqModel>().SpecialItemBuildingVo[1].IsLaunchAvailable);
-            GameRun.Run("step 330");
-            Assert.Equal(0, EnemiesAlive);
+            Assert.Matches(@"nukeRemainingTimer: text=5[0-9]s", screen);
+
+            // The rewarded rearm makes it ready without firing; the next visit fires at the next cluster.
+            GameRun.Run("click BuyNukeButton", "step 2");
+            Assert.Equal(1, fired);
+            GameRun.Run(outAndBack);
+            Assert.Equal(2, fired);
+            Assert.InRange(((NukeBuildingVo)Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.NUKE_BUILDING)).remainingTimeToNextFire, 59f, 60f);
         }
 
         [Fact]

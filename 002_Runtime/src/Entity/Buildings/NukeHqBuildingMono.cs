@@ -83,6 +83,7 @@ namespace Runtime.Entity.Buildings
             // Always shows "03s"; the text is never counted down in this class.
             remainingCounter.text = 3f.ToString("00") + "s";
             remainingCounter.enabled = true;
+            nukeBuildingVo.remainingTimeToNextFire = nukeBuildingVo.fireTimersInSeconds[nukeBuildingVo.CurrentLevelIndex];
             
             nukeBuildingVo.nukeState = NukeBuildingState.InProgress;
             _nukeAnimRoutine         = StartCoroutine(NukeReadyAnimRoutine());
@@ -102,6 +103,8 @@ namespace Runtime.Entity.Buildings
 
         private void LateUpdate()
         {
+            // Counts the time to the next fire down to zero.
+            nukeBuildingVo.remainingTimeToNextFire = Mathf.Max(0f, nukeBuildingVo.remainingTimeToNextFire - Time.deltaTime);
             // Points the counter's forward axis toward the button each frame after movement;
             // assigning to local rotation assumes the parent has no rotation.
             Vector3 dir = bigRedButton.position - remainingCounter.transform.position;

@@ -99,6 +99,7 @@ namespace Runtime.Views.Screens
                                  : 0f;
                 view.CapacityStatesImage[i].transform.localScale = new Vector3(1, size, 1);
             }
+            view.SetNukeRemainingTime(Mathf.CeilToInt(_nukeBuildingVo.remainingTimeToNextFire));
         }
         
         private void OnHqBuildingLevelUpdated(HqBuildingVo obj)
@@ -235,7 +236,6 @@ namespace Runtime.Views.Screens
             modelSignals.OnHqBuildingLevelUpdated.AddListener(OnHqBuildingLevelUpdated);
             gameplaySignals.OnNukeFired.AddListener(OnNukeFired);
             gameplaySignals.OnNukeExploded.AddListener(OnNukeExploded);
-            modelSignals.OnRearmNuke.AddListener(OnReadyNukeClick);
 
             for (int i = 0; i < 2; i++)
             {
@@ -312,7 +312,6 @@ namespace Runtime.Views.Screens
             modelSignals.OnHqBuildingLevelUpdated.RemoveListener(OnHqBuildingLevelUpdated);
             gameplaySignals.OnNukeFired.RemoveListener(OnNukeFired);
             gameplaySignals.OnNukeExploded.RemoveListener(OnNukeExploded);
-            modelSignals.OnRearmNuke.RemoveListener(OnReadyNukeClick);
 
             view.ReadyNukeButton.onClick.RemoveAllListeners();
             view.ReadyPlaneButton.onClick.RemoveAllListeners();

@@ -30,6 +30,7 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
 
             if (result)
             {
+                ((Runtime.Data.ValueObject.Wrapper.NukeBuildingVo)runtimeHqModel.GetBuildingByType(BuildingType.NUKE_BUILDING)).remainingTimeToNextFire = 0;
                 modelSignals.OnRearmNuke?.Dispatch();
             }
         }

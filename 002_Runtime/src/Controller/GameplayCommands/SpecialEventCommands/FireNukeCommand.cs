@@ -17,9 +17,13 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
         [Inject] private GameplaySignals gameplaySignals { get; set; }
         [Inject] private IPrefabModel prefabModel { get; set; }
         private NukeBomb _spawnedNuke;
+        private NukeHqBuildingMono _nukeHqBuildingMono;
 
         public override void Execute(NukeHqBuildingMono nukeHqBuildingMono)
         {
+            // The nuke fires only once its timer has run out and its ready routine is over.
+            if (nukeHqBuildingMono.nukeBuildingVo.remainingTimeToNextFire > 0 || !nukeHqBuildingMono.canBeFired) return;
+            _nukeHqBuildingMono = nukeHqBuildingMono;
             // Only the next strike request is handled; each further strike needs this command to
             // run again.
             gameplaySignals.OnEnemyClustersCalculated.AddOnce(OnEnemyClustersCalculated);
@@ -75,6 +79,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
             // The target point is set before Init.
             nukeBombExplosion.HitPointCallback = point;
             nukeBombExplosion.Init();
+            _nukeHqBuildingMono.ResetFireTimer();
             gameplaySignals.OnNukeFired.Dispatch();
         }
 
