@@ -141,6 +141,24 @@ namespace Tests
         }
 
         [Fact]
+        public void DogTagsLeftOnTheGroundLieThereAfterARestartAndTheHandlersAfterThemRun()
+        {
+            var dataPath = GameRun.Boot();
+            GameRun.Run("step 300");
+            Walk(0, 1, 60);
+            GameRun.Run("click ChargeButton", "step 900");
+            Example.Host.Quit();
+            GameRun.Boot(dataPath);
+            GameRun.Run("step 300");
+
+            Assert.Equal(3, Object.FindObjectsOfType<StackableCurrency>().Length);
+            // The dispenser's handler is started after the one that restores the tags.
+            Walk(0, -1, 72);
+            GameRun.Run("step 150");
+            Assert.Equal(20, Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY));
+        }
+
+        [Fact]
         public void TheCapturedFlagCompletesTheSectionAndMovesTheHqForward()
         {
             WinFirstSection();

@@ -23,16 +23,15 @@ namespace Runtime.Views.Managers.StackerManager
     {
         public UnityAction<StackableCurrency> OnCurrencySpawnedToGround;
         private List<BaseCurrencyStacker> _currentStackers;
-        private HashSet<StackableCurrency> _groundedCurrencies;
+        private HashSet<StackableCurrency> _groundedCurrencies = new HashSet<StackableCurrency>();
 
         /// <summary>
-        /// Resets both collections, so calling Init again drops the stackers and grounded
-        /// currencies it tracked before.
+        /// Resets the stackers, so calling Init again drops the stackers it tracked before; the
+        /// grounded currencies are tracked from the start, so ones restored before Init stay.
         /// </summary>
         public void Init(List<BaseCurrencyStacker> baseCurrencyStackers)
         {
             _currentStackers = new List<BaseCurrencyStacker>();
-            _groundedCurrencies = new HashSet<StackableCurrency>();
 
             foreach (BaseCurrencyStacker baseCurrencyStacker in baseCurrencyStackers)
             {
