@@ -159,6 +159,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TagsHandedToTheDispenserAtTheSectionsEndAreNoLongerPickedUp()
+        {
+            WinFirstSection();
+            // The player takes the middle tag on his way to the flag; the two left go to the dispenser.
+            Walk(0, 1, 250);
+            GameRun.Run("step 60");
+            Walk(0, -1, 72);
+            Walk(-1, 0, 24);
+
+            var dispenser = Model<IRuntimeHqModel>().GetBuildingById("HQ_Dispanser_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY);
+            Assert.Equal(23, dispenser + Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY));
+        }
+
+        [Fact]
         public void TheCapturedFlagCompletesTheSectionAndMovesTheHqForward()
         {
             WinFirstSection();

@@ -6,6 +6,7 @@ using Runtime.Enums;
 using Runtime.Extensions;
 using Runtime.Model.Player;
 using Runtime.Signals;
+using Runtime.Utility;
 using Object = UnityEngine.Object;
 using Runtime.Definitions;
 
@@ -29,8 +30,9 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         protected override void OnInteractableEnter(IInteractable interactable)
         {
             base.OnInteractableEnter(interactable);
-            // A dog tag the player touches is queued once to be collected.
-            if (interactable is not StackableCurrency currency || currency.disableInteraction) return;
+            // A dog tag the player touches is queued once to be collected, while it lies tagged
+            // collectable (a tag handed on to the dispenser is cleared of it).
+            if (interactable is not StackableCurrency currency || currency.disableInteraction || !currency.CompareTag(Tags.Tag_Collectable)) return;
             currency.disableInteraction = true;
             _currenciesInteracted.Enqueue(currency);
         }
