@@ -169,6 +169,25 @@ namespace Tests
         }
 
         [Fact]
+        public void StepsPaidAtTheRankAreaCountAfterARestart()
+        {
+            var dataPath = GameRun.Boot();
+            GameRun.Run("step 300");
+            Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 4);
+            WalkTo(0, 2);
+            WalkTo(-6, 2);
+            Example.Host.Quit();
+            GameRun.Boot(dataPath);
+            GameRun.Run("step 300");
+
+            // Two of the level's five steps of 2 were paid: the three left finish it.
+            Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 6);
+            WalkTo(0, 2);
+            WalkTo(-6, 2);
+            Assert.Equal(1, Building("HQ_RankArea_1").buildingStatsVo.buildingLevel);
+        }
+
+        [Fact]
         public void TentSoldiersJoinTheSoldierStackUntilItIsFullAndStandInItsRows()
         {
             Start();

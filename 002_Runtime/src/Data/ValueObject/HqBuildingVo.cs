@@ -22,7 +22,7 @@ namespace Runtime.Data.ValueObject
         /// Payment steps toward the next level (0 to 4), the level itself, the currency the next
         /// level asks for and the amounts it asks; a building is bought once past level 0.
         /// </summary>
-        [NonSerialized] public int UpgradeLevel;
+        public int UpgradeLevel;
         [NonSerialized] public ResourceContainer ResourceContainer = new ResourceContainer();
         [NonSerialized] public object TentGroupType;
         /// <summary>
