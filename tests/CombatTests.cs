@@ -5,12 +5,14 @@ using System.Linq;
 using Runtime.Controller.GameplayCommands.BuildingCommands;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Buildings;
+using Runtime.Entity.Mounts;
 using Runtime.Entity.Tags;
 using Runtime.Entity.Units;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
+using Runtime.Model.Unit;
 using Runtime.Signals;
 using strange.extensions.injector.impl;
 using UnityEngine;
@@ -170,6 +172,16 @@ namespace Tests
 
             var dispenser = Model<IRuntimeHqModel>().GetBuildingById("HQ_Dispanser_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY);
             Assert.Equal(23, dispenser + Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY));
+        }
+
+        [Fact]
+        public void AWonCombatKeepsThePlayerAndTheLifeSaverInTheUnitModel()
+        {
+            WinFirstSection();
+
+            Assert.Contains(Model<IRuntimeUnitModel>().AllUnits, u => u.unitType == UnitType.LIFE_SAVER);
+            GameRun.Run("click ReadyPlaneButton", "step 2");
+            Assert.IsType<PlaneMount>(((PlayerSoldier)Model<IRuntimeUnitModel>().GetPlayer().reference).currentMount);
         }
 
         [Fact]

@@ -10,6 +10,7 @@ namespace Runtime.Enums
         InPursuit,
         InKillHole,
         InRetaliationAttack,
-        InResultsToken
+        InResultsToken,
+        NotInStack
     }
 }

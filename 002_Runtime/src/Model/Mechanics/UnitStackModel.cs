@@ -136,7 +136,7 @@ namespace Runtime.Model.Mechanics
         }
 
         public UnitStackStateType GetState(UnitVo unitVo) =>
-            FindUnitStack(unitVo) != null ? UnitStackStateType.InLeaderStack : UnitStackStateType.InStackQueue;
+            FindUnitStack(unitVo) != null ? UnitStackStateType.InLeaderStack : UnitStackStateType.NotInStack;
 
         public int FindUnitPositionInStack(UnitVo unitVo)
         {
