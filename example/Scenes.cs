@@ -197,24 +197,28 @@ namespace Example
                 Building<CurrencyHolderBuildingMono>(go);
                 Zone(go, InteractableType.DISPENSER);
             });
-            Prefab("HQ_Tent_1", go =>
-            {
-                Building<SpawnerHqBuildingMono>(go);
-                Zone(go, InteractableType.UPGRADE_AREA);
-            });
-            Prefab("HQ_SoliderStack_1", go =>
-            {
-                var stack = Building<UnitStackingHqBuildingMono>(go);
-                stack.unitOffset = new Vector2(1f, 1f);
-                var dots = new Transform[stack.maxWidth];
-                for (var i = 0; i < dots.Length; i++)
+            foreach (var tent in new[] { "HQ_Tent_1", "HQ_TankHangar_1" })
+                Prefab(tent, go =>
                 {
-                    dots[i] = new GameObject("dot" + i).transform;
-                    dots[i].SetParent(go.transform, false);
-                    dots[i].localPosition = new Vector3(i, 0f, 0f);
-                }
-
-                Set(stack, "dots", dots);
+                    Building<SpawnerHqBuildingMono>(go);
+                    Zone(go, InteractableType.UPGRADE_AREA);
+                });
+            Prefab("HQ_SoliderStack_1", go => Stack(go, 1f));
+            Prefab("HQ_Tank_Stack_1", go => Stack(go, 2f));
+            Prefab("Tank_1_F", go =>
+            {
+                go.AddComponent<Rigidbody>().isKinematic = true;
+                go.AddComponent<BoxCollider>();
+                var tank = go.AddComponent<TankUnit>();
+                // The tank drives to the points it is sent to, and turns its turret to its target.
+                var vehicle = go.AddComponent<Runtime.Entity.Controls.VehicleController>();
+                vehicle.usePathFinding = true;
+                vehicle.stopDistance = 0.1f;
+                var mechanism = go.AddComponent<Runtime.Entity.Animations.Tank.TankMechanism>();
+                mechanism.turretAngularSpeed = 180f;
+                Set(tank, "vehicleController", vehicle);
+                Set(tank, "tankMechanism", mechanism);
+                Set(tank, "tankExplosion", go.AddComponent<Runtime.Entity.Animations.Tank.TankExplosion>());
             });
             Prefab("HQ_MedicTent_1", go => Building<MedicTentHqBuildingMono>(go));
             Prefab("HQ_RankArea_1", go =>
@@ -330,6 +334,22 @@ namespace Example
             soldier.unitVisual.credit = Children<TMPro.TextMeshPro>(soldier, "credit", 1)[0];
             soldier.unitVisual.dealItemVisualParent = new GameObject("dealItemVisualParent");
             soldier.unitVisual.dealItemVisualParent.transform.SetParent(go.transform, false);
+        }
+
+        /// <summary>A stack building whose units stand in rows, the given distance apart.</summary>
+        private static void Stack(GameObject go, float spacing)
+        {
+            var stack = Building<UnitStackingHqBuildingMono>(go);
+            stack.unitOffset = new Vector2(spacing, spacing);
+            var dots = new Transform[stack.maxWidth];
+            for (var i = 0; i < dots.Length; i++)
+            {
+                dots[i] = new GameObject("dot" + i).transform;
+                dots[i].SetParent(go.transform, false);
+                dots[i].localPosition = new Vector3(i, 0f, 0f);
+            }
+
+            Set(stack, "dots", dots);
         }
 
         private static T Mount<T>(GameObject go, SoundType idleSound = SoundType.NONE) where T : Runtime.Entity.Mounts.BaseMount

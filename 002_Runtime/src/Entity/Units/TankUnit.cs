@@ -147,6 +147,15 @@ namespace Runtime.Entity.Units
             if (canInteract)
                 vehicleController.UpdateTick();
         }
+
+        /// <summary>
+        /// Each frame the tank drives on toward the point it was sent to.
+        /// </summary>
+        public override void UpdateTick()
+        {
+            base.UpdateTick();
+            MovementLoop();
+        }
         
         protected virtual void FixedUpdate()
         {

@@ -21,8 +21,8 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         public override void Execute()
         {
-            // An unlocked tank stack opens the tank hangar.
-            if (!hqBuildingVo.IsUnlocked || hqBuildingVo.buildingType != BuildingType.TANK_STACK) return;
+            // A tank hangar paid for, or an unlocked tank stack, opens the tank hangar.
+            if (hqBuildingVo.buildingType != BuildingType.TANK_HANGAR && (!hqBuildingVo.IsUnlocked || hqBuildingVo.buildingType != BuildingType.TANK_STACK)) return;
             runtimeHqModel.ActivateTankHqUnit();
             var tankHangar = runtimeHqModel.GetBuildingByType(BuildingType.TANK_HANGAR);
             if (tankHangar != null) modelSignals.OnHqBuildingUpdated.Dispatch(tankHangar);
