@@ -144,10 +144,10 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 enemyClusterUnit.AllowAutonomousCombat(true);
                 enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.Where(_ => !_.isDead).OrderBy(_ =>
                     (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).First();
-                // With fewer enemies than living soldiers footStackedCount is zero, and every index
-                // counts as stacked.
+                // The first enemies go to the attacking tanks. With fewer enemies than living soldiers
+                // footStackedCount is zero, and every later index counts as stacked.
                 var isStacked = stackCount > 0 && _playerFootSoldiers.Count > 0 &&
-                                index % Math.Max(footStackedCount, 1) == 0;
+                                index % Math.Max(footStackedCount, 1) == 0 && index >= unstackedTank.Count;
                 if (isStacked)
                 {
                     // Needs a soldier left in the pool, and stackCount is decremented only when the
