@@ -96,6 +96,37 @@ namespace Tests
         }
 
         [Fact]
+        public void ThePaidTankHangarFillsTheTankStackAndItsTanksJoinTheCharge()
+        {
+            GameRun.Boot();
+            GameRun.Run("step 300");
+            Walk(0, -1, 72);
+            GameRun.Run("step 150");
+            Assert.Empty(Object.FindObjectsOfType<TankUnit>());
+
+            // The hangar's upgrade slot stands 12 west of the dispenser; three tanks come 5 seconds apart.
+            Walk(-1, 0, 144);
+            GameRun.Run("step 780");
+            var hq = Model<IRuntimeHqModel>();
+            Assert.True(hq.GetBuildingById("HQ_TankHangar_1").IsUnlocked);
+            var stack = (UnitStackingHqBuildingMono)hq.GetBuildingById("HQ_Tank_Stack_1").Mono;
+            var tanks = Model<Runtime.Model.Mechanics.IUnitStackModel>().GetAllUnitsIn("HQ_Tank_Stack_1").Select(vo => (TankUnit)vo.reference).ToList();
+            Assert.Equal(3, tanks.Count);
+            for (var i = 0; i < tanks.Count; i++)
+                Assert.InRange(Vector3.Distance(stack.GetWorldStandPointFor(i), tanks[i].transform.position), 0f, 0.2f);
+
+            Walk(0, 1, 144);
+            Walk(1, 0, 144);
+            GameRun.Run("click ChargeButton", "step 60");
+
+            // One tank in three attacks, its turret turned on an enemy of the first section.
+            var attacking = Assert.Single(tanks, t => t.currentTargetCombatUnit);
+            Assert.InRange(attacking.currentTargetCombatUnit.transform.position.z, 19f, 23f);
+            Assert.Same(attacking.currentTargetCombatUnit.transform, attacking.aimAt);
+            Assert.True(attacking.isAimed);
+        }
+
+        [Fact]
         public void AWonCombatClearsItsSectionOnlyAndCountsOnlyEnemyKills()
         {
             var levelSuccess = 0;
