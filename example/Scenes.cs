@@ -76,10 +76,9 @@ namespace Example
                 new GameObject("icon").AddComponent<Image>().transform.SetParent(stars[i].transform, false);
             }
             Set(rateUs, "starButtons", stars);
-            Button<AirSupportRequestScreensView>(Screen<AirSupportRequestScreensView>(root, false), "AirSupportRewardedButton", v => v.RewardedClick());
-            // The air-support offer: its buy action calls the air support in.
-            Children<Runtime.UI.Screens.Gameplay.SpecialEvents.AirSupportActorPanel>(root.transform, "AirSupportActorPanel", 1)[0].onBuy
-                .AddListener(() => new strange.extensions.injector.impl.InjectionBinder().GetInstance<Runtime.Signals.DebuggerSignals>().OnSpawnAirSupportClick.Dispatch());
+            var airSupport = Screen<AirSupportRequestScreensView>(root, false);
+            airSupport.GetComponent<AirSupportRequestScreensView>().visibleFor = 5f;
+            Button<AirSupportRequestScreensView>(airSupport, "AirSupportRewardedButton", v => v.RewardedClick());
             Button<ChargeButtonScreensView>(Screen<ChargeButtonScreensView>(root, false), "ChargeButton", v => v.OnChargeClick());
             Screen<PlaneBombScreensView>(root, true).GetComponent<PlaneBombScreensView>().startHidden = true;
             Screen<LocationIndicatorScreensView>(root, true);
@@ -150,14 +149,20 @@ namespace Example
             {
                 var flag = new GameObject("EnemyFlag");
                 flag.transform.position = new Vector3(0f, 0f, z);
-                var trigger = flag.AddComponent<BoxCollider>();
-                trigger.isTrigger = true;
-                trigger.size = new Vector3(3f, 2f, 3f);
-                var interactable = flag.AddComponent<GenericGameObjectIntractable>();
-                Set(interactable, "_interactableType", InteractableType.ENEMY_FLAG);
-                Set(interactable, "referencedGameObject", flag);
+                ObjectZone(flag, InteractableType.ENEMY_FLAG);
                 flag.AddComponent<Runtime.Entity.Animations.Flag.FlagPole>();
             }
+        }
+
+        /// <summary>A zone of the type on the object, standing for the object itself.</summary>
+        private static void ObjectZone(GameObject owner, InteractableType type)
+        {
+            var trigger = owner.AddComponent<BoxCollider>();
+            trigger.isTrigger = true;
+            trigger.size = new Vector3(3f, 2f, 3f);
+            var interactable = owner.AddComponent<GenericGameObjectIntractable>();
+            Set(interactable, "_interactableType", type);
+            Set(interactable, "referencedGameObject", owner);
         }
 
         private static T[] Children<T>(Component parent, string name, int count) where T : Component
@@ -282,7 +287,32 @@ namespace Example
             {
                 go.AddComponent<Rigidbody>().isKinematic = true;
                 go.AddComponent<CapsuleCollider>();
-                Set(go.AddComponent<HelicopterUnit>(), "helicopterController", go.AddComponent<Runtime.Entity.Controls.HelicopterController>());
+                var helicopter = go.AddComponent<HelicopterUnit>();
+                Set(helicopter, "helicopterController", go.AddComponent<Runtime.Entity.Controls.HelicopterController>());
+                // Two rockets, each fired from its launcher under the helicopter, and the wreck it leaves.
+                var rockets = Children<HelicopterRocket>(helicopter, "rocket", 2);
+                foreach (var rocket in rockets)
+                {
+                    rocket.rocketFireTransformer = new GameObject("launcher").transform;
+                    rocket.rocketFireTransformer.SetParent(go.transform, false);
+                }
+
+                Set(helicopter, "rockets", rockets);
+                Set(helicopter, "tankExplosion", Children<Runtime.Entity.Animations.Tank.TankExplosion>(helicopter, "wreck", 1)[0]);
+                helicopter.damage.value = 20;
+                helicopter.impactRadiusUnitModifier.value = 3f;
+                helicopter._visionRange = 20f;
+            });
+            Prefab("Building_DropBox_1", go =>
+            {
+                // The crate's body is on the crate itself; the box opens when the player walks into its zone.
+                var crate = new GameObject("crate");
+                crate.transform.SetParent(go.transform, false);
+                crate.AddComponent<Rigidbody>().isKinematic = true;
+                crate.AddComponent<BoxCollider>();
+                Set(go.AddComponent<Runtime.Behaviours.Collectables.DropBox.Box>(), "dropBoxAnimation",
+                    crate.AddComponent<Runtime.Entity.Specials.DropBox>());
+                ObjectZone(go, InteractableType.DROP_BOX);
             });
             Prefab("NukeBomb", go =>
             {

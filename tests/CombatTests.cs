@@ -157,6 +157,31 @@ namespace Tests
         }
 
         [Fact]
+        public void TheAirSupportOfferedInAChargeBringsByItsAdAHelicopterThatHurtsTheEnemies()
+        {
+            Charge(1);
+            Assert.Contains("screen AirSupportRequest\n", GameRun.Run("screen").Replace("\r", ""));
+
+            var printed = Captured(() => GameRun.Run("click AirSupportRewardedButton", "step 60"));
+
+            Assert.Contains("[MaxSdk] Show android-rewarded", printed);
+            Assert.Equal(0, Assert.Single(Object.FindObjectsOfType<HelicopterUnit>()).unitVo.team);
+            Assert.Equal(2, Enemies().Count(e => !e.isDead));
+            Assert.DoesNotContain("screen AirSupportRequest\n", GameRun.Run("screen").Replace("\r", ""));
+        }
+
+        [Fact]
+        public void AnAirSupportOfferNotTakenRunsOutAndCloses()
+        {
+            Charge(1);
+            var fill = System.Text.RegularExpressions.Regex.Match(GameRun.Run("step 150", "screen"), "timerImage: fillAmount=([0-9.]+)");
+            Assert.InRange(float.Parse(fill.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 0.4f, 0.6f);
+
+            Assert.DoesNotContain("screen AirSupportRequest", GameRun.Run("step 160", "screen"));
+            Assert.Empty(Object.FindObjectsOfType<HelicopterUnit>());
+        }
+
+        [Fact]
         public void DeadEnemiesDropDogTagsThePlayerPicksUp()
         {
             WinFirstSection();

@@ -240,6 +240,38 @@ namespace Tests
         }
 
         [Fact]
+        public void ARewardedDropBoxLandsBesideThePlayerAndWalkingIntoItGivesItsTagsToTheHud()
+        {
+            Start();
+            Assert.Contains("Building_DropBox_1 at (0.00, 0.00, 2.50)", GameRun.Run("click DropBoxRewardedButton0", "step 1", "screen"));
+
+            WalkTo(0f, 2.5f);
+            var screen = GameRun.Run("step 30", "screen");
+
+            Assert.Equal(10, Grey);
+            Assert.Contains("greyTagCount: text=10", screen);
+            Assert.DoesNotContain("Building_DropBox_1", screen);
+            Assert.Empty(Model<Runtime.Model.RuntimeBuildingModel.IRuntimeBuildingModel>().AllBuildings);
+        }
+
+        [Fact]
+        public void ADropBoxLeftClosedIsBackAfterARestartAndStillOpens()
+        {
+            var path = GameRun.Boot();
+            GameRun.Run("step 300", "click DropBoxRewardedButton0", "step 1");
+            Example.Host.Quit();
+            GameRun.Boot(path);
+            var given = 0;
+            Model<ModelSignals>().OnPlayerCurrencyChanged.AddListener(change => given += change.currencySource == CurrencySource.DROP_BOX ? 1 : 0);
+            Assert.Contains("Building_DropBox_1(Clone) at (2.50, 0.30, 0.00)", GameRun.Run("step 300", "screen"));
+
+            WalkTo(2.5f, 0f, false);
+
+            Assert.Equal(10, given);
+            Assert.DoesNotContain("Building_DropBox_1", GameRun.Run("step 1", "screen"));
+        }
+
+        [Fact]
         public void WarProgressShowsTheShareOfEnemiesKilled()
         {
             Start();

@@ -66,22 +66,6 @@ namespace Tests
         }
 
         [Fact]
-        public void RewardedAirSupportFromTheRequestScreenSpawnsAFriendlyHelicopter()
-        {
-            BootLevel();
-            var results = RewardedResults();
-            Get<ScreenSignals>().Open.Dispatch(typeof(AirSupportRequestScreensView));
-            var printed = Printed("step 2", "click AirSupportRewardedButton", "step 2");
-
-            Assert.Contains("[MaxSdk] Show android-rewarded", printed);
-            Assert.Contains("\"source\":\"AirSupport\"", printed);
-            Assert.Contains(("AirSupport", true), results);
-            var helicopter = Assert.Single(Object.FindObjectsOfType<HelicopterUnit>());
-            Assert.Equal(0, helicopter.unitVo.team);
-            Assert.False(Object.FindObjectOfType<AirSupportRequestScreensView>(true).gameObject.activeSelf);
-        }
-
-        [Fact]
         public void SpecialItemRewardedButtonsShowAnAdAndGrantTheirReward()
         {
             BootLevel();

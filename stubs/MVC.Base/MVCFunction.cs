@@ -14,9 +14,17 @@ namespace MVC.Base.Runtime.Abstract.Controller
 
     public interface IMVCFunctionBinder
     {
+        /// <summary>A new function of the type, injected, ready to execute.</summary>
+        T GetFunction<T>() where T : new();
     }
 
     internal sealed class MVCFunctionBinder : IMVCFunctionBinder
     {
+        public T GetFunction<T>() where T : new()
+        {
+            var function = new T();
+            new strange.extensions.injector.impl.InjectionBinder().Inject(function);
+            return function;
+        }
     }
 }

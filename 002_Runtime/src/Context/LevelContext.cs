@@ -141,7 +141,9 @@ namespace Runtime.Context
             commandBinder.Bind(gameplay.FireNuke).To<FireNukeCommand>();
             commandBinder.Bind(gameplay.OnNukeUIReadyClick).To<InstantFireNukeCommand>();
             commandBinder.Bind(gameplay.OnNukeFired).To<NukeFireLog>();
-            commandBinder.Bind(gameplay.RewardedAirsupport).To<RewardedAirSupportCommand>();
+            commandBinder.Bind(gameplay.OnCombatStarted).To<ShowAirSupportRewardedScreenCommand>();
+            commandBinder.Bind(gameplay.OnReleaseStarted).To<RewardedAirSupportCommand>();
+            commandBinder.Bind(gameplay.SpawnAirSupport).To<SpawnAirSupportCommand>();
             commandBinder.Bind(gameplay.RewardedDropBox).To<RewardedDropBoxCommand>();
             commandBinder.Bind(gameplay.RewardedRearmNuke).To<RewardedRearmNukeCommand>();
             commandBinder.Bind(gameplay.RewardedRepairRearmPlane).To<RewardedRepairRearmPlaneCommand>();

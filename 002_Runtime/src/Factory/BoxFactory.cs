@@ -7,10 +7,9 @@ namespace Runtime.Factory
     {
         public static Box Spawn(Vector3 position, Quaternion rotation, Transform parent)
         {
-            var box = new GameObject(nameof(Box)).AddComponent<Box>();
-            box.transform.SetParent(parent);
-            box.transform.SetPositionAndRotation(position, rotation);
-            return box;
+            // A box is made from the drop box prefab.
+            var prefab = Resources.Load<GameObject>(nameof(Enums.PoolKey.Building_DropBox_1));
+            return Object.Instantiate(prefab, position, rotation, parent).GetComponent<Box>();
         }
     }
 }

@@ -79,6 +79,14 @@ namespace Runtime.Signals
         public readonly Signal RewardedRearmNuke = new();
         public readonly Signal RewardedDropBox = new();
         /// <summary>
+        /// The air-support offer was taken: its rewarded ad is asked for.
+        /// </summary>
+        public readonly Signal OnReleaseStarted = new();
+        /// <summary>
+        /// A friendly helicopter is called in (the air-support reward).
+        /// </summary>
+        public readonly Signal SpawnAirSupport = new();
+        /// <summary>
         /// Drop box spawn takes a world position and an int together in one dispatch.
         /// </summary>
         public readonly Signal<UnityEngine.Vector3, int> SpawnDropBoxAt = new();

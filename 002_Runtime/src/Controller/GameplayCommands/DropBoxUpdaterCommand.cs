@@ -10,6 +10,7 @@ using Runtime.Model.Unit;
 using Runtime.Signals;
 using UnityEngine;
 using Runtime.Behaviours.Collectables.DropBox;
+using Runtime.Controller.GameplayCommands.SpecialEventCommands;
 
 namespace Runtime.Controller.GameplayCommands
 {
@@ -65,6 +66,12 @@ namespace Runtime.Controller.GameplayCommands
             box.Init(mvcFunctionBinder, _dropBoxVos[count].Money, runtimeBuildingModel, count);
         }
 
+        /// <summary>
+        /// A box asked for at a position is made into the buildings, holding count grey dog tags.
+        /// </summary>
+        private void OnSpawnDropBoxAt(Vector3 position, int count) =>
+            mvcFunctionBinder.GetFunction<SpawnDropBoxFunction>().Execute(position, count);
+
         protected override void OnUpdate()
         {
         }
@@ -73,11 +80,13 @@ namespace Runtime.Controller.GameplayCommands
         {
             // Counting is gated on the game scene having loaded.
             _checkIsTimeToCountDelegate = () => runtimeLevelData.IsGameSceneLoaded;
+            gameplaySignals.SpawnDropBoxAt.AddListener(OnSpawnDropBoxAt);
             FindAlreadyPresentDropBoxes();
         }
 
         protected override void OnRemove()
         {
+            gameplaySignals.SpawnDropBoxAt.RemoveListener(OnSpawnDropBoxAt);
             foreach (var dropBoxVo in _dropBoxVos)
             {
                 // Clears time data on every building found in OnInit, and would throw if OnRemove

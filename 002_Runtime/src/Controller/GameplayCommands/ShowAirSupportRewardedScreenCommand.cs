@@ -8,6 +8,7 @@ using Runtime.Enums;
 using Runtime.Data.ValueObject;
 using Runtime.View.Screens.AirSupport.Rewarded;
 using Runtime.Views.Screens;
+using Runtime.Signals;
 
 
 #endregion
@@ -31,6 +32,9 @@ namespace Runtime.Controller.GameplayCommands
         [Inject]
         private IPlayerModel playerModel { get; set; }        
 
+        [Inject]
+        private UISignals uiSignals { get; set; }
+
         #endregion
 
         #region Public Methods
@@ -40,8 +44,9 @@ namespace Runtime.Controller.GameplayCommands
             // The requirement value object is built from the level data model before the screen
             // opens, and the instance is not kept.
             new AirSupportPackageRequirementVo(runtimeLevelDataModel);
-            // Screens are opened by their mediator type, not by an instance.
-            screenSignals.Open.Dispatch(typeof(AirSupportRequestScreensMediator));
+            // Screens are opened by their view type, not by an instance.
+            screenSignals.Open.Dispatch(typeof(AirSupportRequestScreensView));
+            uiSignals.OnAirSupportScreenVisible.Dispatch();
         }
         
         #endregion

@@ -283,10 +283,31 @@ namespace Runtime.Entity.Units
                 Time.deltaTime * 0.5f);
         }
 
+        public override void UpdateTick()
+        {
+            base.UpdateTick();
+            if (isAlive) CombatLoop();
+        }
+
         private void CombatLoop()
         {
             if (currentTarget == null)
                 return;
+            if (canFire) _fireRoutine = StartCoroutine(BurstRoutine());
+        }
+
+        /// <summary>
+        /// Fires burstFireCount volleys, burstProjectileDelay apart; the next burst may start once this one is over.
+        /// </summary>
+        private IEnumerator BurstRoutine()
+        {
+            for (var i = 0; i < burstFireCount; i++)
+            {
+                FireProjectileToCurrentTarget();
+                yield return new WaitForSeconds(burstProjectileDelay);
+            }
+
+            _fireRoutine = null;
         }
 
 
@@ -321,8 +342,15 @@ namespace Runtime.Entity.Units
             unitEntityGO.SetActive(false);
         }
 
+        /// <summary>
+        /// The blast hurts every living unit of another team within the impact radius of the hit.
+        /// </summary>
         public void OnRocketHit(Vector3 point)
         {
+            foreach (var unit in FindObjectsOfType<BaseUnitMono>())
+                if (unit.unitVo != null && unit.unitVo.team != _unitVo.team &&
+                    Vector3.Distance(unit.transform.position, point) <= impactRadiusUnitModifier.value)
+                    unit.TakeDamage(damage.value);
         }
 
         public void OnRocketStartFire()

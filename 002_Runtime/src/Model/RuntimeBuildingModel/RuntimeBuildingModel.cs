@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.ValueObject;
+using Runtime.Signals;
 using UnityEngine;
 
 namespace Runtime.Model.RuntimeBuildingModel
@@ -34,6 +35,8 @@ namespace Runtime.Model.RuntimeBuildingModel
 
         public BuildingVo GetBuildingById(string id) => AllBuildings.Find(vo => vo.id == id);
 
+        [Inject] private ModelSignals modelSignals { get; set; }
+
         public void AddBuilding(BuildingVo buildingVo)
         {
             // Building ids stay unique: a building with no id or an id already present is ignored.
@@ -42,12 +45,14 @@ namespace Runtime.Model.RuntimeBuildingModel
             if (!RuntimeBuildingData.TryGetValue(key, out var buildings)) RuntimeBuildingData[key] = buildings = new List<BuildingVo>();
             buildings.Add(buildingVo);
             Save();
+            modelSignals.OnBuildingAdded.Dispatch(buildingVo);
         }
 
         public void RemoveBuilding(BuildingVo buildingVo)
         {
             foreach (var buildings in RuntimeBuildingData.Values) buildings.RemoveAll(vo => vo.id == buildingVo.id);
             Save();
+            modelSignals.OnBuildingRemoved.Dispatch(buildingVo);
         }
 
         public bool HasSavedProgress => this.Exists(buildingDataKey);

@@ -19,11 +19,11 @@ namespace Runtime.Views.Screens
         private UISignals uiSignals { get; set; }
         
         /// <summary>
-        /// The rewarded request is dispatched before the menu is removed.
+        /// Release start is dispatched before the menu is removed.
         /// </summary>
         private void OnAirSupportSpawned()
         {
-            gameplaySignals.RewardedAirsupport.Dispatch();
+            gameplaySignals.OnReleaseStarted.Dispatch();
             RemoveMenu();
         }
 
@@ -36,17 +36,23 @@ namespace Runtime.Views.Screens
         public override void OnRegister()
         {
             _view.OnRewardedClick += OnAirSupportSpawned;
+            _view.OnTimeOut += RemoveMenu;
         }
 
         public override void OnRemove()
         {
             // Assigning null drops every handler on the public field, not only this mediator's.
             _view.OnRewardedClick = null;
+            _view.OnTimeOut -= RemoveMenu;
         }
     }
     public class AirSupportRequestScreensView : MVCScreenView
     {
         public UnityAction OnRewardedClick;
+        /// <summary>
+        /// Raised when the offer runs out without being taken.
+        /// </summary>
+        public UnityAction OnTimeOut;
         [SerializeField] private CanvasGroup canvasGroup;
         [SerializeField] private Image timerImage;
         [SerializeField] private AudioSource ringSource;
@@ -56,6 +62,27 @@ namespace Runtime.Views.Screens
         protected override void Awake()
         {
             base.Awake();
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            StartCoroutine(TimerRoutine());
+        }
+
+        /// <summary>
+        /// The offer stays for visibleFor seconds while the timer image drains, then runs out.
+        /// </summary>
+        private IEnumerator TimerRoutine()
+        {
+            for (var left = visibleFor; left > 0f; left -= Time.deltaTime)
+            {
+                timerImage.fillAmount = left / visibleFor;
+                yield return null;
+            }
+
+            timerImage.fillAmount = 0f;
+            OnTimeOut?.Invoke();
         }
 
         private IEnumerator RingSoundRoutine()

@@ -1,4 +1,6 @@
+using System.Linq;
 using MVC.Base.Runtime.Abstract.Controller;
+using Runtime.Data.ValueObject;
 using Runtime.Entity.Buildings.Special;
 using Runtime.Model.RuntimeBuildingModel;
 
@@ -20,6 +22,8 @@ namespace Runtime.Behaviours.Collectables.DropBox
             _money = money;
             _runtimeBuildingModel = runtimeBuildingModel;
             _index = index;
+            // The box stands for the index-th currency holder among the buildings.
+            SetVo(runtimeBuildingModel.AllBuildings.OfType<CurrencyHolderBuildingVo>().ElementAt(index));
         }
 
         public void ReturnToPool()

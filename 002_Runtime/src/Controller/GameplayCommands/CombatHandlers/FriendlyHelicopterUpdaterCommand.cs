@@ -63,12 +63,12 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             foreach (var unitVo in runtimeUnitModel.AllUnits.ToArray()) OnUnitAdded(unitVo);
         }
         /// <summary>
-        /// Sends the chopper to the point and lets it fight the nearest of the enemies.
+        /// Sends the chopper to the point, its rockets aimed there, and lets it fight the nearest of the enemies.
         /// </summary>
         void SetFriendlyChopperParams(UnitVo unitVo, Vector3 moveToPoint, IEnumerable<BaseUnitMono> enemyList)
         {
             if (unitVo.reference is not HelicopterUnit helicopterUnit) return;
-            helicopterUnit.MoveTo(moveToPoint);
+            helicopterUnit.MoveTo(moveToPoint, moveToPoint);
             helicopterUnit.currentTargetCombatUnit = enemyList
                 .OrderBy(enemy => (enemy.transform.position - moveToPoint).sqrMagnitude).FirstOrDefault();
             helicopterUnit.AllowAutonomousCombat(true);

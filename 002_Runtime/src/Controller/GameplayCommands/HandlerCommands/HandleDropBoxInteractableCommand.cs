@@ -9,6 +9,9 @@ using Runtime.Entity.Buildings.Special;
 using Object = UnityEngine.Object;
 using System.Linq;
 using Runtime.Definitions;
+using MVC.Base.Runtime.Abstract.Controller;
+using Runtime.Controller.GameplayCommands.SpecialEventCommands;
+using Runtime.Behaviours.Collectables.DropBox;
 
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
@@ -20,13 +23,15 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
     {
         [Inject] private GameplaySignals gameplaySignals { get; set; }
         [Inject] private IPlayerModel playerModel { get; set; }
+        [Inject] private IMVCFunctionBinder mvcFunctionBinder { get; set; }
 
         private HashSet<DropBoxBuildingMono> _currentDropBoxes = new HashSet<DropBoxBuildingMono>();
 
         protected override void OnUpdate()
         {
             base.OnUpdate();
-            // A landed box the player stands at opens and gives all it holds to the player.
+            // A landed box the player stands at opens, gives all it holds to the player and is
+            // removed.
             foreach (var mono in _currentDropBoxes.ToArray())
             {
                 if (!mono.hasDropBoxAnimationCompleted || mono.dropBoxBuildingVo.hasOpened) continue;
@@ -34,11 +39,15 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 mono.MakeOpen();
                 foreach (var item in mono.dropBoxBuildingVo.currencyVo.currencies)
                 {
-                    playerModel.PlayerCurrency.AddCurrency(item.currencyType, item.amount, CurrencySource.DROP_BOX);
+                    playerModel.PlayerCurrency.AddCurrency(item.currencyType, item.amount, new Data.ValueObject.Wrapper.TransformVo(mono.transform), CurrencySource.DROP_BOX);
                     item.amount = 0;
                 }
 
                 _currentDropBoxes.Remove(mono);
+                mvcFunctionBinder.GetFunction<RemoveDropBoxFunction>().Execute(mono.dropBoxBuildingVo);
+                // A box no building view holds (one the drop box updater brought back from the save)
+                // is still out after its removal: it goes itself.
+                if (mono is Box box && box.gameObject.activeSelf) box.ReturnToPool();
             }
         }
 

@@ -44,7 +44,9 @@ namespace Runtime.Entity.Buildings.Special
         protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
         {
             _dropBoxBuildingVo = (DropBoxBuildingVo)baseGameEntityVo;
-            if (_dropBoxBuildingVo.hasDropped) MakeDropped();
+            // A new box comes down where it is placed; it lands at once.
+            if (!_dropBoxBuildingVo.hasDropped) PlayDropAnimation();
+            MakeDropped();
             if (_dropBoxBuildingVo.hasOpened) MakeOpen();
         }
 
