@@ -60,6 +60,14 @@ namespace Tests
             GameRun.Run("step 150");
         }
 
+        /// <summary>Pays the rank area's first level, which ranks the player up to rank 1.</summary>
+        private static void RankUp()
+        {
+            Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 10);
+            WalkTo(0, 2);
+            WalkTo(-6, 2);
+        }
+
         [Fact]
         public void JoystickMovesThePlayerAndReleasingItStopsHim()
         {
@@ -161,8 +169,10 @@ namespace Tests
             wallet.SetCurrency(CurrencyType.DOG_TAG_GREY, 12);
             GameRun.Run("step 5");
             Assert.Equal(2, Building("HQ_RankArea_1").buildingStatsVo.buildingLevel);
-            // Each level is one rank, whatever the ranks before it.
+            // Each level is one rank, whatever the ranks before it; the soldier stack and the storage box follow it.
             Assert.Equal(2, Model<IPlayerModel>().playerRankIndex);
+            Assert.Equal(2, Building("HQ_SoliderStack_1").buildingStatsVo.buildingLevel);
+            Assert.Equal(2, Building("HQ_StorageBox_1").buildingStatsVo.buildingLevel);
             var progress = Object.FindObjectOfType<RankUpgradeProgressScreensView>();
             Assert.Same(Model<IRankDataModel>().GetRankSprite(3), ((Image)Field(progress, "nextRank")).sprite);
             Assert.Equal(0, wallet.GetCurrency(CurrencyType.DOG_TAG_GREY));
@@ -185,6 +195,33 @@ namespace Tests
             WalkTo(0, 2);
             WalkTo(-6, 2);
             Assert.Equal(1, Building("HQ_RankArea_1").buildingStatsVo.buildingLevel);
+        }
+
+        [Fact]
+        public void RankLockedExchangeIsHiddenAndTakesNoMoney()
+        {
+            Start();
+            TakeStartingMoney();
+            WalkTo(0, -10);
+            WalkTo(-9, -10);
+            GameRun.Run("step 60");
+
+            Assert.False(Building("HQ_ExchangeBuilding_1").IsUnlocked);
+            Assert.DoesNotContain("HQ_ExchangeBuilding_1", GameRun.Run("screen"));
+            Assert.Equal(20, Grey);
+            Assert.Equal(0, Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_YELLOW));
+        }
+
+        [Fact]
+        public void RankUpUnlocksTheExchangeAndTheCameraPansToItAndBackToThePlayer()
+        {
+            Start();
+            RankUp();
+            var screen = GameRun.Run("step 2", "screen");
+
+            Assert.True(Building("HQ_ExchangeBuilding_1").IsUnlocked);
+            Assert.True(Model<IBuildingUnlockHistoryModel>().HasUnlockedBuilding("HQ_ExchangeBuilding_1"));
+            Assert.Contains("HQ_ExchangeBuilding_1 (level 0) at (-9.00, 0.00, -10.00)", screen);
         }
 
         [Fact]
@@ -228,9 +265,10 @@ namespace Tests
         public void ExchangeTurnsTenGreyTagsIntoAYellowOneAndLeavesTheRest()
         {
             Start();
-            TakeStartingMoney();
+            // The exchange opens at rank 1.
+            RankUp();
+            WalkTo(0, -10, false);
             Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 25);
-            WalkTo(0, -10);
             WalkTo(-9, -10);
             GameRun.Run("step 60");
 

@@ -114,7 +114,7 @@ namespace Runtime.Context
             // Buildings, units and ranks.
             commandBinder.Bind(gameplay.UpgradeHqBuilding).To<UpgradeHqBuildingCommand>();
             commandBinder.Bind(model.OnHqBuildingLevelUpdated).To<UpdateBuildingUpgradeSlotVisibilityCommand>()
-                .To<UpdateBuildingVisibilityCommand>().To<UpgradeTankStackerCommand>().To<SyncPlayerRankWithRankAreaCommand>()
+                .To<UpgradeTankStackerCommand>().To<SyncPlayerRankWithRankAreaCommand>().To<UpdateBuildingVisibilityCommand>()
                 .To<UpdatePlayerMountCommand>().To<ChangePlayerWeaponUsingAmmoBuildingCommand>()
                 .To<UpdateStatueBuildingAvailabilityCommand>().To<UpdateExchangeBuildingVisibilityCommand>()
                 .To<EnableMountCommand>().To<CheckMountBuildingAvailableMountCommand>().To<ShowAmmoUpgradeTutorialCommand>();
@@ -126,8 +126,8 @@ namespace Runtime.Context
             commandBinder.Bind(model.OnUnitUpdated).To<MoveUnitToCorrectStackPositionCommand>();
             commandBinder.Bind(gameplay.OnUnitGrabbedAmmo).To<MoveUnitToAmmoBuildingCommand>();
             commandBinder.Bind(gameplay.OnRankUpgraded).To<UpgradeSoldierStackBasedOnPlayerRankCommand>()
-                .To<SyncStorageLevelWithPlayerRankCommand>().To<UpdateBuildingVisualsForUnlockLevelCommand>()
-                .To<UpdateRankAreaVisualsCommand>();
+                .To<SyncStorageLevelWithPlayerRankCommand>().To<UpdateBuildingVisibilityCommand>()
+                .To<UpdateBuildingVisualsForUnlockLevelCommand>().To<UpdateRankAreaVisualsCommand>();
             commandBinder.Bind(gameplay.PlayRankUpgradedAnimation).To<PlayRankUpgradeAnimationsCommand>();
 
             // Mounts, special items and rewarded offers.

@@ -75,6 +75,9 @@ namespace Runtime.Entity.Buildings
         public override void OnUnitVoUpdated()
         {
             base.OnUnitVoUpdated();
+            // The building stands while visible, with the visual of its level.
+            gameObject.SetActive(hqBuildingVo.buildingStatsVo.shouldBeVisible);
+            for (var i = 0; i < levelVisualRoots.Length; i++) levelVisualRoots[i].gameObject.SetActive(i == hqBuildingVo.HqLevel);
             OnBaseEntityVoUpdated?.Invoke();
         }
 

@@ -22,9 +22,9 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         {
             VfxProgressBarGroundDataVo vo = levelConfigDataModel.gameplaySettingsDataSo.progressRectangleColorData;
 
-            // The component is looked up on the parent of each building model; a missing one gives
-            // null and fails in the loop.
-            var modelRenderers = runtimeHqModel.AllHqBuildings.Select(buildingVo => buildingVo.gameObjectRef.GetComponentInParent<ModelsRenderers>());
+            // The component is looked up on the parent of each building model, hidden buildings too; a
+            // missing one gives null and fails in the loop.
+            var modelRenderers = runtimeHqModel.AllHqBuildings.Select(buildingVo => buildingVo.gameObjectRef.GetComponentInParent<ModelsRenderers>(true));
             foreach (var renderer in modelRenderers)
             {
                 foreach (var activeLevelRenderer in renderer.activeLevelRenderers)

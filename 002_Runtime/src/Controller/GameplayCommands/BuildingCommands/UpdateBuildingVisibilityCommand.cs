@@ -26,11 +26,13 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                 if (building.buildingStatsVo.ignoreVisibilityUpdate) continue;
                 var unlockConfig = hqUnlockConfigModel.GetRequirements(building.id);
                 var wasVisible = building.buildingStatsVo.shouldBeVisible;
+                // A building unlocked once stays unlocked, and is announced the time it unlocks; its visibility
+                // counts the unlock.
+                var unlocks = !building.IsUnlocked && building.ShouldBeUnlocked(unlockConfig, playerModel.playerRankIndex);
+                if (unlocks) building.buildingStatsVo.shouldBeUnlocked = true;
                 building.buildingStatsVo.shouldBeVisible = building.ShouldBeVisible(unlockConfig, buildings, playerModel.playerRankIndex);
-                // A building unlocked once stays unlocked, and is announced the time it unlocks.
-                if (!building.IsUnlocked && building.ShouldBeUnlocked(unlockConfig, playerModel.playerRankIndex))
+                if (unlocks)
                 {
-                    building.buildingStatsVo.shouldBeUnlocked = true;
                     unlockHistory.SetBuildingUnlocked(building.id);
                     modelSignals.OnHqBuildingUpdated.Dispatch(building);
                     gameplaySignals.OnNewBuildingUnlocked.Dispatch(building);
