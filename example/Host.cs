@@ -6,6 +6,7 @@ using System.Reflection;
 using MVC.Base.Runtime.Abstract.View;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Units;
+using Runtime.Views.Managers.CameraManager;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -94,6 +95,12 @@ namespace Example
                 .Concat(UnityEngine.Object.FindObjectsOfType<Runtime.Entity.Buildings.Special.BaseBuildingMono>().Select(b => $"{b.name} at {b.transform.position}"))));
             output.WriteLine("units: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseUnitMono>()
                 .Select(u => $"{u.name} (team {u.unitVo?.team}) at {u.transform.position}")));
+            // The camera manager's virtual cameras: the live one (the highest priority), then the others that follow something.
+            var cameras = UnityEngine.Object.FindObjectOfType<CameraManagerView>()?.cameraMap.Select(map => map.virtualCamera)
+                .OrderByDescending(camera => camera.Priority).ToList();
+            if (cameras?.Count > 0)
+                output.WriteLine($"cameras: {cameras[0].name} live, follows {(cameras[0].Follow ? cameras[0].Follow.name : "nothing")}" + string.Concat(
+                    cameras.Skip(1).Where(camera => camera.Follow).Select(camera => $"; {camera.name} follows {camera.Follow.name}")));
             output.WriteLine(screens.Length == 0 ? "no active screens" : $"{screens.Length} active screens");
             foreach (var screen in screens)
             {

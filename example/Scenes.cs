@@ -39,7 +39,10 @@ namespace Example
             SceneManager.Register(Game, () =>
             {
                 new GameObject("GameContext").AddComponent<GameContextRoot>();
-                new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+                var mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
+                mainCamera.AddComponent<Camera>();
+                // The brain shows the live virtual camera.
+                mainCamera.AddComponent<CinemachineBrain>();
             });
             SceneManager.Register(UI, BuildUI);
             SceneManager.Register(Level, BuildLevel);
@@ -135,6 +138,9 @@ namespace Example
             {
                 var camera = new GameObject(key.ToString()).AddComponent<CinemachineVirtualCamera>();
                 camera.transform.SetParent(cameras.transform, false);
+                // The player camera is live at the start; no camera follows anything yet.
+                camera.Priority = key == CameraKey.PLAYER_CAMERA ? 10 : 0;
+                camera.Follow = camera.LookAt = null;
                 cameras.cameraMap.Add(new CameraManagerView.CameraMap { cameraKey = key, virtualCamera = camera });
             }
         }

@@ -222,6 +222,7 @@ namespace Tests
             Assert.True(Building("HQ_ExchangeBuilding_1").IsUnlocked);
             Assert.True(Model<IBuildingUnlockHistoryModel>().HasUnlockedBuilding("HQ_ExchangeBuilding_1"));
             Assert.Contains("HQ_ExchangeBuilding_1 (level 0) at (-9.00, 0.00, -10.00)", screen);
+            Assert.Contains("cameras: PLAYER_CAMERA live, follows PlayerPrefab; PAN_CAMERA follows HQ_ExchangeBuilding_1", screen);
         }
 
         [Fact]

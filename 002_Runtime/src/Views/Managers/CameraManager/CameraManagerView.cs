@@ -50,6 +50,7 @@ namespace Runtime.Views.Managers.CameraManager
         public void OnPlayerChanged(GameObject playerRoot)
         {
             _currentPlayerRoot = playerRoot;
+            SetCameraFollowAndLook(CameraKey.PLAYER_CAMERA, playerRoot.transform);
             SetCameraFollowAndLook(CameraKey.LevelComplete, playerRoot.transform);
             SetLookAtTarget(CameraKey.LevelFail, playerRoot.transform);
         }
