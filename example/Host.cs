@@ -108,9 +108,9 @@ namespace Example
                 foreach (var go in screen.GetComponentsInChildren<Transform>().Select(t => t.gameObject))
                 foreach (var component in go.GetComponents<Component>())
                 {
-                    var values = new[] { "text", "value", "fillAmount", "isOn" }
+                    var values = new[] { "text", "value", "fillAmount", "isOn", "alpha" }
                         .Select(p => component.GetType().GetProperty(p, BindingFlags.Instance | BindingFlags.Public))
-                        .Where(p => p != null && component.GetType().Namespace is "UnityEngine.UI" or "TMPro")
+                        .Where(p => p != null && (component.GetType().Namespace is "UnityEngine.UI" or "TMPro" || component is CanvasGroup { alpha: < 1f }))
                         .Select(p => $"{p.Name}={p.GetValue(component)}").ToArray();
                     if (values.Length > 0) output.WriteLine($"  {go.name}: {string.Join(" ", values)}");
                 }

@@ -226,6 +226,21 @@ namespace Tests
         }
 
         [Fact]
+        public void RankUpgradedShowsAroundARankUpOnlyAndTheRankBarShowsAfterIt()
+        {
+            Start();
+            var screen = GameRun.Run("screen").Replace("\r", "");
+            Assert.DoesNotContain("screen RankUpgraded\n", screen);
+            Assert.Contains("canvasGroup: alpha=0\n", screen);
+
+            RankUp();
+            screen = GameRun.Run("step 2", "screen").Replace("\r", "");
+            Assert.Contains("screen RankUpgraded\n", screen);
+            Assert.DoesNotContain("canvasGroup: alpha", screen);
+            Assert.DoesNotContain("screen RankUpgraded\n", GameRun.Run("step 120", "screen").Replace("\r", ""));
+        }
+
+        [Fact]
         public void TentSoldiersJoinTheSoldierStackUntilItIsFullAndStandInItsRows()
         {
             Start();

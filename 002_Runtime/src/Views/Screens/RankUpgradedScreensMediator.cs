@@ -46,6 +46,8 @@ namespace Runtime.Views.Screens
 
         public override void OnRegister()
         {
+            // Shown around a rank-up only.
+            CloseScreen();
             gameplaySignals.OnRankUpgraded.AddListener(OnRankUpgraded);
         }
 
