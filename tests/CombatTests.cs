@@ -329,5 +329,20 @@ namespace Tests
             Assert.All(fallen, vo => Assert.True(((CombatUnit)vo.reference).agent.enabled));
             Assert.False(lifeSaver.isAssignedToTheTask);
         }
+
+        [Fact]
+        public void AChargeRetriedAfterALostCombatFightsOnlyItsOwnSection()
+        {
+            var results = Charge(1);
+            GameRun.Run("step 600");
+            Assert.True(Level.killedEnemyUnitCount > 0);
+
+            GameRun.Run("click ChargeButton", "step 600");
+
+            Assert.Equal(new[] { false, true }, results);
+            Assert.True(Level.allEnemyUnitsAreDead);
+            Assert.Equal(2, Enemies().Count(e => !e.isDead));
+            Assert.All(Enemies().Where(e => !e.isDead), e => Assert.Equal(50f, e.transform.position.z, 3));
+        }
     }
 }

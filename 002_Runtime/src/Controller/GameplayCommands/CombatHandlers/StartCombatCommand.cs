@@ -327,9 +327,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     break;
                 case BaseUnitMono baseUnitMono when baseUnitMono.IsFromHostStack:
                     _deadEnemyUnitCount++;
-                    // Victory compares against the enemy total of the section in play, not the cluster
-                    // lists, so every enemy must die; until then the next cluster is charged.
-                    if (runtimeLevelDataModel.runtimeLevelDataVo.enemyUnitCount - _deadEnemyUnitCount <= 0)
+                    // Victory needs every enemy of the section in play dead, those killed in an earlier
+                    // combat of the section included; until then the next cluster is charged.
+                    if (runtimeLevelDataModel.runtimeLevelDataVo.allEnemyUnitsAreDead)
                         OnCombatComplete(true);
                     else gameplaySignals.RequestCalculateEnemyClusters.Dispatch();
                     break;
