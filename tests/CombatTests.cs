@@ -258,21 +258,30 @@ namespace Tests
         }
 
         [Fact]
-        public void TheLastSectionWonStartsTheNextLevel()
+        public void TheLastSectionWonLeavesItsFlagToTakeAndTheFlagStartsTheNextLevel()
         {
             List<bool> results = null;
             var fallen = 0;
+            var warProgress = "";
             var console = Captured(() =>
             {
                 results = WinFirstSection();
                 Walk(0, 1, 250);
                 GameRun.Run("step 120");
+                warProgress = GameRun.Run("screen").Replace("\r", "");
                 Walk(0, 1, 120);
                 Assert.Contains("screen ChargeButton", GameRun.Run("screen"));
                 Model<GameplaySignals>().OnUnitDied.AddListener(vo => fallen += vo.faction == Faction.Player ? 1 : 0);
                 GameRun.Run("click ChargeButton", "step 1800");
+                Assert.Equal(0, Model<IPlayerModel>().currentLevelIndex);
+                Assert.Equal(1, Level.currentSectionIndex);
+                Walk(0, 1, 250);
+                GameRun.Run("step 60");
             });
 
+            // The loaded section shows its own two enemies on the war progress, none killed yet.
+            Assert.Equal(2, warProgress.Split("pfFlag(Clone)").Length - 1);
+            Assert.Contains("blueProgress: fillAmount=0\n", warProgress);
             Assert.Equal(new[] { true, true }, results);
             Assert.True(fallen > 0);
             Assert.DoesNotContain("Exception", console);

@@ -53,14 +53,14 @@ namespace Runtime.Model
         public LevelSuccessStateParams LevelSuccessStateParams { get; } = new LevelSuccessStateParams();
 
         /// <summary>
-        /// A won combat ends the level in its last section; in any other section play goes back
-        /// to idle.
+        /// A won combat goes back to idle in every section: the level ends when its last flag is
+        /// captured (HandleEnemyFlagInteractableCommand).
         /// </summary>
         public SequenceCommand LevelSuccessSequenceCommand => new SequenceCommand(levelSignals.LevelSuccess.Dispatch);
         public SequenceCommand LevelFailSequenceCommand => new SequenceCommand(levelSignals.LevelFail.Dispatch);
         public SequenceCommand StageSuccessSequenceCommand => new SequenceCommand(gameplaySignals.OnIdleStarted.Dispatch);
 
-        public bool CanChangeLevel() => runtimeLevelDataModel.runtimeLevelDataVo.isThisLastSection;
+        public bool CanChangeLevel() => false;
 
         public void HandleSecretStageWin()
         {

@@ -12,6 +12,7 @@ namespace Runtime.Views.Screens
         [Inject] private IRuntimeLevelDataModel runtimeLevelData { get; set; }
         private float killRatio => runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount / (float)runtimeLevelData.runtimeLevelDataVo.enemyUnitCount;
         [Inject] private GameplaySignals gameplaySignals { get; set; }
+        [Inject] private LevelSignals levelSignals { get; set; }
 
         /// <summary>
         /// Counts one enemy kill toward the win, then moves the bar and refreshes flags.
@@ -29,6 +30,15 @@ namespace Runtime.Views.Screens
                 gameplaySignals.OnAllEnemyUnitsAreDead.Dispatch();
             }
 
+            ShowProgress();
+        }
+
+        /// <summary>
+        /// Moves the bar and refreshes flags for the section in play; a loaded section starts
+        /// from its own count.
+        /// </summary>
+        private void ShowProgress()
+        {
             var enemyWinLimit = runtimeLevelData.runtimeLevelDataVo.enemyUnitCount;
             var killsNeed = enemyWinLimit - runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount;
             var kills = enemyWinLimit - killsNeed;
@@ -43,11 +53,13 @@ namespace Runtime.Views.Screens
         public override void OnRegister()
         {
             gameplaySignals.OnUnitDied.AddListener(OnUniDied);
+            levelSignals.OnNewSectionLoaded.AddListener(ShowProgress);
         }
 
         public override void OnRemove()
         {
             gameplaySignals.OnUnitDied.RemoveListener(OnUniDied);
+            levelSignals.OnNewSectionLoaded.RemoveListener(ShowProgress);
         }
     }
 }
