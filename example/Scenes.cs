@@ -232,6 +232,7 @@ namespace Example
                 Set(tank, "tankExplosion", go.AddComponent<Runtime.Entity.Animations.Tank.TankExplosion>());
             });
             Prefab("HQ_MedicTent_1", go => Building<MedicTentHqBuildingMono>(go));
+            Prefab("HQ_Mortart_1", go => Building<MortarHqBuildingMono>(go));
             Prefab("HQ_RankArea_1", go =>
             {
                 Building<RankAreaHqBuildingMono>(go);
@@ -333,6 +334,7 @@ namespace Example
                     go.AddComponent<StackableCurrency>().currencyType = Enum.Parse<CurrencyType>(currency);
                 });
             Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
+            Prefab("Bullet_Mortar", go => go.AddComponent<MortarBulletHolder>());
             Prefab("PellaVo/Panel/RatePopup", go =>
             {
                 var popup = go.AddComponent<Garnodor.Utilities.RatePopup>();

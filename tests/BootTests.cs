@@ -31,7 +31,7 @@ namespace Tests
             Assert.NotNull(Object.FindObjectOfType<LevelContextRoot>());
             Assert.NotNull(Object.FindObjectOfType<UIContextRoot>());
             var buildings = Object.FindObjectsOfType<BaseHqBuildingMono>().Select(b => b.hqBuildingVo.id).OrderBy(id => id);
-            Assert.Equal(new[] { "HQ_Airport_1", "HQ_ChargeArea_1", "HQ_Dispanser_1", "HQ_MedicTent_1", "HQ_MountBuilding_1",
+            Assert.Equal(new[] { "HQ_Airport_1", "HQ_ChargeArea_1", "HQ_Dispanser_1", "HQ_MedicTent_1", "HQ_Mortart_1", "HQ_MountBuilding_1",
                 "HQ_NukeBuilding_1", "HQ_RankArea_1", "HQ_SoliderStack_1", "HQ_StorageBox_1", "HQ_Tank_Stack_1", "HQ_TankHangar_1",
                 "HQ_Tent_1" }, buildings);
             var units = Object.FindObjectsOfType<BaseUnitMono>();

@@ -353,5 +353,19 @@ namespace Tests
             Assert.Equal(2, Enemies().Count(e => !e.isDead));
             Assert.All(Enemies().Where(e => !e.isDead), e => Assert.Equal(50f, e.transform.position.z, 3));
         }
+
+        [Fact]
+        public void TheMortarFiresWhileTheSoldiersAttackAndStopsWithTheCombat()
+        {
+            var attacking = "";
+            var afterCombat = "";
+            Captured(() => Charge(1));
+            attacking = Captured(() => GameRun.Run("step 110"));
+            GameRun.Run("step 300");
+            afterCombat = Captured(() => GameRun.Run("step 150"));
+
+            Assert.Contains("HQ_Mortart_1 fires a shell at (0.00, 0.00, 20.67)", attacking);
+            Assert.DoesNotContain("fires a shell", afterCombat);
+        }
     }
 }

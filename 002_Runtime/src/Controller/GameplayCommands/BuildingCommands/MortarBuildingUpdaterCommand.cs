@@ -55,6 +55,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                     // Aims at the cluster's center at the moment of firing, not where the shell
                     // will land.
                     var positionToFireTo = _currentTargetedCluster.Value.clusterCenter;
+                    Debug.Log($"{go.name} fires a shell at {positionToFireTo}");
                     projectileSignals.SpawnProjectile.Dispatch(new ProjectileSpawnArgsVo { bulletPoolKey = PoolKey.Bullet_Mortar, speed = mortar.projectileSpeed, muzzleStart = new TransformVo(mortar.muzzle), targetAsVector = positionToFireTo, damageChance = 1, damage = mortar.damage, range = mortar.damageRange, firedTeam = mortar.hqBuildingVo.team, weaponType = WeaponType.MORTAR, useArc = true });
                     // Resetting here means a mortar last fired at 10.0 fires next at 12.0 or
                     // later.

@@ -220,6 +220,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // The attack starts once there is a valid cluster to charge at.
             _closestUnitCluster = FindClosestUnitCluster(playerSoldiersAverage);
             readyToStart = isClosestUnitClusterValid;
+            if (readyToStart) gameplaySignals.OnPlayerUnitsStartedAttacking.Dispatch(_closestUnitCluster);
         }
 
         protected override void OnInit()
@@ -276,6 +277,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         {
             // Stopped first so OnUpdate cannot report a second result after this one.
             Remove();
+            gameplaySignals.OnPlayerUnitsStoppedAttacking.Dispatch();
             gameplaySignals.OnCombatFinishStatistics.Dispatch(new GameplaySignals.CombatStatisticsArgs
             {
                 deadPlayerUnitCount = _deadPlayerUnitCount, deadEnemyUnitCount = _deadEnemyUnitCount, hasWon = hasPlayerWon
