@@ -91,7 +91,8 @@ namespace Example
                 .Select(scene => scene.name + string.Concat(scene.GetRootGameObjects()
                     .SelectMany(root => root.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name.EndsWith("ContextRoot"))
                     .Select(c => $" [{c.GetType().Name.Replace("Root", "")}]")))));
-            output.WriteLine("buildings: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseHqBuildingMono>().Select(b => $"{b.name} (level {b.hqBuildingVo?.HqLevel}) at {b.transform.position}")
+            output.WriteLine("buildings: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseHqBuildingMono>().Select(b => $"{b.name} (level {b.hqBuildingVo?.HqLevel}) at {b.transform.position}" +
+                    string.Concat(b.GetComponentsInChildren<TMPro.TextMeshPro>().Where(t => t.text != "").Select(t => $" {t.name}={t.text}")))
                 .Concat(UnityEngine.Object.FindObjectsOfType<Runtime.Entity.Buildings.Special.BaseBuildingMono>().Select(b => $"{b.name} at {b.transform.position}"))));
             output.WriteLine("units: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseUnitMono>()
                 .Select(u => $"{u.name} (team {u.unitVo?.team}) at {u.transform.position}")));

@@ -231,7 +231,25 @@ namespace Example
                 Set(tank, "tankMechanism", mechanism);
                 Set(tank, "tankExplosion", go.AddComponent<Runtime.Entity.Animations.Tank.TankExplosion>());
             });
-            Prefab("HQ_MedicTent_1", go => Building<MedicTentHqBuildingMono>(go));
+            Prefab("HQ_MedicTent_1", go =>
+            {
+                // Five stretchers for the wounded at the tent's level 0, a row behind it.
+                var tent = Building<MedicTentHqBuildingMono>(go);
+                var row = new GameObject("stretchers").transform;
+                row.SetParent(go.transform, false);
+                var stretchers = new Transform[5];
+                for (var i = 0; i < stretchers.Length; i++)
+                {
+                    stretchers[i] = new GameObject("stretcher" + i).transform;
+                    stretchers[i].SetParent(row, false);
+                    stretchers[i].localPosition = new Vector3(i - 2f, 0f, -2f);
+                }
+
+                var map = Activator.CreateInstance(Field(tent, "stretchersLevelMaps").FieldType.GetGenericArguments()[0]);
+                Set(map, "stretchersRoot", stretchers);
+                ((System.Collections.IList)Get(tent, "stretchersLevelMaps")).Add(map);
+                Zone(go, InteractableType.MEDIC_TENT_GET_SOLDIERS);
+            });
             Prefab("HQ_Mortart_1", go => Building<MortarHqBuildingMono>(go));
             Prefab("HQ_RankArea_1", go =>
             {

@@ -367,5 +367,27 @@ namespace Tests
             Assert.Contains("HQ_Mortart_1 fires a shell at (0.00, 0.00, 20.67)", attacking);
             Assert.DoesNotContain("fires a shell", afterCombat);
         }
+
+        [Fact]
+        public void TheWoundedLieInTheMedicTentUntilThePlayerFetchesThemForTheStack()
+        {
+            Charge(300);
+            GameRun.Run("step 600");
+            var wounded = Model<IRuntimeUnitModel>().AllUnits.Where(vo => vo.markedAsInjured).ToList();
+            Assert.NotEmpty(wounded);
+            Walk(0, 1, 250);
+            GameRun.Run("step 60");
+
+            var tent = Object.FindObjectOfType<MedicTentHqBuildingMono>();
+            Assert.Contains($"HQ_MedicTent_1 (level 0) at (6.00, 0.00, 20.00) woundedSoldiersText={wounded.Count}/5", GameRun.Run("screen"));
+            Assert.All(wounded, vo => Assert.Equal(18f, vo.reference.transform.position.z, 3));
+            Assert.All(wounded, vo => Assert.Equal(tent.hqBuildingVo.id, vo.stackId));
+
+            Walk(0.72f, -0.69f, 100);
+
+            Assert.Contains("woundedSoldiersText=0/5", GameRun.Run("screen"));
+            Assert.All(wounded, vo => Assert.False(vo.markedAsInjured));
+            Assert.All(wounded, vo => Assert.Equal("HQ_SoliderStack_1", vo.stackId));
+        }
     }
 }

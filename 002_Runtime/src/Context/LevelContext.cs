@@ -94,8 +94,10 @@ namespace Runtime.Context
                 .To<TransferGroundedTagsToDispenserCommand>().To<HideCaptureEnemyFlagHintCommand>().To<MoveHqAnimationCommand>();
             commandBinder.Bind(level.OnNewSectionLoaded).To<SectionStartLog>().To<SetHqBuildingSectionPositionsCommand>()
                 .To<ApplyHqBuildingSectionPositionsCommand>().To<ResetHqBuildingsCommand>()
-                .To<TeleportStackedUnitsToCorrectPositionsCommand>().To<TeleportWoundedSoldiersToCorrectPositionCommand>()
+                .To<TeleportStackedUnitsToCorrectPositionsCommand>()
                 .To<MoveAllUnitsToCorrectStackPositionCommand>().To<ShowCaptureEnemyFlagHintCommand>();
+            // The wounded are laid on the medic tent's stretchers once the HQ stands grown at its new place.
+            commandBinder.Bind(gameplay.OnHqTransferAnimEnded).To<TeleportWoundedSoldiersToCorrectPositionCommand>();
             commandBinder.Bind(level.ReadyToSwitchNextLevel).To<ClearRunTimeDataModelsCommand>().To<ClearPoolCommand>()
                 .To<DisableAllManagersCommand>().To<UnloadLevelSceneCommand>().To<ShowRateUsScreenCommand>();
             commandBinder.Bind(debugger.OnSwitchLevelClick).To<DebugSwitchLevelCommand>();

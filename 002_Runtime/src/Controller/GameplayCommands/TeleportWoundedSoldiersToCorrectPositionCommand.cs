@@ -21,6 +21,9 @@ namespace Runtime.Controller.GameplayCommands
         
         [Inject]
         private IRuntimeHqModel runtimeHqModel { get; set; }
+
+        [Inject]
+        private Runtime.Model.Mechanics.IUnitStackModel unitStackModel { get; set; }
         #endregion
         
         /// <summary>
@@ -28,17 +31,25 @@ namespace Runtime.Controller.GameplayCommands
         /// </summary>
         public override void Execute()
         {
-            // Injured soldiers of the player lie on the medic tent's stretchers, one each.
+            // Injured soldiers of the player lie on the medic tent's stretchers, one each: they leave
+            // their stack for the tent, which counts them.
             var medicTent = runtimeHqModel.GetBuildingByType(BuildingType.MEDIC_TENT)?.Mono as Entity.Buildings.MedicTentHqBuildingMono;
             if (medicTent == null) return;
             var index = 0;
+            medicTent.medicTentVo.woundedSoldierList.Clear();
             foreach (var unitVo in runtimeUnitModel.AllUnits)
             {
                 if (index >= medicTent.medicTentVo.maxWoundSoldierCount) break;
                 if (unitVo.faction != Faction.Player || !unitVo.markedAsInjured || unitVo.reference == null) continue;
+                if (runtimeHqModel.GetBuildingById(unitVo.stackId) is Data.ValueObject.Wrapper.UnitStackBuildingVo stackVo) stackVo.currentCount--;
+                unitStackModel.AddUnitStack(unitVo, medicTent.medicTentVo.id);
+                medicTent.medicTentVo.woundedSoldierList.Add(unitVo.id);
                 unitVo.reference.transform.SetPositionAndRotation(medicTent.GetWoundedSoliderPosition(index), medicTent.GetWoundedSoliderRotation(index));
+                (unitVo.reference as Entity.Units.FootSolider)?.StopMoveTo(true);
                 index++;
             }
+
+            medicTent.UpdateWoundedSoldiersText();
         }
     }
 }

@@ -6,6 +6,7 @@ using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity;
 using Runtime.Entity.Units;
+using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
 using Runtime.Model.Mechanics;
@@ -226,6 +227,8 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         protected override void OnInit()
         {
             var allUnitsInStack = unitStackModel.GetAllUnits();
+            // The wounded lying in the medic tent stay out of the fight.
+            allUnitsInStack.Remove(runtimeHqModel.GetBuildingByType(BuildingType.MEDIC_TENT)?.id ?? "");
 
             _playerFootSoldiers = GetAllPlayerUnits(allUnitsInStack);
             _playerTanks = GetAllPlayerTanks(allUnitsInStack);
@@ -254,7 +257,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             for (var index = 0; index < count; index++)
             {
                 var footSolider = footSoliders[index];
-                footSolider.teamData.isInjured = true;
+                footSolider.unitVo.markedAsInjured = true;
             }
         }
 
@@ -278,6 +281,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // Stopped first so OnUpdate cannot report a second result after this one.
             Remove();
             gameplaySignals.OnPlayerUnitsStoppedAttacking.Dispatch();
+            // The foot soldiers lying dead at the end are the wounded the medic tent takes in.
+            var fallenFootSoldiers = _playerFootSoldiers.Where(_ => _.isDead).ToList();
+            MarkUnitsAsInjured(fallenFootSoldiers, fallenFootSoldiers.Count);
             gameplaySignals.OnCombatFinishStatistics.Dispatch(new GameplaySignals.CombatStatisticsArgs
             {
                 deadPlayerUnitCount = _deadPlayerUnitCount, deadEnemyUnitCount = _deadEnemyUnitCount, hasWon = hasPlayerWon

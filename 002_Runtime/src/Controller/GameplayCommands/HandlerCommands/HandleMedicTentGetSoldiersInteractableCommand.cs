@@ -25,12 +25,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnUpdate()
         {
-            // Only sends soldiers when the player is inside the zone and the tent's
-            // remaining-production text reads "0".
-            if (_isPlayerPresent && _medicTentHqBuildingMono.ProductionRemainingCountText.text == "0")
+            // Only sends soldiers when the player is inside the zone and the tent holds wounded;
+            // its count is shown again afterwards.
+            if (_isPlayerPresent && _medicTentHqBuildingMono.medicTentVo.hasWoundedSoldiers)
             {
                 TryToSendSoldiersToStack();
-                _medicTentHqBuildingMono.ProductionRemainingCountText.text = "0";
+                _medicTentHqBuildingMono.UpdateWoundedSoldiersText();
             }
         }
 
@@ -62,6 +62,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     // it is never held by neither.
                     _soliderStackHqBuilding.Push(unitMono);
                     _medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Remove(unitMono);
+                    // Healed, the soldier takes his place in the stack again.
+                    var unitVo = unitModel.FindUnitById(unitMono);
+                    unitVo.markedAsInjured = false;
+                    unitStackModel.AddUnitStack(unitVo, _soliderStackHqBuilding.hqBuildingVo.id);
                 }
             }
         }
