@@ -389,5 +389,22 @@ namespace Tests
             Assert.All(wounded, vo => Assert.False(vo.markedAsInjured));
             Assert.All(wounded, vo => Assert.Equal("HQ_SoliderStack_1", vo.stackId));
         }
+
+        [Fact]
+        public void ThePlayerRevivedOnceForHisDeathShowsAFullHealthBar()
+        {
+            GameRun.Boot();
+            var died = 0;
+            var barAtRevive = new List<float>();
+            Model<GameplaySignals>().OnPlayerDied.AddListener(_ => died++);
+            Model<GameplaySignals>().OnPlayerRevived.AddListener(_ => barAtRevive.Add(Object.FindObjectOfType<Runtime.Views.Screens.PlayerHealthBarScreensView>()
+                .GetComponentsInChildren<UnityEngine.UI.Image>().Single(i => i.name == "fillImage").fillAmount));
+
+            Walk(0, 1, 150);
+            GameRun.Run("step 250");
+
+            Assert.Equal(1, died);
+            Assert.Equal(new[] { 1f }, barAtRevive);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Runtime.Controller.GameplayCommands
 {
     /// <summary>
     /// Receives the player's UnitVo, gameplay signals and player model when the player dies, and
-    /// revives the player at full health a few seconds later.
+    /// completes his revive once a life saver has brought him back.
     /// </summary>
     public class PlayerDiedCommand : MVCCommand
     {
@@ -24,12 +24,8 @@ namespace Runtime.Controller.GameplayCommands
 
         private System.Collections.IEnumerator ReviveRoutine()
         {
-            yield return new WaitForSeconds(3f);
-            if (playerUnitVo.reference is Entity.Units.PlayerSoldier playerSoldier)
-            {
-                playerSoldier.SetHealth(playerSoldier.maxHealthPoint);
-                playerSoldier.Revive();
-            }
+            yield return new WaitUntil(() => !playerUnitVo.unitStatsVo.isDead);
+            if (playerUnitVo.reference is Entity.Units.PlayerSoldier playerSoldier) playerSoldier.Revive();
 
             gameplaySignals.OnPlayerRevived.Dispatch(playerUnitVo);
         }

@@ -79,6 +79,7 @@ namespace Runtime.Entity.Units
             _health = health;
             isDead = health <= 0;
             if (agent) agent.enabled = !isDead;
+            OnHealthChange?.Invoke(this);
         }
 
         public virtual void AllowAutonomousCombat(bool allowAutonomousCombat)
