@@ -1,5 +1,5 @@
 // Stand-in for the ad service (MaxSdk, MaxSdkBase, MaxSdkCallbacks): a load completes on a later frame; a show raises
-// displayed and revenue, then the reward for a rewarded ad, then hidden; banners keep their shown or hidden state.
+// displayed and revenue, then the reward for a rewarded ad, then hidden; a banner shows only once created and keeps its shown or hidden state.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,12 +44,14 @@ public class MaxSdk : MaxSdkBase
 {
     private static readonly HashSet<string> Ready = new HashSet<string>();
     private static readonly HashSet<string> Banners = new HashSet<string>();
+    private static readonly HashSet<string> Created = new HashSet<string>();
     private static Runner _runner;
 
     static MaxSdk() => PlayerLoop.Resetting += () =>
     {
         Ready.Clear();
         Banners.Clear();
+        Created.Clear();
         _runner = null;
     };
 
@@ -65,13 +67,17 @@ public class MaxSdk : MaxSdkBase
 
     public static void ShowMediationDebugger() => Print("ShowMediationDebugger");
 
-    public static void CreateBanner(string adUnitId, BannerPosition position) => Print($"CreateBanner {adUnitId} {position}");
+    public static void CreateBanner(string adUnitId, BannerPosition position)
+    {
+        Created.Add(adUnitId);
+        Print($"CreateBanner {adUnitId} {position}");
+    }
 
     public static void SetBannerBackgroundColor(string adUnitId, Color color) => Print($"SetBannerBackgroundColor {adUnitId} {color}");
 
     public static void ShowBanner(string adUnitId)
     {
-        if (Banners.Add(adUnitId)) Print("ShowBanner " + adUnitId);
+        if (Created.Contains(adUnitId) && Banners.Add(adUnitId)) Print("ShowBanner " + adUnitId);
     }
 
     public static void HideBanner(string adUnitId)

@@ -17,8 +17,8 @@ namespace Garnodor
 
         public static event Action OnMaxReady;
 
-        public void SetInterstitialCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) => customInterstitialAdUnitDelegate = adUnitDelegate;
-        public void SetRewardedCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) => customRewardedAdUnitDelegate = adUnitDelegate;
+        public void SetInterstitialCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) { customInterstitialAdUnitDelegate = adUnitDelegate; LoadInterstitial(); }
+        public void SetRewardedCustomAdUnitDelegate(CustomAdUnitDelegate adUnitDelegate) { customRewardedAdUnitDelegate = adUnitDelegate; LoadRewardedAd(); }
 
         /// <summary>
         /// Wraps the private static event so outside code can only subscribe or unsubscribe, never
@@ -174,6 +174,7 @@ namespace Garnodor
 
             LoadInterstitial();
             LoadRewardedAd();
+            InitializeBanner(Color.black);
         }
 
         private void OnRewardedRevenue(string adunit, MaxSdkBase.AdInfo adinfo) => Analytics.LogAdRevenue(AdType.REWARDED, adunit, adinfo.NetworkName, adinfo.Revenue);
@@ -281,6 +282,7 @@ namespace Garnodor
         {
             if (!IsRewardedAdAvailable())
             {
+                LoadRewardedAd();
                 rewardedCallback?.Invoke(false);
                 closedCallback?.Invoke();
                 return;
@@ -302,6 +304,7 @@ namespace Garnodor
         {
             if (!IsInterstitialAvailable())
             {
+                LoadInterstitial();
                 closedCallback?.Invoke();
                 return;
             }

@@ -14,7 +14,8 @@ using Runtime.Extensions;
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Command bound to level start: opens the gameplay screens, then starts the level's handlers.
+    /// Command bound to level start: opens the gameplay screens, starts the level's handlers and shows the banner
+    /// unless no-ads is owned.
     /// </summary>
     public class LevelStartCommand : MVCCommand
     {
@@ -22,6 +23,8 @@ namespace Runtime.Controller.LevelCommands
         private ScreenSignals screenSignals { get; set; }
         [Inject]
         private LevelSignals levelSignals { get; set; }
+        [Inject]
+        private AdSignals adSignals { get; set; }
 
         public override void Execute()
         {
@@ -31,6 +34,7 @@ namespace Runtime.Controller.LevelCommands
             screenSignals.Open(GameScreens.WarProgress);
             screenSignals.Open(GameScreens.SpecialItemProgress);
             levelSignals.StartHandlers.Dispatch();
+            adSignals.UpdateBannerVisibility.Dispatch();
         }
     }
 }
