@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing): the product types the code names. Billing answers unpaid.
+// Stand-in for Unity IAP (UnityEngine.Purchasing): the product types the code names. Billing answers unpaid and prints what it is asked to sell.
 using System;
 using System.Collections.Generic;
 
@@ -40,6 +40,7 @@ namespace UnityEngine.Purchasing
         public static void Purchase(string productId, Action<bool, Product> onCompleted)
         {
             var product = new Product(productId);
+            Debug.Log($"[Store] Purchase {productId}: {(PurchasesSucceed ? "paid" : "unpaid")}");
             if (PurchasesSucceed) Owned.Add(product);
             onCompleted(PurchasesSucceed, product);
         }

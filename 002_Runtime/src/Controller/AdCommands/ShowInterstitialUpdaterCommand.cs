@@ -63,7 +63,7 @@ namespace Runtime.Controller.AdCommands
                 // Example: last inter at 100 s and TimeToNextInterAd of 60 means an ad is due once
                 // Time.time passes 160. It also needs the section to have reached AD_SECTION and
                 // the timer flag set.
-                if (Time.time >_lastInterTime + AdManager.Instance.TimeToNextInterAd && runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex >= GameConstants.AD_SECTION&& playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer &&!hasClosedAd)
+                if (Time.time >_lastInterTime + AdManager.Instance.TimeToNextInterAd && runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex >= GameConstants.AD_SECTION&& playerModel.RuntimeData.AdTimerController.ShouldcalculateTheTimer &&!hasClosedAd && !IAPModel.HasNoAdsPurchased())
                 {
                     _shouldBeRemoved = true;
                     Debug.LogError("--> "+Time.time+" "+PlayerPrefs.GetFloat(AdType.INTERSTITIAL.ToString())+" "+AdManager.Instance.TimeToNextInterAd);

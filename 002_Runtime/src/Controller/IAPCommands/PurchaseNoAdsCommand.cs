@@ -12,7 +12,7 @@ namespace Runtime.Controller.IAPCommands
     /// </summary>
     public class PurchaseNoAdsCommand : MVCCommand
     {
-        public const string NoAdsProductId = "no_ads";
+        public const string NoAdsProductId = "com.example.fast.trooper.noads";
 
         [Inject] private string source        { get; set; }
         [Inject] private IIAPModel             IAPModel            { get; set; }
@@ -20,7 +20,7 @@ namespace Runtime.Controller.IAPCommands
 
         public override void Execute()
         {
-            Store.Purchase(NoAdsProductId, OnPurchaseCompleted);
+            Store.Purchase(source, OnPurchaseCompleted);
         }
 
         /// <summary>

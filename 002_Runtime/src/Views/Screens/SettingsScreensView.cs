@@ -73,12 +73,14 @@ namespace Runtime.Views.Screens
         #endregion
 
         /// <summary>
-        /// hasNoAdsPurchased is accepted but not read in this method.
+        /// Shows the stored toggles; once no-ads is owned the buy buttons hide.
         /// </summary>
         public void Init(bool hasNoAdsPurchased, bool soundState, bool hapticState)
         {
             OnToggleableClick(soundButton, ToggleSound, soundState);
             OnToggleableClick(hapticButton, ToggleHaptic, hapticState);
+            removeAdsButton.gameObject.SetActive(!hasNoAdsPurchased);
+            noAdsOutsideOfPanel.gameObject.SetActive(!hasNoAdsPurchased);
             Garnodor.Analytics.LogScreen("SETTINGS");
         }
         
