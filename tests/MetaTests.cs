@@ -106,13 +106,14 @@ namespace Tests
         public void InterstitialIsDueOnlyFromTheAdSectionAndBringsTheBannerBack()
         {
             BootLevel();
-            var before = Printed("step 3800");
+            var before = Printed("click BuyNukeButton", "step 3800");
             Get<IRuntimeLevelDataModel>().runtimeLevelDataVo.currentSectionIndex = 1;
             var shown = 0;
             Get<AdSignals>().OnInterShown.AddListener(() => shown++);
             var after = Printed("step 120");
 
             Assert.DoesNotContain("[MaxSdk] Show android-interstitial", before);
+            Assert.Contains("[MaxSdk] HideBanner android-banner", before);
             Assert.Contains("[MaxSdk] Show android-interstitial", after);
             Assert.Equal(1, shown);
             Assert.Contains("custom InterstitialShown {\"type\":\"willDisplay\",\"source\":\"interstitial_timer\"", after);
@@ -122,12 +123,72 @@ namespace Tests
         }
 
         [Fact]
-        public void NoAdsPurchaseFailsUnpaidAndOncePaidHidesTheBanner()
+        public void TheSdkCreatesTheBannerAndTheLevelShowsItFromItsStartUnlessNoAdsIsOwned()
+        {
+            string path = null;
+            var boot = Printed(() => path = BootLevel());
+            Assert.Matches("(?s)CreateBanner android-banner.*\"state\":\"Start\".*ShowBanner android-banner", boot);
+
+            Store.PurchasesSucceed = true;
+            GameRun.Run("click noAdsOutsideOfPanel");
+            Example.Host.Quit();
+            Assert.DoesNotContain("ShowBanner", Printed(() => BootLevel(path)));
+        }
+
+        [Fact]
+        public void APaidNoAdsStopsInterstitialsAndTheBannerAndHidesTheBuyButtons()
+        {
+            BootLevel();
+            Store.PurchasesSucceed = true;
+            GameRun.Run("click settingsButton", "click removeAdsButton");
+            AdManager.Instance.TimeToNextInterAd = 0;
+            Get<IRuntimeLevelDataModel>().runtimeLevelDataVo.currentSectionIndex = 1;
+
+            Assert.DoesNotContain("[MaxSdk] Show", Printed("step 120"));
+            var settings = Object.FindObjectOfType<SettingsScreensView>().transform;
+            Assert.False(settings.Find("removeAdsButton").gameObject.activeSelf);
+            Assert.False(settings.Find("noAdsOutsideOfPanel").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void CustomAdUnitDelegatesGetTheirAdsLoadedAndShownUnderTheirIds()
+        {
+            BootLevel();
+            var ads = AdManager.Instance;
+            var unit = "custom-1";
+            ads.SetRewardedCustomAdUnitDelegate(() => unit + "-rewarded");
+            ads.SetInterstitialCustomAdUnitDelegate(() => unit + "-interstitial");
+            try
+            {
+                var printed = Printed(() =>
+                {
+                    GameRun.Run("step 2");
+                    ads.ShowRewardedAd("custom", null);
+                    GameRun.Run("step 2");
+                    ads.ShowInterstitialAd("custom");
+                    unit = "custom-2";
+                    ads.ShowInterstitialAd("custom");
+                    GameRun.Run("step 2");
+                    ads.ShowInterstitialAd("custom");
+                });
+
+                foreach (var id in new[] { "custom-1-rewarded", "custom-1-interstitial", "custom-2-interstitial" })
+                    Assert.Contains("[MaxSdk] Show " + id, printed);
+            }
+            finally
+            {
+                ads.SetRewardedCustomAdUnitDelegate(null);
+                ads.SetInterstitialCustomAdUnitDelegate(null);
+            }
+        }
+
+        [Fact]
+        public void NoAdsPurchaseAsksTheStoreForTheViewsProductAndOncePaidHidesTheBanner()
         {
             BootLevel();
             var iap = Get<IIAPModel>();
-            var shown = Printed("click settingsButton", "click restoreButton", "click removeAdsButton");
-            Assert.Contains("[MaxSdk] ShowBanner android-banner", shown);
+            var unpaid = Printed("click settingsButton", "click restoreButton", "click removeAdsButton");
+            Assert.Contains("[Store] Purchase com.example.fast.trooper.noads: unpaid", unpaid);
             Assert.False(iap.HasNoAdsPurchased());
 
             Store.PurchasesSucceed = true;
