@@ -278,7 +278,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ExchangeTurnsTenGreyTagsIntoAYellowOneAndLeavesTheRest()
+        public void ExchangeTurnsEveryGreyTagIntoAYellowOne()
         {
             Start();
             // The exchange opens at rank 1.
@@ -288,9 +288,9 @@ namespace Tests
             WalkTo(-9, -10);
             GameRun.Run("step 60");
 
-            Assert.Equal(5, Grey);
-            Assert.Equal(2, Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_YELLOW));
-            Assert.Contains("yellowTagCount: text=2", GameRun.Run("screen"));
+            Assert.Equal(0, Grey);
+            Assert.Equal(25, Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_YELLOW));
+            Assert.Contains("yellowTagCount: text=25", GameRun.Run("screen"));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using DG.Tweening;
 using Runtime.Entity.Interaction;
 using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using UnityEngine;
@@ -26,11 +27,6 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         /// </summary>
         private float _lastInteractTime;
 
-        /// <summary>
-        /// Grey dog tags given for one yellow dog tag.
-        /// </summary>
-        private const int GreyTagsPerYellowTag = 10;
-
         protected override void OnUpdate()
         {
             base.OnUpdate();
@@ -38,10 +34,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             // of a second.
             if (_exchangedHqBuildingMono == null || Time.time - _lastInteractTime < 0.1f) return;
             _lastInteractTime = Time.time;
-            var playerCurrency = playerModel.PlayerCurrency;
-            if (playerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY) < GreyTagsPerYellowTag) return;
-            playerCurrency.SpendCurrency(CurrencyType.DOG_TAG_GREY, GreyTagsPerYellowTag, CurrencySource.EXCHANGE_BUILDING);
-            playerCurrency.AddCurrency(CurrencyType.DOG_TAG_YELLOW, 1, new Data.ValueObject.Wrapper.TransformVo(_exchangedHqBuildingMono.yellowPoint), CurrencySource.EXCHANGE_BUILDING);
+            playerModel.PlayerCurrency.ExchangeTransaction(new Data.ValueObject.Wrapper.TransformVo(_exchangedHqBuildingMono.yellowPoint),
+                new Data.ValueObject.Wrapper.TransformVo(_exchangedHqBuildingMono.greyPoint), gameplaySignals);
         }
 
         protected override void OnInteractableExit(IInteractable interactable)
