@@ -257,24 +257,23 @@ namespace Tests
         }
 
         [Fact]
-        public void StorageBoxTakesThePlayersMoneyAndGivesItBack()
+        public void StorageBoxTakesThePlayersMoneyUpToItsCapacityAndGivesItBack()
         {
             Start();
             TakeStartingMoney();
             WalkTo(0, 2);
             WalkTo(4, 2);
-            GameRun.Run("step 150");
+            // The box holds 10 of the player's 20 tags, and its count shows on it.
+            var screen = GameRun.Run("step 90", "screen");
 
-            Assert.Equal(0, Grey);
-            Assert.Equal(20, Building("HQ_StorageBox_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+            Assert.Equal(10, Grey);
+            Assert.Equal(10, Building("HQ_StorageBox_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
+            Assert.Contains("inventoryCountText=10 / 10", screen);
 
             WalkTo(8, 2);
-            GameRun.Run("step 60");
-            Assert.Equal(Grey, 20 - Building("HQ_StorageBox_1").currencyVo.GetCurrency(CurrencyType.DOG_TAG_GREY));
-            Assert.InRange(Grey, 8, 12);
-            GameRun.Run("step 120");
+            screen = GameRun.Run("step 60", "screen");
             Assert.Equal(20, Grey);
-            Assert.Contains("greyTagCount: text=20", GameRun.Run("screen"));
+            Assert.Contains("inventoryCountText=0 / 10", screen);
         }
 
         [Fact]

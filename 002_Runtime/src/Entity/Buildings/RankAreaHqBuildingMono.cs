@@ -1,6 +1,5 @@
 using Runtime.Data.ValueObject;
 using Runtime.Enums;
-using Runtime.Inventory;
 using TMPro;
 using UnityEngine;
 

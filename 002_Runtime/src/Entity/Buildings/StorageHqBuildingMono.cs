@@ -1,7 +1,7 @@
+using System.Linq;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Enums;
-using Runtime.Inventory;
 using TMPro;
 using UnityEngine;
 
@@ -19,11 +19,16 @@ namespace Runtime.Entity.Buildings
             protected set => storageHqBuildingVo = (StorageHqBuildingVo)value;
         }
 
+        /// <summary>
+        /// The number of items in the box, of every currency.
+        /// </summary>
+        public int currentUsage => storageHqBuildingVo.currencyVo.currencies.Sum(currency => currency.amount);
+
         public bool isCapacityFull
         {
             // Full when usage reaches capacity, not just when it exceeds it. A usage of 10 with a
             // capacity of 10 counts as full.
-            get => RankUpgradeInventoryManager.CurrentRankUpgradeUsage >= storageHqBuildingVo.maxCapacity[storageHqBuildingVo.buildingStatsVo.buildingLevel];
+            get => currentUsage >= storageHqBuildingVo.maxCapacity[storageHqBuildingVo.buildingStatsVo.buildingLevel];
         }
         
         /// <summary>
@@ -32,21 +37,21 @@ namespace Runtime.Entity.Buildings
         /// </summary>
         private void InitCallbacks()
         {
-            RankUpgradeInventoryManager.Instance.OnCurrencySpend += OnCurrencySpend;
-            RankUpgradeInventoryManager.Instance.OnCurrencyAdd += OnCurrencyAdd;
+            storageHqBuildingVo.currencyVo.OnCurrencySpend += OnCurrencySpend;
+            storageHqBuildingVo.currencyVo.OnCurrencyAdd += OnCurrencyAdd;
         }
 
         private void RemoveCallbacks()
         {
-            RankUpgradeInventoryManager.Instance.OnCurrencySpend -= OnCurrencySpend;
-            RankUpgradeInventoryManager.Instance.OnCurrencyAdd -= OnCurrencyAdd;
+            storageHqBuildingVo.currencyVo.OnCurrencySpend -= OnCurrencySpend;
+            storageHqBuildingVo.currencyVo.OnCurrencyAdd -= OnCurrencyAdd;
         }
 
         private void UpdateText()
         {
             // Shown as "used / capacity", for example "7 / 20".
             inventoryCountText.text =
-                $"{RankUpgradeInventoryManager.CurrentRankUpgradeUsage} / {storageHqBuildingVo.maxCapacity[storageHqBuildingVo.buildingStatsVo.buildingLevel]}";
+                $"{currentUsage} / {storageHqBuildingVo.maxCapacity[storageHqBuildingVo.buildingStatsVo.buildingLevel]}";
         }
 
         private void OnCurrencySpend(CurrencyVo arg0, CurrencyType arg1, CurrencySource currencySource)
@@ -63,6 +68,7 @@ namespace Runtime.Entity.Buildings
         {
             // The cast throws if the entity vo is not a StorageHqBuildingVo.
             storageHqBuildingVo = (StorageHqBuildingVo)baseGameEntityVo;
+            InitCallbacks();
         }
 
         public override void OnUnitVoUpdated()

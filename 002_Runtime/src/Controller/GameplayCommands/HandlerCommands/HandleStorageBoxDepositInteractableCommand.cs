@@ -1,6 +1,7 @@
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Buildings;
 using Runtime.Enums;
+using Runtime.Extensions;
 using Runtime.Entity.Interaction;
 using Runtime.Model.Player;
 
@@ -38,16 +39,15 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         }
 
         /// <summary>
-        /// Moves one of the player's items into the storage every tenth of a second.
+        /// Moves one of the player's items into the storage every tenth of a second, until the storage is full.
         /// </summary>
         private void TryGetResourceToStorage(StorageHqBuildingMono storage, CurrencyVo playerItems, object arguments)
         {
             if (storage == null || UnityEngine.Time.time - _lastInteractTime < 0.1f) return;
             _lastInteractTime = UnityEngine.Time.time;
             var item = playerItems.currencies.Find(currency => currency.amount > 0);
-            if (item == null) return;
-            playerItems.SpendCurrency(item.currencyType, 1, CurrencySource.STORAGE_BOX);
-            storage.hqBuildingVo.currencyVo.AddCurrency(item.currencyType, 1, CurrencySource.STORAGE_BOX);
+            if (item == null || storage.isCapacityFull) return;
+            playerItems.VisualTransaction(storage.hqBuildingVo.currencyVo, item.currencyType, 1, CurrencySource.STORAGE_BOX);
         }
 
         private void OnStoragePutResourceStarted(StorageHqBuildingMono storage) => _lastInteractTime = UnityEngine.Time.time;
