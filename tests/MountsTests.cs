@@ -89,6 +89,27 @@ namespace Tests
             Assert.Equal(new Vector3(0f, 0f, jeep.speed), jeep.GetComponent<Rigidbody>().velocity);
         }
 
+        private static MountBuildingVo MountBuilding => (MountBuildingVo)Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.MOUNT_BUILDING);
+
+        [Fact]
+        public void TheMountBarFollowsTheHorseWhoseDeathSetsTheRiderOnFootAndFreesTheBuildingToSellAgain()
+        {
+            Boot(10);
+            WalkToMountBuilding();
+            var horse = Assert.IsType<HorseMount>(Player.currentMount);
+            horse.TakeDamage(40);
+            Assert.Contains("mountFillImage: fillAmount=0.6", GameRun.Run("screen"));
+
+            horse.TakeDamage(60);
+            Assert.Null(Player.currentMount);
+            Assert.Null(Player.transform.parent);
+            Assert.False(horse.gameObject.activeSelf);
+            Assert.DoesNotContain(Model<IRuntimeUnitModel>().AllUnits, u => u.unitType == UnitType.MOUNT);
+            Assert.False(MountBuilding.isMountPresent);
+            // The plane's commands on the same signal leave a horse's rider alone.
+            Assert.NotEqual(PlayerState.Landing, Model<IRuntimeUnitModel>().PlayerState);
+        }
+
         [Fact]
         public void TheReadyPlaneButtonBoardsThePlayerOnAPlaneAtTheAirport()
         {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AI.NavMeshAgent: no navigation mesh; an agent moves straight to its destination at its speed,
-// or, with no path, at the velocity its owner sets.
+// or, with no path, at the velocity its owner sets; it keeps to the level's flat ground (y = 0) unless a parent carries it.
 using System.Linq;
 
 namespace UnityEngine.AI
@@ -46,6 +46,9 @@ namespace UnityEngine.AI
         private void Step(float deltaTime)
         {
             if (!enabled) return;
+            // The navigation mesh is the level's flat ground: an agent put above it, and carried by no parent, is
+            // back on it.
+            if (transform.parent == null && transform.position.y != 0f) transform.position = Vector3.Scale(transform.position, new Vector3(1f, 0f, 1f));
             if (!hasPath || isStopped)
             {
                 // Without a path the agent moves at the velocity its owner sets.

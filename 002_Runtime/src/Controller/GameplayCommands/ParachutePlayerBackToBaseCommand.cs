@@ -27,6 +27,8 @@ namespace Runtime.Controller.GameplayCommands
         
         public override void Execute()
         {
+            // Only a plane's rider comes down by parachute.
+            if (baseMount is not PlaneMount) return;
             // The spawn point is a Vector3, so it is copied here; moving the spawn point after
             // this call does not change where the parachute lands.
             updateProvider.StartCoroutine(ParachuteRoutine(baseMount.riderSoldier, baseMount.Parachute,

@@ -33,6 +33,7 @@ namespace Runtime.Views.Screens
             if (_playerMountVo != null)
             {
                 gameplaySignals.OnPlayerTakeDamage.RemoveListener(OnPlayerTakeDamage);
+                a.OnHealthChange -= OnMountHealthChange;
                 OnPlayerTakeDamage(_playerMountVo.unitStatsVo.currentHealth);
                 _playerMountVo = null;
                 _view.SetMountHealthEnabled(false);
@@ -48,6 +49,7 @@ namespace Runtime.Views.Screens
             if (_playerMountVo != null)
             {
                 gameplaySignals.OnPlayerTakeDamage.AddListener(OnPlayerTakeDamage);
+                a.OnHealthChange += OnMountHealthChange;
                 _view.SetMaxHealthMount(_playerMountVo.unitStatsVo.maxHealth);
                 // Draws the bar immediately; the argument is ignored because the handler reads
                 // health from _playerMountVo.
@@ -78,6 +80,11 @@ namespace Runtime.Views.Screens
             _view.SetMaxHealth(player.unitStatsVo.maxHealth);
             _view.OnPlayerHealthChange(health);
         }
+
+        /// <summary>
+        /// The mount bar follows the mount's own health too.
+        /// </summary>
+        private void OnMountHealthChange(Runtime.Entity.BaseEntityMono mount) => OnPlayerTakeDamage(0);
 
         private void OnPlayerTakeDamage(int obj)
         {

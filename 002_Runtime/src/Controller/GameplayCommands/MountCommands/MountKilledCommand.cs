@@ -5,6 +5,8 @@ using Runtime.Entity.Mounts;
 using Runtime.Entity.Units;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Level;
+using Runtime.Model.Unit;
+using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Signals;
 using Cinemachine;
 using Runtime.Data.ValueObject;
@@ -16,8 +18,8 @@ using Object = UnityEngine.Object;
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {
     /// <summary>
-    /// Runs when a rideable mount dies: plays its destroy effect, then ends the level only if no
-    /// mount in the Barn is still usable.
+    /// Runs when a rideable mount dies: plays its destroy effect, sets its rider on foot, frees the
+    /// mount building to sell again, then ends the level only if no mount in the Barn is still usable.
     /// </summary>
     public class MountKilledCommand : MVCCommand
     {
@@ -26,15 +28,27 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
         [Inject] private ModelSignals modelSignals { get; set; }
         [Inject] private LevelSignals levelSignals { get; set; }
+        [Inject] private MountSignals mountSignals { get; set; }
+        [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
 
         public override void Execute()
         {
+            // The plane is not the mount building's; its death is PlaneMountKilledCommand's.
+            if (baseMount is PlaneMount) return;
             var baseMountDestroyEffect = baseMount.BaseMountDestroyEffect;
             var instance = Object.Instantiate(baseMountDestroyEffect, baseMount.transform.position,
                 baseMountDestroyEffect.transform.rotation);
             // The effect instance is destroyed after one main duration of its particle system, so
             // looping effects are cut off at that point.
             Object.Destroy(instance, instance.main.duration);
+
+            if (baseMount.hasDriver) mountSignals.DetachCurrentPlayerMount.Dispatch();
+            runtimeUnitModel.RemoveUnit(baseMount.unitVo);
+            baseMount.ReturnToTheMemoryPool();
+            var mountBuildingVo = (MountBuildingVo)runtimeHqModel.GetBuildingByType(BuildingType.MOUNT_BUILDING);
+            mountBuildingVo.isMountPresent = false;
+            mountBuildingVo.lastMountKilledCombatRound = runtimeLevelDataModel.runtimeLevelDataVo.combatCount;
+            modelSignals.OnHqBuildingUpdated.Dispatch(mountBuildingVo);
 
             // Any false in the mount building's status means another mount remains usable, so the
             // level continues and no fail reason is recorded.

@@ -31,6 +31,7 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
 
         public override void Execute()
         {
+            if (baseMount is not PlaneMount) return;
             var baseMountDestroyEffect = baseMount.BaseMountDestroyEffect;
             var instance = Object.Instantiate(baseMountDestroyEffect, baseMount.transform.position,
                 baseMountDestroyEffect.transform.rotation);

@@ -7,7 +7,8 @@ using strange.extensions.mediation.impl;
 namespace Runtime.Views.Managers.UnitManager
 {
     /// <summary>
-    /// Passes the unit model changes to the view, and each unit death to the gameplay signals.
+    /// Passes the unit model changes to the view, and each unit death to the gameplay signals (a
+    /// mount's also to the mount signals).
     /// </summary>
     public class UnitManagerMediator : Mediator
     {
@@ -20,9 +21,13 @@ namespace Runtime.Views.Managers.UnitManager
         [Inject]
         private GameplaySignals gameplaySignals { get; set; }
 
+        [Inject]
+        private MountSignals mountSignals { get; set; }
+
         private void OnUnitDied(UnitVo unitVo)
         {
             gameplaySignals.OnUnitDied.Dispatch(unitVo);
+            if (unitVo.reference is Runtime.Entity.Mounts.BaseMount mount) mountSignals.OnMountKilled.Dispatch(mount);
             // A dead enemy leaves a dog tag on the ground where it fell.
             if (unitVo.faction == Faction.Enemy && unitVo.RuntimeTransform)
                 gameplaySignals.SpawnUnitCurrency.Dispatch(new GameplaySignals.UnitCurrencySpawnArgs
