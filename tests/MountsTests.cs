@@ -111,6 +111,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterARestartTheBoughtHorseIsGoneAndTheBuildingSellsAgain()
+        {
+            var dataPath = GameRun.Boot();
+            GameRun.Run("step 300");
+            Model<IPlayerModel>().PlayerCurrency.AddCurrency(CurrencyType.DOG_TAG_GREY, 20, CurrencySource.DROP_BOX);
+            WalkToMountBuilding();
+            Assert.IsType<HorseMount>(Player.currentMount);
+
+            GameRun.Run("quit");
+            Example.Host.Quit();
+            GameRun.Boot(dataPath);
+            GameRun.Run("step 300");
+            Assert.DoesNotContain(Model<IRuntimeUnitModel>().AllUnits, u => u.unitType == UnitType.MOUNT);
+            WalkToMountBuilding();
+            Assert.IsType<HorseMount>(Player.currentMount);
+            Assert.Equal(0, Tags);
+        }
+
+        [Fact]
         public void TheReadyPlaneButtonBoardsThePlayerOnAPlaneAtTheAirport()
         {
             Boot(0);

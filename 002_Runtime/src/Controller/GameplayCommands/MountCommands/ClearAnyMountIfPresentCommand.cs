@@ -16,18 +16,24 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         #region Injected Properties
         
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
+        [Inject] private Runtime.Model.Headquarters.IRuntimeHqModel runtimeHqModel { get; set; }
 
         #endregion
 
         public override void Execute()
         {
             var player = runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier;
-            var mount = player?.currentMount;
+            // The ridden mount, or one a restart left riderless; the mount building then sells again.
+            var mount = player?.currentMount
+                        ?? runtimeUnitModel.AllUnits.Find(vo => vo.reference is Entity.Mounts.BasePlayerMount)?.reference as Entity.Mounts.BaseMount;
             if (mount == null) return;
             mount.DetachCurrentDriver();
             player.currentMount = null;
             runtimeUnitModel.RemoveUnit(mount.unitVo);
             mount.ReturnToTheMemoryPool();
+            if (mount is Entity.Mounts.BasePlayerMount
+                && runtimeHqModel.GetBuildingByType(BuildingType.MOUNT_BUILDING) is Data.ValueObject.Wrapper.MountBuildingVo mountBuildingVo)
+                mountBuildingVo.isMountPresent = false;
         }
     }
 }
