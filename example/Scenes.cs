@@ -277,6 +277,7 @@ namespace Example
                 var building = Building<MountHqBuildingMono>(go);
                 building.purchaseMountCurrencyStacker = Children<Runtime.Entity.CurrencyStacker.StorageBoxCurrencyStacker>(building, "purchaseMountCurrencyStacker", 1)[0];
                 Zone(go, InteractableType.PURCHASE_MOUNT);
+                Zone(go, InteractableType.UPGRADE_AREA, new Vector3(-5f, 0f, 0f));
             });
             Prefab("Mount_Horse_1", go => Set(Mount<Runtime.Entity.Mounts.HorseMount>(go), "animal", go.AddComponent<LanlerelAnimations.Controller.MAnimal>()));
             Prefab("Mount_Motorcycle_1", go =>

@@ -130,6 +130,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TheMountBuildingsUpgradeSlotRaisesItToTheJeepWhichIsBoughtOnceThePlayerCanPay()
+        {
+            Boot(25);
+            GameRun.Run("axis -1 0", "step 36", "axis 0 -1", "step 228", "axis -1 0", "step 96", "axis 0 1", "step 36", "axis 0 0", "step 20");
+            Assert.Equal(2, MountBuilding.buildingStatsVo.buildingLevel);
+            Assert.Equal(5, Tags);
+
+            GameRun.Run("axis 1 0", "step 60", "axis 0 0", "step 10");
+            Assert.Null(Player.currentMount);
+            Model<IPlayerModel>().PlayerCurrency.AddCurrency(CurrencyType.DOG_TAG_GREY, 5, CurrencySource.DROP_BOX);
+            GameRun.Run("step 2");
+            Assert.IsType<JeepMount>(Player.currentMount);
+            Assert.Equal(0, Tags);
+        }
+
+        [Fact]
         public void TheReadyPlaneButtonBoardsThePlayerOnAPlaneAtTheAirport()
         {
             Boot(0);

@@ -16,12 +16,11 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [Inject] private ModelSignals modelSignals { get; set; }
 
         /// <summary>
-        /// Puts the mount of a mount building back in place.
+        /// Puts the mount of a mount building's new level in place, for sale while no mount of it is out.
         /// </summary>
         public override void Execute()
         {
             if (hqBuildingVo is not Data.ValueObject.Wrapper.MountBuildingVo mountBuildingVo || mountBuildingVo.isMountPresent) return;
-            mountBuildingVo.isMountPresent = true;
             modelSignals.OnHqBuildingUpdated.Dispatch(hqBuildingVo);
         }
     }
