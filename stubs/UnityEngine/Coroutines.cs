@@ -86,13 +86,25 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>As in Unity, the wait starts when it is first yielded and starts again each time it is yielded anew.</summary>
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        private readonly float _until;
+        private float _until = -1f;
 
-        public WaitForSecondsRealtime(float time) => _until = Time.unscaledTime + time;
+        public WaitForSecondsRealtime(float time) => waitTime = time;
 
-        public override bool keepWaiting => Time.unscaledTime < _until - 1e-5f;
+        public float waitTime { get; set; }
+
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (_until < 0f) _until = Time.unscaledTime + waitTime;
+                if (Time.unscaledTime < _until - 1e-5f) return true;
+                _until = -1f;
+                return false;
+            }
+        }
     }
 
     public sealed class WaitUntil : CustomYieldInstruction
