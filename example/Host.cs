@@ -94,8 +94,9 @@ namespace Example
             output.WriteLine("buildings: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseHqBuildingMono>().Select(b => $"{b.name} (level {b.hqBuildingVo?.HqLevel}) at {b.transform.position}" +
                     string.Concat(b.GetComponentsInChildren<TMPro.TextMeshPro>().Where(t => t.text != "").Select(t => $" {t.name}={t.text}")))
                 .Concat(UnityEngine.Object.FindObjectsOfType<Runtime.Entity.Buildings.Special.BaseBuildingMono>().Select(b => $"{b.name} at {b.transform.position}"))));
+            // A unit shows the weapon it holds.
             output.WriteLine("units: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<BaseUnitMono>()
-                .Select(u => $"{u.name} (team {u.unitVo?.team}) at {u.transform.position}")));
+                .Select(u => $"{u.name} (team {u.unitVo?.team}{(u is CombatUnit { weaponController: { currentSelectedWeapon: { } weapon } } ? ", " + weapon.weaponVo.weaponType : "")}) at {u.transform.position}")));
             // The camera manager's virtual cameras: the live one (the highest priority), then the others that follow something.
             var cameras = UnityEngine.Object.FindObjectOfType<CameraManagerView>()?.cameraMap.Select(map => map.virtualCamera)
                 .OrderByDescending(camera => camera.Priority).ToList();

@@ -298,6 +298,22 @@ namespace Example
                 Zone(go, InteractableType.NUKE_TRIGGER_AREA);
             });
             Prefab("HQ_Airport_1", go => Building<AirportHqBuildingMono>(go));
+            Prefab("HQ_AmmoProducer_1", go =>
+            {
+                // Per level: seconds to press a tag into a batch, tags it holds, ammo it holds, the player's weapon.
+                var building = Building<AmmoHqBuildingMono>(go);
+                building.weaponGenerateTime = new[] { 1f, 0.5f };
+                building.maxTagCapacity = new[] { 10, 20 };
+                building.maxWeaponCapacity = new[] { 100, 200 };
+                building.playerWeaponPerLevel = new[] { WeaponType.MAUSER_RIFLE, WeaponType.FLAMETHROWER };
+                Set(building, "ammoVisuals", Children<MeshRenderer>(building, "ammo", 3));
+                Children<TMPro.TextMeshPro>(((GameObject)Get(building, "pfCoinTagRef")).transform, "count", 1);
+                Zone(go, InteractableType.AMMO_PRODUCE_AREA, new Vector3(-2.5f, 0f, 0f));
+                Zone(go, InteractableType.UPGRADE_AREA, new Vector3(2.5f, 0f, 0f));
+            });
+            // The ammo building's press, blank art.
+            Prefab("FBX/Modular_Barracks_Ammo_Station/RealPress", go => { });
+            Prefab("FBX/Modular_Barracks_Ammo_Station/RealAnim", go => new GameObject("Press_Stick").transform.SetParent(go.transform, false));
             Prefab("Mount_Plane_1", go =>
             {
                 var plane = Mount<Runtime.Entity.Mounts.PlaneMount>(go, SoundType.PLANE_IDLE);
@@ -354,6 +370,7 @@ namespace Example
                 });
             Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
             Prefab("Bullet_Mortar", go => go.AddComponent<MortarBulletHolder>());
+            Prefab("Bullet_Flamethrower", go => go.AddComponent<BulletHolder>());
             Prefab("PellaVo/Panel/RatePopup", go =>
             {
                 var popup = go.AddComponent<Garnodor.Utilities.RatePopup>();
@@ -377,7 +394,7 @@ namespace Example
             var unit = go.AddComponent<T>();
             Set(unit, "unitController", go.AddComponent<Runtime.Entity.Controls.UnitController>());
             Set(unit, "unitAnimation", go.AddComponent<UnitAnimation>());
-            Set(unit, "_weaponController", Weapons(go));
+            Set(unit, "_weaponController", Weapons(go, unit is PlayerSoldier ? WeaponType.FLAMETHROWER : WeaponType.MAUSER_RIFLE));
             var soldier = (FootSolider)(object)unit;
             soldier.speedPerLevel = new[] { 3.5f };
             soldier.navMeshAgentSpeedModifier.value = 5f;
@@ -418,16 +435,16 @@ namespace Example
             return mount;
         }
 
-        /// <summary>A weapon list with an entry per weapon type up to the Mauser the soldiers carry (the list is indexed
-        /// by type).</summary>
-        private static Runtime.Entity.Weapons.WeaponList Weapons(GameObject unit)
+        /// <summary>A weapon list with an entry per weapon type up to the last the unit can carry: the Mauser the soldiers
+        /// carry, the flamethrower the ammo building arms the player with (the list is indexed by type).</summary>
+        private static Runtime.Entity.Weapons.WeaponList Weapons(GameObject unit, WeaponType last)
         {
             var grab = new GameObject("WeaponGrabSource");
             grab.transform.SetParent(unit.transform, false);
             var list = unit.AddComponent<Runtime.Entity.Weapons.WeaponList>();
             var mapType = typeof(Runtime.Entity.Weapons.WeaponList).GetNestedType("WeaponMap", System.Reflection.BindingFlags.NonPublic)!;
-            var maps = Array.CreateInstance(mapType, (int)WeaponType.MAUSER_RIFLE + 1);
-            for (var type = (WeaponType)0; type <= WeaponType.MAUSER_RIFLE; type++)
+            var maps = Array.CreateInstance(mapType, (int)last + 1);
+            for (var type = (WeaponType)0; type <= last; type++)
             {
                 var weaponObject = new GameObject(type.ToString());
                 weaponObject.transform.SetParent(grab.transform, false);
@@ -437,8 +454,8 @@ namespace Example
                     : weaponObject.AddComponent<Runtime.Entity.Weapons.BaseWeapon>();
                 weapon.weaponVo = new Runtime.Data.ValueObject.WeaponVo
                 {
-                    weaponType = type, bulletKey = PoolKey.Bullet_Mauser, damageChance = 1f, fireDelay = 1f, damage = 10,
-                    projectileSpeed = 30f, damageRange = 1f, shootRange = 10f
+                    weaponType = type, bulletKey = type == WeaponType.FLAMETHROWER ? PoolKey.Bullet_Flamethrower : PoolKey.Bullet_Mauser,
+                    damageChance = 1f, fireDelay = 1f, damage = 10, projectileSpeed = 30f, damageRange = 1f, shootRange = 10f
                 };
                 weapon.runtimeAnimatorController = new AnimatorOverrideController
                     { animationClips = new[] { new AnimationClip(), new AnimationClip(), new AnimationClip() } };

@@ -72,7 +72,7 @@ namespace Runtime.Context
                 .To<LoadLevelSceneCommand>();
             commandBinder.Bind(level.OnLevelConfigLoaded).To<GenerateEnemyDataFromConfig>();
             commandBinder.Bind(level.OnLevelInitilized).To<UpdateAllHqBuildingCommand>().To<UpdateVisualsForAllUnlockLevelCommand>()
-                .To<ApplyGroundProgressRectangleColorToAllBuildingsCommand>();
+                .To<ApplyGroundProgressRectangleColorToAllBuildingsCommand>().To<ChangePlayerWeaponUsingAmmoBuildingCommand>();
             commandBinder.Bind(level.LevelStart).To<ResetHqBuildingsCustomOverrideCommand>().To<ClearAnyMountIfPresentCommand>()
                 .To<SetPlayerPositionOnHqCommand>().To<LevelStartLog>().To<LevelStartCommand>();
             commandBinder.Bind(level.StartHandlers).To<ShowInterstitialUpdaterCommand>().To<CurrencyChangeLogger>()
@@ -124,9 +124,9 @@ namespace Runtime.Context
                 .To<SpawnLifeSaverUnitsCommand>();
             commandBinder.Bind(gameplay.OnNewBuildingUnlocked).To<PanToNewUnlockedBuilding>();
             commandBinder.Bind(gameplay.SpawnerBuildingSpawn).To<SpawnUnitFromSpawnerBuildingCommand>();
-            commandBinder.Bind(gameplay.OnSpawnerBuildingUnitSpawned).To<AddUnitToCorrectStackCommand>();
+            commandBinder.Bind(gameplay.OnSpawnerBuildingUnitSpawned).To<AddUnitToCorrectStackCommand>()
+                .To<MoveUnitToAmmoBuildingCommand>();
             commandBinder.Bind(model.OnUnitUpdated).To<MoveUnitToCorrectStackPositionCommand>();
-            commandBinder.Bind(gameplay.OnUnitGrabbedAmmo).To<MoveUnitToAmmoBuildingCommand>();
             commandBinder.Bind(gameplay.OnRankUpgraded).To<UpgradeSoldierStackBasedOnPlayerRankCommand>()
                 .To<SyncStorageLevelWithPlayerRankCommand>().To<UpdateBuildingVisibilityCommand>()
                 .To<UpdateBuildingVisualsForUnlockLevelCommand>().To<UpdateRankAreaVisualsCommand>();

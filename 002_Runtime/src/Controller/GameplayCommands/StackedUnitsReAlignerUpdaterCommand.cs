@@ -81,6 +81,8 @@ namespace Runtime.Controller.GameplayCommands
                 foreach (var unitVo in unitVoList)
                 {
                     if (unitVo.gameObjectRef == null) continue;
+                    // A unit on an errand (fetching ammo) is left to it.
+                    if (unitVo.UnitState == Runtime.Model.Runner.UnitState.Busy) continue;
                     
                     // The unit is sent back to its stand point in its stack.
                     unitVo.MoveToStandPoint(unitStackModel, runtimeHqModel);

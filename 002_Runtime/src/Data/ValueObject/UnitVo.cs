@@ -33,7 +33,7 @@ namespace Runtime.Data.ValueObject
         public string stackId;
 
         public bool IsValid() => !string.IsNullOrEmpty(id);
-        public Runtime.Model.Runner.UnitState UnitState;
+        [NonSerialized] public Runtime.Model.Runner.UnitState UnitState;
         /// <summary>
         /// Team 0 is the player's side.
         /// </summary>

@@ -17,8 +17,8 @@ using UnityEngine;
 namespace Runtime.Entity.Buildings
 {
     /// <summary>
-    /// Ammo building whose stock lives in countText itself; every capacity check and visual tier
-    /// parses that text back to an int, so the text must always hold a plain integer.
+    /// Ammo building: the grey tags paid in (buildingCurrency) are pressed into batches of ammo
+    /// (buildingAmmoCount), which countText shows; the visual tiers parse that text back to an int.
     /// </summary>
     public class AmmoHqBuildingMono : BaseHqBuildingMono
     {
@@ -46,6 +46,10 @@ namespace Runtime.Entity.Buildings
         public float[] weaponGenerateTime;
         public int[] maxTagCapacity;
         public int[] maxWeaponCapacity;
+        /// <summary>
+        /// The weapon the player carries at each level of the building.
+        /// </summary>
+        public Runtime.Enums.WeaponType[] playerWeaponPerLevel;
 
 
         private void Awake()
@@ -54,32 +58,28 @@ namespace Runtime.Entity.Buildings
         }
 
         /// <summary>
-        /// The player's side of the pick-up, the produced ammo, whether it serves more than one
-        /// combat, and whether it is producing.
+        /// Whether it serves more than one combat, and whether it is producing.
         /// </summary>
-        public Runtime.Entity.Stack.CollectableStack AttachedPlayerCollectableStack = new Runtime.Entity.Stack.CollectableStack();
-        public Runtime.Entity.Stack.CollectableStack AttachedProductionStack = new Runtime.Entity.Stack.CollectableStack();
         public bool IsMultiCombat;
         public bool IsActive = true;
 
         /// <summary>
         /// Looks for colliders of the mask within the distance under the building; result is the
-        /// height of the lowest one relative to the building, and false when there is none.
+        /// height of the lowest point among them relative to the building, and false when there is none.
         /// </summary>
         public bool TryNonAllocRaycast(out float result, float distance, int layerMask)
         {
             result = 0f;
             var hits = Physics.OverlapSphere(transform.position, distance, layerMask);
             if (hits.Length == 0) return false;
-            foreach (var hit in hits) result = Mathf.Min(result, hit.transform.position.y - transform.position.y);
+            foreach (var hit in hits) result = Mathf.Min(result, hit.bounds.min.y - transform.position.y);
             return true;
         }
 
         public bool TempHasCapacity()
         {
-            // Compares strings, not numbers: a count that jumps past maxWeaponCapacity[0] never
-            // matches and reads as still having capacity.
-            return countText.text != maxWeaponCapacity[0].ToString();
+            // A tag to press and room for the ammo of this level.
+            return ammoBuildingVo.buildingCurrency > 0 && ammoBuildingVo.buildingAmmoCount < maxWeaponCapacity[ammoBuildingVo.HqLevel];
         }
 
         private IEnumerator TempUpdateRoutine()
@@ -93,7 +93,12 @@ namespace Runtime.Entity.Buildings
                 if (TempHasCapacity())
                 {
                     DoGrabCoinAnimation(.6f);
-                    // The ammo animation lands 4.9 s after each grab, so with a 0.6 s tick several
+                    // Each tick presses one tag into a batch, at the pace of the building's level.
+                    ammoBuildingVo.buildingCurrency--;
+                    ammoBuildingVo.buildingAmmoCount += ammoBuildingVo.batchValue;
+                    OnUnitVoUpdated();
+                    durationSeconds.waitTime = weaponGenerateTime[ammoBuildingVo.HqLevel];
+                    // The ammo animation lands 4.9 s after each grab, so with a shorter tick several
                     // delayed calls are in flight at once.
                     DOVirtual.DelayedCall(4.9f, () =>
                     {
@@ -217,13 +222,13 @@ namespace Runtime.Entity.Buildings
         public override void OnUnitVoUpdated()
         {
             base.OnUnitVoUpdated();
+            countText.text = ammoBuildingVo.buildingAmmoCount.ToString();
         }
 
         public void TempAddGreyTag(TransformVo positionToCopy, bool isInstant = false)
         {
-            // Each delivered tag adds maxTagCapacity[0] to the count, e.g. count 10 with capacity
-            // 5 becomes 15.
-            countText.text = (int.Parse(countText.text) + maxTagCapacity[0]).ToString();
+            // Each delivered tag is one more tag for the press.
+            ammoBuildingVo.buildingCurrency++;
             if (!isInstant) AnimateAddedCurrency(positionToCopy);
         }
 
@@ -314,7 +319,7 @@ namespace Runtime.Entity.Buildings
             var currency = Instantiate(pfCoinTagRef, transform);
             currency.transform.position = animationStartRefPoint.position;
             currency.SetActive(false);
-            var textMeshPro = currency.GetComponentInChildren<TextMeshPro>();
+            var textMeshPro = currency.GetComponentInChildren<TextMeshPro>(true);
             textMeshPro.text = ammoBuildingVo.batchValue.ToString();
         }
 

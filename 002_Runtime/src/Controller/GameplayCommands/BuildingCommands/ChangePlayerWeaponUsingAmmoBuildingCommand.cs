@@ -29,6 +29,11 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             // Looks up WeaponBuilding on the same object as the model, not its children or
             // parents.
             runtimeUnitModel.runtimeUnitData.playerWeaponBuilding = ammoPackWrapper.gameObjectRef.GetComponent<AmmoHqBuildingMono>();
+
+            // The player takes up the weapon of the building's level, and fires its projectile.
+            var player = runtimeUnitModel.GetPlayer();
+            player.weaponType = runtimeUnitModel.runtimeUnitData.playerWeaponBuilding.playerWeaponPerLevel[ammoPackWrapper.HqLevel];
+            ((Entity.Units.CombatUnit)player.reference).weaponController.EnableWeapon(player.weaponType);
         }
     }
 }

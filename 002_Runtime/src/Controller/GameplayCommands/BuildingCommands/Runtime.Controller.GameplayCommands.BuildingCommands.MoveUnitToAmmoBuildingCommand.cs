@@ -1,6 +1,8 @@
 using MVC.Base.Runtime.Abstract.Injectable.Provider;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Data.ValueObject;
+using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Entity.Units;
 using Runtime.Model;
 using Runtime.Model.Headquarters;
 using Runtime.Signals;
@@ -34,10 +36,28 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 		[Inject]
 		private GameplaySignals gameplaySignals { get; set; }
 
+		/// <summary>
+		/// A soldier that joins its stack while the building holds a batch goes to fetch one: his
+		/// stack leaves him to it, and he grabs the batch on arrival if it is still there.
+		/// </summary>
 		public override void Execute()
 		{
-			var ammoBuilding = runtimeHqModel.GetBuildingByType(Enums.BuildingType.AMMO_BUILDING)?.Mono;
-			if (ammoBuilding && unitVo.reference is Entity.Units.FootSolider footSolider) footSolider.MoveTo(ammoBuilding.transform.position);
+			var ammoBuilding = runtimeHqModel.GetBuildingByType(Enums.BuildingType.AMMO_BUILDING) as AmmoBuildingVo;
+			if (ammoBuilding == null || !ammoBuilding.Mono || ammoBuilding.buildingAmmoCount < ammoBuilding.batchValue
+			    || !(unitVo.reference is FootSolider footSolider)) return;
+			unitVo.UnitState = Model.Runner.UnitState.Busy;
+			footSolider.MoveTo(ammoBuilding.Mono.transform.position);
+			updateProvider.StartCoroutine(GrabAmmoOnArrival(ammoBuilding, footSolider));
+		}
+
+		private System.Collections.IEnumerator GrabAmmoOnArrival(AmmoBuildingVo ammoBuilding, FootSolider footSolider)
+		{
+			while (footSolider && !footSolider.isArrivedToDestination) yield return null;
+			unitVo.UnitState = Model.Runner.UnitState.Free;
+			if (ammoBuilding.buildingAmmoCount < ammoBuilding.batchValue) yield break;
+			ammoBuilding.buildingAmmoCount -= ammoBuilding.batchValue;
+			ammoBuilding.Mono.OnUnitVoUpdated();
+			gameplaySignals.OnUnitGrabbedAmmo.Dispatch(unitVo);
 		}
 	}
 }

@@ -3,6 +3,7 @@ using MVC.Base.Runtime.Extensions;
 using Runtime.Static;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
+using Runtime.Enums;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Interaction;
 using Runtime.Entity.Mounts;
@@ -15,8 +16,8 @@ using Runtime.Entity.Stack;
 namespace Runtime.Controller.GameplayCommands.HandlerCommands
 {
     /// <summary>
-    /// Hands produced ammo to the player's stack at fixed intervals while the player stands at an
-    /// ammo HQ building.
+    /// Hands the player's grey tags to the ammo HQ building at fixed intervals while the player
+    /// stands in its AMMO_PRODUCE_AREA.
     /// </summary>
     public class HandleAmmoProducerInteractableCommand : BaseOnPlayerInteractableCommand
     {
@@ -40,32 +41,25 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 if (time - _lastDrawTime >= interval)
                 {
                     _lastDrawTime = time;
-                    var attachedPlayerCollectableStack = _ammoHqBuildingMono.AttachedPlayerCollectableStack;
-                    var attachedProductionStack = _ammoHqBuildingMono.AttachedProductionStack;
+                    var ammoBuildingVo = _ammoHqBuildingMono.ammoBuildingVo;
 
-                    // A single-combat building with an empty production stack is turned off and
-                    // gives out nothing.
-                    if (!_ammoHqBuildingMono.IsMultiCombat && !attachedProductionStack.Collectables.HasAny())
+                    // A single-combat building facing a player without grey tags is turned off and
+                    // takes nothing.
+                    if (!_ammoHqBuildingMono.IsMultiCombat && playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY) <= 0)
                     {
                         _ammoHqBuildingMono.IsActive = false;
                         return;
                     }
                     
-                    // A full player-side stack stops the draw, but the timer has already been
-                    // reset, so the next attempt waits a full interval.
-                    if (attachedPlayerCollectableStack.Count >=
-                        attachedPlayerCollectableStack.Capacity) return;
+                    // A building holding its level's full load of tags stops the draw, but the
+                    // timer has already been reset, so the next attempt waits a full interval.
+                    if (ammoBuildingVo.buildingCurrency >=
+                        _ammoHqBuildingMono.maxTagCapacity[ammoBuildingVo.HqLevel]) return;
 
-                    var anim = attachedProductionStack.DrawStack();
-
-                    // The attach animation lasts exactly one draw interval, so one draw finishes
-                    // as the next begins.
-                    attachedPlayerCollectableStack.AttachWithAnimation(new[]{anim},interval);
-
-                    // Each drawn ammo item uses up the first item in the player's own attachable
-                    // stack, which is then destroyed.
-                    playerModel.PlayerAttachableStack.Collectables.RemoveFirstItem(out var item);
-                    item.OrbitCollectableMono.Destroy();
+                    // Each draw moves one of the player's grey tags into the building, flying
+                    // from the player.
+                    playerModel.PlayerCurrency.SpendCurrency(CurrencyType.DOG_TAG_GREY, 1, CurrencySource.AMMO_PRODUCER);
+                    _ammoHqBuildingMono.TempAddGreyTag(new TransformVo(playerUnit.transform));
                 }
             }
         }
@@ -82,7 +76,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
-            if (interactable.BaseInteractableMono is AmmoHqBuildingMono ammoHqBuildingMono)
+            if (interactable.BaseInteractableMono is AmmoHqBuildingMono ammoHqBuildingMono
+                && interactable.interactableType == InteractableType.AMMO_PRODUCE_AREA)
             {
                 _ammoHqBuildingMono = ammoHqBuildingMono;
                 // The building is turned off on entry while the player is drawing from it.
