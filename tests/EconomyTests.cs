@@ -336,6 +336,34 @@ namespace Tests
             Assert.Contains("blueProgress: fillAmount=0.33", GameRun.Run("screen"));
         }
 
+        [Fact]
+        public void AmmoBuildingPressesPaidTagsIntoAmmoThatSoldiersFetchAndItsLevelArmsThePlayer()
+        {
+            Start();
+            Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 30);
+            var ammo = (AmmoBuildingVo)Building("HQ_AmmoProducer_1");
+            var grabbedAt = new System.Collections.Generic.List<Vector3>();
+            Model<GameplaySignals>().OnUnitGrabbedAmmo.AddListener(unit => grabbedAt.Add(unit.reference.transform.position));
+
+            // Into the ammo building's zone: the player pays grey tags, the press turns them into batches.
+            GameRun.Run("axis 1 -0.6316", "step 114", "axis 0 0", "step 90");
+            Assert.InRange(Grey, 1, 29);
+            Assert.InRange(ammo.buildingAmmoCount, ammo.batchValue, ammo.batchValue * (30 - Grey));
+            Assert.Contains($"HQ_AmmoProducer_1 (level 0, countText {ammo.buildingAmmoCount})", GameRun.Run("screen"));
+
+            // Its upgrade slot: the next level arms the player with the flamethrower and its projectile.
+            WalkTo(14.5f, -6f);
+            GameRun.Run("step 30");
+            Assert.Equal(1, ammo.HqLevel);
+            Assert.Equal(PoolKey.Bullet_Flamethrower, Player.weaponController.currentSelectedWeapon.weaponVo.bulletKey);
+            Assert.Contains("PlayerPrefab (team 0, FLAMETHROWER)", GameRun.Run("screen"));
+
+            // New soldiers fetch the batches at the building on their way to the stack.
+            GameRun.Run("step 300");
+            Assert.NotEmpty(grabbedAt);
+            Assert.All(grabbedAt, at => Assert.Equal(ammo.Mono.transform.position, at));
+        }
+
         private static object Field(object target, string name) =>
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)!.GetValue(target);
     }
