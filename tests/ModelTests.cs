@@ -36,7 +36,7 @@ namespace Tests
             Assert.Equal(5, level.enemyPlacements.Length);
             Assert.Equal(PoolKey.PlayerPrefab, models.GetInstance<ILevelConfigDataModel>().GetPlayerPoolKey());
             Assert.IsType<SpawnerBuildingVo>(models.GetInstance<IEntityDataModel>().GetDataFor(PoolKey.HQ_Tent_1));
-            Assert.Equal(14, models.GetInstance<IRuntimeHqModel>().GetConfig.buildingPlacements.Length);
+            Assert.Equal(15, models.GetInstance<IRuntimeHqModel>().GetConfig.buildingPlacements.Length);
             Assert.True(models.GetInstance<IHqPriceConfigModel>().GetAllPriceFor(BuildingType.TENT, out var prices));
             Assert.Equal(10, prices[1][0].amount);
             Assert.Equal(new[] { 0, 1 }, models.GetInstance<IHqUnlockConfigModel>().GetRequirements("HQ_Tent_1").buildingLevelsEnabledLevel);
@@ -89,7 +89,7 @@ namespace Tests
             Assert.Equal((3, 2, 1, 42, MountType.JEEP, false, "1.2.3"), (loadedPlayer.loadLevelIndex, loadedPlayer.currentLevelIndex,
                 loadedPlayer.playerRankIndex, loadedPlayer.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY), loadedPlayer.currentMount,
                 loadedPlayer.SoundEnabled, loadedPlayer.LastAppVersion));
-            Assert.Equal(14, loadedHq.AllHqBuildings.Count);
+            Assert.Equal(15, loadedHq.AllHqBuildings.Count);
             var tent = Assert.IsType<SpawnerBuildingVo>(loadedHq.GetBuildingById("HQ_Tent_1"));
             Assert.Equal(1, tent.buildingStatsVo.buildingLevel);
             Assert.NotEmpty(tent.entitiesToSpawn);
