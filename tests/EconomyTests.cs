@@ -349,7 +349,7 @@ namespace Tests
             GameRun.Run("axis 1 -0.6316", "step 114", "axis 0 0", "step 90");
             Assert.InRange(Grey, 1, 29);
             Assert.InRange(ammo.buildingAmmoCount, ammo.batchValue, ammo.batchValue * (30 - Grey));
-            Assert.Contains($"HQ_AmmoProducer_1 (level 0, countText {ammo.buildingAmmoCount})", GameRun.Run("screen"));
+            Assert.Contains($"HQ_AmmoProducer_1 (level 0) at (12.00, 0.00, -6.00) countText={ammo.buildingAmmoCount}", GameRun.Run("screen"));
 
             // Its upgrade slot: the next level arms the player with the flamethrower and its projectile.
             WalkTo(14.5f, -6f);
