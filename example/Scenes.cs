@@ -84,7 +84,8 @@ namespace Example
             Button<AirSupportRequestScreensView>(airSupport, "AirSupportRewardedButton", v => v.RewardedClick());
             Button<ChargeButtonScreensView>(Screen<ChargeButtonScreensView>(root, false), "ChargeButton", v => v.OnChargeClick());
             Screen<PlaneBombScreensView>(root, true).GetComponent<PlaneBombScreensView>().startHidden = true;
-            Screen<LocationIndicatorScreensView>(root, true);
+            // The location indicator lays its arrows out in its screen's rect.
+            Screen<LocationIndicatorScreensView>(root, false).AddComponent<RectTransform>();
             Screen<RankUpgradedScreensView>(root, true);
             Set(Screen<PlayerHealthBarScreensView>(root, true).GetComponent<PlayerHealthBarScreensView>(), "playerTransform", null);
             Screen<FadeScreensView>(root, true);

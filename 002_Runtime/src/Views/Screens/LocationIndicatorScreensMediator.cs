@@ -16,7 +16,7 @@ namespace Runtime.Views.Screens {
 			var from = args.from;
 			if (!from && args.userPlayerIfFromIsNull) from = runtimeUnitModel.GetPlayer().gameObjectRef.transform;
 			if (args.clear) _view.ShowPosition(null, null);
-			else _view.ShowPosition(from, args.to, args.selfDestroyAfter);
+			else _view.ShowPosition(from, args.to, args.selfDestroyAfter, args.message);
 		}
 		public override void OnRegister() { gameplaySignals.IndicateLocation.AddListener(OnIndicateLocation); }
 		public override void OnRemove() { gameplaySignals.IndicateLocation.RemoveListener(OnIndicateLocation); }

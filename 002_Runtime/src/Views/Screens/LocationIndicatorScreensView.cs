@@ -35,6 +35,7 @@ namespace Runtime.Views.Screens
         private Camera _camera;
         private Transform showPosFrom;
         private Transform showPosTo;
+        private Tween _selfClose;
 
         #endregion
 
@@ -54,10 +55,14 @@ namespace Runtime.Views.Screens
         {
             _camera = Camera.main;
         }
-        public void ShowPosition(Transform from,Transform to,float selfCloseAfter=-1)
+        public void ShowPosition(Transform from,Transform to,float selfCloseAfter=-1,string text=null)
         {
             showPosFrom = from;
             showPosTo = to;
+            message.text = text;
+            // A new position replaces the last one, and its self-close with it.
+            _selfClose?.Kill();
+            if (selfCloseAfter > 0) _selfClose = DOVirtual.DelayedCall(selfCloseAfter, () => gameObject.SetActive(false));
         }
 
         #region Update Functions

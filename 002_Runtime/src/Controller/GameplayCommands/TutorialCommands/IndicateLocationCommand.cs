@@ -2,6 +2,7 @@ using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Signals;
 using Runtime.Model.Unit;
 using Runtime.Views.Screens;
+using Runtime.Extensions;
 
 namespace Runtime.Controller.GameplayCommands.TutorialCommands
 {
@@ -27,13 +28,13 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
             }
 
             // The indicator points from the given transform, or from the player when asked to.
-            screenSignals.Open.Dispatch(typeof(LocationIndicatorScreensView));
+            screenSignals.Open(Constants.GameScreens.LocationIndicator);
             var view = UnityEngine.Object.FindObjectOfType<LocationIndicatorScreensView>();
             if (view == null) return;
             var from = args.from;
             if (from == null && args.userPlayerIfFromIsNull && runtimeUnitModel.GetPlayer()?.reference != null)
                 from = runtimeUnitModel.GetPlayer().reference.transform;
-            view.ShowPosition(from, args.to, args.selfDestroyAfter > 0 ? args.selfDestroyAfter : -1);
+            view.ShowPosition(from, args.to, args.selfDestroyAfter > 0 ? args.selfDestroyAfter : -1, args.message);
         }
     }
 }
