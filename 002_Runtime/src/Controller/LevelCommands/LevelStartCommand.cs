@@ -20,6 +20,12 @@ namespace Runtime.Controller.LevelCommands
     public class LevelStartCommand : MVCCommand
     {
         [Inject]
+        private TutorialSignals tutorialSignals { get; set; }
+        [Inject]
+        private Model.TutorialModel.ITutorialModel tutorialModel { get; set; }
+        [Inject]
+        private IPlayerModel playerModel { get; set; }
+        [Inject]
         private ScreenSignals screenSignals { get; set; }
         [Inject]
         private LevelSignals levelSignals { get; set; }
@@ -28,6 +34,9 @@ namespace Runtime.Controller.LevelCommands
 
         public override void Execute()
         {
+            // The first level teaches: its start shows the first-tent tutorial until it is done.
+            if (playerModel.IsTutorial && !tutorialModel.HasTutorialCompletedForLevel(Enums.TutorialType.SHOW_FIRST_TENT, playerModel.currentLevelIndex))
+                tutorialSignals.ShowFirstTentTutorial.Dispatch();
             screenSignals.Open(GameScreens.Joystick);
             screenSignals.Open(GameScreens.PlayerCurrency);
             screenSignals.Open(GameScreens.RankUpgradeProgress);

@@ -18,6 +18,8 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
     /// Tutorial step that locks every building, waits for the player to pick the dispenser with
     /// enough energy, then upgrades the starting resource building and the first tent in turn,
     /// spending energy on each.
+    /// It then points the location indicator at the first tent's upgrade slot until the tent is paid, and records its
+    /// completion.
     /// </summary>
     public class ShowFirstTentTutorialCommand : BaseUpdaterCommand
     {
@@ -33,69 +35,76 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         {
             DisableBuildingInteractions();
 
-            // All three conditions must hold at once; the null check comes first so the type test
-            // never reads a missing selection.
-            yield return new WaitUntil(() => tutorialModel.ArrowPointerSignal.SelectedBuilding != null &&
-                                             tutorialModel.ArrowPointerSignal.SelectedBuilding.HqBuildingType == HqBuildingType.Dispenser &&
-                                             playerModel.EnergyValue.Value >= tutorialModel.ArrowPointerSignal.TutorialBuildingValue);
+            _firstTent = runtimeHqModel.GetBuildingByType(BuildingType.TENT);
 
-            tutorialModel.TutorialStates.Value = TutorialStates.Started;
-            // Called twice in a row, advancing the tutorial level object by two steps before the
-            // dispenser upgrade starts.
-            runtimeHqModel.NextTutorialLevelObject();
-            runtimeHqModel.NextTutorialLevelObject();
-            tutorialModel.ArrowPointerSignal.IsPointing = false;
-
-            _startingDispenser = playerModel.StartingHQLevelData.Resources[0];
-
-            // IsUpgrading is set before TriggerUpgrade so the wait below sees an upgrade already
-            // in progress rather than finishing at once.
-            runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].IsUpgrading.Value = true;
-            runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].TriggerUpgrade.Execute();
-
-            // Energy is deducted after the upgrade is triggered; the amount is cast to int, so any
-            // fraction is dropped.
-            playerModel.EnergyValue.Value -= (int)_startingDispenser.ResourceContainer.Amount.Value;
-
-            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { to = runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].Transform,
-                                                                userPlayerIfFromIsNull = true, message = "StartingDispenser" });
-
-            // Blocks until the upgrade flag clears; if nothing resets it, the routine never
-            // reaches the tent step.
-            yield return new WaitUntil(() => (runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].IsUpgrading.Value == false));
-
-            // Reads the container at the building's new level; only an amount of exactly 4
-            // advances the tutorial level object once more.
-            if (runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase]
-                              .LevelObjects[runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].Level.Value]
-                              .ResourceContainer.Amount.Value == 4)
+            // The tutorial upgrades the starting resource buildings and then the tent with the player's energy only for
+            // an HQ that starts with resource buildings; this game's starts with none: the player takes the level's
+            // starting money from the dispenser and pays the tent at its upgrade slot himself.
+            if (playerModel.StartingHQLevelData.Resources.Count > 0)
             {
+                // All three conditions must hold at once; the null check comes first so the type test
+                // never reads a missing selection.
+                yield return new WaitUntil(() => tutorialModel.ArrowPointerSignal.SelectedBuilding != null &&
+                                                 tutorialModel.ArrowPointerSignal.SelectedBuilding.HqBuildingType == HqBuildingType.Dispenser &&
+                                                 playerModel.EnergyValue.Value >= tutorialModel.ArrowPointerSignal.TutorialBuildingValue);
+
+                tutorialModel.TutorialStates.Value = TutorialStates.Started;
+                // Called twice in a row, advancing the tutorial level object by two steps before the
+                // dispenser upgrade starts.
                 runtimeHqModel.NextTutorialLevelObject();
+                runtimeHqModel.NextTutorialLevelObject();
+                tutorialModel.ArrowPointerSignal.IsPointing = false;
+
+                _startingDispenser = playerModel.StartingHQLevelData.Resources[0];
+
+                // IsUpgrading is set before TriggerUpgrade so the wait below sees an upgrade already
+                // in progress rather than finishing at once.
+                runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].IsUpgrading.Value = true;
+                runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].TriggerUpgrade.Execute();
+
+                // Energy is deducted after the upgrade is triggered; the amount is cast to int, so any
+                // fraction is dropped.
+                playerModel.EnergyValue.Value -= (int)_startingDispenser.ResourceContainer.Amount.Value;
+
+                gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { to = runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].Transform,
+                                                                    userPlayerIfFromIsNull = true, message = "StartingDispenser" });
+
+                // Blocks until the upgrade flag clears; if nothing resets it, the routine never
+                // reaches the tent step.
+                yield return new WaitUntil(() => (runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].IsUpgrading.Value == false));
+
+                // Reads the container at the building's new level; only an amount of exactly 4
+                // advances the tutorial level object once more.
+                if (runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase]
+                                  .LevelObjects[runtimeHqModel.Buildings[HqBuildingType.Resource][_startingDispenser.ResourceDataBase].Level.Value]
+                                  .ResourceContainer.Amount.Value == 4)
+                {
+                    runtimeHqModel.NextTutorialLevelObject();
+                }
+
+                // Unlike the dispenser step, this waits only on energy and does not require the player
+                // to select the tent.
+                yield return new WaitUntil(() => playerModel.EnergyValue.Value >= _firstTent.ResourceContainer.Amount.Value);
+
+                runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].IsUpgrading.Value = true;
+                runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].TriggerUpgrade.Execute();
+
+                playerModel.EnergyValue.Value -= (int)_firstTent.ResourceContainer.Amount.Value;
             }
 
-            // The tent is taken as index 1 of the starting HQ level's building list, so that list
-            // needs at least two entries.
-            _firstTent = runtimeHqModel.HqBuildings[playerModel.StartingHQLevelData.Level][1];
-
-            // Unlike the dispenser step, this waits only on energy and does not require the player
-            // to select the tent.
-            yield return new WaitUntil(() => playerModel.EnergyValue.Value >= _firstTent.ResourceContainer.Amount.Value);
-
-            runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].IsUpgrading.Value = true;
-            runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].TriggerUpgrade.Execute();
-
-            playerModel.EnergyValue.Value -= (int)_firstTent.ResourceContainer.Amount.Value;
-
-            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { to = runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].Transform,
+            // The indicator points at the tent's upgrade slot until the tent is paid.
+            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { to = _firstTent.gameObjectRef.GetComponentInChildren<Entity.Interaction.UpgradeSlotInteractable>().transform,
                                                                 userPlayerIfFromIsNull = true, message = "FirstTent" });
 
-            yield return new WaitUntil(() => runtimeHqModel.Buildings[HqBuildingType.Tent][_firstTent.TentGroupType].IsUpgrading.Value == false);
+            yield return new WaitUntil(() => _firstTent.IsPurchased);
 
             // Buildings stay locked until the tent upgrade ends, then all six building types are
             // unlocked together.
             EnableBuildingInteractions();
 
             tutorialModel.TutorialStates.Value = TutorialStates.Completed;
+            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { clear = true });
+            tutorialModel.SetTutorialCompleted(TutorialType.SHOW_FIRST_TENT, playerModel.currentLevelIndex);
 
             // Removal runs last, after the state is set to Completed.
             Remove();
