@@ -19,6 +19,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         [Inject] private IPlayerModel playerModel { get; set; }
         [Inject] private IRuntimeLevelDataModel runtimeLevelDataModel { get; set; }
         [Inject] private TutorialSignals tutorialSignals { get; set; }
+        [Inject] private Model.TutorialModel.ITutorialModel tutorialModel { get; set; }
 
         private FlagPole _flagPole;
         private int _currentLevelRequiredRankToFinish;
@@ -32,6 +33,13 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         protected override void OnUpdate()
         {
             base.OnUpdate();
+            // Once the section's enemies are all dead, the capture tutorial shows, once.
+            if (!_hasShownTutorial && AllEnemyUnitsAreDead())
+            {
+                _hasShownTutorial = true;
+                tutorialSignals.ShowCaptureFlagTutorial.Dispatch();
+            }
+
             // The flag is taken while the player stands at it, with every enemy dead and the rank
             // the level asks for; then the section, or on the last one the level, is won.
             if (_flagPole == null || !AllEnemyUnitsAreDead() || playerModel.playerRankIndex < _currentLevelRequiredRankToFinish) return;
@@ -53,6 +61,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         {
             base.OnInit();
             _currentLevelRequiredRankToFinish = levelConfigData.GetLevelCycled(playerModel.currentLevelIndex).requiredRankToFinishLevel;
+            // The first level shows the capture tutorial until its completion is recorded.
+            _hasShownTutorial = !playerModel.IsTutorial || tutorialModel.HasTutorialCompletedForLevel(TutorialType.SHOW_FLAG, playerModel.currentLevelIndex);
         }
 
         protected override void OnInteractableExit(IInteractable interactable)
@@ -68,10 +78,6 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             _flagPole = interactable.GetGameObject().GetComponentInChildren<FlagPole>();
             var levelDataVo = runtimeLevelDataModel.runtimeLevelDataVo;
             _isThisLastSection = levelDataVo.enemyCountPerSection == null || levelDataVo.isThisLastSection;
-            // While enemies remain, the capture tutorial shows once.
-            if (_hasShownTutorial || AllEnemyUnitsAreDead()) return;
-            _hasShownTutorial = true;
-            tutorialSignals.ShowCaptureFlagTutorial.Dispatch();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Cinemachine;
 using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Entity;
@@ -23,12 +24,19 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         private ILevelConfigDataModel       levelConfigDataModel      { get; set; }
         [Inject]
         private IRuntimeLevelDataModel      runtimeLevelDataModel     { get; set; }
+        [Inject]
+        private GameplaySignals             gameplaySignals           { get; set; }
 
         /// <summary>
-        /// Execute has an empty body, so running this command changes no state.
+        /// Points the location indicator from the player at the section's flag: the level's flags stand one a section
+        /// along it.
         /// </summary>
         public override void Execute()
         {
+            var flag = Object.FindObjectsOfType<Runtime.Entity.Animations.Flag.FlagPole>().OrderBy(pole => pole.transform.position.z)
+                .ElementAt(runtimeLevelDataModel.runtimeLevelDataVo.currentSectionIndex);
+            gameplaySignals.IndicateLocation.Dispatch(new Runtime.Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs
+                { to = flag.transform, userPlayerIfFromIsNull = true, message = "CaptureFlag" });
         }
     }
 }

@@ -8,14 +8,13 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
     using Model.TutorialModel;
     using Model.Unit;
     using Runtime.Data.ValueObject;
-    using Runtime.Entity.Animations.Flag;
     using Runtime.Enums;
     using Runtime.Signals;
     using UnityEngine;
 
     /// <summary>
-    /// Tutorial step that waits for a flag unit, marks the tutorial started, then pops the flag
-    /// into view at a fixed spot.
+    /// Tutorial step that marks the tutorial started and, once the flag the location indicator points at is captured,
+    /// takes the indicator away and records the tutorial's completion.
     /// </summary>
     public class ShowFlagTutorialCommand : BaseUpdaterCommand
     {
@@ -24,18 +23,15 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
         [Inject] private GameplaySignals gameplaySignals { get; set; }
         
-        private UnitVo _flagUnit;
         private UnitVo _player;
 
         private IEnumerator TutorialRoutine()
         {
-            // First is only safe after this wait, since it throws when no flag unit exists.
-            yield return new WaitUntil(() => runtimeUnitModel.AllUnits.Any(vo => vo.unitType == UnitType.Flag));
-            
-            _flagUnit = runtimeUnitModel.AllUnits
-                                        .First(vo => vo.unitType == UnitType.Flag);
-            
-            // The player's unit, once the flag is there.
+            // The flag is captured when its section completes.
+            var flagCaptured = false;
+            levelSignals.OnSectionComplete.AddOnce(() => flagCaptured = true);
+
+            // The player's unit.
             _player = runtimeUnitModel
                                       .GetPlayer();
 
@@ -50,17 +46,9 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
                 elapsedTime += 0.5f;
             }
 
-            _flagUnit.RuntimeTransform.GetComponent<FlagController>().tutorialChopFloatingEnabled = false;
-            // The death sequence is killed before scale and position are reset so its tween cannot
-            // overwrite them.
-            _flagUnit.DeathSequence.Kill();
-            _flagUnit.RuntimeTransform.localScale = new Vector3(0, 0, 0);
-            _flagUnit.RuntimeTransform.localPosition = new Vector3(17.3f, -0.65f, 0);
-            // Scaling from zero to 1.5 over 0.5 s with OutBack overshoots slightly before
-            // settling.
-            _flagUnit.RuntimeTransform.DOScale(1.5f, 0.5f).SetEase(Ease.OutBack);
-
-            yield break;
+            yield return new WaitUntil(() => flagCaptured);
+            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { clear = true });
+            tutorialModel.SetTutorialCompleted(TutorialType.SHOW_FLAG, playerModel.currentLevelIndex);
         }
 
         protected override void OnInit()
