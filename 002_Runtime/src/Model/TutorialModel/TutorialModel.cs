@@ -42,8 +42,8 @@ namespace Runtime.Model.TutorialModel
         public ReactiveValue<TutorialStates> TutorialStates { get; } = new ReactiveValue<TutorialStates>();
 
         /// <summary>
-        /// No tutorial has settings of its own, so each gives 0.
+        /// The rank-area tutorial asks for the player's first rank; no other tutorial has a setting, so each gives 0.
         /// </summary>
-        public int GetTutorialCustomParamAsInt(TutorialType tutorialType) => 0;
+        public int GetTutorialCustomParamAsInt(TutorialType tutorialType) => tutorialType == TutorialType.SHOW_RANK_AREA ? 1 : 0;
     }
 }

@@ -21,13 +21,22 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         private int _requiredRankIndexToFinish;
         private IEnumerator TutorialRoutine()
         {
-            // Polls once per frame and completes the tutorial only once the rank building no
-            // longer reports as unlocked.
-            while (_rankAreaBuildingVo.IsUnlocked)
+            // The level's end brings the next level in with the HQ built again: the indicator points at its rank area
+            // once that level has started.
+            var levelStarted = false;
+            levelSignals.LevelStart.AddOnce(() => levelStarted = true);
+            yield return new WaitUntil(() => levelStarted);
+            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs
+                { to = runtimeHqModel.GetBuildingByType(BuildingType.RANK_AREA).gameObjectRef.transform, userPlayerIfFromIsNull = true, message = "RankArea" });
+
+            // Polls once per frame and completes the tutorial only once the player has the rank it
+            // asks for.
+            while (playerModel.playerRankIndex < _requiredRankIndexToFinish)
             {
                 yield return new WaitForEndOfFrame();
             }
 
+            gameplaySignals.IndicateLocation.Dispatch(new Views.Screens.LocationIndicatorScreensView.IndicateLocationArgs { clear = true });
             tutorialModel.SetTutorialCompleted(TutorialType.SHOW_RANK_AREA,
                 playerModel.currentLevelIndex);
         }
@@ -44,7 +53,8 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
             _rankAreaBuildingVo = runtimeHqModel.GetBuildingByType(BuildingType.RANK_AREA);
             // With the rank area locked there is nothing to show, so the tutorial completes at
             // once and no coroutine starts.
-            if (!_rankAreaBuildingVo.IsUnlocked)
+            // So too with the rank it asks for already reached.
+            if (!_rankAreaBuildingVo.IsUnlocked || playerModel.playerRankIndex >= _requiredRankIndexToFinish)
             {
                 tutorialModel.SetTutorialCompleted(TutorialType.SHOW_RANK_AREA,
                     playerModel.currentLevelIndex);
