@@ -61,10 +61,14 @@ namespace Example
                 case "screen":
                     PrintScreens(output);
                     return true;
+                case "press":
+                case "set":
+                    Option(words[0] == "set", words[1], words.Length > 2 ? words[2] : null, output);
+                    return !PlayerLoop.IsQuitting;
                 case "quit":
                     return false;
                 default:
-                    output.WriteLine("commands: step N | axis X Y | click NAME | screen | quit");
+                    output.WriteLine("commands: step N | axis X Y | click NAME | press OPTION | set OPTION VALUE | screen | quit");
                     return true;
             }
         }
@@ -81,6 +85,23 @@ namespace Example
             }
 
             button.onClick.Invoke();
+        }
+
+        /// <summary>Presses a debug-panel option of a registered container, or sets its value, as the panel's button or
+        /// field does.</summary>
+        private static void Option(bool set, string name, string value, TextWriter output)
+        {
+            var container = SRDebug.Instance.OptionContainers.FirstOrDefault(c => set ? c.GetType().GetProperty(name)?.CanWrite == true
+                : c.GetType().GetMethod(name, Type.EmptyTypes) != null);
+            if (container == null)
+            {
+                output.WriteLine("no option named " + name);
+                return;
+            }
+
+            var property = container.GetType().GetProperty(name);
+            if (set) property.SetValue(container, Convert.ChangeType(value, property.PropertyType, CultureInfo.InvariantCulture));
+            else container.GetType().GetMethod(name, Type.EmptyTypes).Invoke(container, null);
         }
 
         /// <summary>Prints each active screen with the texts and values of its controls.</summary>

@@ -414,5 +414,22 @@ namespace Tests
             GameRun.Run("step 1");
             Assert.Null(Object.FindObjectOfType<RatePopup>());
         }
+
+        [Fact]
+        public void TheDebugPanelSwitchesTheLevelCallsAirSupportAndItsClearedSaveHoldsAfterARestart()
+        {
+            var path = BootLevel();
+            var player = Get<IPlayerModel>();
+            var switched = Printed("set levelIndex 1", "press SwitchLevel", "step 60", "press SpawnAirSupport", "step 1", "axis 0 -1", "step 72");
+
+            Assert.Contains("AnalyticsOnLevelChangeState {\"levelID\":1,\"state\":\"Start\"", switched);
+            Assert.Single(SRDebug.Instance.OptionContainers);
+            Assert.Equal(0, Assert.Single(Object.FindObjectsOfType<HelicopterUnit>()).unitVo.team);
+            Assert.True(player.PlayerCurrency.GetCurrency(Runtime.Enums.CurrencyType.DOG_TAG_GREY) > 0);
+            GameRun.Run("press ClearAllPlayerSave");
+            var restart = Printed(() => GameRun.Boot(path)) + Printed("step 60");
+            Assert.Contains("AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Start\"", restart);
+            Assert.Equal(0, Get<IPlayerModel>().PlayerCurrency.GetCurrency(Runtime.Enums.CurrencyType.DOG_TAG_GREY));
+        }
     }
 }

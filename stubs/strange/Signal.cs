@@ -21,6 +21,12 @@ namespace strange.extensions.signal.impl
             if (listener != null) _once.Add(listener);
         }
 
+        public void RemoveAllListeners()
+        {
+            _listeners.Clear();
+            _once.Clear();
+        }
+
         protected void Remove(Delegate listener)
         {
             _listeners.Remove(listener);

@@ -98,9 +98,11 @@ namespace Runtime.Context
                 .To<MoveAllUnitsToCorrectStackPositionCommand>().To<ShowCaptureEnemyFlagHintCommand>();
             // The wounded are laid on the medic tent's stretchers once the HQ stands grown at its new place.
             commandBinder.Bind(gameplay.OnHqTransferAnimEnded).To<TeleportWoundedSoldiersToCorrectPositionCommand>();
-            commandBinder.Bind(level.ReadyToSwitchNextLevel).To<ClearRunTimeDataModelsCommand>().To<ClearPoolCommand>()
+            commandBinder.Bind(level.ReadyToSwitchNextLevel).To<SROptionsUnRegisterModelCommand<Model.SRDebuggerModel>>()
+                .To<ClearRunTimeDataModelsCommand>().To<ClearPoolCommand>()
                 .To<DisableAllManagersCommand>().To<UnloadLevelSceneCommand>().To<ShowRateUsScreenCommand>();
             commandBinder.Bind(debugger.OnSwitchLevelClick).To<DebugSwitchLevelCommand>();
+            commandBinder.Bind(level.SetTempLevel).To<SetTempLevelCommand>();
             commandBinder.Bind(debugger.OnSpawnAirSupportClick).To<SpawnAirSupportCommand>();
 
             // Combat.
@@ -169,6 +171,7 @@ namespace Runtime.Context
             mediationBinder.Bind<CurrencyVisualManagerView>().To<CurrencyVisualManagerMediator>();
             mediationBinder.Bind<UnitManagerView>().To<UnitManagerMediator>();
 
+            injectionBinder.Bind<Model.SRDebuggerModel>().ToSingleton();
             injectionBinder.GetInstance<AppConfigSetSignal>().Dispatch();
         }
 
@@ -188,6 +191,8 @@ namespace Runtime.Context
             _iapSignals = injectionBinder.GetInstance<IAPSignals>();
             _debuggerSignals = injectionBinder.GetInstance<DebuggerSignals>();
             base.Launch();
+            // The level's options go on the debug panel; SROptionsUnRegisterModelCommand takes them off when the level goes.
+            SRDebug.Instance.AddOptionContainer(injectionBinder.GetInstance<Model.SRDebuggerModel>());
             _levelSignals.InitializeCurrentLevel.Dispatch();
         }
         

@@ -14,6 +14,7 @@ namespace Runtime.Controller
 
 	    public override void Execute()
 	    {
+		    SRDebug.Instance.RemoveOptionContainer(Model);
 	    }
     }
 }

@@ -36,6 +36,7 @@ namespace Runtime.Model
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
         [Inject] private IGameModel gameModel { get; set; }
+        [Inject] private GameSignals gameSignals { get; set; }
         public void ABPanel()
         {
         }
@@ -51,6 +52,7 @@ namespace Runtime.Model
         [Category("Level Spawner")]
         public void SwitchLevel()
         {
+            debuggerSignals.OnSwitchLevelClick.Dispatch(levelIndex);
         }
 
         /// <summary>
@@ -157,6 +159,8 @@ namespace Runtime.Model
             // Quits right after so no live model can write its old state back into the cleared
             // prefs.
             PlayerPrefs.DeleteAll();
+            // The save on quit would write the live models back.
+            gameSignals.OnApplicationExit.RemoveAllListeners();
             Application.Quit();
         }
 
