@@ -145,6 +145,7 @@ namespace Runtime.Context
             commandBinder.Bind(gameplay.FireNuke).To<FireNukeCommand>();
             commandBinder.Bind(gameplay.OnNukeUIReadyClick).To<InstantFireNukeCommand>();
             commandBinder.Bind(gameplay.OnNukeFired).To<NukeFireLog>();
+            commandBinder.Bind(injectionBinder.GetInstance<AnalyticsSignals>().OnMedicInteracted).To<MedicInteractedLog>();
             commandBinder.Bind(gameplay.OnCombatStarted).To<ShowAirSupportRewardedScreenCommand>();
             commandBinder.Bind(gameplay.OnReleaseStarted).To<RewardedAirSupportCommand>();
             commandBinder.Bind(gameplay.SpawnAirSupport).To<SpawnAirSupportCommand>();

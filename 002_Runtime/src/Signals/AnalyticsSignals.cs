@@ -9,5 +9,9 @@ namespace Runtime.Signals
   /// </summary>
   public readonly Signal<InteractionArgs> OnUpgradeInteract = new Signal<InteractionArgs>();
   public readonly Signal<InteractionArgs> OnUpgrade = new Signal<InteractionArgs>();
+  /// <summary>
+  /// The player visits a medic tent.
+  /// </summary>
+  public readonly Signal OnMedicInteracted = new Signal();
  }
 }

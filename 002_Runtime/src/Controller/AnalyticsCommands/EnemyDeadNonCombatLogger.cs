@@ -42,6 +42,7 @@ namespace Runtime.Controller.AnalyticsCommands
 
         private void OnUnitDied(UnitVo obj)
         {
+            if (obj.faction != Faction.Enemy) return;
             if (model.Status.Value.HasFlag(GameStatus.ON_COMBAT)) return;
             _deadEnemyCount++;
             _lastDeadEnemyTime = Time.time;

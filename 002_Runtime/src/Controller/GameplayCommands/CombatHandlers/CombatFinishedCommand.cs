@@ -9,6 +9,7 @@ using Runtime.Model.InAppChest;
 using Runtime.Model.Stage;
 using strange.extensions.command.api;
 using Runtime.Util;
+using Runtime.Enums;
 
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
@@ -29,6 +30,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
         public override void Execute()
         {
+            gameModel.Status.Value &= ~GameStatus.ON_COMBAT;
             // Both clocks stop before any win or lose flow runs, so the recorded time covers only
             // the combat.
             gameModel.LevelStopwatch.StopClock();

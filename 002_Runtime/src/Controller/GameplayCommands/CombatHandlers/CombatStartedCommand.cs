@@ -5,6 +5,7 @@ using Runtime.Signals;
 using Runtime.Model.InAppChest;
 using Runtime.ControllerCommand;
 using Runtime.Util;
+using Runtime.Enums;
 
 namespace Runtime.Controller.GameplayCommands.CombatHandlers
 {
@@ -21,6 +22,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
         public override void Execute()
         {
+            gameModel.Status.Value |= GameStatus.ON_COMBAT;
             // Starts the same two clocks that CombatFinishedCommand stops. Keep the two pairs in
             // step.
             gameModel.LevelStopwatch.StartClock();

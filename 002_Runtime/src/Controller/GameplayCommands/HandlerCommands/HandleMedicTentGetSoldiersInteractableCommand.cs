@@ -17,6 +17,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
     {
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject] private IUnitStackModel unitStackModel { get; set; }
+        [Inject] private Runtime.Signals.AnalyticsSignals analyticsSignals { get; set; }
 
         private MedicTentHqBuildingMono _medicTentHqBuildingMono;
         private UnitStackingHqBuildingMono _soliderStackHqBuilding;
@@ -86,6 +87,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 _medicTentHqBuildingMono = interactable.BaseInteractableMono as MedicTentHqBuildingMono;
             if (_medicTentHqBuildingMono && interactable.BaseInteractableMono == _medicTentHqBuildingMono)
             {
+                if (!_isPlayerPresent) analyticsSignals.OnMedicInteracted.Dispatch();
                 _isPlayerPresent = true;
                 AudioController.PlayAudio(25);
             }

@@ -48,6 +48,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
                 if (shouldIncreaseLevel)
                 {
+                    analyticsSignals.OnUpgradeInteract.Dispatch(UpgradeArgs);
                     int currentHqLevel = _baseHqBuildingMono.hqBuildingVo.HqLevel;
 
                     // Clamps the step to 4. For example, level 3 becomes 4, and level 4 stays at
@@ -73,7 +74,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     // A new HQ level is raised through the upgrade command, which saves it and
                     // sends the level update.
                     if (currentHqLevel != _baseHqBuildingMono.hqBuildingVo.HqLevel)
+                    {
                         gameplaySignals.UpgradeHqBuilding.Dispatch(_baseHqBuildingMono.hqBuildingVo, true);
+                        analyticsSignals.OnUpgrade.Dispatch(UpgradeArgs);
+                    }
                     // Refreshes the shown cost so it matches the new level.
                     _baseHqBuildingMono.ShowCostWithArrow();
 
@@ -92,6 +96,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             }
         }
 
+
+        /// <summary>
+        /// The level in play and the building paid into, for the upgrade analytics.
+        /// </summary>
+        private InteractionArgs UpgradeArgs => new InteractionArgs
+            { level_id = playerModel.currentLevelIndex.ToString(), game_id = _baseHqBuildingMono.hqBuildingVo.id };
 
         /// <summary>
         /// The currency the building's next level asks for.
