@@ -1,4 +1,7 @@
-// Stand-in for Unity audio: clips and sources as state; nothing is heard. A source plays once Play is called.
+// Stand-in for Unity audio: clips and sources as state; nothing is heard. A source plays once Play is called; each clip
+// played is printed with the listener's volume.
+using System;
+
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -12,11 +15,16 @@ namespace UnityEngine
         [field: SerializeField] public bool loop { get; set; }
         public bool isPlaying { get; private set; }
 
-        public void Play() => isPlaying = true;
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        public void Play()
         {
+            isPlaying = true;
+            Print(clip);
         }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => Print(clip);
+
+        private static void Print(AudioClip clip) =>
+            Debug.Log(FormattableString.Invariant($"[AudioSource] {clip?.name} at volume {AudioListener.volume}"));
     }
 
     public static class AudioListener

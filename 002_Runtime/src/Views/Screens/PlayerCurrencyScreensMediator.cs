@@ -34,8 +34,10 @@ namespace Runtime.Views.Screens
         {
             var greyCount = playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY);
             var yellowCount = playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_YELLOW);
+            var wasAtMaxCapacity = _view.IsAtMaxCapacity;
             _view.UpdateCountGrey(greyCount);
             _view.UpdateCountYellow(yellowCount);
+            if (!wasAtMaxCapacity && _view.IsAtMaxCapacity) modelSignals.OnPlayerCurrencyMaxCapacity.Dispatch();
         }
 
         #endregion

@@ -43,6 +43,11 @@ namespace Runtime.Views.Screens
         #endregion
         
 
+        /// <summary>
+        /// Whether the max capacity warning shows.
+        /// </summary>
+        public bool IsAtMaxCapacity => maxCapacityText.enabled;
+
         private void CheckForMaxCapacity()
         {
             // The warning appears once both currencies together reach 1000, for example 600 grey

@@ -2,6 +2,7 @@ using System.Linq;
 using MVC.Base.Runtime.Signals;
 using Runtime.Constants;
 using Runtime.Data.ValueObject;
+using Runtime.Entity.Interaction;
 using Runtime.Enums;
 using Runtime.Model.Level;
 using Runtime.Model.Unit;
@@ -76,6 +77,14 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         private void OnCombatStart()
         {
             _isInCombat = true;
+        }
+
+        protected override void OnInteractableEnter(IInteractable interactable)
+        {
+            // Another collider of the player entering the same area is no new entry.
+            if (interactable.interactableType == InteractableType.CHARGE_AREA && currentInteractablePlayerIsIn != interactable)
+                gameplaySignals.OnChargeAreaEnter.Dispatch();
+            base.OnInteractableEnter(interactable);
         }
 
         protected override void OnUpdate()

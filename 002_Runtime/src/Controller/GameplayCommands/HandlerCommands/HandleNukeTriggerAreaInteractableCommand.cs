@@ -31,6 +31,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     runtimeHqModel.AllHqBuildings
                         .First(vo => vo.buildingType == BuildingType.NUKE_BUILDING);
 
+                gameplaySignals.OnNukeButtonClick.Dispatch();
                 gameplaySignals.FireNuke.Dispatch(_nukeHqBuildingMono);
                 _commandCooldown = true;
             }

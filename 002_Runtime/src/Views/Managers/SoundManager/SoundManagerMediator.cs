@@ -153,7 +153,7 @@ namespace Runtime.Views.Managers.SoundManager
             modelSignals.OnPlayerCurrencyMaxCapacity.AddListener(OnPlayerCurrencyMaxCapacity);
             gameplaySignals.OnRankUpgraded.AddListener(OnRankUpgraded);
             gameplaySignals.OnSpawnerBuildingUnitSpawned.AddListener(OnSpawnerBuildingUnitSpawned);
-            modelSignals.OnHqBuildingUpdated.AddListener(OnHqBuildingUpdated);
+            modelSignals.OnHqBuildingLevelUpdated.AddListener(OnHqBuildingUpdated);
             gameplaySignals.OnPlayerRevived.AddListener(OnPlayerRevived);
             gameplaySignals.OnPlayerDied.AddListener(OnPlayerDied);
             gameplaySignals.OnCombatStarted.AddListener(OnCombatStarted);
@@ -174,7 +174,7 @@ namespace Runtime.Views.Managers.SoundManager
             gameplaySignals.OnRankUpgraded.RemoveListener(OnRankUpgraded);
             modelSignals.OnPlayerCurrencyMaxCapacity.RemoveListener(OnPlayerCurrencyMaxCapacity);
             gameplaySignals.OnSpawnerBuildingUnitSpawned.RemoveListener(OnSpawnerBuildingUnitSpawned);
-            modelSignals.OnHqBuildingUpdated.RemoveListener(OnHqBuildingUpdated);
+            modelSignals.OnHqBuildingLevelUpdated.RemoveListener(OnHqBuildingUpdated);
             gameplaySignals.OnPlayerRevived.RemoveListener(OnPlayerRevived);
             gameplaySignals.OnPlayerDied.RemoveListener(OnPlayerDied);
             gameplaySignals.OnCombatStarted.RemoveListener(OnCombatStarted);
