@@ -1,4 +1,5 @@
-// Stand-in for Nice Vibrations (Lofelt.NiceVibrations): haptics on a device with no motor: nothing plays.
+// Stand-in for Nice Vibrations (Lofelt.NiceVibrations): haptics on a device with no motor: nothing plays; each preset
+// asked for is printed.
 namespace Lofelt.NiceVibrations
 {
     public static class HapticPatterns
@@ -13,8 +14,6 @@ namespace Lofelt.NiceVibrations
     {
         public static HapticController Instance { get; } = new HapticController();
 
-        public void PlayPresetForDuration(HapticPatterns.PresetType presetType)
-        {
-        }
+        public void PlayPresetForDuration(HapticPatterns.PresetType presetType) => UnityEngine.Debug.Log("[Haptics] " + presetType);
     }
 }

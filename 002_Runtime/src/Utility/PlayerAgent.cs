@@ -15,6 +15,10 @@ namespace Runtime.Utility
 
         public AgentWeaponController weaponController = new AgentWeaponController();
         public AgentSoldier playerSoldier = new AgentSoldier();
+        /// <summary>
+        /// The player's haptics setting.
+        /// </summary>
+        public bool hapticEnabled = true;
 
         public class AgentWeaponController
         {

@@ -143,7 +143,8 @@ namespace Runtime.Entity.Units
             if (triggerExplosionRadius > closestDistance)
             {
                 StartCoroutine(LateDamage());
-                HapticController.Instance.PlayPresetForDuration(HapticPatterns.PresetType.HeavyImpact);
+                if (PlayerAgent.current.hapticEnabled)
+                    HapticController.Instance.PlayPresetForDuration(HapticPatterns.PresetType.HeavyImpact);
                 explosionParticle.Play();
                 visualRoot.SetActive(false);
             }

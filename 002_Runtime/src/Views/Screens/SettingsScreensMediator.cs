@@ -32,6 +32,7 @@ namespace Runtime.Views.Screens
             // has to be removed explicitly in OnRemove.
             IAPSignals.UpdatedPurchases.AddListener(OnUpdatedPurchases);
             InitView();
+            ApplySettings();
         }
 
         
@@ -49,12 +50,14 @@ namespace Runtime.Views.Screens
         {
             print("ToggleSoundAction");
             PlayerModel.SoundEnabled = state;
+            ApplySettings();
         }
 
         private void ToggleHapticAction(bool state)
         {
             print("ToggleHapticAction");
             PlayerModel.HapticEnabled = state;
+            ApplySettings();
         }
         
         private void RestorePurchasesAction()
@@ -66,6 +69,15 @@ namespace Runtime.Views.Screens
         {
             print("BuyNoAdsAction");
             IAPSignals.PurchaseNoAds.Dispatch(source);
+        }
+
+        /// <summary>
+        /// Sound off silences the game; haptics off keeps the units from playing haptics.
+        /// </summary>
+        private void ApplySettings()
+        {
+            AudioListener.volume = PlayerModel.SoundEnabled ? 1f : 0f;
+            Runtime.Utility.PlayerAgent.current.hapticEnabled = PlayerModel.HapticEnabled;
         }
 
         private void InitView()
