@@ -132,9 +132,11 @@ namespace Tests
             var levelSuccess = 0;
             var results = Charge(300);
             Model<LevelSignals>().LevelSuccess.AddListener(() => levelSuccess++);
-            GameRun.Run("step 900");
+            var printed = Captured(() => GameRun.Run("step 900"));
 
             Assert.Equal(new[] { true }, results);
+            // Kills in a combat are no non-combat deaths.
+            Assert.DoesNotContain("enemy_dead_non_combat", printed);
             Assert.Equal(2, Enemies().Count(e => !e.isDead));
             Assert.All(Enemies(), e => Assert.Equal(50f, e.transform.position.z, 3));
             Assert.Equal(3, Level.killedEnemyUnitCount);
@@ -302,14 +304,19 @@ namespace Tests
             Model<GameplaySignals>().OnPlayerDied.AddListener(died.Add);
             Model<GameplaySignals>().OnPlayerRevived.AddListener(vo => revivedHealth.Add(vo.reference.currentHealthPoints));
 
-            Walk(0, 1, 150);
-            GameRun.Run("step 300");
+            var printed = Captured(() =>
+            {
+                Walk(0, 1, 150);
+                GameRun.Run("step 300");
+            });
             var player = Object.FindObjectOfType<PlayerSoldier>();
             Assert.Single(died);
             Assert.Same(player.unitVo, died[0]);
             Assert.Equal(0, Level.killedEnemyUnitCount);
 
-            GameRun.Run("step 200");
+            printed += Captured(() => GameRun.Run("step 200"));
+            // Nor is his death outside combat a non-combat enemy death.
+            Assert.DoesNotContain("enemy_dead_non_combat", printed);
 
             Assert.Equal(new[] { player.maxHealthPoint }, revivedHealth.Take(1));
             Assert.True(player);

@@ -237,16 +237,35 @@ namespace Tests
         public void SoundSettingSurvivesARestartAndTheToggleShowsIt()
         {
             var path = BootLevel();
-            GameRun.Run("click soundButton");
+            GameRun.Run("click soundButton", "click hapticButton");
             Example.Host.Quit();
 
-            BootLevel(path);
+            var restart = Printed(() => BootLevel(path));
             var label = Object.FindObjectOfType<SettingsScreensView>().transform.Find("soundButton").GetChild(1).GetComponent<Image>();
 
             Assert.False(Get<IPlayerModel>().SoundEnabled);
             Assert.Equal("offSprite", label.sprite.name);
-            GameRun.Run("click soundButton");
+            // The tent's soldiers sound as they come, unheard.
+            Assert.Contains("[AudioSource] Sounds/NEW_SOLDIER_SPAWNED at volume 0", restart);
+            Assert.DoesNotContain("at volume 1", restart);
+            Assert.DoesNotContain("[Haptics]", MineSetOff());
+            GameRun.Run("click soundButton", "click hapticButton");
             Assert.True(Get<IPlayerModel>().SoundEnabled);
+            Assert.Equal(1f, AudioListener.volume);
+            Assert.Contains("[Haptics] HeavyImpact", MineSetOff());
+        }
+
+        /// <summary>A mine (the level places none) far out with the player in its field goes off; returns what was
+        /// printed meanwhile.</summary>
+        private static string MineSetOff()
+        {
+            var prefab = UnityEngine.SceneManagement.SceneManager.BuildAsset(() => new GameObject("mine").AddComponent<MineUnit>());
+            var mine = Object.Instantiate(prefab);
+            mine.transform.position = new Vector3(100f, 0f, 100f);
+            mine.SetVo(new Runtime.Data.ValueObject.UnitVo { unitStatsVo = new Runtime.Data.ValueObject.Wrapper.UnitStatsVo() });
+            mine.triggerExplosionRadius = 1000f;
+            mine._objectPresentInField.Add(Object.FindObjectOfType<PlayerSoldier>());
+            return Printed("step 2");
         }
 
         [Fact]
@@ -292,22 +311,56 @@ namespace Tests
         public void UpgradesAreLoggedTheFirstTimeOnlyAndCurrencyChangesAreGrouped()
         {
             BootLevel();
-            var upgrade = new InteractionArgs { level_id = "0", game_id = "HQ_Tent_1" };
-            var currency = Get<ModelSignals>().OnPlayerCurrencyChanged;
-            var printed = Printed(() =>
-            {
-                Get<AnalyticsSignals>().OnUpgrade.Dispatch(upgrade);
-                Get<AnalyticsSignals>().OnUpgrade.Dispatch(upgrade);
-                currency.Dispatch(new ModelSignals.PlayerCurrencyChangeArgs { currencyType = Runtime.Enums.CurrencyType.DOG_TAG_GREY, newAmount = 3 });
-                currency.Dispatch(new ModelSignals.PlayerCurrencyChangeArgs { currencyType = Runtime.Enums.CurrencyType.DOG_TAG_GREY, newAmount = 5 });
-                GameRun.Run("step 60");
-            });
-            Assert.DoesNotContain("currency_changed", printed);
+            // The dispenser at (0, -6) pays the starting 20 grey tags; the tent's upgrade slot at (-6, -4) takes 10 of
+            // them in five steps and raises the tent a level.
+            GameRun.Run("axis 0 -1", "step 72", "axis 0 0", "step 150");
+            var printed = Printed("axis 0 1", "step 24", "axis -1 0", "step 72", "axis 0 0", "step 60");
+            Assert.DoesNotContain("\"source\":\"UPGRADE_BUILDING\"", printed);
             printed += Printed("step 90");
 
-            Assert.Equal(1, Count(printed, "[Bigquery] first_upgrade {\"level_id\":\"0\",\"game_id\":\"HQ_Tent_1\""));
-            Assert.Equal(1, Count(printed, "[Bigquery] currency_changed"));
-            Assert.Contains("\"currency\":\"DOG_TAG_GREY\",\"amount\":5,\"balance\":5", printed);
+            foreach (var endpoint in new[] { "[Bigquery]", "[DeltaDNA]" })
+            {
+                Assert.Equal(1, Count(printed, endpoint + " first_upgrade_interact {\"level_id\":\"0\",\"game_id\":\"HQ_Tent_1\""));
+                Assert.Equal(1, Count(printed, endpoint + " first_upgrade {\"level_id\":\"0\",\"game_id\":\"HQ_Tent_1\""));
+            }
+            Assert.Equal(1, Count(printed, "[Bigquery] currency_changed {\"level\":0,\"currency\":\"DOG_TAG_GREY\",\"amount\":-10,\"balance\":10,\"source\":\"UPGRADE_BUILDING\""));
+        }
+
+        [Fact]
+        public void AVisitToTheMedicTentIsLoggedOnce()
+        {
+            BootLevel();
+            var printed = Printed("axis 0 -1", "step 120", "axis 1 0", "step 72", "axis 0 0", "step 5");
+
+            Assert.Equal(1, Count(printed, "[Bigquery] medic_interacted {\"level\":0"));
+            Assert.Equal(1, Count(printed, "[DeltaDNA] medic_interacted {\"level\":0"));
+        }
+
+        [Fact]
+        public void TheUpgradeSoundPlaysOncePerLevelUpAndNoneAtLoadAndTheSlotPlaysItsClip()
+        {
+            Assert.DoesNotContain("Sounds/BUILDING_UPGRADED", Printed(() => BootLevel()));
+            // The rank area at (-6, 2) takes 10 grey tags for its first level.
+            Get<IPlayerModel>().PlayerCurrency.SetCurrency(Runtime.Enums.CurrencyType.DOG_TAG_GREY, 10);
+            var printed = Printed("axis 0 1", "step 24", "axis -1 0", "step 72", "axis 0 0", "step 30");
+
+            Assert.Equal(1, Count(printed, "[AudioSource] Sounds/BUILDING_UPGRADED at volume 1"));
+            // The slot's own clip, 34 in the sound list, through the AudioController.
+            Assert.Contains("[AudioSource] Sounds/PLANE_IDLE at volume 1", printed);
+        }
+
+        [Fact]
+        public void TheChargeAreaTheFullWalletAndTheNukesZoneSoundOnce()
+        {
+            BootLevel();
+            GameRun.Run("click BuyNukeButton", "step 5");
+            // With 990 grey tags the dispenser's 20 fill the wallet to its warning at 1000.
+            Get<IPlayerModel>().PlayerCurrency.SetCurrency(Runtime.Enums.CurrencyType.DOG_TAG_GREY, 990);
+            var printed = Printed("axis 0 1", "step 72", "axis 0 -1", "step 144", "axis 0 0", "step 90",
+                "axis 1 0", "step 72", "axis 0 -1", "step 120", "axis 0 0", "step 5");
+
+            foreach (var clip in new[] { "CHARGE_AREA_ENTER", "MAX_CAPACITY", "NUKE_BUTTON_CLICK" })
+                Assert.Equal(1, Count(printed, $"[AudioSource] Sounds/{clip} at volume 1"));
         }
 
         [Fact]
