@@ -231,6 +231,14 @@ namespace Example
                 Set(tank, "vehicleController", vehicle);
                 Set(tank, "tankMechanism", mechanism);
                 Set(tank, "tankExplosion", go.AddComponent<Runtime.Entity.Animations.Tank.TankExplosion>());
+                // Its shell flies from the muzzle and hurts the first enemy it touches; the muzzle flash, the spent shell and
+                // the smoke are blank effects.
+                var shell = new GameObject("TankShell");
+                shell.AddComponent<BoxCollider>().isTrigger = true;
+                tank.projectilePoolable = shell.AddComponent<Runtime.Utility.Projectile>();
+                tank.projectileMuzzlePoolable = tank.projectileShellPoolable = tank.projectileSmokePoolable =
+                    new GameObject("TankFireEffect").AddComponent<Runtime.Utility.Poolable>();
+                tank.damage.value = 20;
             });
             Prefab("HQ_MedicTent_1", go =>
             {

@@ -119,11 +119,16 @@ namespace Tests
             Walk(1, 0, 144);
             GameRun.Run("click ChargeButton", "step 60");
 
-            // One tank in three attacks, its turret turned on an enemy of the first section.
+            // One tank in three attacks: it drives at an enemy of the first section, its turret turned on it, and in
+            // the first second one shell, its first, has hit it.
             var attacking = Assert.Single(tanks, t => t.currentTargetCombatUnit);
-            Assert.InRange(attacking.currentTargetCombatUnit.transform.position.z, 19f, 23f);
-            Assert.Same(attacking.currentTargetCombatUnit.transform, attacking.aimAt);
+            var target = attacking.currentTargetCombatUnit;
+            Assert.InRange(target.transform.position.z, 19f, 23f);
+            Assert.Same(target.transform, attacking.aimAt);
             Assert.True(attacking.isAimed);
+            var standPoint = stack.GetWorldStandPointFor(tanks.IndexOf(attacking));
+            Assert.True(Vector3.Distance(attacking.transform.position, target.transform.position) < Vector3.Distance(standPoint, target.transform.position) - 3f);
+            Assert.Equal(target.GetMaxHealth() - attacking.damage.value, target.GetHealth());
         }
 
         [Fact]

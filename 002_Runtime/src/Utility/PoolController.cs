@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Runtime.Entity;
+using Runtime.Entity.Units;
 using UnityEngine;
 
 namespace Runtime.Utility
@@ -9,6 +10,12 @@ namespace Runtime.Utility
     /// </summary>
     public class Poolable : MonoBehaviour
     {
+        /// <summary>
+        /// Seconds the object plays before it goes.
+        /// </summary>
+        public float lifeTime = 1f;
+
+        private void Start() => Destroy(gameObject, lifeTime);
     }
 
     public class Projectile : Poolable
@@ -16,12 +23,30 @@ namespace Runtime.Utility
         public int damage;
         public bool isFromPlayer;
         public Transform target;
+        /// <summary>
+        /// Units a second it flies on along its heading.
+        /// </summary>
+        public float speed = 30f;
+        /// <summary>
+        /// The team that fires it; it hurts the first living unit of another team it hits, and is put away.
+        /// </summary>
+        public int firedTeam;
 
         public void Activate(int damage, bool isFromPlayer, Transform target)
         {
             this.damage = damage;
             this.isFromPlayer = isFromPlayer;
             this.target = target;
+        }
+
+        private void Update() => transform.position += transform.forward * (speed * Time.deltaTime);
+
+        private void OnTriggerEnter(Collider other)
+        {
+            var unit = other.GetComponentInParent<BaseUnitMono>();
+            if (!unit || unit.isDead || unit.unitVo.team == firedTeam) return;
+            unit.TakeDamage(damage);
+            gameObject.SetActive(false);
         }
     }
 

@@ -62,7 +62,7 @@ namespace Runtime.Entity.Units
 
         public bool isAimed => tankMechanism.isAimed;
 
-        public bool canFire => tankMechanism.isAimed;
+        public bool canFire => tankMechanism.canFire;
 
         public Transform weaponMuzzle => tankMechanism.projectileMuzzle;
 
@@ -76,6 +76,7 @@ namespace Runtime.Entity.Units
         
         protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
         {
+            tankMechanism.attackCoolDown = _unitVo.unitStatsVo.attackCoolDown;
         }
         
         public override void OnUnitVoUpdated()
@@ -149,12 +150,14 @@ namespace Runtime.Entity.Units
         }
 
         /// <summary>
-        /// Each frame the tank drives on toward the point it was sent to.
+        /// Each frame the tank drives on toward the point it was sent to, in a fight at its target, and fires at it.
         /// </summary>
         public override void UpdateTick()
         {
             base.UpdateTick();
+            if (canAutonomouslyAct && currentTarget) vehicleController.navigationTarget = currentTarget.position;
             MovementLoop();
+            CombatLoop();
         }
         
         protected virtual void FixedUpdate()
@@ -223,6 +226,7 @@ namespace Runtime.Entity.Units
                     return;
                 }
 
+                tankMechanism.lastFireTime = Time.time;
                 Vector3 targetSpot;
                 if (vehicleController.usePathFinding)
                 {

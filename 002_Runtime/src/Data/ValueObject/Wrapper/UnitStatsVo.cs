@@ -15,6 +15,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         public bool  isControlledByPlayer;
         public float detectRange;
         public float randomOffset;
+        public float attackCoolDown;
         
     
         /// <summary>
@@ -28,6 +29,7 @@ namespace Runtime.Data.ValueObject.Wrapper
                 healthLevels     = healthLevels,
                 maxHealth        = maxHealth,
                 isGod            = isGod,
+                attackCoolDown   = attackCoolDown,
                 unitLevel        = unitLevel,
                 isControlledByPlayer = isControlledByPlayer,
                 detectRange      = detectRange,

@@ -11,6 +11,11 @@ namespace Runtime.Entity.Animations.Tank
         public Transform projectileMuzzle;
         public Transform projectileShellSpawner;
         private Vector3 _lookDirection;
+        /// <summary>
+        /// Seconds the cannon reloads after a shell (the unit's attackCoolDown), and when the last one left.
+        /// </summary>
+        public float attackCoolDown;
+        public float lastFireTime;
 
         public bool isAimed
         {
@@ -24,6 +29,8 @@ namespace Runtime.Entity.Animations.Tank
                 return Quaternion.Angle(turret.rotation, Quaternion.LookRotation(aimTargetDir)) < 1;
             }
         }
+
+        public bool canFire => isAimed && Time.time >= lastFireTime + attackCoolDown;
 
         public void TargetLookRotation(Vector3 direction) => _lookDirection = direction;
 
