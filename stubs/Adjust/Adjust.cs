@@ -1,9 +1,10 @@
-// Stand-in for the Adjust attribution service (com.adjust.sdk): prints what it is sent; it reports no attribution of
-// its own.
+// Stand-in for the Adjust attribution service (com.adjust.sdk): sends nothing before start; once started it prints
+// what it is sent and, on a later frame, answers the attribution delegate with the install's (organic) attribution.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace com.adjust.sdk
 {
@@ -21,6 +22,7 @@ namespace com.adjust.sdk
     {
         internal readonly string appToken;
         internal readonly AdjustEnvironment environment;
+        internal Action<AdjustAttribution> attributionChangedDelegate;
 
         public AdjustConfig(string appToken, AdjustEnvironment environment, bool allowSuppressLogLevel)
         {
@@ -32,9 +34,8 @@ namespace com.adjust.sdk
         {
         }
 
-        public void setAttributionChangedDelegate(Action<AdjustAttribution> attributionChangedDelegate)
-        {
-        }
+        public void setAttributionChangedDelegate(Action<AdjustAttribution> attributionChangedDelegate) =>
+            this.attributionChangedDelegate = attributionChangedDelegate;
     }
 
     public class AdjustEvent
@@ -53,17 +54,49 @@ namespace com.adjust.sdk
 
     public static class Adjust
     {
-        public static void start(AdjustConfig config) => Record($"start {config.appToken} {config.environment}");
+        private static bool started;
+        private static AdjustAttribution attribution;
+
+        static Adjust() => PlayerLoop.Resetting += () =>
+        {
+            started = false;
+            attribution = null;
+        };
+
+        public static void start(AdjustConfig config)
+        {
+            started = true;
+            Record($"start {config.appToken} {config.environment}");
+            var service = new GameObject("Adjust");
+            Object.DontDestroyOnLoad(service);
+            service.AddComponent<Service>().config = config;
+        }
 
         public static void trackEvent(AdjustEvent adjustEvent) => Record("trackEvent " + adjustEvent.eventToken);
 
-        public static AdjustAttribution getAttribution() => null;
+        public static AdjustAttribution getAttribution() => attribution;
 
         public static AdjustEnvironment getEnvironment() => AdjustEnvironment.Sandbox;
 
         public static void setTestOptions(Dictionary<string, string> testOptions) =>
             Record("setTestOptions " + string.Join(",", testOptions.Select(o => o.Key + "=" + o.Value)));
 
-        private static void Record(string call) => Debug.Log("[Adjust] " + call);
+        private static void Record(string call)
+        {
+            if (started) Debug.Log("[Adjust] " + call);
+        }
+
+        /// <summary>The service's answer: the attribution reaches the delegate on the frame after start.</summary>
+        private sealed class Service : MonoBehaviour
+        {
+            internal AdjustConfig config;
+
+            private void Start()
+            {
+                attribution = new AdjustAttribution { network = "Organic", trackerName = "Organic", campaign = "", creative = "" };
+                Record("attribution " + attribution.network);
+                config.attributionChangedDelegate?.Invoke(attribution);
+            }
+        }
     }
 }
