@@ -1,5 +1,6 @@
 // Stand-in for the local notification services (Unity.Notifications.Android and the iOS scheduler
-// Apple.Notifications): record and print what is scheduled and cancelled; nothing is shown.
+// Apple.Notifications): record and print what is scheduled and cancelled; nothing is shown. Android refuses a
+// notification sent to a channel that was not registered.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,13 +15,34 @@ namespace Unity.Notifications.Android
         public TimeSpan? RepeatInterval { get; set; }
     }
 
+    public class AndroidNotificationChannel
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+    }
+
     public static class AndroidNotificationCenter
     {
         /// <summary>Notifications scheduled and not cancelled.</summary>
         public static readonly List<AndroidNotification> Scheduled = new List<AndroidNotification>();
+        private static readonly HashSet<string> Channels = new HashSet<string>();
+
+        static AndroidNotificationCenter() => PlayerLoop.Resetting += () =>
+        {
+            Scheduled.Clear();
+            Channels.Clear();
+        };
+
+        public static void RegisterNotificationChannel(AndroidNotificationChannel channel) => Channels.Add(channel.Id);
 
         public static int SendNotification(AndroidNotification notification, string channelId)
         {
+            if (!Channels.Contains(channelId))
+            {
+                Debug.Log($"[Notifications] {channelId}: no such channel, '{notification.Title}' refused");
+                return -1;
+            }
+
             Scheduled.Add(notification);
             Debug.Log($"[Notifications] {channelId}: '{notification.Title}' at {notification.FireTime}, repeat {notification.RepeatInterval}");
             return Scheduled.Count;

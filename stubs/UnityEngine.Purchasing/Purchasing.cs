@@ -15,6 +15,7 @@ namespace UnityEngine.Purchasing
     {
         public Product(string id) => definition = new ProductDefinition { id = id };
         public ProductDefinition definition { get; }
+        public string transactionID { get; } = Guid.NewGuid().ToString("N");
     }
 
     public class ProductDefinition

@@ -12,6 +12,9 @@ namespace Garnodor
         [RuntimeInitializeOnLoadMethod]
         private static void Init()
         {
+#if UNITY_ANDROID
+            AndroidNotificationCenter.RegisterNotificationChannel(new AndroidNotificationChannel { Id = "easygt_notification_channel", Name = "Notifications" });
+#endif
             IAP.Instance.OnFirstPurchased.AddListener((productId, orderId) =>
             {
 #if UNITY_ANDROID

@@ -29,6 +29,7 @@ namespace Runtime.Controller.IAPCommands
         private void OnPurchaseCompleted(bool result, Product product)
         {
             if (!result) return;
+            if (!IAPModel.HasNoAdsPurchased()) Garnodor.Utilities.IAP.Instance.OnFirstPurchased.Invoke(product.definition.id, product.transactionID);
             IAPModel.SetNoAdsPurchased(true);
             IAPSignals.UpdatedPurchases.Dispatch();
         }

@@ -5,6 +5,7 @@ using MVC.Base.Runtime.Concrete.Data.Prefs;
 using MVC.Base.Runtime.Signals;
 using Runtime.Game;
 using Runtime.Model;
+using Runtime.Model.Level;
 using Runtime.Model.AnalyticsModel;
 using Runtime.Model.Player;
 using Runtime.Signals;
@@ -14,8 +15,8 @@ using Runtime.Extensions;
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Command bound to level start: opens the gameplay screens, starts the level's handlers and shows the banner
-    /// unless no-ads is owned.
+    /// Command bound to level start: opens the gameplay screens, starts the level's handlers, shows the banner
+    /// unless no-ads is owned and tells the SDK which level started.
     /// </summary>
     public class LevelStartCommand : MVCCommand
     {
@@ -31,6 +32,8 @@ namespace Runtime.Controller.LevelCommands
         private LevelSignals levelSignals { get; set; }
         [Inject]
         private AdSignals adSignals { get; set; }
+        [Inject]
+        private ILevelConfigDataModel levelConfigDataModel { get; set; }
 
         public override void Execute()
         {
@@ -44,6 +47,8 @@ namespace Runtime.Controller.LevelCommands
             screenSignals.Open(GameScreens.SpecialItemProgress);
             levelSignals.StartHandlers.Dispatch();
             adSignals.UpdateBannerVisibility.Dispatch();
+            Garnodor.Utilities.SceneManager.OnLevelStart.Invoke(new Garnodor.Utilities.LevelStartContext
+                { LevelName = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex).levelName });
         }
     }
 }
