@@ -77,6 +77,14 @@ namespace Example
 
         private static void Click(string name, TextWriter output)
         {
+            // A toggle pressed turns over.
+            var toggle = UnityEngine.Object.FindObjectsOfType<Toggle>().FirstOrDefault(t => t.name == name && t.interactable);
+            if (toggle != null)
+            {
+                toggle.isOn = !toggle.isOn;
+                return;
+            }
+
             var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable);
             if (button == null)
             {
@@ -107,7 +115,8 @@ namespace Example
         /// <summary>Prints each active screen with the texts and values of its controls.</summary>
         private static void PrintScreens(TextWriter output)
         {
-            var screens = UnityEngine.Object.FindObjectsOfType<MVCScreenView>();
+            // The consent panel shows as a screen.
+            var screens = UnityEngine.Object.FindObjectsOfType<MVCScreenView>().Cast<MonoBehaviour>().Concat(UnityEngine.Object.FindObjectsOfType<DataPermissionPanel>()).ToArray();
             output.WriteLine("scenes: " + string.Join(", ", Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i))
                 .Select(scene => scene.name + string.Concat(scene.GetRootGameObjects()
                     .SelectMany(root => root.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name.EndsWith("ContextRoot"))

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Cinemachine;
 using Runtime.Context;
 using Runtime.Entity.Animations;
@@ -54,6 +55,8 @@ namespace Example
         {
             var root = new GameObject("UIContext");
             root.AddComponent<UIContextRoot>();
+            // The panel the screens keep clear of the notch and the banner.
+            new GameObject("SafeArea", typeof(RectTransform), typeof(ResolveNotch)).transform.SetParent(root.transform, false);
             Screen<JoystickScreensView>(root, false);
             Screen<PlayerCurrencyScreensView>(root, false);
             Screen<RankUpgradeProgressScreensView>(root, false);
@@ -384,6 +387,24 @@ namespace Example
             {
                 var popup = go.AddComponent<Garnodor.Utilities.RatePopup>();
                 for (var i = 1; i <= 5; i++) Set(popup, "m_GT_StarButton" + i, Children<Garnodor.Utilities.GTButton>(popup, "star", 1)[0]);
+            });
+            // The consent panel: three pages, titled with the game's name, and the warning, each holding its buttons and
+            // toggles; the warning starts hidden.
+            Prefab("Garnodor/DataPermissionPanel", go =>
+            {
+                var panel = go.AddComponent<DataPermissionPanel>();
+                var titles = Children<Text>(panel, "page", 3);
+                for (var i = 0; i < titles.Length; i++) titles[i].text = new[] { "{0} and your data", "How {0} uses your data", "What {0} may use" }[i];
+                var pages = titles.Select(title => title.gameObject).ToArray();
+                Set(panel, "pages", pages);
+                Set(panel, "textsWithGameName", titles);
+                var warning = (GameObject)Get(panel, "warningPanel");
+                warning.SetActive(false);
+                foreach (var (field, parent) in new[] { ("page1AcceptButton", pages[0]), ("manageDataSettingsButton", pages[0]), ("page2AcceptButton", pages[1]),
+                             ("page2NextButton", pages[1]), ("page3AcceptButton", pages[2]), ("page3BackButton", pages[2]), ("analyticsToggleButton", pages[2]),
+                             ("advertisingToggleButton", pages[2]), ("iUnderstandButton", warning), ("letMeFixMySettingsButton", warning), ("warningButton", warning) })
+                    ((Component)Get(panel, field)).transform.SetParent(parent.transform, false);
+                foreach (var toggle in new[] { "analyticsToggleButton", "advertisingToggleButton" }) ((Component)Get(panel, toggle)).gameObject.AddComponent<ToggleButton>();
             });
         }
 

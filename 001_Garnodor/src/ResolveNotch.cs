@@ -32,6 +32,7 @@ public class ResolveNotch : MonoBehaviour
 
     void Refresh()
     {
+        bannerEnabled = Garnodor.AdManager.Instance.IsBannerShown;
         ApplySafeArea(GetSafeArea());
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the ad service (MaxSdk, MaxSdkBase, MaxSdkCallbacks): a load completes on a later frame; a show raises
-// displayed and revenue, then the reward for a rewarded ad, then hidden; a banner shows only once created and keeps its shown or hidden state.
+// displayed and revenue, then the reward for a rewarded ad, then hidden; a banner shows only once created and keeps its shown or hidden state;
+// its configuration says consent does not apply (a user outside the consent regions).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,6 +36,18 @@ public class MaxSdkBase
     {
     }
 
+    public enum ConsentDialogState
+    {
+        Applies,
+        DoesNotApply
+    }
+
+    /// <summary>What the service tells of the user at its start: outside the consent regions here.</summary>
+    public class SdkConfiguration
+    {
+        public ConsentDialogState ConsentDialogState => ConsentDialogState.DoesNotApply;
+    }
+
     public class Reward
     {
     }
@@ -62,6 +75,8 @@ public class MaxSdk : MaxSdkBase
         Print("InitializeSdk");
         MaxSdkCallbacks.OnSdkInitializedEvent?.Invoke();
     }
+
+    public static SdkConfiguration GetSdkConfiguration() => new SdkConfiguration();
 
     public static void SetHasUserConsent(bool hasUserConsent) => Print("SetHasUserConsent " + hasUserConsent);
 

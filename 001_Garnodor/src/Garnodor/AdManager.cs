@@ -127,6 +127,7 @@ namespace Garnodor
             OnConsentScreenVisibilityChanged += HideCrossPromoOnConsentScreen;
             MaxSdkCallbacks.OnSdkInitializedEvent += () =>
             {
+                DoesConsentApply = MaxSdk.GetSdkConfiguration().ConsentDialogState == MaxSdkBase.ConsentDialogState.Applies || Settings.GDPRTestEnabled;
                 CheckConsent();
                 Setup();
                 OnMaxReady?.Invoke();
@@ -296,9 +297,14 @@ namespace Garnodor
             MaxSdk.ShowRewardedAd(GetRewardedAdUnitId());
         }
 
-        public void ShowBanner(string levelId) => MaxSdk.ShowBanner(GetBannerAdUnitId());
+        /// <summary>
+        /// Whether the SDK shows the banner: from ShowBanner until HideBanner.
+        /// </summary>
+        public bool IsBannerShown { get; private set; }
 
-        public void HideBanner() => MaxSdk.HideBanner(GetBannerAdUnitId());
+        public void ShowBanner(string levelId) { MaxSdk.ShowBanner(GetBannerAdUnitId()); IsBannerShown = true; }
+
+        public void HideBanner() { MaxSdk.HideBanner(GetBannerAdUnitId()); IsBannerShown = false; }
 
         public void ShowInterstitialAd(string source, Action closedCallback = null)
         {

@@ -175,10 +175,14 @@ namespace UnityEngine.SceneManagement
                 return default;
             }
 
+            // What the start methods made before the first scene (in the untitled scene) joins that scene, as in Unity.
+            var early = Scenes.Where(s => s.buildIndex < 0).SelectMany(s => new Scene(s).GetRootGameObjects()).ToArray();
+            foreach (var root in early) root.MoveToScene(null);
             if (mode == LoadSceneMode.Single)
                 foreach (var old in Scenes.ToArray())
                     Unload(old);
             var scene = NewScene(name);
+            foreach (var root in early) root.MoveToScene(scene);
             scene.isLoading = true;
             var previous = _building;
             _building = scene;
