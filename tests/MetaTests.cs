@@ -484,5 +484,73 @@ namespace Tests
             Assert.Contains("AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Start\"", restart);
             Assert.Equal(0, Get<IPlayerModel>().PlayerCurrency.GetCurrency(Runtime.Enums.CurrencyType.DOG_TAG_GREY));
         }
+
+        [Fact]
+        public void AdjustStartsBeforeItIsSentAnythingAndItsAttributionIsLogged()
+        {
+            var printed = Printed(() =>
+            {
+                GameRun.Boot();
+                GameRun.Run("step 1");
+            });
+
+            Assert.StartsWith("[Adjust] start android-app-token", printed.Substring(printed.IndexOf("[Adjust]")));
+            Assert.Contains("[Bigquery] install_attribution {\"network\":\"Organic\"", printed);
+        }
+
+        [Fact]
+        public void ConsentPanelOpensWhenTheSettingsForceItAndTheChoiceReachesTheSdksAndIsKept()
+        {
+            GameRun.Boot();
+            Assert.Null(Object.FindObjectOfType<DataPermissionPanel>());
+            // A Resources folder of its own whose SDK settings turn GDPRTestEnabled on.
+            var root = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Garnodor"));
+            File.WriteAllText(Path.Combine(root, "Garnodor", "Garnodor Settings.json"), File.ReadAllText(
+                Path.Combine(Resources.Roots[0], "Garnodor", "Garnodor Settings.json")).Replace("\"GDPRTestEnabled\": false", "\"GDPRTestEnabled\": true"));
+            Resources.Roots.Insert(0, root);
+            try
+            {
+                var path = GameRun.Boot();
+                Assert.Contains("page0: text=Game and your data", GameRun.Run("screen"));
+                var printed = Printed("click manageDataSettingsButton", "click page2NextButton", "click analyticsToggleButton",
+                    "click page3AcceptButton", "click iUnderstandButton");
+                Assert.Contains("[MaxSdk] SetHasUserConsent False", printed);
+                Assert.Contains("[Adjust] setTestOptions attConsentKey=1,attConsentValue=1", printed);
+                Assert.Null(Object.FindObjectOfType<DataPermissionPanel>());
+
+                Example.Host.Quit();
+                GameRun.Boot(path);
+                Assert.Null(Object.FindObjectOfType<DataPermissionPanel>());
+            }
+            finally
+            {
+                Resources.Roots.Remove(root);
+            }
+        }
+
+        [Fact]
+        public void LevelStartSchedulesTheReminderAndOnlyAPaidFirstPurchaseCancelsIt()
+        {
+            GameRun.Boot();
+            Assert.Contains("[Notifications] easygt_notification_channel: 'Your base needs you'", Printed("step 4"));
+            Assert.DoesNotContain("[Notifications] all cancelled", Printed("click noAdsOutsideOfPanel"));
+
+            Store.PurchasesSucceed = true;
+            Assert.Contains("[Notifications] all cancelled", Printed("click noAdsOutsideOfPanel"));
+        }
+
+        [Fact]
+        public void SafeAreaKeepsClearOfTheBannerOnlyWhileItShows()
+        {
+            GameRun.Boot();
+            GameRun.Run("step 4");
+            var safeArea = Object.FindObjectOfType<ResolveNotch>().GetComponent<RectTransform>();
+            Assert.Equal(new Vector2(1010f, 1818f), safeArea.sizeDelta);
+
+            Store.PurchasesSucceed = true;
+            GameRun.Run("click noAdsOutsideOfPanel", "step 1");
+            Assert.Equal(new Vector2(1080f, 1920f), safeArea.sizeDelta);
+        }
     }
 }
