@@ -68,8 +68,9 @@ namespace Example
             specialItems.PlaneRewardedHandler = Children<RewardedHandler>(specialItems, "PlaneRewarded", 1)[0];
             specialItems.NukeRewardedHandler = Children<RewardedHandler>(specialItems, "NukeRewarded", 1)[0];
             specialItems.DropBoxView = Children<DropBoxView>(specialItems, "DropBox", 1)[0];
-            // The nuke's button group fades in when its timer runs out.
+            // The nuke's and the plane's button groups fade in when their timers run out.
             ((GameObject)Get(specialItems, "nukeRoot")).AddComponent<CanvasGroup>();
+            ((GameObject)Get(specialItems, "airplaneRoot")).AddComponent<CanvasGroup>();
             Children<Button>(specialItems.DropBoxView, "DropBoxRewardedButton", 1)[0].gameObject.AddComponent<RewardedHandler>();
             Screen<CaptureEnemyFlagHintScreensView>(root, false);
             var rateUs = Screen<RateUsScreensView>(root, false).GetComponent<RateUsScreensView>();
@@ -309,7 +310,11 @@ namespace Example
                 Building<NukeHqBuildingMono>(go);
                 Zone(go, InteractableType.NUKE_TRIGGER_AREA);
             });
-            Prefab("HQ_Airport_1", go => Building<AirportHqBuildingMono>(go));
+            Prefab("HQ_Airport_1", go =>
+            {
+                Building<AirportHqBuildingMono>(go);
+                Zone(go, InteractableType.AIRPORT_ENTER_PLANE);
+            });
             Prefab("HQ_AmmoProducer_1", go =>
             {
                 // Per level: seconds to press a tag into a batch, tags it holds, ammo it holds, the player's weapon.
@@ -330,12 +335,28 @@ namespace Example
             {
                 var plane = Mount<Runtime.Entity.Mounts.PlaneMount>(go, SoundType.PLANE_IDLE);
                 plane.mountType = MountType.PLANE;
-                plane.bombCount = 3;
+                plane.speed = 20f;
+                // A plane with a mesh collider flies where the joystick points; physics moves its body.
+                Object.DestroyImmediate(go.GetComponent<BoxCollider>());
+                go.AddComponent<MeshCollider>();
+                go.GetComponent<Rigidbody>().isKinematic = false;
                 var controller = go.AddComponent<Runtime.Entity.Controls.PlaneController>();
                 controller.planeMovementRoot = new GameObject("planeMovementRoot").transform;
                 controller.planeMovementRoot.SetParent(go.transform, false);
                 new GameObject("model").transform.SetParent(controller.planeMovementRoot, false);
                 plane.planeController = controller;
+                // Bombs fall from the bomb bay above the plane onto the point under it.
+                plane.detectRadius = 1f;
+                var bomb = Weapon(go.transform, typeof(Runtime.Entity.Weapons.BombWeapon), new Runtime.Data.ValueObject.WeaponVo
+                    { weaponType = WeaponType.BOMB, bulletKey = PoolKey.Bullet_Bomb, damageChance = 1f, fireDelay = 0.5f, damage = 100, projectileSpeed = 10f, shootRange = 3f });
+                bomb.muzzle.localPosition = new Vector3(0f, 3f, 0f);
+                bomb.muzzle.localRotation = Quaternion.Euler(90f, 0f, 0f);
+                Set(plane, "baseWeapon", bomb);
+                // Shot down, the plane leaves its wreck and its rider comes down by parachute.
+                var wreck = Children<Runtime.Entity.Animations.Vehicles.DestroyedVehicle>(plane, "wreck", 1)[0];
+                wreck.gameObject.SetActive(false);
+                Set(plane, "pfDestroyed", wreck);
+                plane.Parachute = Children<Parachute>(plane, "Parachute", 1)[0];
             });
             Prefab("Helicopter_1_F", go =>
             {
@@ -380,7 +401,7 @@ namespace Example
                     go.AddComponent<BoxCollider>().isTrigger = true;
                     go.AddComponent<StackableCurrency>().currencyType = Enum.Parse<CurrencyType>(currency);
                 });
-            Prefab("Bullet_Mauser", go => go.AddComponent<BulletHolder>());
+            foreach (var bullet in new[] { "Bullet_Mauser", "Bullet_Bomb" }) Prefab(bullet, go => go.AddComponent<BulletHolder>());
             Prefab("Bullet_Mortar", go => go.AddComponent<MortarBulletHolder>());
             Prefab("Bullet_Flamethrower", go => go.AddComponent<BulletHolder>());
             Prefab("PellaVo/Panel/RatePopup", go =>
@@ -476,19 +497,13 @@ namespace Example
             var maps = Array.CreateInstance(mapType, (int)last + 1);
             for (var type = (WeaponType)0; type <= last; type++)
             {
-                var weaponObject = new GameObject(type.ToString());
-                weaponObject.transform.SetParent(grab.transform, false);
-                weaponObject.AddComponent<Animator>();
-                var weapon = type == WeaponType.MAUSER_RIFLE
-                    ? weaponObject.AddComponent<Runtime.Entity.Weapons.MauserWeapon>()
-                    : weaponObject.AddComponent<Runtime.Entity.Weapons.BaseWeapon>();
-                weapon.weaponVo = new Runtime.Data.ValueObject.WeaponVo
-                {
-                    weaponType = type, bulletKey = type == WeaponType.FLAMETHROWER ? PoolKey.Bullet_Flamethrower : PoolKey.Bullet_Mauser,
-                    damageChance = 1f, fireDelay = 1f, damage = 10, projectileSpeed = 30f, damageRange = 1f, shootRange = 10f
-                };
-                weapon.runtimeAnimatorController = new AnimatorOverrideController
-                    { animationClips = new[] { new AnimationClip(), new AnimationClip(), new AnimationClip() } };
+                var weapon = Weapon(grab.transform,
+                    type == WeaponType.MAUSER_RIFLE ? typeof(Runtime.Entity.Weapons.MauserWeapon) : typeof(Runtime.Entity.Weapons.BaseWeapon),
+                    new Runtime.Data.ValueObject.WeaponVo
+                    {
+                        weaponType = type, bulletKey = type == WeaponType.FLAMETHROWER ? PoolKey.Bullet_Flamethrower : PoolKey.Bullet_Mauser,
+                        damageChance = 1f, fireDelay = 1f, damage = 10, projectileSpeed = 30f, damageRange = 1f, shootRange = 10f
+                    });
                 var map = Activator.CreateInstance(mapType);
                 Set(map, "weaponType", type);
                 Set(map, "weaponObjectsToEnable", new GameObject[0]);
@@ -500,6 +515,20 @@ namespace Example
             Set(list, "weaponGrabSource", grab.transform);
             list.defaultWeapon = WeaponType.MAUSER_RIFLE;
             return list;
+        }
+
+        /// <summary>A weapon on an object of its own (named after its type), its animator holding the aim, fire and idle
+        /// clips.</summary>
+        private static Runtime.Entity.Weapons.BaseWeapon Weapon(Transform parent, Type weaponType, Runtime.Data.ValueObject.WeaponVo weaponVo)
+        {
+            var weaponObject = new GameObject(weaponVo.weaponType.ToString());
+            weaponObject.transform.SetParent(parent, false);
+            weaponObject.AddComponent<Animator>();
+            var weapon = (Runtime.Entity.Weapons.BaseWeapon)weaponObject.AddComponent(weaponType);
+            weapon.weaponVo = weaponVo;
+            weapon.runtimeAnimatorController = new AnimatorOverrideController
+                { animationClips = new[] { new AnimationClip(), new AnimationClip(), new AnimationClip() } };
+            return weapon;
         }
 
         private static T Building<T>(GameObject go) where T : Component

@@ -165,6 +165,107 @@ namespace Tests
             Assert.Single(Model<IRuntimeUnitModel>().AllUnits, u => u.poolKey == PoolKey.Mount_Plane_1);
         }
 
+        private static AirportHqBuildingVo Airport => (AirportHqBuildingVo)Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.AIRPORT_BUILDING);
+
+        /// <summary>Walks the player from the start south into the airport's plane zone.</summary>
+        private static string WalkToAirport() => GameRun.Run("axis 0 -1", "step 170", "axis 0 0", "step 2", "screen");
+
+        private static string LiveCamera => Object.FindObjectsOfType<CinemachineVirtualCamera>().Single(c => c.Priority == 10 && c.transform.parent).name;
+
+        [Fact]
+        public void WalkingIntoTheAirportZoneBoardsTheReadyPlaneAndTheJoystickFliesItWithItsRider()
+        {
+            Boot(0);
+            var output = WalkToAirport();
+
+            var plane = Assert.IsType<PlaneMount>(Player.currentMount);
+            Assert.Equal("PLANE_CAMERA", LiveCamera);
+            // The plane takes the airport's three loaded bombs.
+            Assert.Contains("screen PlaneBomb\n  bombeCount: text=3", output.Replace("\r", ""));
+            Assert.Equal(0, Airport.bombCount);
+            var start = plane.transform.position;
+            var offset = Player.transform.position - start;
+            GameRun.Run("axis 1 0", "step 30", "axis 0 0", "step 1");
+            Assert.InRange(plane.transform.position.x - start.x, 3f, 6f);
+            Assert.Equal(offset, Player.transform.position - plane.transform.position);
+        }
+
+        [Fact]
+        public void ThePlaneDropsABombOnTheEnemyUnderItAndTheBombCountFalls()
+        {
+            Boot(0);
+            WalkToAirport();
+            var plane = (PlaneMount)Player.currentMount;
+
+            // Flying north over the enemy at (0, 22).
+            var output = GameRun.Run("axis 0 1", "step 240", "axis 0 0", "step 30", "screen");
+            Assert.Equal(2, plane.bombCount);
+            Assert.Contains("screen PlaneBomb\n  bombeCount: text=2", output.Replace("\r", ""));
+            // The enemy under it died; the two beside it, at x -2 and 2, stand.
+            var standing = Object.FindObjectsOfType<BaseUnitMono>().Where(u => u.unitVo.faction == Faction.Enemy && !u.isDead && u.transform.position.z < 40f);
+            Assert.Equal(new[] { -2f, 2f }, standing.Select(u => u.transform.position.x).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void WithItsBombsSpentThePlaneBringsThePlayerBackToBaseAndTheAirportRepairsIt()
+        {
+            Boot(0);
+            Airport.bombCount = 0;
+            var output = WalkToAirport();
+
+            Assert.Null(Player.currentMount);
+            Assert.Equal(Vector3.zero, Player.transform.position);
+            Assert.Equal("PLAYER_CAMERA", LiveCamera);
+            Assert.DoesNotContain("screen PlaneBomb", output);
+            Assert.DoesNotContain(Model<IRuntimeUnitModel>().AllUnits, u => u.poolKey == PoolKey.Mount_Plane_1);
+            Assert.Contains("planeRemainingTimer: text=30s", output);
+            // Not ready, the plane stays at the airport; the repair time counts down while the bombs load.
+            output = WalkToAirport();
+            Assert.Null(Player.currentMount);
+            Assert.Contains("planeRemainingTimer: text=28s", output);
+            GameRun.Run("step 150");
+            Assert.Equal(1, Airport.bombCount);
+        }
+
+        [Fact]
+        public void ARiderShotDownInThePlaneComesDownByParachuteAtBase()
+        {
+            Boot(0);
+            WalkToAirport();
+            var plane = (PlaneMount)Player.currentMount;
+            var failed = 0;
+            Model<LevelSignals>().LevelFail.AddListener(() => failed++);
+
+            Player.TakeDamage(1000);
+            // Half way down, the rider is still on his way from where the plane was.
+            GameRun.Run("step 60");
+            Assert.InRange(Player.transform.position.z, -12f, -1f);
+            GameRun.Run("step 90");
+            Assert.Null(Player.currentMount);
+            Assert.Equal(Vector3.zero, Player.transform.position);
+            Assert.Equal(Vector3.zero, plane.Parachute.transform.position);
+            Assert.False(plane.Parachute.gameObject.activeSelf);
+            Assert.DoesNotContain(Model<IRuntimeUnitModel>().AllUnits, u => u.poolKey == PoolKey.Mount_Plane_1);
+            Assert.True(Airport.isPlaneDestroyed);
+            Assert.Equal(0, failed);
+        }
+
+        [Fact]
+        public void TheRewardedRepairMakesTheSpentPlaneReadyAtOnce()
+        {
+            Boot(0);
+            Airport.bombCount = 0;
+            GameRun.Run("click ReadyPlaneButton", "step 2");
+            Assert.True(Airport.isPlaneDestroyed);
+
+            var output = GameRun.Run("click BuyPlaneButton", "step 5", "screen");
+            Assert.False(Airport.isPlaneDestroyed);
+            Assert.Equal(3, Airport.bombCount);
+            Assert.Contains("planeRemainingTimer: text=0", output);
+            GameRun.Run("click ReadyPlaneButton", "step 2");
+            Assert.IsType<PlaneMount>(Player.currentMount);
+        }
+
         [Fact]
         public void EnteringTheNukeZoneFiresTheNukeAtTheLargestEnemyClusterThenWaitsForItsTimerOrTheRewardedRearm()
         {

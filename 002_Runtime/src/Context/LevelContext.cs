@@ -80,6 +80,7 @@ namespace Runtime.Context
                 .To<StackedUnitsReAlignerUpdaterCommand>().To<LifeSaverUpdaterCommand>().To<ManageDeadUnitsUpdaterCommand>()
                 .To<DropBoxUpdaterCommand>().To<MortarBuildingUpdaterCommand>().To<UpdateRankAreaHintsUpdaterCommand>()
                 .To<FriendlyHelicopterUpdaterCommand>().To<CurrencySaverUpdaterCommand>().To<PlaneMountRtbUpdaterCommand>()
+                .To<AirportBuildingUpdaterCommand>()
                 .To<HandleAirportPlaneInteractableCommand>().To<HandleAmmoProducerInteractableCommand>()
                 .To<HandleChargeAreaInteractableCommand>().To<HandleDispenserInteractableCommand>()
                 .To<HandleDogTagInteractableCommand>().To<HandleDropBoxInteractableCommand>()

@@ -31,7 +31,7 @@ namespace Runtime.Controller.GameplayCommands
             if (baseMount is not PlaneMount) return;
             // The spawn point is a Vector3, so it is copied here; moving the spawn point after
             // this call does not change where the parachute lands.
-            updateProvider.StartCoroutine(ParachuteRoutine(baseMount.riderSoldier, baseMount.Parachute,
+            updateProvider.StartCoroutine(ParachuteRoutine(runtimeUnitModel.GetPlayer().reference as PlayerSoldier, baseMount.Parachute,
                 baseMount.SpawnPoint));
             // The state switches to Landing right away, not when the parachute arrives.
             runtimeUnitModel.PlayerState = PlayerState.Landing;
@@ -39,8 +39,10 @@ namespace Runtime.Controller.GameplayCommands
 
         private IEnumerator ParachuteRoutine(PlayerSoldier playerSoldier, Parachute parachute, Vector3 point)
         {
-            // The parachute moves to the spawn point over 1.9 seconds.
+            // The parachute brings the player down from where the mount fell to the spawn point over 1.9 seconds.
             var tween = parachute.transform.DOMove(point, 1.9f);
+            playerSoldier.transform.position = parachute.transform.position;
+            playerSoldier.transform.DOMove(point, 1.9f);
             // The wait ends when the tween completes or is killed, so killing it early still
             // deactivates the parachute.
             yield return new WaitWhile(() => tween.IsActive());

@@ -67,12 +67,21 @@ namespace Runtime.Entity.Mounts
 
         public override void Move(Vector3 direction)
         {
-            // The fixed value 10 is used and both direction and speed are ignored.
-            planeController.Motion(Vector3.zero, 10);
+            // The plane flies along the joystick's direction at its own speed.
+            planeController.Motion(direction, speed);
         }
 
+        /// <summary>
+        /// A ridden plane flies on its body and drops a bomb on the nearest enemy within detectRadius, one per
+        /// bomb weapon's cooldown, until its bombs are spent.
+        /// </summary>
         private void Update()
         {
+            if (!hasDriver) return;
+            GetComponent<Rigidbody>().isKinematic = false;
+            if (bombCount <= 0 || !baseWeapon.canFire || !ManagerProvider.Instance.TargetManager.TryToTarget(gameObject, detectRadius, out _)) return;
+            baseWeapon.UpdateWeaponState(this, BaseWeapon.WeaponState.Fire);
+            bombCount--;
         }
 
         public override void AttachDriver(PlayerSoldier playerSoldier)

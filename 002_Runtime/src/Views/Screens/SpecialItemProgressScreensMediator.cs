@@ -100,6 +100,7 @@ namespace Runtime.Views.Screens
                 view.CapacityStatesImage[i].transform.localScale = new Vector3(1, size, 1);
             }
             view.SetNukeRemainingTime(Mathf.CeilToInt(_nukeBuildingVo.remainingTimeToNextFire));
+            view.SetPlaneRemainingTime(Mathf.CeilToInt(_airportHqBuildingVo.planeRemainingTimeToRepair));
         }
         
         private void OnHqBuildingLevelUpdated(HqBuildingVo obj)

@@ -20,14 +20,56 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         protected override void OnUpdate()
         {
+            foreach (var airport in runtimeHqModel.AllHqBuildings.OfType<AirportHqBuildingVo>()) Tick(airport);
             // Only entries whose shared model sits at the local origin are added; every entry
             // holds the same model, so each call adds either all or none, and repeated calls add
             // them again.
             runtimeHqModel.AllHqBuildings.AddRange(_airportHqBuildingVo.Where(vo => vo.hqBuildingModel.localPosition == Vector3.zero));
         }
 
+        /// <summary>
+        /// The airport repairs its spent plane until its repair time runs out, then lets go of it; it loads one
+        /// bomb per spawn time up to its level's maximum.
+        /// </summary>
+        private static void Tick(AirportHqBuildingVo airport)
+        {
+            if (airport.isPlaneDestroyed && (airport.planeRemainingTimeToRepair = Mathf.Max(0f, airport.planeRemainingTimeToRepair - Time.deltaTime)) <= 0f)
+            {
+                airport.isPlaneDestroyed = false;
+                airport.UnitVos.Clear();
+            }
+
+            // A full load waits; the next bomb starts loading once one is taken.
+            if (airport.bombCount >= airport.GetCurrentLevelMaxBombClamped()) airport.bombNextSpawnRemainingTime = airport.bombSpawnTimePerItem;
+            else if ((airport.bombNextSpawnRemainingTime -= Time.deltaTime) <= 0f)
+            {
+                airport.bombCount++;
+                airport.bombNextSpawnRemainingTime = airport.bombSpawnTimePerItem;
+            }
+        }
+
+        /// <summary>
+        /// A plane made ready (the rewarded repair and rearm) is repaired and loaded at once by the airport holding it.
+        /// </summary>
+        private void OnPlaneReady(string unitId)
+        {
+            foreach (var airport in runtimeHqModel.AllHqBuildings.OfType<AirportHqBuildingVo>().Where(vo => vo.UnitVos.Exists(unit => unit.id == unitId)))
+            {
+                airport.planeRemainingTimeToRepair = 0f;
+                airport.bombCount = airport.GetCurrentLevelMaxBombClamped();
+            }
+        }
+
+        protected override void OnRemove()
+        {
+            modelSignals.onPlaneReady.RemoveListener(OnPlaneReady);
+        }
+
         protected override void OnInit()
         {
+            modelSignals.onPlaneReady.AddListener(OnPlaneReady);
+            // The updater is started with no building models: the airport brings no models of its own.
+            data.Data ??= ScriptableObject.CreateInstance<BuildingModelsDataUo>();
             // Builds the entries once from the init data; OnUpdate reads them, so this must run
             // first.
             _airportHqBuildingVo = ((BuildingModelsDataUo)data.Data).buildingModels.Select(vo =>

@@ -12,6 +12,7 @@ using Runtime.Entity.Mounts;
 using Runtime.Model.Level;
 using Runtime.Model.Unit;
 using Runtime.Signals;
+using Runtime.Enums;
 using UnityEngine;
 using Runtime.Entity.Stack;
 
@@ -39,7 +40,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             _isSpawnRoutinePlaying = true;
             AirportHqBuildingType buildingType = airportHqBuildingMono.AirportHqBuildingType;
             AirportHqBuildingVo airportHqBuildingVo =
-                runtimeUnitModel.AirportHqBuildingVo.Get(x => x.AirportHqBuildingType == buildingType);
+                airportHqBuildingMono.airportHqBuildingVo;
 
             var itemRequirementVo = airportHqBuildingVo.CurrentItemRequirementVo;
             var planeMount = airportHqBuildingMono.PlaneMount;
@@ -149,6 +150,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 // The coroutine is hosted on the update provider, since this command has no
                 // MonoBehaviour of its own to run it.
                 updateProvider.StartCoroutine(SpawnAndSetupPlane(airportHqBuildingMono));
+                // The plane zone boards the player on the airport's plane when it is ready.
+                if (interactable.interactableType == InteractableType.AIRPORT_ENTER_PLANE) gameplaySignals.OnPlaneUIReadyClick.Dispatch();
             }
         }
 

@@ -36,11 +36,11 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
         
         public override void Execute()
         {
-            // A plane from its entity data spawns at the airport's aircraft, the player boards it,
-            // the camera follows it and the bomb screen opens.
+            // While the airport's plane is ready, a plane from its entity data spawns at the airport's
+            // aircraft, the player boards it, the camera follows it and the bomb screen opens.
             var player = runtimeUnitModel.GetPlayer()?.reference as Entity.Units.PlayerSoldier;
             var airport = runtimeHqModel.GetBuildingByType(BuildingType.AIRPORT_BUILDING)?.Mono as Entity.Buildings.AirportHqBuildingMono;
-            if (player == null || airport == null || player.currentMount != null) return;
+            if (player == null || airport == null || player.currentMount != null || airport.airportHqBuildingVo.isPlaneDestroyed) return;
             var planeVo = ((UnitVo)entityDataModel.GetDataFor(PoolKey.Mount_Plane_1)).CloneNewInstance();
             planeVo.poolKey = PoolKey.Mount_Plane_1;
             planeVo.cachedPosition = airport.planeSpawnPos;
@@ -50,6 +50,11 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
             if (planeVo.reference is not Entity.Mounts.PlaneMount plane) return;
             plane.AttachDriver(player);
             player.currentMount = plane;
+            // The plane takes the airport's loaded bombs and is the HQ's plane until it returns.
+            plane.bombCount = airport.airportHqBuildingVo.bombCount;
+            airport.airportHqBuildingVo.bombCount = 0;
+            runtimeHqModel.HqPurchasedMounts[Entity.Mounts.MountIDEnum.Plane] = plane;
+            plane.StateManager.ChangeState(Entity.Mounts.MountStateEnum.Interpolating);
             mountSignals.OnAttachCurrentPlayerMount.Dispatch(plane);
             cameraSignals.SwitchToPlaneCamera.Dispatch();
             screenSignals.Open.Dispatch(typeof(Views.Screens.PlaneBombScreensView));

@@ -32,6 +32,8 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
             var player = executeParameter.reference as Entity.Units.PlayerSoldier;
             var mount = player?.currentMount;
             if (mount == null) return;
+            // The death cleared the mount's rider (PlayDieAnimation): he is handed back for the mount to let him off.
+            mount.riderSoldier = player;
             mount.DetachCurrentDriver();
             player.currentMount = null;
             mountSignals.OnMountKilled.Dispatch(mount);

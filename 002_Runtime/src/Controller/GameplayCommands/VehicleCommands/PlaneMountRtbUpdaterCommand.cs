@@ -42,6 +42,8 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
         private CameraSignals cameraSignals { get; set; }
         [Inject]
         private MVC.Base.Runtime.Signals.ScreenSignals screenSignals { get; set; }
+        [Inject]
+        private Model.Unit.IRuntimeUnitModel runtimeUnitModel { get; set; }
 
         private AirportHqBuildingMono _airportHqBuildingMono;
         private PlaneMount                   _plane;
@@ -70,6 +72,10 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                 }
             }
 
+            // A plane out with its rider turns back once its bombs are spent: the rider gets off at base. A
+            // plane without a rider (back from its run or shot down) returns.
+            if (planeMount != null && planeMount.hasDriver && planeMount.bombCount <= 0) mountSignals.DetachCurrentPlayerMount.Dispatch();
+            else if (planeMount != null && !planeMount.hasDriver) ReturnToBase(planeMount);
             if (!planeMountOnGround ||planeMount == null) return;
 
             // The player must be within 2.5 world units of the airport's mount position.
@@ -268,6 +274,23 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                 // Cleared last, so the next OnUpdate may start another sequence.
                 _isRTBRoutineRunning = false;
             });
+        }
+
+        /// <summary>
+        /// The player is on foot with the player camera and the bomb screen closes; the plane goes back to the
+        /// airport, which holds it while it repairs and reloads it.
+        /// </summary>
+        private void ReturnToBase(PlaneMount planeMount)
+        {
+            runtimeHqModel.HqPurchasedMounts.Remove(MountIDEnum.Plane);
+            cameraSignals.SwitchToPlayerCamera.Dispatch();
+            screenSignals.DispatchClearPanel(Constants.GameScreens.PlaneBomb);
+            runtimeUnitModel.RemoveUnit(planeMount.unitVo);
+            modelSignals.OnUnitRemoved.Dispatch(planeMount.unitVo);
+            var airport = _airportHqBuildingMono.airportHqBuildingVo;
+            airport.UnitVos.Add(planeMount.unitVo);
+            airport.isPlaneDestroyed = true;
+            airport.planeRemainingTimeToRepair = airport.planeRepairTime;
         }
 
         /// <summary>
