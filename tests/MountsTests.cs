@@ -228,24 +228,39 @@ namespace Tests
         }
 
         [Fact]
-        public void ARiderShotDownInThePlaneComesDownByParachuteAtBase()
+        public void ThePlaneShotDownLeavesItsRiderOnFootAtBaseByParachute()
         {
             Boot(0);
             WalkToAirport();
             var plane = (PlaneMount)Player.currentMount;
-            var failed = 0;
-            Model<LevelSignals>().LevelFail.AddListener(() => failed++);
 
-            Player.TakeDamage(1000);
-            // Half way down, the rider is still on his way from where the plane was.
+            plane.TakeDamage(1000);
+            // Half way down, the rider is still on his way from where the plane fell.
             GameRun.Run("step 60");
             Assert.InRange(Player.transform.position.z, -12f, -1f);
             GameRun.Run("step 90");
             Assert.Null(Player.currentMount);
             Assert.Equal(Vector3.zero, Player.transform.position);
-            Assert.Equal(Vector3.zero, plane.Parachute.transform.position);
             Assert.False(plane.Parachute.gameObject.activeSelf);
             Assert.DoesNotContain(Model<IRuntimeUnitModel>().AllUnits, u => u.poolKey == PoolKey.Mount_Plane_1);
+            Assert.True(Airport.isPlaneDestroyed);
+            GameRun.Run("axis 1 0", "step 12", "axis 0 0");
+            Assert.InRange(Player.transform.position.x, 0.9f, 1.1f);
+        }
+
+        [Fact]
+        public void ARiderKilledInThePlaneIsLetOffAndComesDownAtBaseWithoutFailingTheLevel()
+        {
+            Boot(0);
+            GameRun.Run("click ReadyPlaneButton", "step 2");
+            var failed = 0;
+            Model<LevelSignals>().LevelFail.AddListener(() => failed++);
+
+            Player.TakeDamage(1000);
+            GameRun.Run("step 150");
+            Assert.Null(Player.currentMount);
+            Assert.Null(Player.GetComponentInParent<PlaneMount>(true));
+            Assert.Equal(Vector3.zero, Player.transform.position);
             Assert.True(Airport.isPlaneDestroyed);
             Assert.Equal(0, failed);
         }

@@ -283,6 +283,8 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
         private void ReturnToBase(PlaneMount planeMount)
         {
             runtimeHqModel.HqPurchasedMounts.Remove(MountIDEnum.Plane);
+            // A plane shot down let its rider go itself; he rides it no more.
+            if (runtimeUnitModel.GetPlayer()?.reference is PlayerSoldier player && player.currentMount == planeMount) player.currentMount = null;
             cameraSignals.SwitchToPlayerCamera.Dispatch();
             screenSignals.DispatchClearPanel(Constants.GameScreens.PlaneBomb);
             runtimeUnitModel.RemoveUnit(planeMount.unitVo);
