@@ -64,6 +64,34 @@ namespace Runtime.Entity.Buildings
         public bool IsActive = true;
 
         /// <summary>
+        /// The stack it draws grey tags from (the player's, while he stands in its zone), and the
+        /// tags paid in.
+        /// </summary>
+        public Runtime.Entity.Stack.CurrencyStack AttachedProductionStack;
+        public PaidTagStack AttachedPlayerCollectableStack => new PaidTagStack(this);
+
+        /// <summary>
+        /// The grey tags paid in (buildingCurrency), up to the capacity of the building's level.
+        /// </summary>
+        public class PaidTagStack
+        {
+            private readonly AmmoHqBuildingMono _building;
+
+            public PaidTagStack(AmmoHqBuildingMono building) => _building = building;
+
+            public int Count => _building.ammoBuildingVo.buildingCurrency;
+            public int Capacity => _building.maxTagCapacity[_building.ammoBuildingVo.HqLevel];
+
+            /// <summary>
+            /// Each tag flies in from where it was drawn and is one more tag for the press.
+            /// </summary>
+            public void AttachWithAnimation(TransformVo[] tags, float duration)
+            {
+                foreach (var tag in tags) _building.TempAddGreyTag(tag);
+            }
+        }
+
+        /// <summary>
         /// Looks for colliders of the mask within the distance under the building; result is the
         /// height of the lowest point among them relative to the building, and false when there is none.
         /// </summary>

@@ -39,7 +39,7 @@ namespace Runtime.Model.Player
    /// </summary>
    PlayerController PlayerController { get; }
    PlayerUnitMonoRefs PlayerUnitMonoRefs { get; }
-   Runtime.Entity.Stack.CollectableStack PlayerAttachableStack { get; }
+   Runtime.Entity.Stack.CurrencyStack PlayerAttachableStack { get; }
    Runtime.Signals.ModelSignals ModelSignals { get; }
    float hqDeliverTime { get; }
    ReactiveValue<int> EnergyValue { get; }

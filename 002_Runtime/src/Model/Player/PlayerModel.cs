@@ -71,7 +71,11 @@ namespace Runtime.Model.Player
 
         public PlayerController PlayerController { get; } = new PlayerController();
         public PlayerUnitMonoRefs PlayerUnitMonoRefs { get; } = new PlayerUnitMonoRefs();
-        public CollectableStack PlayerAttachableStack { get; } = new CollectableStack();
+        /// <summary>
+        /// The grey tags he carries, as the ammo building draws them from him.
+        /// </summary>
+        public CurrencyStack PlayerAttachableStack =>
+            new CurrencyStack(PlayerCurrency, CurrencyType.DOG_TAG_GREY, CurrencySource.AMMO_PRODUCER, PlayerController.PlayerAttachableStackRoot);
         [Inject] public ModelSignals ModelSignals { get; set; }
         public float hqDeliverTime => 0.1f;
         public ReactiveValue<int> EnergyValue { get; } = new ReactiveValue<int>();

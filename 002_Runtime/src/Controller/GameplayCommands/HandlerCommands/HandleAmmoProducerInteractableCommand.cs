@@ -41,25 +41,32 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 if (time - _lastDrawTime >= interval)
                 {
                     _lastDrawTime = time;
-                    var ammoBuildingVo = _ammoHqBuildingMono.ammoBuildingVo;
+                    var attachedPlayerCollectableStack = _ammoHqBuildingMono.AttachedPlayerCollectableStack;
+                    var attachedProductionStack = _ammoHqBuildingMono.AttachedProductionStack;
 
-                    // A single-combat building facing a player without grey tags is turned off and
-                    // takes nothing.
-                    if (!_ammoHqBuildingMono.IsMultiCombat && playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY) <= 0)
+                    // A single-combat building with an empty production stack is turned off and
+                    // gives out nothing.
+                    if (!_ammoHqBuildingMono.IsMultiCombat && !attachedProductionStack.Collectables.HasAny())
                     {
                         _ammoHqBuildingMono.IsActive = false;
                         return;
                     }
                     
-                    // A building holding its level's full load of tags stops the draw, but the
-                    // timer has already been reset, so the next attempt waits a full interval.
-                    if (ammoBuildingVo.buildingCurrency >=
-                        _ammoHqBuildingMono.maxTagCapacity[ammoBuildingVo.HqLevel]) return;
+                    // A full player-side stack stops the draw, but the timer has already been
+                    // reset, so the next attempt waits a full interval.
+                    if (attachedPlayerCollectableStack.Count >=
+                        attachedPlayerCollectableStack.Capacity) return;
 
-                    // Each draw moves one of the player's grey tags into the building, flying
-                    // from the player.
-                    playerModel.PlayerCurrency.SpendCurrency(CurrencyType.DOG_TAG_GREY, 1, CurrencySource.AMMO_PRODUCER);
-                    _ammoHqBuildingMono.TempAddGreyTag(new TransformVo(playerUnit.transform));
+                    var anim = attachedProductionStack.DrawStack();
+
+                    // The attach animation lasts exactly one draw interval, so one draw finishes
+                    // as the next begins.
+                    attachedPlayerCollectableStack.AttachWithAnimation(new[]{anim},interval);
+
+                    // Each drawn ammo item uses up the first item in the player's own attachable
+                    // stack, which is then destroyed.
+                    playerModel.PlayerAttachableStack.Collectables.RemoveFirstItem(out var item);
+                    item.OrbitCollectableMono.Destroy();
                 }
             }
         }
@@ -80,6 +87,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 && interactable.interactableType == InteractableType.AMMO_PRODUCE_AREA)
             {
                 _ammoHqBuildingMono = ammoHqBuildingMono;
+                _ammoHqBuildingMono.AttachedProductionStack = playerModel.PlayerAttachableStack;
                 // The building is turned off on entry while the player is drawing from it.
                 _ammoHqBuildingMono.IsActive = false;
             }
