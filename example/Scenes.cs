@@ -72,6 +72,9 @@ namespace Example
             ((GameObject)Get(specialItems, "nukeRoot")).AddComponent<CanvasGroup>();
             ((GameObject)Get(specialItems, "airplaneRoot")).AddComponent<CanvasGroup>();
             Children<Button>(specialItems.DropBoxView, "DropBoxRewardedButton", 1)[0].gameObject.AddComponent<RewardedHandler>();
+            // The offer panels whose buy action the rewarded air support and drop box reuse.
+            Children<Runtime.UI.Screens.Gameplay.SpecialEvents.AirSupportActorPanel>(specialItems, "AirSupportActorPanel", 1);
+            Children<Runtime.UI.Screens.Gameplay.SpecialEvents.DropBoxActorPanel>(specialItems.DropBoxView, "DropBoxActorPanel", 1);
             Screen<CaptureEnemyFlagHintScreensView>(root, false);
             var rateUs = Screen<RateUsScreensView>(root, false).GetComponent<RateUsScreensView>();
             var stars = new Button[5];

@@ -2,6 +2,7 @@ using Runtime.Controller;
 using Runtime.Controller.GameplayCommands;
 using Runtime.Signals;
 using Runtime.Views.Screens;
+using Runtime.UI.Screens.Gameplay.SpecialEvents;
 using MVC.Base.Runtime.Concrete.Context;
 
 namespace Runtime.Context
@@ -31,6 +32,8 @@ namespace Runtime.Context
             mediationBinder.Bind<SettingsScreensView>().To<SettingsScreensMediator>();
             mediationBinder.Bind<SpecialItemProgressScreensView>().To<SpecialItemProgressScreensMediator>();
             mediationBinder.Bind<WarProgressScreensView>().To<WarProgressScreensMediator>();
+            mediationBinder.Bind<AirSupportActorPanel>().To<AirSupportActorPanelMediator>();
+            mediationBinder.Bind<DropBoxActorPanel>().To<DropBoxActorPanelMediator>();
 
             // Dispatched during binding, right after the base mappings, not in Launch.
             injectionBinder.GetInstance<UIInitSignal>().Dispatch();

@@ -4,13 +4,13 @@ using MVC.Base.Runtime.Concrete.Controller;
 using Runtime.Controller.GameplayCommands.SpecialEventCommands;
 using Runtime.Enums;
 using Runtime.Signals;
+using Runtime.UI.Screens.Gameplay.SpecialEvents;
 
 namespace Runtime.Controller.GameplayCommands.RewardedCommands
 {
     public class RewardedAirSupportCommand : MVCCommand
     {
         [Inject] private AdSignals adSignals { get; set; }
-        [Inject] private GameplaySignals gameplaySignals { get; set; }
 
         /// <summary>
         /// The listener is attached before the request so that a result dispatched synchronously
@@ -34,7 +34,8 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
 
             if (result)
             {
-                gameplaySignals.SpawnAirSupport.Dispatch();
+                var panel = UnityEngine.Object.FindObjectOfType<AirSupportActorPanel>();
+                panel?.OnBuyButtonClicked();
             }
         }
     }

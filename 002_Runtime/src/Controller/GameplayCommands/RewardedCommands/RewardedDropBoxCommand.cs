@@ -2,6 +2,7 @@ using System;
 using Runtime.Controller.GameplayCommands.SpecialEventCommands;
 using Runtime.Enums;
 using Runtime.Signals;
+using Runtime.UI.Screens.Gameplay.SpecialEvents;
 using UnityEngine;
 using MVC.Base.Runtime.Abstract.Controller;
 using MVC.Base.Runtime.Concrete.Controller;
@@ -12,11 +13,6 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
 {
     public class RewardedDropBoxCommand : MVCCommand
     {
-        /// <summary>
-        /// The grey dog tags a rewarded drop box holds.
-        /// </summary>
-        private const int RewardedDropBoxTags = 10;
-
         [Inject] private IRuntimeUnitModel runtimeUnitModel { get; set; }
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
         [Inject] private AdSignals adSignals { get; set; }
@@ -43,8 +39,10 @@ namespace Runtime.Controller.GameplayCommands.RewardedCommands
 
             if (result)
             {
-                // The reward drops a box of grey dog tags beside the player.
-                gameplaySignals.SpawnDropBoxAt.Dispatch(runtimeUnitModel.GetPlayer().reference.transform.position + new Vector3(0f, 0f, 2.5f), RewardedDropBoxTags);
+                // The reward reuses the panel's buy action; with no panel in the scene nothing is
+                // granted.
+                var panel = UnityEngine.Object.FindObjectOfType<DropBoxActorPanel>();
+                panel?.OnBuyButtonClicked();
             }
         }
     }
