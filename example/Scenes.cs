@@ -407,6 +407,8 @@ namespace Example
             foreach (var bullet in new[] { "Bullet_Mauser", "Bullet_Bomb" }) Prefab(bullet, go => go.AddComponent<BulletHolder>());
             Prefab("Bullet_Mortar", go => go.AddComponent<MortarBulletHolder>());
             Prefab("Bullet_Flamethrower", go => go.AddComponent<BulletHolder>());
+            // The coin popup: its art (blank) and the amount it shows.
+            Prefab("PopUps/Coin", go => Children<TMPro.TextMeshProUGUI>(go.AddComponent<Image>(), "amount", 1));
             Prefab("PellaVo/Panel/RatePopup", go =>
             {
                 var popup = go.AddComponent<Garnodor.Utilities.RatePopup>();

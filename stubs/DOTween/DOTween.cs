@@ -94,7 +94,7 @@ namespace DG.Tweening
 
         internal void SeekTo(float time)
         {
-            if (time > _elapsed) Step(time - _elapsed);
+            if (time >= _elapsed) Step(time - _elapsed);
         }
 
         internal void Step(float deltaTime)

@@ -10,6 +10,8 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Runtime.Enums;
+using Runtime.Data.UI.PopupTypes;
+using static Runtime.Extensions.PopupSpawnExtension;
 using Button = UnityEngine.UI.Button;
 
 namespace Runtime.Views.Screens
@@ -115,13 +117,14 @@ namespace Runtime.Views.Screens
                         view.BuyPlaneButtonParticleSystem.gameObject.SetActive(true);
                         view.BuyPlaneButtonParticleSystem.Play(true);
                         // The mask fills to about two thirds over 0.4 s. After 0.7 s, which leaves
-                        // the first tween time to finish, it drains to 0 over 1 s, then the
-                        // icons switch to the ready colours.
+                        // the first tween time to finish, it drains to 0 over 1 s, then a coin
+                        // popup appears and the icons switch to the ready colours.
                         view.InGameReadyPlaneMask.DOFillAmount(0.663056f, 0.4f);
                         MonoBehaviourExtension.DoAfterSeconds(() =>
                         {
                             view.InGameReadyPlaneMask.DOFillAmount(0, 1f).OnComplete(() =>
                                {
+                                   InstantiatePopUp(PopupType.Coin, view.transform, 20);
                                    view.TopQueuedPlaneSprite.color =
                                        Color.black;
                                    view.TopReadyPlaneSprite.color =
@@ -142,6 +145,7 @@ namespace Runtime.Views.Screens
                         {
                             view.InGameReadyNukeMask.DOFillAmount(0, 1f).OnComplete(() =>
                                {
+                                   InstantiatePopUp(PopupType.Coin, view.transform, 20);
                                    view.TopQueuedNukeSprite.color =
                                        Color.black;
                                    view.TopReadyNukeSprite.color =

@@ -2,6 +2,7 @@ namespace Runtime.Data.UI.PopupTypes
 {
     public enum PopupType
     {
-        main
+        main,
+        Coin
     }
 }
