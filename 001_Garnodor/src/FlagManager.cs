@@ -1,5 +1,5 @@
 /// <summary>
-/// Device flags for the notch layouts; this player is neither iPhone.
+/// Device flags for the notch layouts: an iPhone XS or an iPhone X; both start false.
 /// </summary>
 public class FlagManager
 {

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Garnodor
 {
     /// <summary>
-    /// Stand-in analytics backend (Bigquery): records and prints every event it is sent.
+    /// Analytics backend (Bigquery): records and prints every event it is sent.
     /// </summary>
     public class Endpoint0 : Endpoint
     {

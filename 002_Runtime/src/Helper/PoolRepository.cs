@@ -25,7 +25,7 @@ namespace Runtime.Helper
     }
 
     /// <summary>
-    /// A pool of a visual effect; an effect is art, so spawning one shows nothing here.
+    /// A pool of a visual effect; Spawn makes nothing.
     /// </summary>
     public class ShapePool : MonoBehaviour
     {

@@ -59,7 +59,7 @@ namespace Runtime.Manager
         public static CashController Instance = new CashController();
 
         /// <summary>
-        /// Where the rider of a mount stands; no mount has an offset of its own here.
+        /// Where the rider of a mount stands; every mount type gives a zero offset.
         /// </summary>
         public MountItemVo GetMountItemVo(MountType mountType) => new MountItemVo();
 

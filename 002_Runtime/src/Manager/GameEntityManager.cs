@@ -18,7 +18,7 @@ namespace Runtime.Manager
     public class GameEntities
     {
         /// <summary>
-        /// Materials are art: none is loaded here, so every lookup gives null.
+        /// No material is loaded, so every lookup gives null.
         /// </summary>
         public Material GetMaterial(GameEntityType gameEntityType, string materialName) => null;
     }

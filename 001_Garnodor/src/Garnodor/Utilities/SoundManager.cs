@@ -1,7 +1,7 @@
 namespace Garnodor.Utilities
 {
     /// <summary>
-    /// The SDK's UI sounds; no audio plays here.
+    /// The SDK's UI sounds, by name; Play plays none.
     /// </summary>
     public static class SoundManager
     {

@@ -53,7 +53,7 @@ namespace Runtime.Model.Constructable
     }
 
     /// <summary>
-    /// Tells whether the player can upgrade or purchase a building; nothing here offers either.
+    /// Tells whether the player can upgrade or purchase a building; both answer false for every building.
     /// </summary>
     public class ErrorModel
     {

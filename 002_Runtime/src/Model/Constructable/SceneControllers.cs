@@ -1,7 +1,7 @@
 namespace Runtime.Model.Constructable
 {
     /// <summary>
-    /// Resets the resource and pool controllers between levels; this game keeps no state in them.
+    /// Resets the resource and pool controllers between levels; they keep no state, so nothing is reset.
     /// </summary>
     public class ResourceAndPoolController
     {
@@ -22,7 +22,7 @@ namespace Runtime.Model.Constructable
     }
 
     /// <summary>
-    /// Node spawning and the Doozy UI exist in no scene of this game, so their instances are null.
+    /// Node spawning and the Doozy UI have no instance: GetInstance is null.
     /// </summary>
     public class NodeSpawnController
     {

@@ -14,7 +14,7 @@ namespace Runtime.Views.Screens
     public class DropBoxView : MonoBehaviour
     {
         /// <summary>
-        /// The box opening is an animation; here it opens at once.
+        /// The box opening; it ends at once.
         /// </summary>
         public IEnumerator DropBoxOpening(CharacterBoxType boxType)
         {

@@ -38,7 +38,7 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
             _firstTent = runtimeHqModel.GetBuildingByType(BuildingType.TENT);
 
             // The tutorial upgrades the starting resource buildings and then the tent with the player's energy only for
-            // an HQ that starts with resource buildings; this game's starts with none: the player takes the level's
+            // an HQ that starts with resource buildings; with none, the player takes the level's
             // starting money from the dispenser and pays the tent at its upgrade slot himself.
             if (playerModel.StartingHQLevelData.Resources.Count > 0)
             {

@@ -29,7 +29,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         public bool isThisLastSection => currentSectionIndex == enemyCountPerSection.Length - 1;
 
         /// <summary>
-        /// The next building entered for the first time; levels here keep no such queue, so null.
+        /// The next building entered for the first time; no such queue is kept, so null.
         /// </summary>
         public object PopOutFirstBuilding() => null;
     }
