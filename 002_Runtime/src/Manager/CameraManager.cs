@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Runtime.Enums;
 using UnityEngine;
 
@@ -37,10 +36,8 @@ namespace Runtime.Manager
 
         public class PlayerAttacksButtonController
         {
-            public readonly List<Object> attackButtons = new List<Object>();
-
-            public void AddAttackBut(Object attacker) => attackButtons.Add(attacker);
-            public void RemoveAttackBut(Object attacker) => attackButtons.Remove(attacker);
+            public void AddAttackBut(Object attacker) { }
+            public void RemoveAttackBut(Object attacker) { }
         }
     }
 

@@ -171,9 +171,7 @@ namespace Runtime.Entity.Units
 
     public class TeamUnitController
     {
-        public float lastOrderTime;
-
-        public void OnOrderReceived() => lastOrderTime = Time.time;
+        public void OnOrderReceived() { }
     }
 
     public class CombatStateMachine
@@ -208,10 +206,8 @@ namespace Runtime.Entity.Units
 
     public class AnimationRigBuilder
     {
-        public int buildCount;
-
-        public void Initialize() => buildCount = 0;
-        public void Rebuild() => buildCount++;
+        public void Initialize() { }
+        public void Rebuild() { }
     }
 
     public class ReturnPoolDelay

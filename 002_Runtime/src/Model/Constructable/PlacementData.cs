@@ -62,13 +62,12 @@ namespace Runtime.Model.Constructable
     }
 
     /// <summary>
-    /// Keeps which building buttons are forced open.
+    /// Takes the building buttons to force open; none is kept.
     /// </summary>
     public class UIController
     {
         public static readonly UIController Instance = new UIController();
-        public readonly HashSet<BuildingType> ForceOpenedButtons = new HashSet<BuildingType>();
 
-        public void SetForceOpenedBtn(BuildingType buildingType) => ForceOpenedButtons.Add(buildingType);
+        public void SetForceOpenedBtn(BuildingType buildingType) { }
     }
 }
