@@ -452,6 +452,9 @@ namespace Example
             Set(unit, "unitAnimation", go.AddComponent<UnitAnimation>());
             Set(unit, "_weaponController", Weapons(go, unit is PlayerSoldier ? WeaponType.FLAMETHROWER : WeaponType.MAUSER_RIFLE));
             var soldier = (FootSolider)(object)unit;
+            // The merged trigger sphere is the unit's own collider; a second one on a child would enter zones too.
+            Object.DestroyImmediate(soldier.mergedTriggerSphereCollider.gameObject);
+            soldier.mergedTriggerSphereCollider = soldier._normalCollider;
             soldier.speedPerLevel = new[] { 3.5f };
             soldier.navMeshAgentSpeedModifier.value = 5f;
             if (team != 0) return;

@@ -81,8 +81,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         protected override void OnInteractableEnter(IInteractable interactable)
         {
-            // Another collider of the player entering the same area is no new entry.
-            if (interactable.interactableType == InteractableType.CHARGE_AREA && currentInteractablePlayerIsIn != interactable)
+            if (interactable.interactableType == InteractableType.CHARGE_AREA)
                 gameplaySignals.OnChargeAreaEnter.Dispatch();
             base.OnInteractableEnter(interactable);
         }
