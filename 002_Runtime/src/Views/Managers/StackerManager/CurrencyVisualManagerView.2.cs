@@ -22,7 +22,7 @@ namespace Runtime.Views.Managers.StackerManager
     public partial class CurrencyVisualManagerView : MVCPoolView
     {
         public UnityAction<StackableCurrency> OnCurrencySpawnedToGround;
-        private List<BaseCurrencyStacker> _currentStackers;
+        private List<BaseCurrencyStacker> _currentStackers = new List<BaseCurrencyStacker>();
         private HashSet<StackableCurrency> _groundedCurrencies = new HashSet<StackableCurrency>();
 
         /// <summary>
