@@ -1,5 +1,5 @@
 // Stand-in for the local notification services (Unity.Notifications.Android and the iOS scheduler
-// Apple.Notifications): record and print what is scheduled and cancelled; nothing is shown. Android refuses a
+// Apple.Notifications): print what is scheduled and cancelled; nothing is shown. Android refuses a
 // notification sent to a channel that was not registered.
 using System;
 using System.Collections.Generic;
@@ -23,34 +23,25 @@ namespace Unity.Notifications.Android
 
     public static class AndroidNotificationCenter
     {
-        /// <summary>Notifications scheduled and not cancelled.</summary>
-        public static readonly List<AndroidNotification> Scheduled = new List<AndroidNotification>();
         private static readonly HashSet<string> Channels = new HashSet<string>();
 
-        static AndroidNotificationCenter() => PlayerLoop.Resetting += () =>
-        {
-            Scheduled.Clear();
-            Channels.Clear();
-        };
+        static AndroidNotificationCenter() => PlayerLoop.Resetting += Channels.Clear;
 
         public static void RegisterNotificationChannel(AndroidNotificationChannel channel) => Channels.Add(channel.Id);
 
-        public static int SendNotification(AndroidNotification notification, string channelId)
+        public static void SendNotification(AndroidNotification notification, string channelId)
         {
             if (!Channels.Contains(channelId))
             {
                 Debug.Log($"[Notifications] {channelId}: no such channel, '{notification.Title}' refused");
-                return -1;
+                return;
             }
 
-            Scheduled.Add(notification);
             Debug.Log($"[Notifications] {channelId}: '{notification.Title}' at {notification.FireTime}, repeat {notification.RepeatInterval}");
-            return Scheduled.Count;
         }
 
         public static void CancelAllScheduledNotifications()
         {
-            Scheduled.Clear();
             Debug.Log("[Notifications] all cancelled");
         }
     }
@@ -90,18 +81,13 @@ namespace Apple.Notifications
 
     public static class Scheduler
     {
-        /// <summary>Notifications scheduled and not cancelled.</summary>
-        public static readonly List<SystemNotification> Pending = new List<SystemNotification>();
-
         public static void ScheduleLocalPQnotification(SystemNotification notification)
         {
-            Pending.Add(notification);
             Debug.Log($"[Notifications] {notification.id}: '{notification.title}' at {notification.trigger.time}, repeats {notification.trigger.repeats}");
         }
 
         public static void CancelAllPendingLocalNotifications()
         {
-            Pending.Clear();
             Debug.Log("[Notifications] all cancelled");
         }
     }

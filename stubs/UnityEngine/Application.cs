@@ -21,10 +21,10 @@ namespace UnityEngine
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "Company";
-        public static string identifier { get; set; } = "com.company.game";
-        public static string version { get; set; } = "1.0.0";
+        public static string productName { get; } = "Game";
+        public static string companyName { get; } = "Company";
+        public static string identifier { get; } = "com.company.game";
+        public static string version { get; } = "1.0.0";
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
@@ -54,7 +54,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
+        public static int width { get; } = 1080;
+        public static int height { get; } = 1920;
     }
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
             set => transform.position = value;
         }
 
-        /// <summary>Changes the velocity as Unity would; bodies are not moved by the stand-in.</summary>
+        /// <summary>Changes the velocity as Unity would; the next physics step moves the body by it.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) return;
@@ -156,7 +156,7 @@ namespace UnityEngine
 
         static Physics() => PlayerLoop.Resetting += Touching.Clear;
 
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
 
         internal static IEnumerable<Collider> Active() =>
             GameObject.AllLive().SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && c.gameObject.activeInHierarchy);

@@ -6,15 +6,10 @@ using UnityEngine;
 namespace Garnodor
 {
     /// <summary>
-    /// Analytics backend (Bigquery): records and prints every event it is sent.
+    /// Analytics backend (Bigquery): prints every event it is sent.
     /// </summary>
     public class Endpoint0 : Endpoint
     {
-        /// <summary>
-        /// Everything sent to the backends, one line per call, in order.
-        /// </summary>
-        public static readonly List<string> Sent = new List<string>();
-
         public virtual EndpointType GetLoggerType() => EndpointType.Bigquery;
         public void Init() => Record("Init");
         public void Save() => Record("Save");
@@ -38,9 +33,7 @@ namespace Garnodor
 
         private void Record(string call, object data = null)
         {
-            var line = $"[{GetLoggerType()}] {call}" + (data == null ? "" : " " + JsonConvert.SerializeObject(data, new StringEnumConverter()));
-            Sent.Add(line);
-            Debug.Log(line);
+            Debug.Log($"[{GetLoggerType()}] {call}" + (data == null ? "" : " " + JsonConvert.SerializeObject(data, new StringEnumConverter())));
         }
     }
 }

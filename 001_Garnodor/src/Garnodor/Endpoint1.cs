@@ -1,7 +1,7 @@
 namespace Garnodor
 {
     /// <summary>
-    /// Analytics backend (DeltaDNA): records and prints every event it is sent, as Endpoint0 does.
+    /// Analytics backend (DeltaDNA): prints every event it is sent, as Endpoint0 does.
     /// </summary>
     public class Endpoint1 : Endpoint0
     {
