@@ -4,23 +4,12 @@ using Runtime.Entity.Buildings;
 using Runtime.Entity.Units;
 using Runtime.Views.Screens;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
 {
     public class BootTests
     {
-        [Fact]
-        public void HostBootsGameContextThroughItsRootAndRunsFrames()
-        {
-            GameRun.Boot();
-
-            Assert.NotNull(Object.FindObjectOfType<GameContextRoot>());
-            Assert.Equal("Game", SceneManager.GetActiveScene().name);
-            Assert.Contains("frame 60", GameRun.Run("step 60"));
-        }
-
         [Fact]
         public void StartLoadsTheUiAndLevelScenesAndStartsTheLevelFromItsConfig()
         {

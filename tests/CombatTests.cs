@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Runtime.Controller.GameplayCommands.BuildingCommands;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Buildings;
 using Runtime.Entity.Mounts;
@@ -14,7 +13,6 @@ using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using strange.extensions.injector.impl;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -28,7 +26,7 @@ namespace Tests
     /// </summary>
     public class CombatTests
     {
-        private static T Model<T>() => new InjectionBinder().GetInstance<T>();
+        private static T Model<T>() => GameRun.Get<T>();
 
         private static void Walk(float x, float z, int frames) => GameRun.Run($"axis {x} {z}", $"step {frames}", "axis 0 0", "step 1");
 

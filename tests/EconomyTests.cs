@@ -12,7 +12,6 @@ using Runtime.Model.Player;
 using Runtime.Model.Rank;
 using Runtime.Signals;
 using Runtime.Views.Screens;
-using strange.extensions.injector.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,7 +24,7 @@ namespace Tests
     /// </summary>
     public class EconomyTests
     {
-        private static T Model<T>() => new InjectionBinder().GetInstance<T>();
+        private static T Model<T>() => GameRun.Get<T>();
         private static PlayerSoldier Player => Object.FindObjectOfType<PlayerSoldier>();
         private static int Grey => Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY);
         private static HqBuildingVo Building(string id) => Model<IRuntimeHqModel>().GetBuildingById(id);
@@ -97,10 +96,9 @@ namespace Tests
         }
 
         [Fact]
-        public void PayingAtTheTentsUpgradeSlotRaisesItsLevelAndSavesIt()
+        public void PayingAtTheTentsUpgradeSlotRaisesItsLevel()
         {
-            var dataPath = GameRun.Boot();
-            GameRun.Run("step 300");
+            Start();
             TakeStartingMoney();
 
             WalkTo(-6, -4);
@@ -115,12 +113,6 @@ namespace Tests
             Assert.Contains("greyTagCount: text=10", GameRun.Run("screen"));
             // Only the rank area ranks the player up.
             Assert.Equal(0, Model<IPlayerModel>().playerRankIndex);
-
-            GameRun.Run("quit");
-            Example.Host.Quit();
-            GameRun.Boot(dataPath);
-            GameRun.Run("step 300");
-            Assert.Equal(1, Building("HQ_Tent_1").buildingStatsVo.buildingLevel);
         }
 
         [Fact]

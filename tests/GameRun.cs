@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Example;
+using MVC.Base.Runtime.Concrete.Context;
+using Runtime.Context;
+using strange.extensions.injector.impl;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +29,15 @@ namespace Tests
             var output = new StringWriter();
             foreach (var command in commands) Host.Execute(command, output);
             return output.ToString();
+        }
+
+        /// <summary>What the running game context's own binder gives for the type: its models and signal groups.</summary>
+        public static T Get<T>()
+        {
+            var context = typeof(GameContextRoot).GetField("_context", BindingFlags.Instance | BindingFlags.NonPublic)!
+                .GetValue(UnityEngine.Object.FindObjectOfType<GameContextRoot>());
+            var binder = typeof(MVCContext).GetProperty("injectionBinder", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(context);
+            return ((InjectionBinder)binder).GetInstance<T>();
         }
     }
 }

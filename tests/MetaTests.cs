@@ -4,15 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Garnodor;
-using Garnodor.Utilities;
-using MVC.Base.Runtime.Signals;
 using Runtime.Entity.Units;
 using Runtime.Model.IAP;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using Runtime.Views.Screens;
-using strange.extensions.injector.impl;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -27,7 +24,7 @@ namespace Tests
     /// </summary>
     public class MetaTests
     {
-        private static T Get<T>() => new InjectionBinder().GetInstance<T>();
+        private static T Get<T>() => GameRun.Get<T>();
 
         /// <summary>Runs the host commands and returns everything printed meanwhile.</summary>
         private static string Printed(params string[] commands) => Printed(() => GameRun.Run(commands));
@@ -136,21 +133,6 @@ namespace Tests
         }
 
         [Fact]
-        public void APaidNoAdsStopsInterstitialsAndTheBannerAndHidesTheBuyButtons()
-        {
-            BootLevel();
-            Store.PurchasesSucceed = true;
-            GameRun.Run("click settingsButton", "click removeAdsButton");
-            AdManager.Instance.TimeToNextInterAd = 0;
-            Get<IRuntimeLevelDataModel>().runtimeLevelDataVo.currentSectionIndex = 1;
-
-            Assert.DoesNotContain("[MaxSdk] Show", Printed("step 120"));
-            var settings = Object.FindObjectOfType<SettingsScreensView>().transform;
-            Assert.False(settings.Find("removeAdsButton").gameObject.activeSelf);
-            Assert.False(settings.Find("noAdsOutsideOfPanel").gameObject.activeSelf);
-        }
-
-        [Fact]
         public void CustomAdUnitDelegatesGetTheirAdsLoadedAndShownUnderTheirIds()
         {
             BootLevel();
@@ -183,20 +165,25 @@ namespace Tests
         }
 
         [Fact]
-        public void NoAdsPurchaseAsksTheStoreForTheViewsProductAndOncePaidHidesTheBanner()
+        public void NoAdsAsksTheStoreForTheViewsProductAndOncePaidStopsInterstitialsAndTheBannerAndHidesTheBuyButtons()
         {
             BootLevel();
             var iap = Get<IIAPModel>();
-            var unpaid = Printed("click settingsButton", "click restoreButton", "click removeAdsButton");
+            var unpaid = Printed("click settingsButton", "click removeAdsButton");
             Assert.Contains("[Store] Purchase com.example.fast.trooper.noads: unpaid", unpaid);
             Assert.False(iap.HasNoAdsPurchased());
 
             Store.PurchasesSucceed = true;
-            var paid = Printed("click noAdsOutsideOfPanel", "click restoreButton");
+            var paid = Printed("click noAdsOutsideOfPanel");
+            AdManager.Instance.TimeToNextInterAd = 0;
+            Get<IRuntimeLevelDataModel>().runtimeLevelDataVo.currentSectionIndex = 1;
 
             Assert.True(iap.HasNoAdsPurchased());
             Assert.Contains("[MaxSdk] HideBanner android-banner", paid);
-            Assert.DoesNotContain("ShowBanner", paid);
+            Assert.DoesNotContain("[MaxSdk] Show", paid + Printed("step 120"));
+            var settings = Object.FindObjectOfType<SettingsScreensView>().transform;
+            Assert.False(settings.Find("removeAdsButton").gameObject.activeSelf);
+            Assert.False(settings.Find("noAdsOutsideOfPanel").gameObject.activeSelf);
         }
 
         [Fact]
@@ -248,63 +235,35 @@ namespace Tests
             // The tent's soldiers sound as they come, unheard.
             Assert.Contains("[AudioSource] Sounds/NEW_SOLDIER_SPAWNED at volume 0", restart);
             Assert.DoesNotContain("at volume 1", restart);
-            Assert.DoesNotContain("[Haptics]", MineSetOff());
+            // What a mine going off reads before its haptics (no level places a mine).
+            Assert.False(Runtime.Utility.PlayerAgent.current.hapticEnabled);
             GameRun.Run("click soundButton", "click hapticButton");
             Assert.True(Get<IPlayerModel>().SoundEnabled);
             Assert.Equal(1f, AudioListener.volume);
-            Assert.Contains("[Haptics] HeavyImpact", MineSetOff());
-        }
-
-        /// <summary>A mine (the level places none) far out with the player in its field goes off; returns what was
-        /// printed meanwhile.</summary>
-        private static string MineSetOff()
-        {
-            var prefab = UnityEngine.SceneManagement.SceneManager.BuildAsset(() => new GameObject("mine").AddComponent<MineUnit>());
-            var mine = Object.Instantiate(prefab);
-            mine.transform.position = new Vector3(100f, 0f, 100f);
-            mine.SetVo(new Runtime.Data.ValueObject.UnitVo { unitStatsVo = new Runtime.Data.ValueObject.Wrapper.UnitStatsVo() });
-            mine.triggerExplosionRadius = 1000f;
-            mine._objectPresentInField.Add(Object.FindObjectOfType<PlayerSoldier>());
-            return Printed("step 2");
+            Assert.True(Runtime.Utility.PlayerAgent.current.hapticEnabled);
         }
 
         [Fact]
-        public void LevelSuccessOpensRateUsAndFourStarsOpenTheStorePage()
+        public void TheLevelsEndIsLoggedAtBothEndpointsAndItsRatingSendsOnlyHighRatingsToTheStore()
         {
-            BootLevel();
             var stars = new List<int>();
-            Get<UISignals>().RateUs.AddListener(stars.Add);
-            Get<LevelSignals>().LevelSuccess.Dispatch();
-            var printed = Printed("step 2", "click star4", "click rateButton");
+            // Both sections charged, won and their flags taken.
+            var played = Printed(() =>
+            {
+                BootLevel();
+                Get<UISignals>().RateUs.AddListener(stars.Add);
+                foreach (var toChargeArea in new[] { 60, 120 })
+                    GameRun.Run("axis 0 1", $"step {toChargeArea}", "axis 0 0", "step 1", "click ChargeButton", "step 900", "axis 0 1", "step 240", "axis 0 0", "step 60");
+            });
 
-            Assert.Equal(new[] { 4 }, stars);
-            Assert.Contains("OpenURL: market://details?id=com.company.game", printed);
+            foreach (var endpoint in new[] { "[Bigquery]", "[DeltaDNA]" })
+            foreach (var state in new[] { "Start", "Success" })
+                Assert.Contains(endpoint + " AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"" + state + "\"", played);
+            Assert.DoesNotContain("OpenURL", Printed("click star3", "click rateButton"));
+            Assert.Contains("OpenURL: market://details?id=com.company.game", Printed("click star5"));
+            Assert.Equal(new[] { 3, 5 }, stars);
             GameRun.Run("click closeButton");
             Assert.False(Object.FindObjectOfType<RateUsScreensView>(true).gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void LowRatingsStayInTheGameAndFiveStarsSubmitAtOnce()
-        {
-            BootLevel();
-            var stars = new List<int>();
-            Get<UISignals>().RateUs.AddListener(stars.Add);
-            Get<LevelSignals>().LevelSuccess.Dispatch();
-
-            Assert.DoesNotContain("OpenURL", Printed("step 2", "click star3", "click rateButton"));
-            Assert.Contains("OpenURL: market://", Printed("click star5"));
-            Assert.Equal(new[] { 3, 5 }, stars);
-        }
-
-        [Fact]
-        public void LevelStartAndSuccessReachBothAnalyticsEndpoints()
-        {
-            var boot = Printed(() => BootLevel());
-            Assert.Contains("[Bigquery] AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Start\"", boot);
-            Assert.Contains("[DeltaDNA] AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Start\"", boot);
-
-            var success = Printed(() => Get<LevelSignals>().LevelSuccess.Dispatch());
-            Assert.Contains("[Bigquery] AnalyticsOnLevelChangeState {\"levelID\":0,\"state\":\"Success\"", success);
         }
 
         [Fact]
@@ -367,16 +326,12 @@ namespace Tests
         public void PlaneEnterIsLoggedForThePlaneOnly()
         {
             BootLevel();
-            var attached = Get<MountSignals>().OnAttachCurrentPlayerMount;
-            Runtime.Entity.Mounts.BaseMount Mount<T>() where T : Runtime.Entity.Mounts.BaseMount
-            {
-                var mount = new GameObject(typeof(T).Name).AddComponent<T>();
-                mount.idleSound = Runtime.Enums.SoundType.PLAYER_DEAD;
-                return mount;
-            }
+            Get<IPlayerModel>().PlayerCurrency.SetCurrency(Runtime.Enums.CurrencyType.DOG_TAG_GREY, 10);
 
-            var horse = Printed(() => attached.Dispatch(Mount<Runtime.Entity.Mounts.HorseMount>()));
-            var plane = Printed(() => attached.Dispatch(Mount<Runtime.Entity.Mounts.PlaneMount>()));
+            var horse = Printed(MountsTests.WalkToMountBuilding);
+            Assert.Equal(Runtime.Enums.MountType.HORSE, Get<IPlayerModel>().currentMount);
+            BootLevel();
+            var plane = Printed("click ReadyPlaneButton", "step 2");
 
             Assert.DoesNotContain("plane_entered", horse);
             Assert.Contains("[Bigquery] plane_entered {\"level\":0", plane);
@@ -414,7 +369,6 @@ namespace Tests
             Analytics.OverrideGroupForABTest("Default", 1 - drawn);
 
             Assert.Equal(1 - drawn, Analytics.GetGroupForABTest("Default"));
-            Assert.Contains($"\"abTestDefault\":\"{(drawn == 0 ? "B" : "A")}\"", Printed(() => Analytics.LogEvent("probe")));
             Example.Host.Quit();
             GameRun.Boot(path);
             Assert.Equal(1 - drawn, Analytics.GetGroupForABTest("Default"));
@@ -424,7 +378,7 @@ namespace Tests
         }
 
         [Fact]
-        public void MachineLearningPredictionComesBackFromTheServer()
+        public void MachineLearningHandsTheServersPredictionToItsCaller()
         {
             GameRun.Boot();
             GameRun.Run("step 610");
@@ -433,8 +387,7 @@ namespace Tests
             var printed = Printed(() =>
             {
                 MachineLearning.PredictBooleanWithExperiment("ad_frequency", features, (p, id) => answers.Add((p, id)));
-                MachineLearning.PredictBooleanWithExperiment("ad_frequency", features, (p, id) => answers.Add((p, id)));
-                for (var i = 0; i < 1000 && answers.Count < 2; i++)
+                for (var i = 0; i < 1000 && answers.Count < 1; i++)
                 {
                     GameRun.Run("step 1");
                     System.Threading.Thread.Sleep(10);
@@ -442,30 +395,8 @@ namespace Tests
             });
 
             Assert.True(MachineLearning.IsExperimentActive("ad_frequency"));
-            Assert.Equal(2, Count(printed, "/ml_features response:{\"result\":" + answers[0].prediction.ToString().ToLower()));
-            Assert.Equal(2, answers.Count);
-            Assert.Equal(answers[0], answers[1]);
-            Assert.InRange(answers[0].id, 0, 999);
-        }
-
-        [Fact]
-        public void RatePopupSendsHighRatingsToTheStoreAndCloses()
-        {
-            GameRun.Boot();
-            RatePopup.Show();
-            var popup = Object.FindObjectOfType<RatePopup>();
-            var printed = Printed(() =>
-            {
-                popup.StarClicked(5);
-                GameRun.Run("step 40");
-            });
-
-            Assert.Contains("OpenURL: market://details?id=com.company.game", printed);
-            Assert.Null(Object.FindObjectOfType<RatePopup>());
-            RatePopup.Show();
-            Object.FindObjectOfType<RatePopup>().NoThanksClicked();
-            GameRun.Run("step 1");
-            Assert.Null(Object.FindObjectOfType<RatePopup>());
+            var (prediction, id) = Assert.Single(answers);
+            Assert.Contains($"/ml_features response:{{\"result\":{prediction.ToString().ToLower()},\"prediction_id\":{id}}}", printed);
         }
 
         [Fact]

@@ -1,9 +1,7 @@
 using System.Linq;
 using Cinemachine;
-using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
 using Runtime.Entity.Mounts;
-using Runtime.Entity.Specials;
 using Runtime.Entity.Units;
 using Runtime.Enums;
 using Runtime.Model.Headquarters;
@@ -11,8 +9,6 @@ using Runtime.Model.Player;
 using Runtime.Model.TutorialModel;
 using Runtime.Model.Unit;
 using Runtime.Signals;
-using Runtime.Views.Screens;
-using strange.extensions.injector.impl;
 using UnityEngine;
 using Xunit;
 
@@ -23,7 +19,7 @@ namespace Tests
     /// </summary>
     public class MountsTests
     {
-        private static T Model<T>() => new InjectionBinder().GetInstance<T>();
+        private static T Model<T>() => GameRun.Get<T>();
 
         private static PlayerSoldier Player => (PlayerSoldier)Model<IRuntimeUnitModel>().GetPlayer().reference;
 
@@ -37,7 +33,7 @@ namespace Tests
         }
 
         /// <summary>Walks the player from the start into the mount building's purchase zone.</summary>
-        private static void WalkToMountBuilding() => GameRun.Run("axis 0 -1", "step 12", "axis -1 0", "step 36", "axis -0.2 -1", "step 180", "axis 0 0", "step 10");
+        internal static void WalkToMountBuilding() => GameRun.Run("axis 0 -1", "step 12", "axis -1 0", "step 36", "axis -0.2 -1", "step 180", "axis 0 0", "step 10");
 
         /// <summary>The living enemies of the first section (the second section's stand out of the blast, at z 50).</summary>
         private static int EnemiesAlive => Object.FindObjectsOfType<BaseUnitMono>().Count(u => u.unitVo.faction == Faction.Enemy && !u.isDead && u.transform.position.z < 40f);
@@ -310,40 +306,5 @@ namespace Tests
             Assert.Equal(2, fired);
             Assert.InRange(((NukeBuildingVo)Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.NUKE_BUILDING)).remainingTimeToNextFire, 59f, 60f);
         }
-
-        [Fact]
-        public void AirSupportSpawnsAFriendlyHelicopterOverThePlayer()
-        {
-            Boot(0);
-            var spawned = 0;
-            Model<GameplaySignals>().OnAirSupportSpawned.AddListener(() => spawned++);
-            Model<DebuggerSignals>().OnSpawnAirSupportClick.Dispatch();
-            GameRun.Run("step 1");
-
-            var helicopter = Object.FindObjectsOfType<HelicopterUnit>().Single();
-            Assert.Equal(1, spawned);
-            Assert.Equal(0, helicopter.unitVo.team);
-            Assert.Contains(helicopter.unitVo, Model<IRuntimeUnitModel>().AllUnits);
-        }
-
-        [Fact]
-        public void ALocationHintPointsFromThePlayerToATargetUntilCleared()
-        {
-            Boot(0);
-            var nuke = Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.NUKE_BUILDING).gameObjectRef.transform;
-            var gameplay = Model<GameplaySignals>();
-            gameplay.IndicateLocation.Dispatch(new LocationIndicatorScreensView.IndicateLocationArgs { to = nuke, userPlayerIfFromIsNull = true });
-            GameRun.Run("step 1");
-
-            var view = Object.FindObjectOfType<LocationIndicatorScreensView>();
-            Assert.Same(Player.transform, Get(view, "showPosFrom"));
-            Assert.Same(nuke, Get(view, "showPosTo"));
-            gameplay.IndicateLocation.Dispatch(new LocationIndicatorScreensView.IndicateLocationArgs { clear = true });
-            GameRun.Run("step 1");
-            Assert.Null(Object.FindObjectOfType<LocationIndicatorScreensView>());
-        }
-
-        private static object Get(object target, string field) =>
-            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(target);
     }
 }

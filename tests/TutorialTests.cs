@@ -3,7 +3,6 @@ using Runtime.Enums;
 using Runtime.Model.Headquarters;
 using Runtime.Model.Player;
 using Runtime.Views.Screens;
-using strange.extensions.injector.impl;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +14,7 @@ namespace Tests
     /// </summary>
     public class TutorialTests
     {
-        private static T Model<T>() => new InjectionBinder().GetInstance<T>();
+        private static T Model<T>() => GameRun.Get<T>();
 
         private static LocationIndicatorScreensView Indicator => Object.FindObjectOfType<LocationIndicatorScreensView>();
 

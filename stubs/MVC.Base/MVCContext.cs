@@ -30,7 +30,7 @@ namespace MVC.Base.Runtime.Concrete.Context
         public MVCContext Start(MonoBehaviour root)
         {
             contextView = root.gameObject;
-            injectionBinder = new InjectionBinder();
+            injectionBinder = new InjectionBinder(InjectionBinder.Shared);
             commandBinder = new CommandBinder(injectionBinder);
             mediationBinder = new MediationBinder(injectionBinder);
             Contexts.Add(this);

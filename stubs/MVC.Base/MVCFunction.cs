@@ -23,7 +23,7 @@ namespace MVC.Base.Runtime.Abstract.Controller
         public T GetFunction<T>() where T : new()
         {
             var function = new T();
-            new strange.extensions.injector.impl.InjectionBinder().Inject(function);
+            strange.extensions.injector.impl.InjectionBinder.Shared.Inject(function);
             return function;
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for strangeioc's injection (strange.extensions.injector.impl): [Inject] properties and fields filled by
 // type, [PostConstruct] methods run after, bindings to a type, a singleton or a value, and cross-context bindings
-// shared by every context.
+// shared by every context's binder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,10 +79,6 @@ namespace strange.extensions.injector.impl
         static InjectionBinder() => PlayerLoop.Resetting += () => _shared = null;
 
         internal static InjectionBinder Shared => _shared ??= new InjectionBinder(null);
-
-        public InjectionBinder() : this(Shared)
-        {
-        }
 
         internal InjectionBinder(InjectionBinder parent) => _parent = parent;
 
