@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Runtime.Data.ValueObject;
 using Runtime.Entity.Buildings;
@@ -55,23 +54,6 @@ namespace Tests
             var results = Charge(300);
             GameRun.Run("step 900");
             return results;
-        }
-
-        private static string Captured(Action run)
-        {
-            var console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                run();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-
-            return output.ToString();
         }
 
         [Fact]
@@ -135,7 +117,7 @@ namespace Tests
             var levelSuccess = 0;
             var results = Charge(300);
             Model<LevelSignals>().LevelSuccess.AddListener(() => levelSuccess++);
-            var printed = Captured(() => GameRun.Run("step 900"));
+            var printed = GameRun.Printed(() => GameRun.Run("step 900"));
 
             Assert.Equal(new[] { true }, results);
             // Kills in a combat are no non-combat deaths.
@@ -167,7 +149,7 @@ namespace Tests
             Charge(1);
             Assert.Contains("screen AirSupportRequest\n", GameRun.Run("screen").Replace("\r", ""));
 
-            var printed = Captured(() => GameRun.Run("click AirSupportRewardedButton", "step 60"));
+            var printed = GameRun.Printed(() => GameRun.Run("click AirSupportRewardedButton", "step 60"));
 
             Assert.Contains("[MaxSdk] Show android-rewarded", printed);
             Assert.Equal(0, Assert.Single(Object.FindObjectsOfType<HelicopterUnit>()).unitVo.team);
@@ -268,7 +250,7 @@ namespace Tests
             List<bool> results = null;
             var fallen = 0;
             var warProgress = "";
-            var console = Captured(() =>
+            var console = GameRun.Printed(() =>
             {
                 results = WinFirstSection();
                 Walk(0, 1, 250);
@@ -307,7 +289,7 @@ namespace Tests
             Model<GameplaySignals>().OnPlayerDied.AddListener(died.Add);
             Model<GameplaySignals>().OnPlayerRevived.AddListener(vo => revivedHealth.Add(vo.reference.currentHealthPoints));
 
-            var printed = Captured(() =>
+            var printed = GameRun.Printed(() =>
             {
                 Walk(0, 1, 150);
                 GameRun.Run("step 300");
@@ -317,7 +299,7 @@ namespace Tests
             Assert.Same(player.unitVo, died[0]);
             Assert.Equal(0, Level.killedEnemyUnitCount);
 
-            printed += Captured(() => GameRun.Run("step 200"));
+            printed += GameRun.Printed(() => GameRun.Run("step 200"));
             // Nor is his death outside combat a non-combat enemy death.
             Assert.DoesNotContain("enemy_dead_non_combat", printed);
 
@@ -369,10 +351,10 @@ namespace Tests
         {
             var attacking = "";
             var afterCombat = "";
-            Captured(() => Charge(1));
-            attacking = Captured(() => GameRun.Run("step 110"));
+            GameRun.Printed(() => Charge(1));
+            attacking = GameRun.Printed(() => GameRun.Run("step 110"));
             GameRun.Run("step 300");
-            afterCombat = Captured(() => GameRun.Run("step 150"));
+            afterCombat = GameRun.Printed(() => GameRun.Run("step 150"));
 
             Assert.Contains("HQ_Mortart_1 fires a shell at (0.00, 0.00, 20.67)", attacking);
             Assert.DoesNotContain("fires a shell", afterCombat);

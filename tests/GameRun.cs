@@ -31,6 +31,26 @@ namespace Tests
             return output.ToString();
         }
 
+        /// <summary>Runs the host commands and returns everything printed meanwhile.</summary>
+        public static string Printed(params string[] commands) => Printed(() => Run(commands));
+
+        public static string Printed(Action action)
+        {
+            var previous = Console.Out;
+            var writer = new StringWriter();
+            Console.SetOut(writer);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(previous);
+            }
+
+            return writer.ToString();
+        }
+
         /// <summary>What the running game context's own binder gives for the type: its models and signal groups.</summary>
         public static T Get<T>()
         {

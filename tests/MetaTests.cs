@@ -14,6 +14,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.GameRun;
 using Object = UnityEngine.Object;
 
 namespace Tests
@@ -25,26 +26,6 @@ namespace Tests
     public class MetaTests
     {
         private static T Get<T>() => GameRun.Get<T>();
-
-        /// <summary>Runs the host commands and returns everything printed meanwhile.</summary>
-        private static string Printed(params string[] commands) => Printed(() => GameRun.Run(commands));
-
-        private static string Printed(Action action)
-        {
-            var previous = Console.Out;
-            var writer = new StringWriter();
-            Console.SetOut(writer);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(previous);
-            }
-
-            return writer.ToString();
-        }
 
         private static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
 
