@@ -126,6 +126,8 @@ namespace Tests
             Assert.All(Enemies(), e => Assert.Equal(50f, e.transform.position.z, 3));
             Assert.Equal(3, Level.killedEnemyUnitCount);
             Assert.True(Level.allEnemyUnitsAreDead);
+            // The player still stands in the charge area, which offers no charge at a cleared section.
+            Assert.DoesNotContain("screen ChargeButton", GameRun.Run("step 2", "screen"));
             Assert.Equal(0, levelSuccess);
             Assert.Equal(0, Model<IPlayerModel>().currentLevelIndex);
         }

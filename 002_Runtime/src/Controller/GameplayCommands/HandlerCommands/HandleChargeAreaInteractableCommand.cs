@@ -98,8 +98,9 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 }
                 return;
             }
-            // True while the player stands in a charge area.
-            var objectExistsInAnyOf = currentInteractablePlayerIsIn?.interactableType == InteractableType.CHARGE_AREA;
+            // True while the player stands in a charge area and the section has enemies left to charge at.
+            var objectExistsInAnyOf = currentInteractablePlayerIsIn?.interactableType == InteractableType.CHARGE_AREA &&
+                                      !runtimeLevelDataModel.runtimeLevelDataVo.allEnemyUnitsAreDead;
             // The button state is written only when visibility changes, never on every frame.
             if (!_isButtonVisible && objectExistsInAnyOf)
             {
