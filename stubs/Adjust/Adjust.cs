@@ -1,5 +1,6 @@
 // Stand-in for the Adjust attribution service (com.adjust.sdk): sends nothing before start; once started it prints
-// what it is sent and, on a later frame, answers the attribution delegate with the install's (organic) attribution.
+// what it is sent and, on a later frame, answers the attribution delegate with the install's (organic) attribution,
+// once an install.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,6 +55,7 @@ namespace com.adjust.sdk
 
     public static class Adjust
     {
+        private const string AttributionKey = "adjust_attribution";
         private static bool started;
         private static AdjustAttribution attribution;
 
@@ -94,6 +96,9 @@ namespace com.adjust.sdk
             private void Start()
             {
                 attribution = new AdjustAttribution { network = "Organic", trackerName = "Organic", campaign = "", creative = "" };
+                // The delegate hears of a changed attribution only: once an install, the service keeping it since.
+                if (PlayerPrefs.GetString(AttributionKey) == attribution.network) return;
+                PlayerPrefs.SetString(AttributionKey, attribution.network);
                 Record("attribution " + attribution.network);
                 config.attributionChangedDelegate?.Invoke(attribution);
             }
