@@ -253,7 +253,7 @@ namespace Tests
             BootLevel();
             // The dispenser at (0, -6) pays the starting 20 grey tags; the tent's upgrade slot at (-6, -4) takes 10 of
             // them in five steps and raises the tent a level.
-            GameRun.Run("axis 0 -1", "step 72", "axis 0 0", "step 150");
+            GameRun.Run("axis 0 -1", "step 72", "axis 0 0", "step 300");
             var printed = Printed("axis 0 1", "step 24", "axis -1 0", "step 72", "axis 0 0", "step 60");
             Assert.DoesNotContain("\"source\":\"UPGRADE_BUILDING\"", printed);
             printed += Printed("step 90");
@@ -385,9 +385,11 @@ namespace Tests
         {
             var path = BootLevel();
             var player = Get<IPlayerModel>();
-            var switched = Printed("set levelIndex 1", "press SwitchLevel", "step 60", "press SpawnAirSupport", "step 1", "axis 0 -1", "step 72");
+            var switched = Printed("set levelIndex 1", "press SwitchLevel", "step 60", "press SpawnAirSupport", "step 1", "axis 0 -1", "step 72", "axis 0 0", "step 300");
 
             Assert.Contains("AnalyticsOnLevelChangeState {\"levelID\":1,\"state\":\"Start\"", switched);
+            // The left level's updaters went with it: the dispenser's money is logged once.
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(switched, @"\[Bigquery\] currency_changed \{""level"":1.*INITIAL_DISPENSER"));
             Assert.Single(SRDebug.Instance.OptionContainers);
             Assert.Equal(0, Assert.Single(Object.FindObjectsOfType<HelicopterUnit>()).unitVo.team);
             Assert.True(player.PlayerCurrency.GetCurrency(Runtime.Enums.CurrencyType.DOG_TAG_GREY) > 0);

@@ -28,8 +28,9 @@ namespace Runtime.Controller.GameplayCommands
 
         public override void Execute()
         {
-            // The listener is added before the per-frame callbacks are registered.
-            levelSignals.LevelSuccess.AddListener(OnLevelSuccess);
+            // The listener is added before the per-frame callbacks are registered; a won level and the debug switch
+            // both leave the level through the switch.
+            levelSignals.ReadyToSwitchNextLevel.AddListener(OnLevelSuccess);
             // OnUpdate is registered, then OnInit runs once, before the first OnUpdate.
             Update();
             Init();
@@ -58,13 +59,13 @@ namespace Runtime.Controller.GameplayCommands
         }
 
         /// <summary>
-        /// Unregisters every callback this base registered, the level success listener too, and
+        /// Unregisters every callback this base registered, the level switch listener too, and
         /// runs OnRemove.
         /// </summary>
         protected void Remove()
         {
             updateProvider.Remove(OnUpdate);
-            levelSignals.LevelSuccess.RemoveListener(OnLevelSuccess);
+            levelSignals.ReadyToSwitchNextLevel.RemoveListener(OnLevelSuccess);
             OnRemove();
         }
 
