@@ -430,7 +430,14 @@ namespace Example
                              ("page2NextButton", pages[1]), ("page3AcceptButton", pages[2]), ("page3BackButton", pages[2]), ("analyticsToggleButton", pages[2]),
                              ("advertisingToggleButton", pages[2]), ("iUnderstandButton", warning), ("letMeFixMySettingsButton", warning), ("warningButton", warning) })
                     ((Component)Get(panel, field)).transform.SetParent(parent.transform, false);
-                foreach (var toggle in new[] { "analyticsToggleButton", "advertisingToggleButton" }) ((Component)Get(panel, toggle)).gameObject.AddComponent<ToggleButton>();
+                // Each toggle's on and off visuals (blank art); a toggle starts off, showing its off visual.
+                foreach (var toggle in new[] { "analyticsToggleButton", "advertisingToggleButton" })
+                {
+                    var visuals = ((Component)Get(panel, toggle)).gameObject.AddComponent<ToggleButton>();
+                    visuals.onObject.AddComponent<Image>();
+                    visuals.offObject.AddComponent<Image>();
+                    visuals.onObject.SetActive(false);
+                }
             });
         }
 

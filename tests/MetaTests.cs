@@ -425,13 +425,24 @@ namespace Tests
             Resources.Roots.Insert(0, root);
             try
             {
-                var path = GameRun.Boot();
+                var path = "";
+                var shown = Printed(() =>
+                {
+                    path = GameRun.Boot();
+                    GameRun.Run("step 120");
+                });
                 Assert.Contains("page0: text=Game and your data", GameRun.Run("screen"));
-                var printed = Printed("click manageDataSettingsButton", "click page2NextButton", "click analyticsToggleButton",
-                    "click page3AcceptButton", "click iUnderstandButton");
+                // The game is silent behind the panel, whose toggles start off, showing their off visuals.
+                Assert.Contains(" at volume 0", shown);
+                Assert.DoesNotContain(" at volume 1", shown);
+                var page3 = GameRun.Run("click manageDataSettingsButton", "click page2NextButton", "screen");
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(page3, "offObject").Count);
+                Assert.DoesNotContain("onObject", page3);
+                var printed = Printed("click analyticsToggleButton", "click page3AcceptButton", "click iUnderstandButton");
                 Assert.Contains("[MaxSdk] SetHasUserConsent False", printed);
                 Assert.Contains("[Adjust] setTestOptions attConsentKey=1,attConsentValue=1", printed);
                 Assert.Null(Object.FindObjectOfType<DataPermissionPanel>());
+                Assert.Contains(" at volume 1", Printed("step 300"));
 
                 Example.Host.Quit();
                 GameRun.Boot(path);

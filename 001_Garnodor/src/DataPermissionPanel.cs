@@ -41,7 +41,7 @@ public class DataPermissionPanel : MonoBehaviour
     [SerializeField] Image gameLogo;
     [SerializeField] UnityEngine.UI.ScrollRect advertisingScrollRect;
     [SerializeField] UnityEngine.UI.ScrollRect analyticsScrollRect;
-    static float oldVolume;
+    internal static float oldVolume;
     bool isAnalyticsActive;
     bool isAdvertisingActive;
 

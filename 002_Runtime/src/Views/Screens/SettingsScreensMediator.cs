@@ -72,11 +72,13 @@ namespace Runtime.Views.Screens
         }
 
         /// <summary>
-        /// Sound off silences the game; haptics off keeps the units from playing haptics.
+        /// Sound off silences the game; haptics off keeps the units from playing haptics. While the consent panel
+        /// shows, the game stays silent and the setting's volume is the one the panel gives back when it closes.
         /// </summary>
         private void ApplySettings()
         {
-            AudioListener.volume = PlayerModel.SoundEnabled ? 1f : 0f;
+            if (DataPermissionPanel.IsPanelActive) DataPermissionPanel.oldVolume = PlayerModel.SoundEnabled ? 1f : 0f;
+            else AudioListener.volume = PlayerModel.SoundEnabled ? 1f : 0f;
             Runtime.Utility.PlayerAgent.current.hapticEnabled = PlayerModel.HapticEnabled;
         }
 
