@@ -56,6 +56,17 @@ namespace Tests
             return results;
         }
 
+        /// <summary>Wins the first section's combat, quits and starts again on the same saved data.</summary>
+        private static void RestartAfterTheFirstSectionsWin()
+        {
+            var dataPath = GameRun.Boot();
+            GameRun.Run("step 300");
+            Walk(0, 1, 60);
+            GameRun.Run("click ChargeButton", "step 900");
+            Example.Host.Quit();
+            GameRun.Boot(dataPath);
+        }
+
         [Fact]
         public void ChargeSendsTheSoldiersAtTheNearestEnemyCluster()
         {
@@ -190,12 +201,7 @@ namespace Tests
         [Fact]
         public void DogTagsLeftOnTheGroundLieThereAfterARestartAndTheHandlersAfterThemRun()
         {
-            var dataPath = GameRun.Boot();
-            GameRun.Run("step 300");
-            Walk(0, 1, 60);
-            GameRun.Run("click ChargeButton", "step 900");
-            Example.Host.Quit();
-            GameRun.Boot(dataPath);
+            RestartAfterTheFirstSectionsWin();
             GameRun.Run("step 300");
 
             Assert.Equal(3, Object.FindObjectsOfType<StackableCurrency>().Length);
@@ -203,6 +209,21 @@ namespace Tests
             Walk(0, -1, 72);
             GameRun.Run("step 150");
             Assert.Equal(20, Model<IPlayerModel>().PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY));
+        }
+
+        [Fact]
+        public void EnemiesKilledBeforeARestartStayOffTheFieldAndTheirFlagCompletesTheSection()
+        {
+            RestartAfterTheFirstSectionsWin();
+            GameRun.Run("step 60");
+
+            // Only the second section's two enemies stand; nothing shoots the player near the first section's place.
+            Assert.Equal(new[] { 50f, 50f }, Enemies().Select(e => e.transform.position.z));
+            Walk(0, 1, 150);
+            GameRun.Run("step 120");
+            var player = Model<IRuntimeUnitModel>().GetPlayer().unitStatsVo;
+            Assert.Equal(player.maxHealth, player.currentHealth);
+            Assert.Contains("section_completed {\"level\":0,\"section\":0", GameRun.Printed(() => Walk(0, 1, 165)));
         }
 
         [Fact]

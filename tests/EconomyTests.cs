@@ -249,6 +249,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AFullSoldierStackStaysAtItsCapacityOverRestarts()
+        {
+            var dataPath = GameRun.Boot();
+            GameRun.Run("step 1200");
+            for (var restart = 0; restart < 2; restart++)
+            {
+                Example.Host.Quit();
+                GameRun.Boot(dataPath);
+                GameRun.Run("step 600");
+                Assert.Equal(10, Object.FindObjectsOfType<FootSolider>().Count(s => s.unitVo.team == 0 && !(s is PlayerSoldier)));
+            }
+        }
+
+        [Fact]
         public void StorageBoxTakesThePlayersMoneyUpToItsCapacityAndGivesItBack()
         {
             Start();

@@ -1,3 +1,4 @@
+using System.Linq;
 using MVC.Base.Runtime.Concrete.Controller;
 using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.ValueObject;
@@ -38,6 +39,9 @@ namespace Runtime.Controller.LevelCommands
         {
             foreach (var model in new ISaveLoad[] { runtimeUnitModel, runtimeHqModel, runtimeBuildingModel, playerModel, unitStackModel, runtimeLevelDataModel, analyticsModel })
                 model.Load();
+            // A stack counts the units its save brought back, so its tents do not fill it over its capacity.
+            foreach (var stackVo in runtimeHqModel.AllHqBuildings.OfType<Data.ValueObject.Wrapper.UnitStackBuildingVo>())
+                stackVo.currentCount = unitStackModel.GetAllUnitsIn(stackVo.id).Count;
         }
     }
 }

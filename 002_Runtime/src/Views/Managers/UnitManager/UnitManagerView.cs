@@ -50,7 +50,8 @@ namespace Runtime.Views.Managers.UnitManager
         public void OnUnitLoaded(List<UnitVo> unitVos)
         {
             foreach (var unit in _units.ToArray()) OnUnitRemoved(unit.unitVo);
-            foreach (var unitVo in unitVos) OnUnitAdded(unitVo);
+            // An enemy killed before the save stays off the field, as it left it when it fell.
+            foreach (var unitVo in unitVos) if (unitVo.faction != Faction.Enemy || !unitVo.unitStatsVo.isDead) OnUnitAdded(unitVo);
         }
 
         public void OnUnitAdded(UnitVo unitVo)
