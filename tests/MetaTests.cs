@@ -253,7 +253,7 @@ namespace Tests
             BootLevel();
             // The dispenser at (0, -6) pays the starting 20 grey tags; the tent's upgrade slot at (-6, -4) takes 10 of
             // them in five steps and raises the tent a level.
-            GameRun.Run("axis 0 -1", "step 72", "axis 0 0", "step 300");
+            GameRun.Run("axis 0 -1", "step 72", "axis 0 0", "step 150");
             var printed = Printed("axis 0 1", "step 24", "axis -1 0", "step 72", "axis 0 0", "step 60");
             Assert.DoesNotContain("\"source\":\"UPGRADE_BUILDING\"", printed);
             printed += Printed("step 90");
