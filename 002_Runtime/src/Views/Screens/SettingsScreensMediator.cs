@@ -77,8 +77,9 @@ namespace Runtime.Views.Screens
         /// </summary>
         private void ApplySettings()
         {
-            if (DataPermissionPanel.IsPanelActive) DataPermissionPanel.oldVolume = PlayerModel.SoundEnabled ? 1f : 0f;
-            else AudioListener.volume = PlayerModel.SoundEnabled ? 1f : 0f;
+            var volume = PlayerModel.SoundEnabled ? 1f : 0f;
+            if (DataPermissionPanel.IsPanelActive) DataPermissionPanel.oldVolume = volume;
+            else AudioListener.volume = volume;
             Runtime.Utility.PlayerAgent.current.hapticEnabled = PlayerModel.HapticEnabled;
         }
 
