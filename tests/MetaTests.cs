@@ -359,10 +359,10 @@ namespace Tests
         }
 
         [Fact]
-        public void MachineLearningHandsTheServersPredictionToItsCaller()
+        public void MachineLearningHandsTheServersPredictionToItsCallerAndReportsRewardedRevenueByItsAdType()
         {
+            // Asked before the SDK's delayed start (10 s after load), the prediction comes all the same.
             GameRun.Boot();
-            GameRun.Run("step 610");
             var answers = new List<(bool prediction, int id)>();
             var features = new Dictionary<string, object> { { "level", 3 }, { "country", "TR" } };
             var printed = Printed(() =>
@@ -378,6 +378,7 @@ namespace Tests
             Assert.True(MachineLearning.IsExperimentActive("ad_frequency"));
             var (prediction, id) = Assert.Single(answers);
             Assert.Contains($"/ml_features response:{{\"result\":{prediction.ToString().ToLower()},\"prediction_id\":{id}}}", printed);
+            Assert.Contains("{\"path\":\"ad_revenue\",\"revenueData\":{\"adtype\":\"rewarded\",", Printed("step 610", "click BuyNukeButton", "step 5"));
         }
 
         [Fact]

@@ -36,6 +36,8 @@ namespace Garnodor
             settings = Editor.GarnodorSettings.FindSettings();
 
             var instance = new GameObject("GarnodorMachineLearning").AddComponent<MachineLearning>();
+            _instance = instance;
+            DontDestroyOnLoad(_instance);
             instance.Invoke(nameof(instance.Init), 10);
         }
 
@@ -46,8 +48,6 @@ namespace Garnodor
 
         private void Init()
         {
-            _instance = this;
-            DontDestroyOnLoad(_instance);
             MaxSdkCallbacks.Interstitial.OnAdRevenuePaidEvent += (s, info) => ReportExperimentRevenue(new Dictionary<string, object>
             {
                 { "adtype", "interstitial" },
@@ -55,12 +55,12 @@ namespace Garnodor
             });
             MaxSdkCallbacks.MRec.OnAdRevenuePaidEvent += (s, info) => ReportExperimentRevenue(new Dictionary<string, object>
             {
-                { "mrec", "banner" },
+                { "adtype", "banner" },
                 { nameof(info.Revenue), info.Revenue }
             });
             MaxSdkCallbacks.Rewarded.OnAdRevenuePaidEvent += (s, info) => ReportExperimentRevenue(new Dictionary<string, object>
             {
-                { "video", "rewarded" },
+                { "adtype", "rewarded" },
                 { nameof(info.Revenue), info.Revenue }
             });
         }
@@ -231,6 +231,10 @@ namespace Garnodor
                 else if (request.error.Contains("Cannot connect to destination host", StringComparison.Ordinal))
                 {
                     CLog.Log("无法连接到目标主机!".Color("red"));
+                    callback?.Invoke(Experiments.First(e => e.id == experimentId).original, Random.Range(0, 1000));
+                }
+                else
+                {
                     callback?.Invoke(Experiments.First(e => e.id == experimentId).original, Random.Range(0, 1000));
                 }
             }
