@@ -71,7 +71,7 @@ namespace Runtime.Data.ValueObject.Wrapper
             return hasEnoughCurrency;
         }
         
-        public bool IsCapacityFull() => hasCapacity && totalCapacity >= currencies.Count;
+        public bool IsCapacityFull() => hasCapacity && currencies.Sum(item => item.amount) >= totalCapacity;
         
         /// <summary>
         /// Lowers the balance for this type by amount, then notifies listeners. There is no floor
