@@ -370,6 +370,26 @@ namespace Tests
             Assert.All(grabbedAt, at => Assert.Equal(ammo.Mono.transform.position, at));
         }
 
+        [Fact]
+        public void AmmoPressTakesThePaidTagsOffItsPileAndPutsItsAmmoVisualsBackAtTheirSize()
+        {
+            Start();
+            Model<IPlayerModel>().PlayerCurrency.SetCurrency(CurrencyType.DOG_TAG_GREY, 5);
+            var ammo = (AmmoBuildingVo)Building("HQ_AmmoProducer_1");
+            var visuals = (MeshRenderer[])Field(ammo.Mono, "ammoVisuals");
+            var scales = visuals.Select(v => v.transform.localScale).ToList();
+            var tag = ((GameObject)Field(ammo.Mono, "pfCoinTagRef")).name + "(Clone)";
+
+            // The five tags paid in fly onto the pile and are pressed, each batch moving an ammo visual into the press.
+            GameRun.Run("axis 1 -0.6316", "step 114", "axis 0 0", "step 900");
+
+            Assert.Equal(0, Grey);
+            Assert.Equal(0, ammo.buildingCurrency);
+            // No tag is left at the building but the hidden one its pool made.
+            Assert.Single(ammo.Mono.GetComponentsInChildren<Transform>(true), t => t.name == tag);
+            Assert.Equal(scales, visuals.Select(v => v.transform.localScale));
+        }
+
         private static object Field(object target, string name) =>
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)!.GetValue(target);
     }

@@ -23,11 +23,19 @@ namespace Runtime.Entity.Buildings
     public class AmmoHqBuildingMono : BaseHqBuildingMono
     {
         [SerializeField] private MeshRenderer[] ammoVisuals;
+        /// <summary>
+        /// Each ammo visual's scale before its first move, which every move puts back.
+        /// </summary>
+        private readonly Dictionary<MeshRenderer, Vector3> ammoOrjScales = new Dictionary<MeshRenderer, Vector3>();
         [SerializeField] private Material[] ammoMaterials;
         [SerializeField] private GameObject variablesRoot;
         [SerializeField] private TextMeshPro countText;
         [SerializeField] private GameObject pfCoinTagRef;
         private List<GameObject> tagVisuals;
+        /// <summary>
+        /// The tags lying at the stack point, one for each paid tag the press has not taken yet.
+        /// </summary>
+        private readonly Queue<GameObject> pileTags = new Queue<GameObject>();
         [SerializeField] private Transform stackPointA;
         [SerializeField] private Transform stackPointB;
         /// <summary>
@@ -123,6 +131,7 @@ namespace Runtime.Entity.Buildings
                     DoGrabCoinAnimation(.6f);
                     // Each tick presses one tag into a batch, at the pace of the building's level.
                     ammoBuildingVo.buildingCurrency--;
+                    while (pileTags.Count > ammoBuildingVo.buildingCurrency) Destroy(pileTags.Dequeue());
                     ammoBuildingVo.buildingAmmoCount += ammoBuildingVo.batchValue;
                     OnUnitVoUpdated();
                     durationSeconds.waitTime = weaponGenerateTime[ammoBuildingVo.HqLevel];
@@ -166,13 +175,13 @@ namespace Runtime.Entity.Buildings
             // The original position is captured before the move so the pooled visual can be put
             // back after reaching the press.
             var ammoOrjPos = ammo.transform.position;
+            if (!ammoOrjScales.TryGetValue(ammo, out var ammoOrjScale)) ammoOrjScales[ammo] = ammoOrjScale = ammo.transform.localScale;
             ammo.transform.DOScale(ammo.transform.localScale * 0.62f, 0.1f);
             ammo.transform.DOMove(press.position, 0.5f).SetDelay(0.5f).OnComplete(() =>
             {
                 ammo.transform.position = ammoOrjPos;
-                // localScale here is already the shrunk value (0.62x), so this tween does not
-                // restore the starting size.
-                ammo.transform.DOScale(ammo.transform.localScale, 0.1f);
+                // Back to the size it had before its first move, also when a move still running shrank it.
+                ammo.transform.DOScale(ammoOrjScale, 0.1f);
                 ammo.gameObject.SetActive(false);
                 var textOrjScale = countText.transform.localScale;
                 countText.transform.DOScale(1.3f, 0.2f).SetEase(Ease.OutSine).OnComplete(()=>
@@ -274,14 +283,14 @@ namespace Runtime.Entity.Buildings
 
             var currency = Instantiate(pfCoinTagRef, transform);
             currency.gameObject.SetActive(true);
-            // Position is captured before moving to fromPos so the hidden copy returns to its
-            // spawn point.
+            // Position is captured before moving to fromPos so the copy is back at its spawn point
+            // as it goes.
             var orjPos = currency.transform.position;
             currency.transform.position = fromPos;
             currency.transform.DOMove(target, duration).onComplete += () =>
             {
                 AddGreyTag(new TransformVo(target, transform.rotation, Vector3.one));
-                currency.gameObject.SetActive(false);
+                Destroy(currency.gameObject);
                 currency.transform.position = orjPos;
             };
         }
@@ -301,6 +310,9 @@ namespace Runtime.Entity.Buildings
             localScale.z /= cap;
             newTag.transform.localScale = localScale;
             newTag.SetActive(true);
+            // A tag the press took while this one flew in leaves the pile at once.
+            pileTags.Enqueue(newTag);
+            while (pileTags.Count > ammoBuildingVo.buildingCurrency) Destroy(pileTags.Dequeue());
         }
 
         public void UpdateAmmoVisuals()
