@@ -56,6 +56,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     // reset, so the next attempt waits a full interval.
                     if (attachedPlayerCollectableStack.Count >=
                         attachedPlayerCollectableStack.Capacity) return;
+                    // A multi-combat building stays on, but an empty production stack has nothing to draw.
+                    if (!attachedProductionStack.Collectables.HasAny()) return;
 
                     var anim = attachedProductionStack.DrawStack();
 
@@ -88,8 +90,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             {
                 _ammoHqBuildingMono = ammoHqBuildingMono;
                 _ammoHqBuildingMono.AttachedProductionStack = playerModel.PlayerAttachableStack;
-                // The building is turned off on entry while the player is drawing from it.
-                _ammoHqBuildingMono.IsActive = false;
+                // The building is turned on on entry while the player is drawing into it.
+                _ammoHqBuildingMono.IsActive = true;
             }
         }
     }
