@@ -53,10 +53,11 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 
                 if (!building.currencyVo.currencies.Exists(item => item.amount > 0))
                 {
-                    // An empty dispenser is unregistered and dropped from the set, but the rest of
-                    // this pass still runs for it.
+                    // An empty dispenser is unregistered and dropped from the set, and the rest of
+                    // this pass skips it.
                     building.UnregisterController();
                     _currentBuildings.Remove(building);
+                    continue;
                 }
 
                 var draw =
@@ -84,9 +85,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             if (interactable.BaseInteractableMono is CurrencyHolderBuildingMono { CurrencyHolderBuildingVo: { } currencyHolderBuildingVo })
             {
                 _currentBuildings.Remove(currencyHolderBuildingVo);
-                // Leaving any dispenser clears the using-dispenser animation, even if the player
-                // is still inside another one.
-                playerModel.PlayerUnitMonoRefs.Animator.SetBool(PlayerAnimationHelpers.IsUsingDispenser, false);
+                // The using-dispenser animation stays on while the player is still inside another one.
+                playerModel.PlayerUnitMonoRefs.Animator.SetBool(PlayerAnimationHelpers.IsUsingDispenser, _currentBuildings.HasAny());
             }
         }
 
