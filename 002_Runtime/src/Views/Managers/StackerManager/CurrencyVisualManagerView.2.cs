@@ -114,6 +114,9 @@ namespace Runtime.Views.Managers.StackerManager
 
         private void OnCurrencyDisabled(StackableCurrency obj)
         {
+            // Back in the pool it is no longer on the ground, until it is spawned there again.
+            _groundedCurrencies.Remove(obj);
+            obj.Disabled -= OnCurrencyDisabled;
             _pool.Despawn(obj.gameObject);
         }
 
