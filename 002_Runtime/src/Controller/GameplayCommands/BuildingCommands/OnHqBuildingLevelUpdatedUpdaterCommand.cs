@@ -192,7 +192,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             // position in HqBuildingVos; it advances by at most one per update.
             HqBuildingVo hqBuildingVo = hqBuildingVos[runtimeHqModel.LastOpenableUnlockBuildingId];
 
-            if ( hqBuildingVo.IsMaxLevelCompleted )
+            if ( hqBuildingVo.IsMaxLevelCompleted && runtimeHqModel.LastOpenableUnlockBuildingId < hqBuildingVos.Count - 1 )
             {
                 runtimeHqModel.LastOpenableUnlockBuildingId++;
             }
