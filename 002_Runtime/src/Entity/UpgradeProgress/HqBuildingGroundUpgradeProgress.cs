@@ -25,7 +25,7 @@ namespace Runtime.Entity.UpgradeProgress
         private RectangleProgress rectangleProgress;
         
         /// <summary>
-        /// The first enable runs the full set-up; later enables only refresh.
+        /// Set by the full set-up an enable runs and cleared on disable, so the next enable subscribes again.
         /// </summary>
         private bool _hasInited;
 
@@ -72,6 +72,7 @@ namespace Runtime.Entity.UpgradeProgress
         private void Remove()
         {
             baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
+            _hasInited = false;
         }
         
         /// <summary>

@@ -89,6 +89,8 @@ namespace Runtime.Entity.UpgradeProgress
             CurrencyManager.OnClanCurrencyUse -= OnCurrencyAdd;
             baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
             _hasCallbackRegistered = false;
+            // The next enable subscribes again.
+            _hasInited = false;
         }
 
         private void OnCurrencyAdd(CurrencyVo arg0, CurrencyType arg1,

@@ -64,8 +64,8 @@ namespace Runtime.Entity.UpgradeProgress
         private void OnEnable()
         {
             Validate();
-            // The update subscription is made only on first enable, yet OnDisable removes it, so
-            // it is not restored after a later re-enable.
+            // The update subscription is made on the first enable and again on each enable after
+            // OnDisable removed it.
             if (_hasInited == false)
             {
                 _hasInited = true;
@@ -76,6 +76,7 @@ namespace Runtime.Entity.UpgradeProgress
         private void OnDisable()
         {
             baseHqBuildingMono.OnBaseEntityVoUpdated -= OnBaseEntityVoUpdated;
+            _hasInited = false;
         }
         
         private void OnBaseEntityVoUpdated()
