@@ -36,6 +36,7 @@ namespace Runtime.Model.Upgrade
         public void Clear()
         {
             _upgradeVo = new UpgradeVo();
+            PlayerPrefs.DeleteKey(UpgradeConstants.UPGRADEMODEL_LEVEL_KEY);
             Save();
         }
 
