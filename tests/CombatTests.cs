@@ -144,6 +144,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ANukeFiredInAChargeStrikesTheLargestClusterThoughTheChargeTookItAsTheNearest()
+        {
+            var results = Charge(300);
+            GameRun.Run("step 10", "click ReadyNukeButton", "step 600");
+
+            Assert.Equal(new[] { true }, results);
+            Assert.Equal(new[] { 50f, 50f }, Enemies().Where(e => !e.isDead).Select(e => e.transform.position.z));
+        }
+
+        [Fact]
         public void ALostCombatFailsTheLevelAndTheChargeCanBeTriedAgain()
         {
             var levelFail = 0;

@@ -107,11 +107,11 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         private void GiveAttackOrder()
         {
             // The cluster total and the living count are both ints, so the division truncates
-            // before CeilToInt: 10 enemies over 4 living soldiers gives 2, not 3. Zero living
-            // soldiers throws DivideByZeroException.
+            // before CeilToInt: 10 enemies over 4 living soldiers gives 2, not 3. With no living
+            // soldier left (only tanks fight on) the total is divided by one.
             var footStackedCount = Mathf.CeilToInt(_enemyClusters.Sum(_ => _.soliders.Count) /
-                                                   _playerFootSoldiers.Count(_ =>
-                                                       !_.isDead));
+                                                   Math.Max(_playerFootSoldiers.Count(_ =>
+                                                       !_.isDead), 1));
 
             var stackedIndex = _playerFootSoldiers.Where(_ => !_.isDead)
                 .Select(_ => _.GetComponent<FootSolider>())
@@ -140,11 +140,11 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 var unitId = _closestUnitCluster.soliders[index];
                 var enemyUnitStack = unitId;
                 var enemyClusterUnit = enemyUnitStack.GetComponent<CombatUnit>();
-                // Every enemy in the cluster fights back at its nearest living player soldier; First
-                // throws if none is left.
+                // Every enemy in the cluster fights back at its nearest living player soldier; with
+                // none left it has no target and finds one itself.
                 enemyClusterUnit.AllowAutonomousCombat(true);
                 enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.Where(_ => !_.isDead).OrderBy(_ =>
-                    (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).First();
+                    (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).FirstOrDefault();
                 // The first enemies go to the attacking tanks. With fewer enemies than living soldiers
                 // footStackedCount is zero, and every later index counts as stacked.
                 var isStacked = stackCount > 0 && _playerFootSoldiers.Count > 0 &&
@@ -195,9 +195,6 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 if (closestUnitClusterVo is not { isValid: true })
                 {
                     if (!unitClusterVo.isValid) continue;
-                    // Removing while iterating forward shifts the next cluster into the current
-                    // index, so it is skipped on this pass.
-                    _enemyClusters.Remove(unitClusterVo);
                     closestUnitClusterVo = unitClusterVo;
                     continue;
                 }
@@ -205,16 +202,18 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 var minDistance = (closestUnitClusterVo.clusterCenter - toPoint).sqrMagnitude;
                 var currentDistance = (unitClusterVo.clusterCenter - toPoint).sqrMagnitude;
                 if (currentDistance > minDistance) continue;
-                _enemyClusters.Remove(unitClusterVo);
                 closestUnitClusterVo = unitClusterVo;
             }
 
+            // Only the cluster found is taken off the list, once every cluster has been compared.
+            _enemyClusters.Remove(closestUnitClusterVo);
             return closestUnitClusterVo;
         }
 
         private void OnEnemyClustersCalculated(List<UnitClusterVo> obj)
         {
-            _enemyClusters = obj;
+            // A list of its own: the cluster taken off it stays in the list the other listeners got.
+            _enemyClusters = obj.ToList();
             // Each enemy is hooked once: its start point is kept and its death counted.
             foreach (var enemy in obj.SelectMany(_ => _.soliders).OfType<CombatUnit>())
                 if (_allEnemyStartPosition.TryAdd(enemy, enemy.transform.position)) enemy.OnDead += OnBaseUnitDead;
