@@ -126,8 +126,10 @@ namespace Tests
         public void AWonCombatClearsItsSectionOnlyAndCountsOnlyEnemyKills()
         {
             var levelSuccess = 0;
+            var allDead = 0;
             var results = Charge(300);
             Model<LevelSignals>().LevelSuccess.AddListener(() => levelSuccess++);
+            Model<GameplaySignals>().OnAllEnemyUnitsAreDead.AddListener(() => allDead++);
             var printed = GameRun.Printed(() => GameRun.Run("step 900"));
 
             Assert.Equal(new[] { true }, results);
@@ -137,6 +139,8 @@ namespace Tests
             Assert.All(Enemies(), e => Assert.Equal(50f, e.transform.position.z, 3));
             Assert.Equal(3, Level.killedEnemyUnitCount);
             Assert.True(Level.allEnemyUnitsAreDead);
+            // The third kill, which leaves none to kill, tells it once.
+            Assert.Equal(1, allDead);
             // The player still stands in the charge area, which offers no charge at a cleared section.
             Assert.DoesNotContain("screen ChargeButton", GameRun.Run("step 2", "screen"));
             Assert.Equal(0, levelSuccess);

@@ -15,16 +15,17 @@ namespace Runtime.Views.Screens
         [Inject] private LevelSignals levelSignals { get; set; }
 
         /// <summary>
-        /// Counts one enemy kill toward the win, then moves the bar and refreshes flags.
+        /// Counts one enemy kill toward the win, then moves the bar and refreshes flags; the kill
+        /// that leaves none to kill tells that all are dead, and later kills count no more.
         /// </summary>
         private void OnUniDied(UnitVo _)
         {
-            if (_.faction != Runtime.Enums.Faction.Enemy) return;
+            if (_.faction != Runtime.Enums.Faction.Enemy || runtimeLevelData.runtimeLevelDataVo.allEnemyUnitsAreDead) return;
             // kill some
             runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount++;
 
             // don't let it pass the enemy count
-            if (runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount > runtimeLevelData.runtimeLevelDataVo.enemyUnitCount)
+            if (runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount >= runtimeLevelData.runtimeLevelDataVo.enemyUnitCount)
             {
                 runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount = runtimeLevelData.runtimeLevelDataVo.enemyUnitCount;
                 gameplaySignals.OnAllEnemyUnitsAreDead.Dispatch();
