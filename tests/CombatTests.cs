@@ -360,8 +360,19 @@ namespace Tests
                 if (vo.faction == Faction.Player) fallen.Add(vo);
             });
             Walk(0, 1, 60);
-            GameRun.Run("click ChargeButton", "step 900");
+            GameRun.Run("click ChargeButton");
+            // The front bearer faces the way it walks, out to each fallen soldier and back to the tent.
+            var front = lifeSaver.GetComponentsInChildren<Animator>().Single(a => a.name == "unitFront").transform;
+            var facedAway = 0;
+            for (var frame = 0; frame < 900; frame++)
+            {
+                var from = front.position;
+                GameRun.Run("step 1");
+                var step = front.position - from;
+                if (step.magnitude > 0.05f && Vector3.Angle(front.forward, new Vector3(step.x, 0f, step.z)) > 5f) facedAway++;
+            }
 
+            Assert.Equal(0, facedAway);
             Assert.NotEmpty(fallen);
             Assert.All(fallen, vo => Assert.False(vo.unitStatsVo.isDead));
             Assert.All(fallen, vo => Assert.True(((CombatUnit)vo.reference).agent.enabled));

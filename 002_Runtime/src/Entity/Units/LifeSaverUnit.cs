@@ -31,7 +31,7 @@ namespace Runtime.Entity.Units
 
         public void MoveTo(Vector3 point)
         {
-            MoveTo(point,transform.forward);
+            MoveTo(point,point);
         }
 
         /// <summary>
