@@ -178,7 +178,7 @@ namespace Runtime.Entity.Units
                 var meshRenderer = meshTr.gameObject.AddComponent<MeshRenderer>();
                 var m = footSoldierMeshMap.GetRandomMaterial();
                 meshRenderer.material = m;
-                meshTr.parent = transform;
+                meshTr.SetParent(transform, false);
                 meshTr.localPosition = Vector3.zero;
                 meshTr.localScale = new Vector3(1, 1, 1);
                 boneMeshes = GetComponentsInChildren<MeshFilter>();

@@ -110,7 +110,7 @@ namespace Runtime.Entity.Units
                             !baseUnitMono.IsDead() && LevelManager.instance.levelData.enemyDangerousMode == 0)
                         {
                             ShieldController.instance.StartAbsoluteCombat(
-                                (BaseMount)baseUnitMono.currentTargetCombatUnit);
+                                baseUnitMono.currentTargetCombatUnit as BaseMount);
                         }
 
                         // int.MaxValue stands for a certain kill.

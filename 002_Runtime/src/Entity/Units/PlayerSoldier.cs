@@ -116,8 +116,9 @@ namespace Runtime.Entity.Units
         /// </summary>
         protected override void UpdateUnitWithLevel()
         {
-            // Saves the collider radius at this point so Revive can restore it.
-            _defaultPlayerCapsuleColliderRadius = _normalCollider.radius;
+            // Saves the collider radius the first time, before a revive while mounted halves it, so
+            // Revive can restore it.
+            if (_defaultPlayerCapsuleColliderRadius <= 0) _defaultPlayerCapsuleColliderRadius = _normalCollider.radius;
             var soldierInitialData = Resources.Load<SoldierInitialData>("SoldierInitialData/" + level);
             for (var index = 0; index < visionRangeUnitModifier.childColliders.Count; index++)
             {
@@ -401,9 +402,9 @@ namespace Runtime.Entity.Units
         {
             animator.SetBool(IsAiming, currentTargetCombatUnit != null);
             var velocity = agent.velocity;
-            // X is measured against the soldier's own right, but Y against world forward.
+            // X is measured against the soldier's own right, and Y against his own forward.
             var xVelocity = Vector3.Dot(velocity, transform.right);
-            var yVelocity = Vector3.Dot(velocity, Vector3.forward);
+            var yVelocity = Vector3.Dot(velocity, transform.forward);
             animator.SetFloat(VelocityX, xVelocity);
             animator.SetFloat(VelocityY, yVelocity);
             if (currentMount)
