@@ -9,6 +9,7 @@ using Runtime.Model.Player;
 using Runtime.Model.TutorialModel;
 using Runtime.Model.Unit;
 using Runtime.Signals;
+using Runtime.Views.Screens;
 using UnityEngine;
 using Xunit;
 
@@ -159,6 +160,17 @@ namespace Tests
 
             GameRun.Run("click ReadyPlaneButton", "step 2");
             Assert.Single(Model<IRuntimeUnitModel>().AllUnits, u => u.poolKey == PoolKey.Mount_Plane_1);
+        }
+
+        [Fact]
+        public void TheSpecialItemScreensReadyButtonsGrowBackToFullSizeOnceTheStrikesAreReady()
+        {
+            Boot(0);
+            GameRun.Run("step 400");
+            // The screen shrank them when it woke; they grow back one after another.
+            var screen = Object.FindObjectsOfType<SpecialItemProgressScreensView>().Single();
+            Assert.Equal(Vector3.one, screen.ReadyPlaneButton.transform.localScale);
+            Assert.Equal(Vector3.one, screen.ReadyNukeButton.transform.localScale);
         }
 
         private static AirportHqBuildingVo Airport => (AirportHqBuildingVo)Model<IRuntimeHqModel>().GetBuildingByType(BuildingType.AIRPORT_BUILDING);

@@ -136,7 +136,7 @@ namespace Runtime.Views.Screens
         }
 
         /// <summary>
-        /// Grows each non-first child back to its current scale, one child after another, easing 5%
+        /// Grows each non-first child back to its full scale, one child after another, easing 5%
         /// of the remaining gap per frame.
         /// </summary>
         private IEnumerator Ab2_Hide_And_Show()
@@ -151,14 +151,14 @@ namespace Runtime.Views.Screens
                 if (child.localScale == Vector3.one)
                     continue;
 
-                // Setup the target
-                var target = child.localScale;
+                // Setup the target: the full size that Awake shrank it from
+                var target = Vector3.one;
 
                 // make it zero
                 child.localScale = Vector3.zero;
 
                 // lerp it to it's normal size
-                while (child.localScale.x < target.x)
+                while (child.localScale.x < target.x * 0.99f)
                 {
                     child.localScale = Vector3.Lerp(child.localScale, target, 0.05f);
                     yield return null;
