@@ -338,7 +338,7 @@ namespace Example
             {
                 var plane = Mount<Runtime.Entity.Mounts.PlaneMount>(go, SoundType.PLANE_IDLE);
                 plane.mountType = MountType.PLANE;
-                plane.speed = 20f;
+                plane.speed = 10f;
                 // A plane with a mesh collider flies where the joystick points; physics moves its body.
                 Object.DestroyImmediate(go.GetComponent<BoxCollider>());
                 go.AddComponent<MeshCollider>();

@@ -196,6 +196,13 @@ namespace Tests
             GameRun.Run("axis 1 0", "step 30", "axis 0 0", "step 1");
             Assert.InRange(plane.transform.position.x - start.x, 3f, 6f);
             Assert.Equal(offset, Player.transform.position - plane.transform.position);
+            // Physics moves the flying plane on every step, at its speed, not on every other one.
+            GameRun.Run("axis 1 0", "step 10");
+            for (var i = 0; i < 5; i++)
+            {
+                GameRun.Run("step 1");
+                Assert.Equal(plane.speed, plane.planeController.velocity.x, 3);
+            }
         }
 
         [Fact]

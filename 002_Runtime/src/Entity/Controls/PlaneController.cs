@@ -116,13 +116,10 @@ namespace Runtime.Entity.Controls
 
         private void FixedUpdate()
         {
-            // While moving more than 0.001 units per step or out of control, isKinematic flips
-            // every physics step; otherwise it is left as is.
+            // While moving more than 0.001 units per step or out of control, physics drives the
+            // body; otherwise isKinematic is left as is.
             if ((transform.position - _prevPos).magnitude > 0.001f || isControlRootOut)
-                if (attachedRb.isKinematic == false)
-                    attachedRb.isKinematic = true;
-                else
-                    attachedRb.isKinematic = false;
+                attachedRb.isKinematic = false;
 
             velocity = (transform.position - _prevPos) / Time.fixedDeltaTime;
             _prevPos = transform.position;
