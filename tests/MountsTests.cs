@@ -281,6 +281,25 @@ namespace Tests
         }
 
         [Fact]
+        public void APlaneShotDownAfterItsRiderWasKilledFallsWithoutHimAndTheAirportRepairsIt()
+        {
+            Boot(0);
+            WalkToAirport();
+            var plane = (PlaneMount)Player.currentMount;
+            GameRun.Run("axis 0 1", "step 60", "axis 0 0", "step 1");
+
+            // The blast that kills the rider downs the plane too, which has no rider left to let off.
+            Player.TakeDamage(1000);
+            plane.TakeDamage(1000);
+            GameRun.Run("step 150");
+            Assert.True(plane.isDead);
+            Assert.Null(Player.currentMount);
+            Assert.Equal(Vector3.zero, Player.transform.position);
+            Assert.DoesNotContain(Model<IRuntimeUnitModel>().AllUnits, u => u.poolKey == PoolKey.Mount_Plane_1);
+            Assert.True(Airport.isPlaneDestroyed);
+        }
+
+        [Fact]
         public void TheRewardedRepairMakesTheSpentPlaneReadyAtOnce()
         {
             Boot(0);

@@ -57,12 +57,12 @@ namespace Runtime.Entity.Mounts
             base.OnUnitDied();
 
             // The wreck copies the plane's position and rotation. Detaching last means the driver
-            // is still set when OnMountDetached runs.
+            // is still set when OnMountDetached runs; a plane without a rider has none to let off.
             var planeInstance = pfDestroyed.Spawn(transform.position);
             planeInstance.transform.rotation = transform.rotation;
             hitPointIndicator.gameObject.SetActive(false);
             GetComponent<Rigidbody>().isKinematic = false;
-            DetachCurrentDriver();
+            if (hasDriver) DetachCurrentDriver();
         }
 
         public override void Move(Vector3 direction)
