@@ -316,6 +316,31 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAirSupportHelicopterCalledAgainAfterOneWasShotDownFliesToTheEnemiesAndBlowsUpWhereItFalls()
+        {
+            Boot(0);
+            GameRun.Run("press SpawnAirSupport", "step 1");
+            var helicopter = Object.FindObjectsOfType<HelicopterUnit>().Single();
+            var deathParticle = helicopter.GetComponentsInChildren<ParticleSystem>(true).Single(p => p.name == "deathParticle");
+            // A helicopter of one health point blinks once before it blows up.
+            helicopter.unitVo.unitStatsVo.maxHealth = 1;
+            helicopter.TakeDamage(1000);
+            GameRun.Run("step 300");
+            var firstDeath = deathParticle.transform.position;
+
+            // The next one, called from 5 to the east, is the same helicopter back from the pool.
+            GameRun.Run("axis 1 0", "step 60", "axis 0 0", "press SpawnAirSupport", "step 30");
+            Assert.Same(helicopter, Object.FindObjectsOfType<HelicopterUnit>().Single(h => h.gameObject.activeSelf));
+            // It flies off from over the player to the nearest enemies, 20 or more ahead.
+            Assert.True(helicopter.transform.position.z > 15f);
+            helicopter.unitVo.unitStatsVo.maxHealth = 1;
+            helicopter.TakeDamage(1000);
+            GameRun.Run("step 30");
+            Assert.NotEqual(firstDeath, deathParticle.transform.position);
+            Assert.InRange(Vector3.Distance(helicopter.transform.position, deathParticle.transform.position), 0f, 0.5f);
+        }
+
+        [Fact]
         public void EnteringTheNukeZoneFiresTheNukeAtTheLargestEnemyClusterThenWaitsForItsTimerOrTheRewardedRearm()
         {
             Boot(0);

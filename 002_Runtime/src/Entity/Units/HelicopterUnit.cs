@@ -144,7 +144,8 @@ namespace Runtime.Entity.Units
 
             deathParticle.transform.forward = -transform.forward;
             // Unparented so the effect stays in the world while the helicopter object is returned
-            // to the pool.
+            // to the pool; it goes back to its place on the helicopter afterwards.
+            var deathParticleLocalPosition = deathParticle.transform.localPosition;
             deathParticle.transform.SetParent(null);
             deathParticle.Play();
             IEnumerator DeathParticleRoutine()
@@ -155,6 +156,8 @@ namespace Runtime.Entity.Units
                 // The object goes back to the pool only after the particles have had 4 s in total
                 // to play and fade.
                 returnPoolDelay.ReturnToPoolDelayed(gameObject);
+                deathParticle.transform.SetParent(transform, false);
+                deathParticle.transform.localPosition = deathParticleLocalPosition;
             }
             StartCoroutine(DeathParticleRoutine());
         }
@@ -319,10 +322,10 @@ namespace Runtime.Entity.Units
             {
                 //Offset the height so it doesn't go in the ground
                 var targetPosition =
-                    lookAtTheDest + new Vector3(0, 1f, 0);
+                    currentTarget.position + new Vector3(0, 1f, 0);
                 var rocketPos = rocket.rocketFireTransformer.position;
-                // Each rocket gets its own arc from its own muzzle, all aimed at the ordered
-                // look-at point rather than at the target's position.
+                // Each rocket gets its own arc from its own muzzle, all aimed at the target's
+                // position.
                 var projVelo = CalculateMotionParabolaVelocity(rocketPos, targetPosition, 20f);
                 rocket.Fire(rocketPos, targetPosition, projVelo.magnitude, false);
             }
@@ -331,8 +334,10 @@ namespace Runtime.Entity.Units
         public override void OnGetFromPool()
         {
             base.OnGetFromPool();
-            // Pooled units keep the old destination otherwise and would fly straight back to it.
+            // Pooled units keep the old destination and circle otherwise and would fly straight back
+            // to it, or not fly at all.
             moveToPoint = transform.position;
+            isInCircleRadius = false;
             combatStateMachine.usePathFinding = false;
         }
 
