@@ -156,10 +156,10 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
             // air.
             playerLevelTransforms.playerExitPlaneTransform.transform.position =
                 playerLevelTransforms.playerExitPlaneSkyTransform.transform.position;
-            _plane.MountStateManager.ChangeState(MountStateEnum.Interpolating);
+            planeMount.MountStateManager.ChangeState(MountStateEnum.Interpolating);
 
             modelSignals.OnLevelPurchaseSkinRenderSet.Dispatch(
-                (SkinIDEnum)_plane.MountPropertyVo.skinID, false);
+                (SkinIDEnum)planeMount.MountPropertyVo.skinID, false);
 
             var headBoneRotX = PlayerMono.playerMono.headMeshBoneMono.headBone
                 .rotation;
