@@ -40,7 +40,7 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
                 baseMountDestroyEffect.transform.rotation);
             // The effect instance is destroyed after one main duration of its particle system, so
             // looping effects are cut off at that point.
-            Object.Destroy(instance, instance.main.duration);
+            Object.Destroy(instance.gameObject, instance.main.duration);
 
             if (baseMount.hasDriver) mountSignals.DetachCurrentPlayerMount.Dispatch();
             runtimeUnitModel.RemoveUnit(baseMount.unitVo);

@@ -35,7 +35,7 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
             var baseMountDestroyEffect = baseMount.BaseMountDestroyEffect;
             var instance = Object.Instantiate(baseMountDestroyEffect, baseMount.transform.position,
                 baseMountDestroyEffect.transform.rotation);
-            Object.Destroy(instance, instance.main.duration);
+            Object.Destroy(instance.gameObject, instance.main.duration);
             
             var stableBuildingVo = runtimeHqModel.AllHqBuildings.Where(vo => vo.buildingType == BuildingType.AIRPORT_BUILDING)
                 .FirstOrDefault();
