@@ -26,8 +26,7 @@ namespace Runtime.Entity.Mounts
         protected override void Awake()
         {
             base.Awake();
-            // Stores the inspector speed from startup. Nothing shown reads it back; the tween
-            // restores to a fixed 15 instead.
+            // Stores the inspector speed from startup, which the tween after a crash restores.
             _awakeSpeed = speed;
         }
 
@@ -93,9 +92,9 @@ namespace Runtime.Entity.Mounts
                 speed = 0;
                 mount.speed = 0;
                 _slowDownTween?.Kill();
-                // Over 2 seconds speed goes 15 to 0, ending at rest. Killing the previous tween
+                // Over 2 seconds speed goes from 0 back to the Awake speed. Killing the previous tween
                 // keeps two tweens from fighting over speed.
-                _slowDownTween = DOTween.To(value => speed = value, 15, 0, 2);
+                _slowDownTween = DOTween.To(value => speed = value, 0, _awakeSpeed, 2);
             }
         }
     }
