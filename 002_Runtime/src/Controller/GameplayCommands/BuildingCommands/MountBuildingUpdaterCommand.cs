@@ -47,7 +47,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                     mountVo.IsAttackingOnce = true;
                 }
                 else
-                    mountMono.Enabled = mountVo.gameObjectRef.activeSelf && (mountVo.IsAttackingOnce && gameModel.GetRunningGameMode() == GameModes.PVP) || gameModel.GetRunningGameMode() == GameModes.PVE;
+                    mountMono.Enabled = mountVo.gameObjectRef.activeSelf && ((mountVo.IsAttackingOnce && gameModel.GetRunningGameMode() == GameModes.PVP) || gameModel.GetRunningGameMode() == GameModes.PVE);
 
                 // Every fire-frequency entry is overwritten with the building's single
                 // FireFrequency each frame.
