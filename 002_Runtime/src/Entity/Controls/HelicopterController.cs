@@ -47,6 +47,7 @@ namespace Runtime.Entity.Controls
             if (!_hasFixedLoopRunedOnce)
             {
                 _hasFixedLoopRunedOnce = true;
+                _prevPos = transform.position;
                 return;
             }
 
