@@ -22,9 +22,9 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         {
             foreach (var airport in runtimeHqModel.AllHqBuildings.OfType<AirportHqBuildingVo>()) Tick(airport);
             // Only entries whose shared model sits at the local origin are added; every entry
-            // holds the same model, so each call adds either all or none, and repeated calls add
-            // them again.
-            runtimeHqModel.AllHqBuildings.AddRange(_airportHqBuildingVo.Where(vo => vo.hqBuildingModel.localPosition == Vector3.zero));
+            // holds the same model, so each call adds either all or none, and an entry already
+            // in the list is not added again.
+            runtimeHqModel.AllHqBuildings.AddRange(_airportHqBuildingVo.Where(vo => vo.hqBuildingModel.localPosition == Vector3.zero && !runtimeHqModel.AllHqBuildings.Contains(vo)));
         }
 
         /// <summary>
