@@ -20,7 +20,7 @@ namespace Runtime.Entity.Animations.Vehicles
                 // localRotationAxis each frame.
                 var velocity = _vehicleController.velocity;
                 var dis = velocity.magnitude * Time.deltaTime;
-                var rad = (Mathf.PI * 2f) / wheelRadius;
+                var rad = 1f / wheelRadius;
                 var angle = dis * rad * Mathf.Rad2Deg;
             
                 // Rotation builds on the current local rotation, so each wheel's starting pose is
