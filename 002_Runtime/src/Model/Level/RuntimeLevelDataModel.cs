@@ -1,6 +1,7 @@
 using MVC.Base.Runtime.Concrete.Data.Prefs;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
+using UnityEngine;
 
 namespace Runtime.Model.Level
 {
@@ -41,11 +42,13 @@ namespace Runtime.Model.Level
 
         public void Clear()
         {
-            // Only in-memory collections are emptied; preferences keep the old data until Save
-            // runs. The null checks allow fields a Load left null.
+            // The stored preferences go too, so a Load before the next Save starts afresh. The null
+            // checks allow fields a Load left null.
             _runtimeLevelDataVo?.dropPlacements?.Clear();
 
             _groundedDogTagsVo?.groundedDogTags?.Clear();
+            PlayerPrefs.DeleteKey(levelDataKey);
+            PlayerPrefs.DeleteKey(groundedTagDataKey);
         }
 
         public RuntimeLevelDataVo runtimeLevelDataVo => _runtimeLevelDataVo;
