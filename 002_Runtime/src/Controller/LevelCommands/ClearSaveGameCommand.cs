@@ -121,9 +121,9 @@ namespace Runtime.Controller.LevelCommands
 					{
 						vo.PlacementData[j].ExecuteCommand[BuildingStates.Collect] = true;
 					}
-					// The HQ takes the configuration's list itself, so later edits to its
-					// placements change the configuration too.
-					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData = vo.PlacementData;
+					// The HQ takes a copy of the configuration's list, so the clearing above on a
+					// later reset leaves the configuration's placements in place.
+					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData = vo.PlacementData.ToList();
 				}
 				else
 				{

@@ -67,9 +67,9 @@ namespace Runtime.Controller.LevelCommands
 						               $"placementData can open : {vo.PlacementData[j].CanOpen }");
 						vo.PlacementData[j].ExecuteCommand[BuildingStates.Collect] = true;
 					}
-					// Assigns the configuration's list itself; later changes to these placements
-					// change the configuration too.
-					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData = vo.PlacementData;
+					// Assigns a copy of the configuration's list, so clearing it later leaves the
+					// configuration's placements in place.
+					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData = vo.PlacementData.ToList();
 				}
 				else
 				{
