@@ -59,6 +59,8 @@ namespace Runtime.Entity.Animations.Flag
             ResetAnimValues();
             meshRenderer.SetPropertyBlock(null);
             requiredRankMeshRenderer.SetPropertyBlock(null);
+            meshRenderer.material = defaultMaterial;
+            requiredRankMeshRenderer.material = defaultMaterial;
         }
 
         /// <summary>
