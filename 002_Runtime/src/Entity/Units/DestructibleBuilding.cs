@@ -80,15 +80,16 @@ namespace Runtime.Entity.Units
             // Every phase whose threshold health has reached is activated on each hit, not just
             // the newest. With maxHealthPoint 100 and 4 phases the thresholds are 25, 50, 75, 100,
             // so health 60 activates phases 2 to 4.
+            _lastDamageIndex = 0;
             for (var i = 0; i < phases.Length; i++)
             {
-                _lastDamageIndex = i;
                 // Integer division: with maxHealthPoint 10 and 4 phases the step is 2, so the
                 // thresholds are 2, 4, 6, 8, never 10.
                 if (currentHealthPoints > maxHealthPoint / phases.Length * (i + 1))
                 {
                     continue;
                 }
+                _lastDamageIndex++;
                 ActivatePhaseInstant(i + 1);
             }
         }
@@ -168,13 +169,13 @@ namespace Runtime.Entity.Units
         }
         /// <summary>
         /// Pairs children in order: even indices become phase roots, and each next child is hidden.
-        /// An odd count leaves the last child as a root whose slot is past the array. Part poses
+        /// An odd count leaves the last child as a root of its own. Part poses
         /// are recorded here so ResetAllPhases can restore them.
         /// </summary>
         private void AutoGeneratePhases(List<Transform> transforms)
         {
             var childCount = transforms.Count;
-            var phaseRootCount = childCount / 2;
+            var phaseRootCount = (childCount + 1) / 2;
             var phaseRootIndx = 0;
             phases = new DestructionPhase[phaseRootCount];
             for (int i = 0; i < childCount; i++)
@@ -196,6 +197,7 @@ namespace Runtime.Entity.Units
             {
                 // Includes inactive children, since most pieces are hidden when this runs.
                 var rbs = phases[i].phaseRigidbodies = phases[i].phaseRoot.GetComponentsInChildren<Rigidbody>(true);
+                phases[i].phaseParticleSystems = phases[i].phaseRoot.GetComponentsInChildren<ParticleSystem>(true);
                 var boneTransforms = new TransformVo[rbs.Length];
                 for (var j = 0; j < rbs.Length; j++)
                 {
