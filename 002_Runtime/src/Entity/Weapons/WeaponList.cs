@@ -49,7 +49,10 @@ namespace Runtime.Entity.Weapons
                 }
             }
             else
+            {
                 AutoFindWeaponGrabSource();
+                if (weaponGrabSource) SetWeaponParents();
+            }
         }
         
         private void Awake()
