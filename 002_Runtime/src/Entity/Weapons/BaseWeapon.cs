@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Runtime.Data.ValueObject;
 using Runtime.Data.ValueObject.Wrapper;
@@ -56,7 +57,7 @@ namespace Runtime.Entity.Weapons
                 var clip = weaponAimClipOverride;
                 clip.name = clips[(int)WeaponAnimationState.Aim].name;
                 clip.wrapMode = clips[(int)WeaponAnimationState.Aim].wrapMode;
-                animator.runtimeAnimatorController.animationClips[(int)WeaponAnimationState.Aim] = clip;
+                runtimeAnimatorController.ApplyOverrides(new[] { new KeyValuePair<AnimationClip, AnimationClip>(clips[(int)WeaponAnimationState.Aim], clip) });
             }
 
             // fire
@@ -65,7 +66,7 @@ namespace Runtime.Entity.Weapons
                 var clip = weaponFireClipOverride;
                 clip.name = clips[(int)WeaponAnimationState.Fire].name;
                 clip.wrapMode = clips[(int)WeaponAnimationState.Fire].wrapMode;
-                animator.runtimeAnimatorController.animationClips[(int)WeaponAnimationState.Fire] = clip;
+                runtimeAnimatorController.ApplyOverrides(new[] { new KeyValuePair<AnimationClip, AnimationClip>(clips[(int)WeaponAnimationState.Fire], clip) });
             }
 
             // idle
@@ -74,7 +75,7 @@ namespace Runtime.Entity.Weapons
                 var clip = weaponIdleClipOverride;
                 clip.name = clips[(int)WeaponAnimationState.Idle].name;
                 clip.wrapMode = clips[(int)WeaponAnimationState.Idle].wrapMode;
-                animator.runtimeAnimatorController.animationClips[(int)WeaponAnimationState.Idle] = clip;
+                runtimeAnimatorController.ApplyOverrides(new[] { new KeyValuePair<AnimationClip, AnimationClip>(clips[(int)WeaponAnimationState.Idle], clip) });
             }
         }
 
