@@ -84,7 +84,7 @@ namespace Runtime.Views.Screens
             // Parks the arrow 50 units inside the left or right edge of its parent, on the side
             // where the target's viewport x falls.
             arrowDirectionalRoot.transform.localPosition  =  Vector3.Lerp(arrowDirectionalRoot.transform.localPosition, 
-                new Vector3((-arrowDirectionalRoot.parent.GetComponent<RectTransform>().sizeDelta.x / 2 + 50) * Mathf.Sign(toPosition.x), 0, 0), Time.deltaTime * snap);
+                new Vector3((-arrowDirectionalRoot.parent.GetComponent<RectTransform>().sizeDelta.x / 2 + 50) * Mathf.Sign(0.5f - toPosition.x), 0, 0), Time.deltaTime * snap);
             // A negative dot means the target lies back toward the camera, where viewport x comes
             // out mirrored, so a left-half x is flipped into the right half.
             if (Vector3.Dot((showPosTo.position - showPosFrom.position), showPosFrom.position - _camera.transform.position) < 0)
