@@ -102,13 +102,15 @@ namespace Runtime.Views.Screens
 
      
         /// <summary>
-        /// The damage listener is not removed here, only on detach.
+        /// The damage listener a mount added goes here too, and the mount bar lets go of the mount.
         /// </summary>
         public override void OnRemove()
         {
             mountSignals.OnAttachCurrentPlayerMount.RemoveListener(OnMountAttached);
             mountSignals.OnDetachCurrentPlayerMount.RemoveListener(OnMountDetached);
             gameplaySignals.OnPlayerTakeDamage.RemoveListener(OnPlayerHealthChange);
+            gameplaySignals.OnPlayerTakeDamage.RemoveListener(OnPlayerTakeDamage);
+            _playerMountVo = null;
         }
     }
 }
