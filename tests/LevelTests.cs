@@ -1,3 +1,5 @@
+using System.Linq;
+using Runtime.Entity.Units;
 using Runtime.Model.Level;
 using Runtime.Model.Player;
 using Xunit;
@@ -37,6 +39,8 @@ namespace Tests
             Assert.Equal(0, level.runtimeLevelDataVo.killedEnemyUnitCount);
             Assert.False(level.runtimeLevelDataVo.allEnemyUnitsAreDead);
             Assert.Empty(level.groundedDogTags.groundedDogTags);
+            // The first section's three enemies stand again, with the second's two.
+            Assert.Equal(5, UnityEngine.Object.FindObjectsOfType<BaseUnitMono>().Count(u => u.unitVo.team == 1 && !u.isDead));
         }
     }
 }

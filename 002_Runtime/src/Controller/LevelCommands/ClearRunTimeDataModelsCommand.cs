@@ -54,7 +54,7 @@ namespace Runtime.Controller.LevelCommands
 			if(!NodeSpawnController.GetInstance.IsNull())
 				NodeSpawnController.GetInstance.Reset();
 
-			runtimeUnitModel.RuntimeUnitModel.Clear();
+			runtimeUnitModel.Clear();
 			Debug.Log("Unit cleared");
 			foreach (var building in runtimeBuildingModel.RuntimeBuildingData.Values)
 			{
