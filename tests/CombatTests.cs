@@ -226,7 +226,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EnemiesKilledBeforeARestartStayOffTheFieldAndTheirFlagCompletesTheSection()
+        public void EnemiesKilledBeforeARestartStayOffTheFieldAndTheirFlagCompletesTheSectionAndTheNextLevelStartsAfresh()
         {
             RestartAfterTheFirstSectionsWin();
             GameRun.Run("step 60");
@@ -238,6 +238,18 @@ namespace Tests
             var player = Model<IRuntimeUnitModel>().GetPlayer().unitStatsVo;
             Assert.Equal(player.maxHealth, player.currentHealth);
             Assert.Contains("section_completed {\"level\":0,\"section\":0", GameRun.Printed(() => Walk(0, 1, 165)));
+
+            // The next level starts from its own progress, not from the last save of the level before.
+            GameRun.Run("step 59", "axis 0 1", "step 60", "axis 0 0");
+            GameRun.ChargeAndWin();
+            GameRun.CaptureTheFlag();
+            GameRun.Run("step 60");
+            Assert.Equal(1, Model<IPlayerModel>().currentLevelIndex);
+            Assert.Equal(0, Level.killedEnemyUnitCount);
+            Assert.False(Level.allEnemyUnitsAreDead);
+            Assert.Empty(Model<IRuntimeLevelDataModel>().groundedDogTags.groundedDogTags);
+            // The first section's three enemies stand again, with the second's two.
+            Assert.Equal(5, Enemies().Count(u => !u.isDead));
         }
 
         [Fact]

@@ -31,6 +31,12 @@ namespace Tests
             return output.ToString();
         }
 
+        /// <summary>Charges from the start of a section's HQ and wins its combat.</summary>
+        public static void ChargeAndWin() => Run("axis 0 1", "step 60", "axis 0 0", "step 1", "click ChargeButton", "step 900");
+
+        /// <summary>Walks from the charge area to the section's flag and captures it.</summary>
+        public static void CaptureTheFlag() => Run("axis 0 1", "step 240", "axis 0 0", "step 60");
+
         /// <summary>Runs the host commands and returns everything printed meanwhile.</summary>
         public static string Printed(params string[] commands) => Printed(() => Run(commands));
 

@@ -22,12 +22,6 @@ namespace Tests
         private static Transform PointedAt() => (Transform)typeof(LocationIndicatorScreensView)
             .GetField("showPosTo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(Indicator);
 
-        /// <summary>Charges from the start of a section's HQ and wins its combat.</summary>
-        private static void ChargeAndWin() => GameRun.Run("axis 0 1", "step 60", "axis 0 0", "step 1", "click ChargeButton", "step 900");
-
-        /// <summary>Walks from the charge area to the section's flag and captures it.</summary>
-        private static void CaptureTheFlag() => GameRun.Run("axis 0 1", "step 240", "axis 0 0", "step 60");
-
         [Fact]
         public void TheFirstTentTutorialPointsAtTheTentsSlotUntilItIsPaidAndNotAgainAfterARestart()
         {
@@ -53,11 +47,11 @@ namespace Tests
         {
             GameRun.Boot();
             GameRun.Run("step 300");
-            ChargeAndWin();
+            GameRun.ChargeAndWin();
 
             Assert.Equal(26f, PointedAt().position.z, 3);
             Assert.Contains("message: text=CaptureFlag", GameRun.Run("screen"));
-            CaptureTheFlag();
+            GameRun.CaptureTheFlag();
             Assert.Null(Indicator);
             Assert.True(Model<Runtime.Model.TutorialModel.ITutorialModel>().HasTutorialCompletedForLevel(TutorialType.SHOW_FLAG, 0));
         }
@@ -68,11 +62,11 @@ namespace Tests
             GameRun.Boot();
             // The starting money, then both sections won and their flags taken.
             GameRun.Run("step 5", "axis 0 -1", "step 72", "axis 0 0", "step 150", "axis 0 1", "step 84", "axis 0 0", "step 300");
-            ChargeAndWin();
-            CaptureTheFlag();
+            GameRun.ChargeAndWin();
+            GameRun.CaptureTheFlag();
             GameRun.Run("axis 0 1", "step 60", "axis 0 0");
-            ChargeAndWin();
-            CaptureTheFlag();
+            GameRun.ChargeAndWin();
+            GameRun.CaptureTheFlag();
             GameRun.Run("step 60");
             Assert.Equal(1, Model<IPlayerModel>().currentLevelIndex);
 
