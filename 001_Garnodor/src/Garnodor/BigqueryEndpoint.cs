@@ -8,7 +8,7 @@ namespace Garnodor
     /// <summary>
     /// Analytics backend (Bigquery): prints every event it is sent.
     /// </summary>
-    public class Endpoint0 : Endpoint
+    public class BigqueryEndpoint : Endpoint
     {
         public virtual EndpointType GetLoggerType() => EndpointType.Bigquery;
         public void Init() => Record("Init");

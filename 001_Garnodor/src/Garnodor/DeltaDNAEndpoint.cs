@@ -1,9 +1,9 @@
 namespace Garnodor
 {
     /// <summary>
-    /// Analytics backend (DeltaDNA): prints every event it is sent, as Endpoint0 does.
+    /// Analytics backend (DeltaDNA): prints every event it is sent, as BigqueryEndpoint does.
     /// </summary>
-    public class Endpoint1 : Endpoint0
+    public class DeltaDNAEndpoint : BigqueryEndpoint
     {
         public override EndpointType GetLoggerType() => EndpointType.DeltaDNA;
     }
