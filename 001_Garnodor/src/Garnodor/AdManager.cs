@@ -184,7 +184,7 @@ namespace Garnodor
 
         private void OnInterstitialRevenue(string adunit, MaxSdkBase.AdInfo adinfo) => Analytics.LogAdRevenue(AdType.INTERSTITIAL, adunit, adinfo.NetworkName, adinfo.Revenue);
 
-        private void OnInterstitialDisplayedEvent(string obj, MaxSdkBase.AdInfo info)
+        private void OnInterstitialDisplayedEvent(string adUnitId, MaxSdkBase.AdInfo info)
         {
             Analytics.LogAdDisplayed(AdType.INTERSTITIAL, interstitialSource);
             Analytics.LogAdStarted(AdType.INTERSTITIAL, interstitialSource, info.NetworkName, info.Revenue);
@@ -193,7 +193,7 @@ namespace Garnodor
 
         private void CheckCurrentRewardedLoadStatus() => OnRewardedVideoAvailableEvent?.Invoke(isRewardedReady);
 
-        private void OnInterstitialClickedEvent(string obj, MaxSdkBase.AdInfo adInfo) =>
+        private void OnInterstitialClickedEvent(string adUnitId, MaxSdkBase.AdInfo adInfo) =>
             IncrementAutomaticEvent("ClickInterstitial", IOS ? Settings.ClickInterstitialEventsiOS : Settings.ClickInterstitialEventsAndroid);
 
         /// <summary>
@@ -211,40 +211,40 @@ namespace Garnodor
             }
         }
 
-        private void OnRewardedAdLoadedEvent(string obj, MaxSdkBase.AdInfo adInfo)
+        private void OnRewardedAdLoadedEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
         {
             loadedRewardedNetwork = adInfo.NetworkName;
             isRewardedReady = true;
             CheckCurrentRewardedLoadStatus();
         }
 
-        private void OnInterstitialLoadedEvent(string obj, MaxSdkBase.AdInfo adInfo) => loadedInterstitialNetwork = adInfo.NetworkName;
+        private void OnInterstitialLoadedEvent(string adUnitId, MaxSdkBase.AdInfo adInfo) => loadedInterstitialNetwork = adInfo.NetworkName;
 
-        private void OnRewardedAdLoadFailedEvent(string arg1, MaxSdkBase.ErrorInfo errorInfo)
+        private void OnRewardedAdLoadFailedEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo)
         {
             isRewardedReady = false;
             CheckCurrentRewardedLoadStatus();
             Invoke(nameof(LoadRewardedAd), Settings.InterstitialReloadAttemptInterval);
         }
 
-        private void OnRewardedAdDisplayedEvent(string obj, MaxSdkBase.AdInfo info)
+        private void OnRewardedAdDisplayedEvent(string adUnitId, MaxSdkBase.AdInfo info)
         {
             Analytics.LogAdDisplayed(AdType.REWARDED, rewardedSource);
             Analytics.LogAdStarted(AdType.REWARDED, rewardedSource, info.NetworkName, info.Revenue);
             IncrementAutomaticEvent("WatchRewarded", IOS ? Settings.WatchRewardedEventsiOS : Settings.WatchRewardedEventsAndroid);
         }
 
-        private void OnRewardedAdClickedEvent(string obj, MaxSdkBase.AdInfo adInfo) =>
+        private void OnRewardedAdClickedEvent(string adUnitId, MaxSdkBase.AdInfo adInfo) =>
             IncrementAutomaticEvent("ClickRewarded", IOS ? Settings.ClickRewardedEventsiOS : Settings.ClickRewardedEventsAndroid);
 
-        private void OnRewardedAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo arg3)
+        private void OnRewardedAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo adInfo)
         {
             curRewardedAdRewardedCallback?.Invoke(false);
             RewardedClosed();
             LoadRewardedAd();
         }
 
-        private void OnRewardedAdReceivedRewardEvent(string adUnitId, MaxSdkBase.Reward reward, MaxSdkBase.AdInfo arg3) => curRewardedAdRewardedCallback?.Invoke(true);
+        private void OnRewardedAdReceivedRewardEvent(string adUnitId, MaxSdkBase.Reward reward, MaxSdkBase.AdInfo adInfo) => curRewardedAdRewardedCallback?.Invoke(true);
 
         private void OnRewardedAdHiddenEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
         {
@@ -254,9 +254,9 @@ namespace Garnodor
 
         private void OnInterstitialLoadFailedEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo) => Invoke(nameof(LoadInterstitial), Settings.InterstitialReloadAttemptInterval);
 
-        private void OnInterstitialAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo arg3)
+        private void OnInterstitialAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo adInfo)
         {
-            OnInterstitialHiddenEvent(adUnitId, arg3);
+            OnInterstitialHiddenEvent(adUnitId, adInfo);
         }
 
         private void OnInterstitialHiddenEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
