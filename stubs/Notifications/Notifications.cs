@@ -81,7 +81,7 @@ namespace Apple.Notifications
 
     public static class Scheduler
     {
-        public static void ScheduleLocalPQnotification(SystemNotification notification)
+        public static void ScheduleLocalNotification(SystemNotification notification)
         {
             Debug.Log($"[Notifications] {notification.id}: '{notification.title}' at {notification.trigger.time}, repeats {notification.trigger.repeats}");
         }

@@ -41,7 +41,7 @@ namespace Garnodor
         {
             var settings = GarnodorSettings.FindSettings();
             if (!settings.NotificationsEnabled) return null;
-            return new[] { new Notification { Title = settings.NotificationTitle, Content = settings.NotificationMessage, ClickTime = DateTime.Now.AddHours(settings.PushInterval) } };
+            return new[] { new Notification { Title = settings.NotificationTitle, Content = settings.NotificationMessage, FireTime = DateTime.Now.AddHours(settings.PushInterval) } };
         }
     }
 }

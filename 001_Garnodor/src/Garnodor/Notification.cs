@@ -3,13 +3,13 @@ using System;
 namespace Garnodor
 {
     /// <summary>
-    /// A local notification to schedule: fired at ClickTime, then every Internal minutes when Internal is above 0.
+    /// A local notification to schedule: fired at FireTime, then every Interval minutes when Interval is above 0.
     /// </summary>
     public class Notification
     {
         public string Title;
         public string Content;
-        public DateTime ClickTime;
-        public int Internal;
+        public DateTime FireTime;
+        public int Interval;
     }
 }

@@ -51,14 +51,14 @@ namespace Garnodor
                     {
                         Title = notification.Title,
                         Text = notification.Content,
-                        FireTime = notification.ClickTime,
-                        RepeatInterval = notification.Internal > 0 ? TimeSpan.FromMinutes(notification.Internal) : null
+                        FireTime = notification.FireTime,
+                        RepeatInterval = notification.Interval > 0 ? TimeSpan.FromMinutes(notification.Interval) : null
                     };
                     AndroidNotificationCenter.SendNotification(notif, "easygt_notification_channel");
 #elif UNITY_IOS || UNITY_IPHONE
-                    var trigger = new Apple.Notifications.TimeIntervalTrigger(notification.ClickTime, notification.Internal > 0, TimeSpan.FromMinutes(notification.Internal));
+                    var trigger = new Apple.Notifications.TimeIntervalTrigger(notification.FireTime, notification.Interval > 0, TimeSpan.FromMinutes(notification.Interval));
                     var systemNotification = new Apple.Notifications.SystemNotification("com.garnodor.multiplejr.id1448v1", notification.Title, notification.Content, 1, trigger);
-                    Apple.Notifications.Scheduler.ScheduleLocalPQnotification(systemNotification);
+                    Apple.Notifications.Scheduler.ScheduleLocalNotification(systemNotification);
 #endif
                 }
             });
