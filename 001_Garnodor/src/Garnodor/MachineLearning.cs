@@ -98,7 +98,7 @@ namespace Garnodor
             _instance.StartCoroutine(GetExperimentResultFromServer(experimentId, features, callback));
         }
 
-        private static void ReportExperimentRevenue(Dictionary<string, object> revenuData)
+        private static void ReportExperimentRevenue(Dictionary<string, object> revenueData)
         {
             var jsonObject = GetExperimentDefaultJsonObject();
             if (jsonObject.IsNull)
@@ -106,7 +106,7 @@ namespace Garnodor
                 return;
             }
 
-            AddDictionaryToJsonObject(revenuData, jsonObject);
+            AddDictionaryToJsonObject(revenueData, jsonObject);
             _instance.StartCoroutine(ReportExperimentRevenueToServer(new Dictionary<string, object>
             {
                 {"path", Experiment.RevenueKPI},
@@ -116,8 +116,7 @@ namespace Garnodor
 
         private static JSONObject GetExperimentDefaultJsonObject()
         {
-            var jsonObject = new JSONObject();
-            return jsonObject;
+            return new JSONObject();
         }
 
         private static IEnumerator ReportExperimentRevenueToServer(Dictionary<string, object> kpis)
