@@ -30,7 +30,7 @@ namespace Runtime.Views.Screens
             OnCurrencyChanged(default);
         }
 
-        private void OnCurrencyChanged(ModelSignals.PlayerCurrencyChangeArgs obj)
+        private void OnCurrencyChanged(ModelSignals.PlayerCurrencyChangeArgs changeArgs)
         {
             var greyCount = playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_GREY);
             var yellowCount = playerModel.PlayerCurrency.GetCurrency(CurrencyType.DOG_TAG_YELLOW);

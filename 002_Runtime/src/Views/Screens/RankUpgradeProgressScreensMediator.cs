@@ -60,7 +60,7 @@ namespace Runtime.Views.Screens
             _view.UpdateProgress(_rankArea.NextLevelProgressRatio());
         }
 
-        private void OnCameraPan(Transform obj)
+        private void OnCameraPan(Transform target)
         {
             _view.canvasGroup.alpha = 1;
         }

@@ -105,9 +105,9 @@ namespace Runtime.Views.Screens
             view.SetPlaneRemainingTime(Mathf.CeilToInt(_airportHqBuildingVo.planeRemainingTimeToRepair));
         }
         
-        private void OnHqBuildingLevelUpdated(HqBuildingVo obj)
+        private void OnHqBuildingLevelUpdated(HqBuildingVo hqBuildingVo)
         {
-            switch (obj.buildingType)
+            switch (hqBuildingVo.buildingType)
             {
                 case BuildingType.AIRPORT_BUILDING:
                     // The effect plays only while the ready button is visible in the hierarchy.

@@ -32,15 +32,15 @@ namespace Runtime.Views.Managers.CameraManager
         /// active brain, then target the object. The last step hands off to the victory camera for
         /// objects on the "Enemy" layer and to the default camera for all others.
         /// </summary>
-        public void PanInOutToObject(Transform obj)
+        public void PanInOutToObject(Transform targetObject)
         {
             SwitchToCamera(CameraKey.PAN_CAMERA);
-            CutToObject(obj);
+            CutToObject(targetObject);
             // Brain at index 0 only; this assumes a single active brain.
             var activeBrain = CinemachineCore.Instance.GetActiveBrain(0);
             SetCameraFollowAndLook(CameraKey.PAN_CAMERA, activeBrain.transform);
-            PanToObject(obj);
-            SwitchToCamera(obj.gameObject.layer == LayerMask.NameToLayer("Enemy") ? CameraKey.VictoryCamera : CameraKey.PLAYER_CAMERA);
+            PanToObject(targetObject);
+            SwitchToCamera(targetObject.gameObject.layer == LayerMask.NameToLayer("Enemy") ? CameraKey.VictoryCamera : CameraKey.PLAYER_CAMERA);
         }
 
         /// <summary>
@@ -75,16 +75,16 @@ namespace Runtime.Views.Managers.CameraManager
         }
 
 
-        public void PanToObject(Transform obj)
+        public void PanToObject(Transform targetObject)
         {
             OnPanInOutStarted?.Invoke();
-            SetCameraFollowAndLook(CameraKey.PAN_CAMERA, obj);
+            SetCameraFollowAndLook(CameraKey.PAN_CAMERA, targetObject);
             OnPanInOutFinished?.Invoke();
         }
 
-        public void CutToObject(Transform obj)
+        public void CutToObject(Transform targetObject)
         {
-            SetCameraLookAndFollow(CameraKey.PAN_CAMERA, obj);
+            SetCameraLookAndFollow(CameraKey.PAN_CAMERA, targetObject);
         }
 
         public void SwitchToPlaneCamera()

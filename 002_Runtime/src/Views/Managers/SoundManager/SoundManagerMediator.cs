@@ -26,17 +26,17 @@ namespace Runtime.Views.Managers.SoundManager
         [Inject] private Model.IGameModel gameModel { get; set; }
         [Inject] private MountSignals mountSignals { get; set; }
 
-        private void OnPlayerRevived(UnitVo obj)
+        private void OnPlayerRevived(UnitVo unitVo)
         {
             view.PlayClipSpatial(SoundType.PLAYER_RESPAWN, 1);
         }
 
-        private void OnPlayerDied(UnitVo obj)
+        private void OnPlayerDied(UnitVo unitVo)
         {
             view.PlayClipSpatial(SoundType.PLAYER_DEAD, 1);
         }
 
-        private void OnSpawnerBuildingUnitSpawned(UnitVo obj)
+        private void OnSpawnerBuildingUnitSpawned(UnitVo unitVo)
         {
             view.PlayClipSpatial(SoundType.NEW_SOLDIER_SPAWNED, 1); 
         }
@@ -121,7 +121,7 @@ namespace Runtime.Views.Managers.SoundManager
             view.PlayClipSpatial(SoundType.CHARGE);
         }
 
-        private void OnUnitGrabbedAmmo(UnitVo obj)
+        private void OnUnitGrabbedAmmo(UnitVo unitVo)
         {
             // Volume 2 is a PlayOneShot scale, which makes the reload louder than the source's
             // base volume.

@@ -53,15 +53,15 @@ namespace Runtime.Views.Managers.StackerManager
             if (stacker) view.RemoveStacker(stacker);
         }
 
-        private void RemoveFromGround(StackableCurrency obj)
+        private void RemoveFromGround(StackableCurrency stackableCurrency)
         {
-            view.RemoveCurrency(obj);
-            gameplaySignals.CurrencyRemovedFromGround.Dispatch(obj);
+            view.RemoveCurrency(stackableCurrency);
+            gameplaySignals.CurrencyRemovedFromGround.Dispatch(stackableCurrency);
         }
 
-        private void OnCurrencySpawnedToGround(StackableCurrency obj)
+        private void OnCurrencySpawnedToGround(StackableCurrency stackableCurrency)
         {
-            gameplaySignals.CurrencySpawnedToGround.Dispatch(obj);
+            gameplaySignals.CurrencySpawnedToGround.Dispatch(stackableCurrency);
         }
 
         /// <summary>

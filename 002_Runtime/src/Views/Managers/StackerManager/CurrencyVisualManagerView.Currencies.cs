@@ -99,9 +99,9 @@ namespace Runtime.Views.Managers.StackerManager
             }
         }
 
-        private void OnRemoveCurrencyVis(BaseCurrencyStacker baseCurrencyStacker, GameObject arg0)
+        private void OnRemoveCurrencyVis(BaseCurrencyStacker baseCurrencyStacker, GameObject currencyObject)
         {
-            RemoveCurrency(arg0);
+            RemoveCurrency(currencyObject);
         }
 
         private void OnRequestNewCurrencyVis(BaseCurrencyStacker baseCurrencyStacker, CurrencyType currencyType)
@@ -112,12 +112,12 @@ namespace Runtime.Views.Managers.StackerManager
             baseCurrencyStacker.OnCurrencyVisualReceived(currency.GetComponent<StackableCurrency>());
         }
 
-        private void OnCurrencyDisabled(StackableCurrency obj)
+        private void OnCurrencyDisabled(StackableCurrency disabledCurrency)
         {
             // Back in the pool it is no longer on the ground, until it is spawned there again.
-            _groundedCurrencies.Remove(obj);
-            obj.Disabled -= OnCurrencyDisabled;
-            _pool.Despawn(obj.gameObject);
+            _groundedCurrencies.Remove(disabledCurrency);
+            disabledCurrency.Disabled -= OnCurrencyDisabled;
+            _pool.Despawn(disabledCurrency.gameObject);
         }
 
         private void InitAll()
