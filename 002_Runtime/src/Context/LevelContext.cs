@@ -71,7 +71,7 @@ namespace Runtime.Context
                 .To<ApplyStartingMoneyToDispenserCommand>().To<GeneratePlayerFromConfig>().To<InitializeLevelCommand>()
                 .To<LoadLevelSceneCommand>();
             commandBinder.Bind(level.OnLevelConfigLoaded).To<GenerateEnemyDataFromConfig>();
-            commandBinder.Bind(level.OnLevelInitilized).To<UpdateAllHqBuildingCommand>().To<UpdateVisualsForAllUnlockLevelCommand>()
+            commandBinder.Bind(level.OnLevelInitialized).To<UpdateAllHqBuildingCommand>().To<UpdateVisualsForAllUnlockLevelCommand>()
                 .To<ApplyGroundProgressRectangleColorToAllBuildingsCommand>().To<ChangePlayerWeaponUsingAmmoBuildingCommand>();
             commandBinder.Bind(level.LevelStart).To<ResetHqBuildingsCustomOverrideCommand>().To<ClearAnyMountIfPresentCommand>()
                 .To<SetPlayerPositionOnHqCommand>().To<LevelStartLog>().To<LevelStartCommand>();

@@ -13,7 +13,7 @@ namespace Runtime.Signals
         /// The config of the level being set up, once its player is in place, for the enemies.
         /// </summary>
         public readonly Signal<Data.ValueObject.LevelVo> OnLevelConfigLoaded = new Signal<Data.ValueObject.LevelVo>();
-        public readonly Signal OnLevelInitilized = new Signal();
+        public readonly Signal OnLevelInitialized = new Signal();
         public readonly Signal LevelStart = new Signal();
 
         public readonly Signal StartHandlers = new Signal();

@@ -50,7 +50,7 @@ namespace Runtime.Controller.LevelCommands
         /// </summary>
         private void TryToRecover(LevelVo levelConfig)
         {
-            var signal = levelSignals.OnLevelInitilized;
+            var signal = levelSignals.OnLevelInitialized;
             // A one-shot handler, so running this again adds no second handler that would start the
             // level twice, and the other listeners of the signal stay.
             signal.AddOnce(() =>
@@ -67,7 +67,7 @@ namespace Runtime.Controller.LevelCommands
         }
         public override void Execute()
         {
-            var signal = levelSignals.OnLevelInitilized;
+            var signal = levelSignals.OnLevelInitialized;
             // A one-shot handler as in TryToRecover, so exactly one start handler is bound.
             signal.AddOnce(() =>
             {

@@ -49,7 +49,7 @@ namespace Runtime.Controller.LevelCommands
            // Closing the loading canvas comes before the level-loaded signal, so listeners of the
            // second signal run with the loading screen already closed.
            gameSignals.OnCloseLoadingCanvas.Dispatch();
-           levelSignals.OnLevelInitilized.Dispatch();
+           levelSignals.OnLevelInitialized.Dispatch();
         }
     }
 }

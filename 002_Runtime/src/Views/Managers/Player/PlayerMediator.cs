@@ -31,7 +31,7 @@ namespace Runtime.Views.Managers.Player
         /// <summary>
         /// Stays null until a soldier is assigned, so any code reading it has to cope with null.
         /// </summary>
-        private FootSolider _playerSolider;
+        private FootSolider _playerSoldier;
 
         /// <summary>
         /// Time of the last vibration, kept so feedback can be spaced out between events.
@@ -41,22 +41,22 @@ namespace Runtime.Views.Managers.Player
         private void OnLevelInitialized()
         {
             RemovePlayerListeners();
-            _playerSolider = runtimeUnitModel.GetPlayer().gameObjectRef.GetComponent<FootSolider>();
-            view.SetPlayerMono(_playerSolider);
-            playerModel.PlayerController.PlayerAttachableStackRoot = _playerSolider.transform;
-            playerModel.PlayerUnitMonoRefs.Animator = _playerSolider.GetComponentInChildren<Animator>();
-            _playerSolider.OnDead += OnDead;
-            _playerSolider.OnHealthChange += OnHealthChange;
+            _playerSoldier = runtimeUnitModel.GetPlayer().gameObjectRef.GetComponent<FootSolider>();
+            view.SetPlayerMono(_playerSoldier);
+            playerModel.PlayerController.PlayerAttachableStackRoot = _playerSoldier.transform;
+            playerModel.PlayerUnitMonoRefs.Animator = _playerSoldier.GetComponentInChildren<Animator>();
+            _playerSoldier.OnDead += OnDead;
+            _playerSoldier.OnHealthChange += OnHealthChange;
             playerModel.PlayerCurrency.OnCurrencyAdd += OnCurrencyAdd;
             playerModel.PlayerCurrency.OnCurrencySpend += OnCurrencySpend;
         }
 
         private void RemovePlayerListeners()
         {
-            if (_playerSolider)
+            if (_playerSoldier)
             {
-                _playerSolider.OnDead -= OnDead;
-                _playerSolider.OnHealthChange -= OnHealthChange;
+                _playerSoldier.OnDead -= OnDead;
+                _playerSoldier.OnHealthChange -= OnHealthChange;
             }
 
             playerModel.PlayerCurrency.OnCurrencyAdd -= OnCurrencyAdd;
@@ -89,7 +89,7 @@ namespace Runtime.Views.Managers.Player
 
         private void OnHealthChange(BaseEntityMono arg0)
         {
-            gameplaySignals.OnPlayerTakeDamage.Dispatch(_playerSolider.GetHealth());
+            gameplaySignals.OnPlayerTakeDamage.Dispatch(_playerSoldier.GetHealth());
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Runtime.Views.Managers.Player
             gameplaySignals.SetAllowPlayerControl.AddListener(view.AllowControl);
             cameraSignals.OnPanInOutStarted.AddListener(view.OnPanInOutStarted);
             cameraSignals.OnPanInOutFinished.AddListener(view.OnPanInOutFinished);
-            levelSignals.OnLevelInitilized.AddListener(OnLevelInitialized);
+            levelSignals.OnLevelInitialized.AddListener(OnLevelInitialized);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Runtime.Views.Managers.Player
             gameplaySignals.SetAllowPlayerControl.RemoveListener(view.AllowControl);
             cameraSignals.OnPanInOutStarted.RemoveListener(view.OnPanInOutStarted);
             cameraSignals.OnPanInOutFinished.RemoveListener(view.OnPanInOutFinished);
-            levelSignals.OnLevelInitilized.RemoveListener(OnLevelInitialized);
+            levelSignals.OnLevelInitialized.RemoveListener(OnLevelInitialized);
             RemovePlayerListeners();
         }
     }

@@ -57,9 +57,9 @@ namespace Runtime.Views.Managers.Player
         }
 
 
-        public void SetPlayerMono(FootSolider footSolider)
+        public void SetPlayerMono(FootSolider footSoldier)
         {
-            _playerSoldier = footSolider as PlayerSoldier;
+            _playerSoldier = footSoldier as PlayerSoldier;
         }
 
         public void AllowControl(bool allowControl)
