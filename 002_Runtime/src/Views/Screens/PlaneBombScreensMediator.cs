@@ -22,7 +22,7 @@ namespace Runtime.Views.Screens
             if (!_planeMount) FindPlaneMount();
             if (!_planeMount || _planeMount.bombCount == _prevBombCount) return;
             _prevBombCount = _planeMount.bombCount;
-            _view.SetBombeCount(_prevBombCount);
+            _view.SetBombCount(_prevBombCount);
         }
 
         public override void OnRegister()

@@ -11,8 +11,8 @@ namespace Runtime.Views.Screens
         /// <summary>
         /// Writes the bomb count as plain text, without animation.
         /// </summary>
-        public void SetBombeCount(int bombe){
-            bombeCount.text = bombe.ToString();
+        public void SetBombCount(int bombCount){
+            bombeCount.text = bombCount.ToString();
         }
     }
 }

@@ -52,8 +52,8 @@ namespace Runtime.Views.Screens
         /// </summary>
         private int _currentAb = -1;
 
-        private float _remaningTimeToNuke;
-        private float _remaningTimeToPlane;
+        private float _remainingTimeToNuke;
+        private float _remainingTimeToPlane;
 
 
         private int GetAb()
@@ -256,10 +256,10 @@ namespace Runtime.Views.Screens
 
         public void SetNukeRemainingTime(int time)
         {
-            _remaningTimeToNuke = time;
+            _remainingTimeToNuke = time;
 
             // if resources are enough so make the time zero
-            if (_remaningTimeToNuke <= 0)
+            if (_remainingTimeToNuke <= 0)
             {
                 SetNukeReady(true);
                 nukeRemainingTimer.SetText("0");
@@ -269,23 +269,23 @@ namespace Runtime.Views.Screens
             {
                 // Fill grows as time runs out, e.g. 15 s left of a 60 s interval gives 1 - 15/60 =
                 // 0.75.
-                nukeRemainingTimer.SetText($"{Mathf.CeilToInt(_remaningTimeToNuke)}s");
+                nukeRemainingTimer.SetText($"{Mathf.CeilToInt(_remainingTimeToNuke)}s");
                 nukeRewardedTimerFill.fillAmount = 1f -
-                                                   (_remaningTimeToNuke / RemoteArguments.SpecialItemGiftInterval);
+                                                   (_remainingTimeToNuke / RemoteArguments.SpecialItemGiftInterval);
             }
 
             // Repeats the ready call from the branch above; with the guard in SetNukeReady the
             // second call returns early.
-            if (_remaningTimeToNuke <= 0)
+            if (_remainingTimeToNuke <= 0)
                 SetNukeReady(true);
         }
 
         public void SetPlaneRemainingTime(int time)
         {
-            _remaningTimeToPlane = time;
+            _remainingTimeToPlane = time;
 
             // if resources are enough so make the time zero
-            if (_remaningTimeToPlane <= 0)
+            if (_remainingTimeToPlane <= 0)
             {
                 SetPlaneReady(true);
                 planeRemainingTimer.SetText("0");
@@ -294,12 +294,12 @@ namespace Runtime.Views.Screens
             else
             {
                 // Same fill rule as the nuke timer, against the same shared interval.
-                planeRemainingTimer.SetText($"{Mathf.CeilToInt(_remaningTimeToPlane)}s");
+                planeRemainingTimer.SetText($"{Mathf.CeilToInt(_remainingTimeToPlane)}s");
                 planeRewardedTimerFill.fillAmount = 1f -
-                                                    (_remaningTimeToPlane / RemoteArguments.SpecialItemGiftInterval);
+                                                    (_remainingTimeToPlane / RemoteArguments.SpecialItemGiftInterval);
             }
 
-            if (_remaningTimeToPlane <= 0)
+            if (_remainingTimeToPlane <= 0)
                 SetPlaneReady(true);
         }
 

@@ -18,9 +18,9 @@ namespace Runtime.Views.Screens
         /// Counts one enemy kill toward the win, then moves the bar and refreshes flags; the kill
         /// that leaves none to kill tells that all are dead, and later kills count no more.
         /// </summary>
-        private void OnUniDied(UnitVo _)
+        private void OnUnitDied(UnitVo unitVo)
         {
-            if (_.faction != Runtime.Enums.Faction.Enemy || runtimeLevelData.runtimeLevelDataVo.allEnemyUnitsAreDead) return;
+            if (unitVo.faction != Runtime.Enums.Faction.Enemy || runtimeLevelData.runtimeLevelDataVo.allEnemyUnitsAreDead) return;
             // kill some
             runtimeLevelData.runtimeLevelDataVo.killedEnemyUnitCount++;
 
@@ -53,13 +53,13 @@ namespace Runtime.Views.Screens
 
         public override void OnRegister()
         {
-            gameplaySignals.OnUnitDied.AddListener(OnUniDied);
+            gameplaySignals.OnUnitDied.AddListener(OnUnitDied);
             levelSignals.OnNewSectionLoaded.AddListener(ShowProgress);
         }
 
         public override void OnRemove()
         {
-            gameplaySignals.OnUnitDied.RemoveListener(OnUniDied);
+            gameplaySignals.OnUnitDied.RemoveListener(OnUnitDied);
             levelSignals.OnNewSectionLoaded.RemoveListener(ShowProgress);
         }
     }
