@@ -29,9 +29,9 @@ namespace Runtime.Views.Managers.BuildingManager
         private List<BaseEntityMono> _buildings;
         private Dictionary<T, int> _indexMap;
 
-        public void OnBuildingUpdated(T hqBuildingVo)
+        public void OnBuildingUpdated(T buildingVo)
         {
-            if (_indexMap.TryGetValue(hqBuildingVo, out var index)) _buildings[index].OnUnitVoUpdated();
+            if (_indexMap.TryGetValue(buildingVo, out var index)) _buildings[index].OnUnitVoUpdated();
         }
 
         public void OnBuildingAdded(T buildingVo)

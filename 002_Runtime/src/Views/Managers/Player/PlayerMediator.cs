@@ -63,14 +63,14 @@ namespace Runtime.Views.Managers.Player
             playerModel.PlayerCurrency.OnCurrencySpend -= OnCurrencySpend;
         }
 
-        private void OnCurrencySpend(CurrencyVo arg0, CurrencyType arg1, CurrencySource currencySource)
+        private void OnCurrencySpend(CurrencyVo currencyVo, CurrencyType currencyType, CurrencySource currencySource)
         {
-            OnCurrencyChanged(arg0, arg1, currencySource, true);
+            OnCurrencyChanged(currencyVo, currencyType, currencySource, true);
         }
 
-        private void OnCurrencyAdd(CurrencyVo arg0, CurrencyType arg1, TransformVo arg2, CurrencySource arg3)
+        private void OnCurrencyAdd(CurrencyVo currencyVo, CurrencyType currencyType, TransformVo transformVo, CurrencySource currencySource)
         {
-            OnCurrencyChanged(arg0, arg1, arg3, false);
+            OnCurrencyChanged(currencyVo, currencyType, currencySource, false);
         }
 
         private void OnCurrencyChanged(CurrencyVo currencyVo, CurrencyType currencyType, CurrencySource currencySource, bool isSpend)
@@ -82,12 +82,12 @@ namespace Runtime.Views.Managers.Player
             });
         }
 
-        private void OnDead(BaseEntityMono arg0)
+        private void OnDead(BaseEntityMono playerEntity)
         {
             gameplaySignals.OnPlayerDied.Dispatch(runtimeUnitModel.GetPlayer());
         }
 
-        private void OnHealthChange(BaseEntityMono arg0)
+        private void OnHealthChange(BaseEntityMono playerEntity)
         {
             gameplaySignals.OnPlayerTakeDamage.Dispatch(_playerSoldier.GetHealth());
         }

@@ -151,35 +151,35 @@ namespace Runtime.Views.Managers.ProjectileManager
             OnProjectileSpawned?.Invoke(args.muzzleStart.position, args.weaponType);
         }
 
-        public void SpawnProjectile(ProjectileSpawnArgsVo arg0)
+        public void SpawnProjectile(ProjectileSpawnArgsVo projectileSpawnArgs)
         {
-            if (arg0.weaponType == WeaponType.SHOTGUN) SpawnShotgunProjectile(arg0);
-            else if (arg0.useArc) SpawnNormalArcProjectile(arg0);
-            else SpawnNormalProjectile(arg0);
+            if (projectileSpawnArgs.weaponType == WeaponType.SHOTGUN) SpawnShotgunProjectile(projectileSpawnArgs);
+            else if (projectileSpawnArgs.useArc) SpawnNormalArcProjectile(projectileSpawnArgs);
+            else SpawnNormalProjectile(projectileSpawnArgs);
         }
 
         /// <summary>
         /// The shots a unit fires come here straight from the unit.
         /// </summary>
-        public void OnUnitAdded(UnitVo obj)
+        public void OnUnitAdded(UnitVo unitVo)
         {
-            if (!obj.gameObjectRef) return;
-            var unit = obj.gameObjectRef.GetComponent<BaseEntityMono>();
+            if (!unitVo.gameObjectRef) return;
+            var unit = unitVo.gameObjectRef.GetComponent<BaseEntityMono>();
             if (units.Add(unit)) unit.SpawnProjectile += SpawnProjectile;
         }
 
-        public void OnUnitRemoved(UnitVo obj)
+        public void OnUnitRemoved(UnitVo unitVo)
         {
-            foreach (var unit in units.Where(u => !u || u.baseGameEntityVo == obj).ToList())
+            foreach (var unit in units.Where(u => !u || u.baseGameEntityVo == unitVo).ToList())
             {
                 units.Remove(unit);
                 unit.SpawnProjectile -= SpawnProjectile;
             }
         }
 
-        public void OnUnitsLoaded(List<UnitVo> obj)
+        public void OnUnitsLoaded(List<UnitVo> unitVos)
         {
-            foreach (var unitVo in obj) OnUnitAdded(unitVo);
+            foreach (var unitVo in unitVos) OnUnitAdded(unitVo);
         }
 
         /// <summary>

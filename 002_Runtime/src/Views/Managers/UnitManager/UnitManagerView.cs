@@ -42,9 +42,9 @@ namespace Runtime.Views.Managers.UnitManager
             return unit;
         }
 
-        private void OnUnitDead(BaseEntityMono arg0)
+        private void OnUnitDead(BaseEntityMono deadUnit)
         {
-            OnUnitDied?.Invoke((UnitVo)arg0.baseGameEntityVo);
+            OnUnitDied?.Invoke((UnitVo)deadUnit.baseGameEntityVo);
         }
 
         public void OnUnitLoaded(List<UnitVo> unitVos)
