@@ -37,9 +37,9 @@ public class TriggerUtil : MonoBehaviour
         }
     }
 
-    private bool FiltersContain(Collider d)
+    private bool FiltersContain(Collider otherCollider)
     {
-        return tagFilters.Any(tag => d.CompareTag(tag));
+        return tagFilters.Any(tag => otherCollider.CompareTag(tag));
     }
 
     private void OnTriggerEnter(Collider other)

@@ -14,8 +14,8 @@ namespace Runtime.Views.Screens {
 		/// A screen key names the screen views whose class name starts with it, e.g. "PlaneBomb".
 		/// </summary>
 		private bool IsListed(string[] screens) => System.Array.Exists(screens, screen => view.GetType().Name.StartsWith(screen));
-		private void ShowScreens(string[] obj) { if (IsListed(obj)) view.Show(); }
-		private void HideScreens(string[] obj) { if (IsListed(obj)) view.Hide(); }
+		private void ShowScreens(string[] screenNames) { if (IsListed(screenNames)) view.Show(); }
+		private void HideScreens(string[] screenNames) { if (IsListed(screenNames)) view.Hide(); }
 		public override void OnRegister() {
 			uiSignals.ShowScreens.AddListener(ShowScreens);
 			uiSignals.HideScreens.AddListener(HideScreens);

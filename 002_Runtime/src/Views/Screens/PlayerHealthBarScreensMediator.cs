@@ -28,28 +28,26 @@ namespace Runtime.Views.Screens
         /// Stops damage updates first, then refreshes the bar once more while _playerMountVo is
         /// still set, since OnPlayerTakeDamage returns early on null.
         /// </summary>
-        private void OnMountDetached(BaseMount a)
+        private void OnMountDetached(BaseMount baseMount)
         {
             if (_playerMountVo != null)
             {
                 gameplaySignals.OnPlayerTakeDamage.RemoveListener(OnPlayerTakeDamage);
-                a.OnHealthChange -= OnMountHealthChange;
+                baseMount.OnHealthChange -= OnMountHealthChange;
                 OnPlayerTakeDamage(_playerMountVo.unitStatsVo.currentHealth);
                 _playerMountVo = null;
                 _view.SetMountHealthEnabled(false);
             }
         }
 
-        private void OnMountAttached(BaseMount a)
+        private void OnMountAttached(BaseMount baseMount)
         {
-            var playerMount = a.unitVo;
-            
-            _playerMountVo = playerMount;
+            _playerMountVo = baseMount.unitVo;
             
             if (_playerMountVo != null)
             {
                 gameplaySignals.OnPlayerTakeDamage.AddListener(OnPlayerTakeDamage);
-                a.OnHealthChange += OnMountHealthChange;
+                baseMount.OnHealthChange += OnMountHealthChange;
                 _view.SetMaxHealthMount(_playerMountVo.unitStatsVo.maxHealth);
                 // Draws the bar immediately; the argument is ignored because the handler reads
                 // health from _playerMountVo.
@@ -86,7 +84,7 @@ namespace Runtime.Views.Screens
         /// </summary>
         private void OnMountHealthChange(Runtime.Entity.BaseEntityMono mount) => OnPlayerTakeDamage(0);
 
-        private void OnPlayerTakeDamage(int obj)
+        private void OnPlayerTakeDamage(int playerHealth)
         {
             if (_playerMountVo == null)
             {

@@ -19,8 +19,8 @@ namespace Tests.Base.Context
 
             operands.pointsBlocks = DBSCANManager<int>.Instance.GetDataStructure();
             operands.points = new List<DataItem>();
-            ReleaseScreenSignalCommand test = new ReleaseScreenSignalCommand();
-            test.PrepareCustomTracking(operands);
+            ReleaseScreenSignalCommand releaseCommand = new ReleaseScreenSignalCommand();
+            releaseCommand.PrepareCustomTracking(operands);
 
             // The mediator is bound to itself, so injection returns the concrete type.
             injectionBinder.Bind<AirSupportRequestScreensMediator>().To<AirSupportRequestScreensMediator>();
