@@ -1,4 +1,3 @@
-using GarnoDor.Attributes;
 using System;
 using System.Linq;
 using GarnoDor.Attributes;

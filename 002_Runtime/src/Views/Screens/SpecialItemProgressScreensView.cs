@@ -58,8 +58,7 @@ namespace Runtime.Views.Screens
 
         private int GetAb()
         {
-            var ab = RemoteArguments.SelectedSpecialItemAb;
-            return ab;
+            return RemoteArguments.SelectedSpecialItemAb;
         }
 
         private void AutoFindCorrectButtonsForAb()

@@ -48,7 +48,7 @@ namespace Runtime.Views.Screens
             var progress = Mathf.Clamp01(kills / (float)enemyWinLimit);
 
             _view.SetFlagCount(enemyWinLimit);
-            _view.SetProgress(progress, (int)kills);
+            _view.SetProgress(progress, kills);
         }
 
         public override void OnRegister()

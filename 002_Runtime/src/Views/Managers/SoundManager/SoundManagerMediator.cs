@@ -80,9 +80,8 @@ namespace Runtime.Views.Managers.SoundManager
             }
         }
 
-        private void OnPlayerCurrencyChanged(PlayerCurrencyChangeArgs currencyChangeArgs)
+        private void OnPlayerCurrencyChanged(PlayerCurrencyChangeArgs args)
         {
-            var args = currencyChangeArgs;
             if (!CurrencyHelper.IsLegitCurrency(args.currencyType)) return;
             var amount = args.newAmount;
 
