@@ -75,7 +75,7 @@ namespace Runtime.Signals
         public readonly Signal OnPlayerUnitsStoppedAttacking = new();
         
         public readonly Signal RewardedRepairRearmPlane = new();
-        public readonly Signal RewardedAirsupport = new();
+        public readonly Signal RewardedAirSupport = new();
         public readonly Signal RewardedRearmNuke = new();
         public readonly Signal RewardedDropBox = new();
         /// <summary>
