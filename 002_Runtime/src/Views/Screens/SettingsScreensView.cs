@@ -77,8 +77,8 @@ namespace Runtime.Views.Screens
         /// </summary>
         public void Init(bool hasNoAdsPurchased, bool soundState, bool hapticState)
         {
-            OnToggleableClick(soundButton, ToggleSound, soundState);
-            OnToggleableClick(hapticButton, ToggleHaptic, hapticState);
+            ShowToggleState(soundButton, ToggleSound, soundState);
+            ShowToggleState(hapticButton, ToggleHaptic, hapticState);
             removeAdsButton.gameObject.SetActive(!hasNoAdsPurchased);
             noAdsOutsideOfPanel.gameObject.SetActive(!hasNoAdsPurchased);
             Garnodor.Analytics.LogScreen("SETTINGS");
@@ -112,7 +112,7 @@ namespace Runtime.Views.Screens
         /// <summary>
         /// Shows the toggle in the given state without reporting it.
         /// </summary>
-        private void OnToggleableClick(Button toggleable, UnityAction<bool> callback, bool state)
+        private void ShowToggleState(Button toggleable, UnityAction<bool> callback, bool state)
         {
             toggleable.transform.GetChild(1).gameObject.GetComponent<Image>().sprite = state ? onSprite : offSprite;
             toggleable.transform.GetChild(2).gameObject.GetComponent<Image>().sprite = state ? offSprite : onSprite;
