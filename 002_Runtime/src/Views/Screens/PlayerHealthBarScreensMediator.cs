@@ -84,7 +84,7 @@ namespace Runtime.Views.Screens
         /// </summary>
         private void OnMountHealthChange(Runtime.Entity.BaseEntityMono mount) => OnPlayerTakeDamage(0);
 
-        private void OnPlayerTakeDamage(int playerHealth)
+        private void OnPlayerTakeDamage(int health)
         {
             if (_playerMountVo == null)
             {
