@@ -45,11 +45,11 @@ namespace Runtime.Controller.AnalyticsCommands
         /// </summary>
         private const float FlushDelay = 2f;
 
-        private void OnPlayerCurrencyChanged(ModelSignals.PlayerCurrencyChangeArgs obj)
+        private void OnPlayerCurrencyChanged(ModelSignals.PlayerCurrencyChangeArgs args)
         {
-            _totalDiff[obj.currencyType] = _totalDiff.GetValueOrDefault(obj.currencyType) + obj.newAmount - _lastRealValue.GetValueOrDefault(obj.currencyType);
-            _lastRealValue[obj.currencyType] = obj.newAmount;
-            _lastCurrencySource = obj.currencySource;
+            _totalDiff[args.currencyType] = _totalDiff.GetValueOrDefault(args.currencyType) + args.newAmount - _lastRealValue.GetValueOrDefault(args.currencyType);
+            _lastRealValue[args.currencyType] = args.newAmount;
+            _lastCurrencySource = args.currencySource;
             _lastChangeTime = Time.time;
             _isDirty = true;
         }

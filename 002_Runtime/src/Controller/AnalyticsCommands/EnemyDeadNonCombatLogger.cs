@@ -40,9 +40,9 @@ namespace Runtime.Controller.AnalyticsCommands
         /// </summary>
         private const float FlushDelay = 2f;
 
-        private void OnUnitDied(UnitVo obj)
+        private void OnUnitDied(UnitVo unitVo)
         {
-            if (obj.faction != Faction.Enemy) return;
+            if (unitVo.faction != Faction.Enemy) return;
             if (model.Status.Value.HasFlag(GameStatus.ON_COMBAT)) return;
             _deadEnemyCount++;
             _lastDeadEnemyTime = Time.time;

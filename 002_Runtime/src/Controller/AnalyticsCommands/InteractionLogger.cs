@@ -21,28 +21,28 @@ namespace Runtime.Controller.AnalyticsCommands
         /// Upgrades and upgrade interactions share InteractionArgs and arrive through separate
         /// handlers.
         /// </summary>
-        private void OnUpgrade(InteractionArgs obj)
+        private void OnUpgrade(InteractionArgs args)
         {
-            var id = obj.level_id + "_" + obj.game_id;
+            var id = args.level_id + "_" + args.game_id;
             if (analyticsModel.HasUpdatedBefore(id)) return;
             analyticsModel.SetUpdated(id);
-            Log("first_upgrade", obj);
+            Log("first_upgrade", args);
         }
 
-        private void OnUpgradeInteract(InteractionArgs obj)
+        private void OnUpgradeInteract(InteractionArgs args)
         {
-            var id = obj.level_id + "_" + obj.game_id;
+            var id = args.level_id + "_" + args.game_id;
             if (analyticsModel.HasInteractedBefore(id)) return;
             analyticsModel.SetInteracted(id);
-            Log("first_upgrade_interact", obj);
+            Log("first_upgrade_interact", args);
         }
 
-        private static void Log(string eventName, InteractionArgs obj)
+        private static void Log(string eventName, InteractionArgs args)
         {
             Analytics.LogEvent(eventName, new Dictionary<string, object>
             {
-                { "level_id", obj.level_id },
-                { "game_id", obj.game_id }
+                { "level_id", args.level_id },
+                { "game_id", args.game_id }
             });
         }
 
