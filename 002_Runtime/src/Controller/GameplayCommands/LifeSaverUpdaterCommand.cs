@@ -45,7 +45,7 @@ namespace Runtime.Controller.GameplayCommands
                 // either this frame.
                 if (!GetFreeLifeSaver(out var lifeSaverUnit)) break;
                 var deadUnit = _unitsThatAreMarkedForRecovery.Dequeue();
-                FetchWoundedSolider(lifeSaverUnit, deadUnit); // triggers a state change on that life saver
+                FetchWoundedSoldier(lifeSaverUnit, deadUnit); // triggers a state change on that life saver
             }
         }
 
@@ -53,12 +53,12 @@ namespace Runtime.Controller.GameplayCommands
         /// Sets a task for the given life saver unit to find and revive the dead/wounded unit on the map
         /// </summary>
         /// <param name="lifeSaverUnit"></param>
-        /// <param name="woundedSolider"></param>
-        void FetchWoundedSolider(LifeSaverUnit lifeSaverUnit, CombatUnit woundedSolider)
+        /// <param name="woundedSoldier"></param>
+        void FetchWoundedSoldier(LifeSaverUnit lifeSaverUnit, CombatUnit woundedSoldier)
         {
             // The routine runs on the life saver's own MonoBehaviour, so it stops if that object
             // is destroyed or disabled.
-            _lifeSaverUnitRoutines[lifeSaverUnit] = lifeSaverUnit.StartCoroutine(CommandE(lifeSaverUnit, woundedSolider));
+            _lifeSaverUnitRoutines[lifeSaverUnit] = lifeSaverUnit.StartCoroutine(FetchWoundedRoutine(lifeSaverUnit, woundedSoldier));
         }
 
         void MoveAllLifeSaversToStandPos()
@@ -96,13 +96,13 @@ namespace Runtime.Controller.GameplayCommands
         /// When a player unit dies reserve a position for the given amount of time ( given life saver ? ) and
         /// then allow to use the given life saver to fetch the unit and respawn it and heal to full
         /// </summary>
-        /// <param name="obj"></param>
-        void OnUnitDied(UnitVo obj)
+        /// <param name="unitVo"></param>
+        void OnUnitDied(UnitVo unitVo)
         {
-            if (obj.faction != Faction.Player) return;
+            if (unitVo.faction != Faction.Player) return;
             // Life savers are never queued for revival; their bodies are cleared by the dead unit
             // manager instead.
-            if (obj.reference is not CombatUnit combatUnit || combatUnit is LifeSaverUnit) return;
+            if (unitVo.reference is not CombatUnit combatUnit || combatUnit is LifeSaverUnit) return;
             _unitsThatAreMarkedForRecovery.Enqueue(combatUnit);
         }
 
@@ -136,13 +136,13 @@ namespace Runtime.Controller.GameplayCommands
             Debug.Log("LSDBG | Count of life savers loaded: " + lifeSaverVos.Count);
         }
         
-        void OnLifeSaverSpawned(UnitVo obj)
+        void OnLifeSaverSpawned(UnitVo unitVo)
         {
             // The Contains check keeps the list free of duplicates, because the same unit can
             // arrive both from the spawn signal and from the section load scan.
-            if (obj.reference is LifeSaverUnit lifeSaverUnit && !_lifeSaverUnits.Contains(lifeSaverUnit))
+            if (unitVo.reference is LifeSaverUnit lifeSaverUnit && !_lifeSaverUnits.Contains(lifeSaverUnit))
             {
-                Debug.Log("LSDBG | Found already spawned life saver: " + obj.id);
+                Debug.Log("LSDBG | Found already spawned life saver: " + unitVo.id);
                 _lifeSaverUnits.Add(lifeSaverUnit);
             }
         }
@@ -192,7 +192,7 @@ namespace Runtime.Controller.GameplayCommands
             gameplaySignals.OnCombatDone.RemoveListener(OnCombatCompleted);
         }
 
-        private IEnumerator CommandE(LifeSaverUnit lifeSaver, CombatUnit wounded)
+        private IEnumerator FetchWoundedRoutine(LifeSaverUnit lifeSaver, CombatUnit wounded)
         {
             // Set first so GetFreeLifeSaver skips this unit from the very first frame, even before
             // it starts moving.

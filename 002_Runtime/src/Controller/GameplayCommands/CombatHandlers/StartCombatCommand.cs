@@ -77,9 +77,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         {
             for (var index = 0; index < _playerFootSoldiers.Count; index++)
             {
-                var footSolider = _playerFootSoldiers[index];
-                footSolider.MoveTo(footSolider.transform.position);
-                footSolider.currentTargetCombatUnit = null;
+                var footSoldier = _playerFootSoldiers[index];
+                footSoldier.MoveTo(footSoldier.transform.position);
+                footSoldier.currentTargetCombatUnit = null;
             }
 
             for (var index = 0; index < _playerTanks.Count; index++)
@@ -95,8 +95,8 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 var unitCluster = _enemyClusters[index];
                 for (var i = 0; i < unitCluster.soliders.Count; i++)
                 {
-                    var unitId = unitCluster.soliders[i];
-                    var unit = unitId.GetComponent<CombatUnit>();
+                    var enemyUnit = unitCluster.soliders[i];
+                    var unit = enemyUnit.GetComponent<CombatUnit>();
                     var startPoint = _allEnemyStartPosition[unit];
                     unit.SetDestination(startPoint);
                     unit.currentTargetCombatUnit = null;
@@ -113,18 +113,18 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                                                    Math.Max(_playerFootSoldiers.Count(_ =>
                                                        !_.isDead), 1));
 
-            var stackedIndex = _playerFootSoldiers.Where(_ => !_.isDead)
+            var soldiersByDistance = _playerFootSoldiers.Where(_ => !_.isDead)
                 .Select(_ => _.GetComponent<FootSolider>())
                 .OrderBy(_ => (_.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude)
                 .ToList();
 
             var stackedFootSoldiers = new List<FootSolider>();
             // Every living soldier is in the pool, nearest to the cluster first.
-            var stackCount = stackedIndex.Count;
+            var stackCount = soldiersByDistance.Count;
             for (var i = 0; i < stackCount; i++)
             {
-                stackedFootSoldiers.Add(stackedIndex[0]);
-                stackedIndex.Remove(stackedIndex[0]);
+                stackedFootSoldiers.Add(soldiersByDistance[0]);
+                soldiersByDistance.Remove(soldiersByDistance[0]);
             }
 
             // Counts all tanks, dead included: 7 tanks gives 2 attackers, and fewer than 3 gives
@@ -137,14 +137,13 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             var tankIndex = 0;
             for (var index = 0; index < _closestUnitCluster.soliders.Count; index++)
             {
-                var unitId = _closestUnitCluster.soliders[index];
-                var enemyUnitStack = unitId;
-                var enemyClusterUnit = enemyUnitStack.GetComponent<CombatUnit>();
+                var enemyUnit = _closestUnitCluster.soliders[index];
+                var enemyClusterUnit = enemyUnit.GetComponent<CombatUnit>();
                 // Every enemy in the cluster fights back at its nearest living player soldier; with
                 // none left it has no target and finds one itself.
                 enemyClusterUnit.AllowAutonomousCombat(true);
                 enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.Where(_ => !_.isDead).OrderBy(_ =>
-                    (_.transform.position - enemyUnitStack.transform.position).sqrMagnitude).FirstOrDefault();
+                    (_.transform.position - enemyUnit.transform.position).sqrMagnitude).FirstOrDefault();
                 // The first enemies go to the attacking tanks. With fewer enemies than living soldiers
                 // footStackedCount is zero, and every later index counts as stacked.
                 var isStacked = stackCount > 0 && _playerFootSoldiers.Count > 0 &&
@@ -210,12 +209,12 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             return closestUnitClusterVo;
         }
 
-        private void OnEnemyClustersCalculated(List<UnitClusterVo> obj)
+        private void OnEnemyClustersCalculated(List<UnitClusterVo> enemyClusters)
         {
             // A list of its own: the cluster taken off it stays in the list the other listeners got.
-            _enemyClusters = obj.ToList();
+            _enemyClusters = enemyClusters.ToList();
             // Each enemy is hooked once: its start point is kept and its death counted.
-            foreach (var enemy in obj.SelectMany(_ => _.soliders).OfType<CombatUnit>())
+            foreach (var enemy in enemyClusters.SelectMany(_ => _.soliders).OfType<CombatUnit>())
                 if (_allEnemyStartPosition.TryAdd(enemy, enemy.transform.position)) enemy.OnDead += OnBaseUnitDead;
             // The attack starts once there is a valid cluster to charge at.
             _closestUnitCluster = FindClosestUnitCluster(playerSoldiersAverage);
@@ -251,12 +250,12 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 unit.OnDead -= OnBaseUnitDead;
         }
 
-        private void MarkUnitsAsInjured(List<FootSolider> footSoliders, int count)
+        private void MarkUnitsAsInjured(List<FootSolider> footSoldiers, int count)
         {
             for (var index = 0; index < count; index++)
             {
-                var footSolider = footSoliders[index];
-                footSolider.unitVo.markedAsInjured = true;
+                var footSoldier = footSoldiers[index];
+                footSoldier.unitVo.markedAsInjured = true;
             }
         }
 
@@ -321,9 +320,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             gameplaySignals.OnCombatDone.Dispatch(false);
         }
 
-        private void OnBaseUnitDead(BaseEntityMono arg0)
+        private void OnBaseUnitDead(BaseEntityMono deadEntity)
         {
-            switch (arg0)
+            switch (deadEntity)
             {
                 // Units not from the host stack count as the player's; the result fires once
                 // deaths reach the counted total.
@@ -343,12 +342,12 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             }
         }
 
-        private void AddOnDeadListeners(List<FootSolider> footSoliders)
+        private void AddOnDeadListeners(List<FootSolider> footSoldiers)
         {
-            for (var index = 0; index < footSoliders.Count; index++)
+            for (var index = 0; index < footSoldiers.Count; index++)
             {
-                var footSolider = footSoliders[index];
-                footSolider.OnDead += OnBaseUnitDead;
+                var footSoldier = footSoldiers[index];
+                footSoldier.OnDead += OnBaseUnitDead;
             }
         }
 

@@ -26,16 +26,16 @@ namespace Runtime.Controller.GameplayCommands.CurrencyCommands
         /// Records every currency dropped on the ground so it can be restored on the next level
         /// load.
         /// </summary>
-        void CurrencySpawnedToGround(StackableCurrency obj)
+        void CurrencySpawnedToGround(StackableCurrency stackableCurrency)
         {
-            Vector3 pos = obj.transform.position;
-            runtimeLevelDataModel.groundedDogTags.AddGroundedTag(pos, obj.transform.rotation, obj.currencyType, obj.gameObject.GetHashCode());
+            Vector3 pos = stackableCurrency.transform.position;
+            runtimeLevelDataModel.groundedDogTags.AddGroundedTag(pos, stackableCurrency.transform.rotation, stackableCurrency.currencyType, stackableCurrency.gameObject.GetHashCode());
         }
 
-        void CurrencyRemovedFromGround(StackableCurrency obj)
+        void CurrencyRemovedFromGround(StackableCurrency stackableCurrency)
         {
             // Entries are keyed by the currency's game object, so each call removes at most one.
-            runtimeLevelDataModel.groundedDogTags.RemoveGroundedTag(obj.gameObject.GetHashCode());
+            runtimeLevelDataModel.groundedDogTags.RemoveGroundedTag(stackableCurrency.gameObject.GetHashCode());
             
         }
         
