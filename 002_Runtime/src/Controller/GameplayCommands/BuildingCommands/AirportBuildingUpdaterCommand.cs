@@ -16,7 +16,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [Inject]
         private ModelSignals modelSignals { get; set; }
         
-        private AirportHqBuildingVo[] _airportHqBuildingVo;
+        private AirportHqBuildingVo[] _airportHqBuildingVos;
 
         protected override void OnUpdate()
         {
@@ -24,7 +24,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             // Only entries whose shared model sits at the local origin are added; every entry
             // holds the same model, so each call adds either all or none, and an entry already
             // in the list is not added again.
-            runtimeHqModel.AllHqBuildings.AddRange(_airportHqBuildingVo.Where(vo => vo.hqBuildingModel.localPosition == Vector3.zero && !runtimeHqModel.AllHqBuildings.Contains(vo)));
+            runtimeHqModel.AllHqBuildings.AddRange(_airportHqBuildingVos.Where(vo => vo.hqBuildingModel.localPosition == Vector3.zero && !runtimeHqModel.AllHqBuildings.Contains(vo)));
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             data.Data ??= ScriptableObject.CreateInstance<BuildingModelsDataUo>();
             // Builds the entries once from the init data; OnUpdate reads them, so this must run
             // first.
-            _airportHqBuildingVo = ((BuildingModelsDataUo)data.Data).buildingModels.Select(vo =>
+            _airportHqBuildingVos = ((BuildingModelsDataUo)data.Data).buildingModels.Select(vo =>
             {
                 AirportHqBuildingVo newVo = new AirportHqBuildingVo
                 {

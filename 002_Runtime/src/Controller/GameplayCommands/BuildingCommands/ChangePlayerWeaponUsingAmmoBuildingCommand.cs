@@ -18,12 +18,12 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         public override void Execute()
         {
             // Takes the first ammo pack entry only; a headquarters without one has nothing to change.
-            HqBuildingVo TheHqBuildingVo = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo =>
+            HqBuildingVo hqBuildingVo = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo =>
             {
                 return vo is AmmoBuildingVo;
             });
             
-            AmmoBuildingVo ammoPackWrapper = TheHqBuildingVo as AmmoBuildingVo;
+            AmmoBuildingVo ammoPackWrapper = hqBuildingVo as AmmoBuildingVo;
             if (ammoPackWrapper == null) return;
             
             // Looks up WeaponBuilding on the same object as the model, not its children or

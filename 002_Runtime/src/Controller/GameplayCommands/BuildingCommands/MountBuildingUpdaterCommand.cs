@@ -29,14 +29,14 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         [UnityEngine.Scripting.Preserve]
         [Inject] private MountSignals mountSignals { get; set; }
 
-        private List<MountBuildingVo> _mountBuildingVo;
+        private List<MountBuildingVo> _mountBuildingVos;
 
         protected override void OnUpdate()
         {
-            if (_mountBuildingVo == null)
-                _mountBuildingVo = runtimeHqModel.AllHqBuildings.OfType<MountBuildingVo>().ToList();
+            if (_mountBuildingVos == null)
+                _mountBuildingVos = runtimeHqModel.AllHqBuildings.OfType<MountBuildingVo>().ToList();
 
-            foreach (var mountVo in _mountBuildingVo)
+            foreach (var mountVo in _mountBuildingVos)
             {
                 var mountMono = mountVo.gameObjectRef.GetComponent<IMountBuildingMono>();
                 
@@ -59,7 +59,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         protected override void OnInit()
         {
-            _mountBuildingVo = runtimeHqModel.AllHqBuildings.OfType<MountBuildingVo>().ToList();
+            _mountBuildingVos = runtimeHqModel.AllHqBuildings.OfType<MountBuildingVo>().ToList();
         }
 
         protected override void OnRemove()

@@ -36,9 +36,9 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             {
                 if (_playerSoldier == null)
                 {
-                    var clusterVo = runtimeUnitModel.GetPlayer();
+                    var playerVo = runtimeUnitModel.GetPlayer();
                     // Takes the entity of the player's unit; assumes it is a PlayerSoldier.
-                    _playerSoldier = clusterVo.reference as PlayerSoldier;
+                    _playerSoldier = playerVo.reference as PlayerSoldier;
                 }
 
                 if (_mountHqBuildingMono == null)

@@ -103,8 +103,8 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         private void ChangePlayerWeaponUsingAmmoBuilding(HqBuildingVo hqBuildingVo)
         {
             if (hqBuildingVo.buildingType != BuildingType.AMMO_BUILDING) return;
-            UnitVo weaponManagerModel = runtimeUnitModel.GetPlayer();
-            WeaponType cachedWeaponType = weaponManagerModel.weaponType;
+            UnitVo playerVo = runtimeUnitModel.GetPlayer();
+            WeaponType cachedWeaponType = playerVo.weaponType;
             List<BaseVo> weaponContainerBaseVos = hqBuildingVo.WeaponVo[(int)Runtime.Definitions.Weapon.WeaponTypes.Primary];
             
             foreach (BaseVo baseVo in weaponContainerBaseVos)
@@ -126,8 +126,8 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             if (updatedBuilding.buildingType != BuildingType.MEDIC_TENT) return;
 
             // Survivors always use the spawner config of entity info 0.
-            var entityInf = entityDataModel.AllEntityInformation.GetEntityInfo(0);
-            IEntitySpawnerConfig survivorConfig = entityInf.EntitySpawnerConfig;
+            var entityInfo = entityDataModel.AllEntityInformation.GetEntityInfo(0);
+            IEntitySpawnerConfig survivorConfig = entityInfo.EntitySpawnerConfig;
 
             foreach (var survivorSpawnerVO in updatedBuilding.BuildingSpawnerVo.LifeSaveSpawnersVo)
             {

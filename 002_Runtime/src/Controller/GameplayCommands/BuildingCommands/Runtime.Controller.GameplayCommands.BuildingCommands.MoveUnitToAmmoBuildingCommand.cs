@@ -44,15 +44,15 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 		{
 			var ammoBuilding = runtimeHqModel.GetBuildingByType(Enums.BuildingType.AMMO_BUILDING) as AmmoBuildingVo;
 			if (ammoBuilding == null || !ammoBuilding.Mono || ammoBuilding.buildingAmmoCount < ammoBuilding.batchValue
-			    || !(unitVo.reference is FootSolider footSolider)) return;
+			    || !(unitVo.reference is FootSolider footSoldier)) return;
 			unitVo.UnitState = Model.Runner.UnitState.Busy;
-			footSolider.MoveTo(ammoBuilding.Mono.transform.position);
-			updateProvider.StartCoroutine(GrabAmmoOnArrival(ammoBuilding, footSolider));
+			footSoldier.MoveTo(ammoBuilding.Mono.transform.position);
+			updateProvider.StartCoroutine(GrabAmmoOnArrival(ammoBuilding, footSoldier));
 		}
 
-		private System.Collections.IEnumerator GrabAmmoOnArrival(AmmoBuildingVo ammoBuilding, FootSolider footSolider)
+		private System.Collections.IEnumerator GrabAmmoOnArrival(AmmoBuildingVo ammoBuilding, FootSolider footSoldier)
 		{
-			while (footSolider && !footSolider.isArrivedToDestination) yield return null;
+			while (footSoldier && !footSoldier.isArrivedToDestination) yield return null;
 			unitVo.UnitState = Model.Runner.UnitState.Free;
 			if (ammoBuilding.buildingAmmoCount < ammoBuilding.batchValue) yield break;
 			ammoBuilding.buildingAmmoCount -= ammoBuilding.batchValue;

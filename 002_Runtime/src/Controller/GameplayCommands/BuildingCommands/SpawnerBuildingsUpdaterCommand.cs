@@ -23,9 +23,9 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
         #region Private Variables
         
         private Entity.Buildings.SpawnerHqBuildingMono[] _allSpawnerBuildings;
-        private Entity.Buildings.UnitStackingHqBuildingMono _soliderStackHqBuilding;
+        private Entity.Buildings.UnitStackingHqBuildingMono _soldierStackHqBuilding;
         private Entity.Buildings.UnitStackingHqBuildingMono _tankStackHqBuilding;
-        private float _lastCombatTimeDifference;
+        private float _spawnCooldown;
         
         #endregion
         
@@ -42,12 +42,12 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
             // The stacking buildings are looked up until they are there, so tents fill them before
             // the first combat too.
-            if (_soliderStackHqBuilding == null || _tankStackHqBuilding == null) OnCombatDone(false);
+            if (_soldierStackHqBuilding == null || _tankStackHqBuilding == null) OnCombatDone(false);
 
             // The cooldown keeps going below zero while no tent restarts it.
-            _lastCombatTimeDifference -= Time.deltaTime;
+            _spawnCooldown -= Time.deltaTime;
 
-            if (_lastCombatTimeDifference>0)
+            if (_spawnCooldown>0)
                 return;
 
             for (int i = 0; i < _allSpawnerBuildings.Length; i++)
@@ -64,11 +64,11 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                 if (buildingVo is HqBuildingVo { UnitType: UnitType.FOOT_SOLIDER })
                 {
                     // Stays null while there is no soldier stack, and no soldier tent spawns then.
-                    if (_soliderStackHqBuilding != null && !_soliderStackHqBuilding.IsFull(10))
+                    if (_soldierStackHqBuilding != null && !_soldierStackHqBuilding.IsFull(10))
                     {
                         gameplaySignals.SpawnerBuildingSpawn.Dispatch(spawnerBuilding);
                         // One shared timer: a later tank tent in this loop overwrites this with 5.
-                        _lastCombatTimeDifference = 1.5f;
+                        _spawnCooldown = 1.5f;
                     }
                 }
                 else if (buildingVo is HqBuildingVo { UnitType: UnitType.TANK })
@@ -78,7 +78,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                         gameplaySignals.SpawnerBuildingSpawn.Dispatch(spawnerBuilding);
                         // A tank tent later in the array wins over an earlier soldier tent, giving
                         // 5 seconds.
-                        _lastCombatTimeDifference = 5f;
+                        _spawnCooldown = 5f;
                     }
                 }
             }
@@ -110,18 +110,18 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         #region Signal Listeners
 
-        private void OnCombatDone(bool obj)
+        private void OnCombatDone(bool _)
         {
             // Takes the first stacking building of each unit type; the as cast yields null while
             // it has no entity.
-            _soliderStackHqBuilding = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo => vo is Data.ValueObject.Wrapper.UnitStackBuildingVo { UnitType: UnitType.FOOT_SOLIDER })?.Mono as UnitStackingHqBuildingMono;
+            _soldierStackHqBuilding = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo => vo is Data.ValueObject.Wrapper.UnitStackBuildingVo { UnitType: UnitType.FOOT_SOLIDER })?.Mono as UnitStackingHqBuildingMono;
             _tankStackHqBuilding = runtimeHqModel.AllHqBuildings.FirstOrDefault(vo => vo is Data.ValueObject.Wrapper.UnitStackBuildingVo { UnitType: UnitType.TANK })?.Mono as UnitStackingHqBuildingMono;
         }
 
         private void OnCombatStarted()
         {
             // Each combat start waits 1.5 seconds before any tent is checked.
-            _lastCombatTimeDifference = 1.5f;
+            _spawnCooldown = 1.5f;
         }
         
         #endregion
