@@ -109,10 +109,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
                 foreach (var planeMountVo in itemDatas)
                 {
-                    var collactableMono = planeMountVo.CurrentCollectableMono.To<PlaneCollectableMono>();
+                    var collectableMono = planeMountVo.CurrentCollectableMono.To<PlaneCollectableMono>();
                     var pointerRemote = itemRequirementVo[x =>
-                        (x as PlaneCollectableMono).PlaneType == collactableMono.PlaneType &&
-                        (x as PlaneCollectableMono).PlaneLevel == collactableMono.PlaneLevel];
+                        (x as PlaneCollectableMono).PlaneType == collectableMono.PlaneType &&
+                        (x as PlaneCollectableMono).PlaneLevel == collectableMono.PlaneLevel];
 
                     // A requirement pointer with no children is skipped; its first child supplies
                     // the scale copied onto the new mount controller.

@@ -99,16 +99,16 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 return;
             }
             // True while the player stands in a charge area and the section has enemies left to charge at.
-            var objectExistsInAnyOf = currentInteractablePlayerIsIn?.interactableType == InteractableType.CHARGE_AREA &&
+            var canCharge = currentInteractablePlayerIsIn?.interactableType == InteractableType.CHARGE_AREA &&
                                       !runtimeLevelDataModel.runtimeLevelDataVo.allEnemyUnitsAreDead;
             // The button state is written only when visibility changes, never on every frame.
-            if (!_isButtonVisible && objectExistsInAnyOf)
+            if (!_isButtonVisible && canCharge)
             {
                 IsButtonVisible = true;
                 return;
             }
             
-            if (_isButtonVisible && !objectExistsInAnyOf)
+            if (_isButtonVisible && !canCharge)
             {
                 IsButtonVisible = false;
                 return;

@@ -20,7 +20,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         [Inject] private Runtime.Signals.AnalyticsSignals analyticsSignals { get; set; }
 
         private MedicTentHqBuildingMono _medicTentHqBuildingMono;
-        private UnitStackingHqBuildingMono _soliderStackHqBuilding;
+        private UnitStackingHqBuildingMono _soldierStackHqBuilding;
 
         private bool _isPlayerPresent;
 
@@ -39,17 +39,17 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         {
             // The stack building is looked up once and cached. If no soldier stack exists yet,
             // this returns and tries again on a later update.
-            if (_soliderStackHqBuilding == null)
+            if (_soldierStackHqBuilding == null)
             {
-                var soliderStack = runtimeHqModel.AllHqBuildings
+                var soldierStack = runtimeHqModel.AllHqBuildings
                     .Where(vo => vo.buildingType == BuildingType.SOLIDER_STACK).FirstOrDefault();
 
-                if (soliderStack == null)
+                if (soldierStack == null)
                 {
                     return;
                 }
 
-                _soliderStackHqBuilding = soliderStack.Mono as UnitStackingHqBuildingMono;
+                _soldierStackHqBuilding = soldierStack.Mono as UnitStackingHqBuildingMono;
             }
 
             if (_medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Count > 0)
@@ -58,15 +58,15 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 // still waiting to be moved.
                 for (int i = _medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Count - 1; i >= 0; i--)
                 {
-                    var unitMono = _medicTentHqBuildingMono.medicTentVo.woundedSoldierList[i];
+                    var woundedSoldierId = _medicTentHqBuildingMono.medicTentVo.woundedSoldierList[i];
                     // Each soldier is pushed onto the stack before it is removed from the tent, so
                     // it is never held by neither.
-                    _soliderStackHqBuilding.Push(unitMono);
-                    _medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Remove(unitMono);
+                    _soldierStackHqBuilding.Push(woundedSoldierId);
+                    _medicTentHqBuildingMono.medicTentVo.woundedSoldierList.Remove(woundedSoldierId);
                     // Healed, the soldier takes his place in the stack again.
-                    var unitVo = unitModel.FindUnitById(unitMono);
+                    var unitVo = unitModel.FindUnitById(woundedSoldierId);
                     unitVo.markedAsInjured = false;
-                    unitStackModel.AddUnitStack(unitVo, _soliderStackHqBuilding.hqBuildingVo.id);
+                    unitStackModel.AddUnitStack(unitVo, _soldierStackHqBuilding.hqBuildingVo.id);
                 }
             }
         }

@@ -27,7 +27,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             if (_nukeHqBuildingMono != null && !_commandCooldown && _nukeHqBuildingMono.nukeBuildingVo.IsPurchased)
             {
                 // First throws if the HQ holds no nuke building.
-                var tentHqBuildingVos =
+                var nukeHqBuildingVo =
                     runtimeHqModel.AllHqBuildings
                         .First(vo => vo.buildingType == BuildingType.NUKE_BUILDING);
 

@@ -28,10 +28,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         protected override void OnUpdate()
         {
             var interactedCurrentTime = UnityEngine.Time.time;
-            var remainingTransactionTime = interactedCurrentTime - _lastTransactionTime;
+            var timeSinceLastTransaction = interactedCurrentTime - _lastTransactionTime;
             // Spending waits until hqDeliverTime has passed since the player last left the zone.
             // This stops resources flowing the moment the player re-enters.
-            var isCompletedTransaction = remainingTransactionTime >= playerModel.hqDeliverTime;
+            var isCompletedTransaction = timeSinceLastTransaction >= playerModel.hqDeliverTime;
 
             // The null-conditional yields a null level when no building is bound, so the
             // comparison is false and nothing is spent.
@@ -40,7 +40,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 var shouldIncreaseLevel = TryToSpendCollectableResourceForUpgrade(new
                 {
                     remainingCostVo = new CurrencyVo(BaseInteractableResourceType,
-                        Convert.ToInt32(CachedGoldReverseMath_X10(_baseHqBuildingMono.hqBuildingVo.ResourceType,
+                        Convert.ToInt32(GetUpgradeStepCost(_baseHqBuildingMono.hqBuildingVo.ResourceType,
                             _baseHqBuildingMono.hqBuildingVo.UpgradeLevel,
                             _baseHqBuildingMono.hqBuildingVo.Faction))),
                     command = this,
@@ -112,7 +112,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         /// The cost of one of the five upgrade steps: a fifth of what the next level asks for in
         /// that currency, at least one.
         /// </summary>
-        private float CachedGoldReverseMath_X10(CurrencyType resourceType, int upgradeLevel, Faction faction)
+        private float GetUpgradeStepCost(CurrencyType resourceType, int upgradeLevel, Faction faction)
         {
             var price = _baseHqBuildingMono.hqBuildingVo.buildingStatsVo.GetNextLevelPrices().Find(item => item.currencyType == resourceType);
             return Mathf.Max(1, Mathf.CeilToInt((price?.amount ?? 0) / 5f));
