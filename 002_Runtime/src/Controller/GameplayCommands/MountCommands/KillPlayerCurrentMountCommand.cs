@@ -26,10 +26,10 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
 
         #endregion
 
-        public override void Execute(UnitVo executeParameter)
+        public override void Execute(UnitVo unitVo)
         {
             // The mount of the unit that died is lost with it.
-            var player = executeParameter.reference as Entity.Units.PlayerSoldier;
+            var player = unitVo.reference as Entity.Units.PlayerSoldier;
             var mount = player?.currentMount;
             if (mount == null) return;
             // The death cleared the mount's rider (PlayDieAnimation): he is handed back for the mount to let him off.

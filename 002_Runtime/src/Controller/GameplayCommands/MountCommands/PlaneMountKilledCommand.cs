@@ -37,18 +37,18 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
                 baseMountDestroyEffect.transform.rotation);
             Object.Destroy(instance.gameObject, instance.main.duration);
             
-            var stableBuildingVo = runtimeHqModel.AllHqBuildings.Where(vo => vo.buildingType == BuildingType.AIRPORT_BUILDING)
+            var airportBuildingVo = runtimeHqModel.AllHqBuildings.Where(vo => vo.buildingType == BuildingType.AIRPORT_BUILDING)
                 .FirstOrDefault();
-            var hqBuildingVos = MountManager.Instance.GetMountsStatus(runtimeHqModel, stableBuildingVo);
+            var mountsStatus = MountManager.Instance.GetMountsStatus(runtimeHqModel, airportBuildingVo);
             // Returns early when a plane of the airport is still usable, or when materials have been
             // collected and CheckLock reports the stable as not locked.
-            if (hqBuildingVos.Contains(false)
-                || (stableBuildingVo is {CollectedMaterialVoNumber: {Count: > 0}} &&
-                    !MountManager.Instance.CheckLock(stableBuildingVo)))
+            if (mountsStatus.Contains(false)
+                || (airportBuildingVo is {CollectedMaterialVoNumber: {Count: > 0}} &&
+                    !MountManager.Instance.CheckLock(airportBuildingVo)))
                 return;
             // Only Timer and Material locks act here; any other lock reason leaves the level
             // running with no screen change.
-            switch (MountManager.Instance.CheckLockType(stableBuildingVo))
+            switch (MountManager.Instance.CheckLockType(airportBuildingVo))
             {
                 case LockedReason.Timer:
                     levelSignals.LevelFail.Dispatch();

@@ -23,12 +23,12 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
             var value = buildingVo.buildingStatsVo;
 
             // The rank area's levels past the player's rank, plus the base.
-            var buyedCrewCountWithoutBase = value.buildingLevel - playerModel.playerRankIndex + 1;
+            var rankLevelsWithBase = value.buildingLevel - playerModel.playerRankIndex + 1;
             
             // The increase count is the stored value minus one, rounded. For example, 4 gives 3
             // increases and 2.6 gives RoundToInt(1.6) = 2. A value of 1.5 or less gives none, and
             // the rank is never lowered.
-            for (int i = 0; i < Mathf.RoundToInt(buyedCrewCountWithoutBase - 1); i++)
+            for (int i = 0; i < Mathf.RoundToInt(rankLevelsWithBase - 1); i++)
             {
                 playerModel.IncreaseRank();
             }

@@ -47,7 +47,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
 
             // Sorted by unit count, largest first, so clusters of 3, 8 and 5 units order as 8, 5,
             // 3.
-            Array.Sort(orderedList, Comparison);
+            Array.Sort(orderedList, CompareByUnitCountDescending);
 
             UnitClusterVo highPriorityCluster = orderedList[0];
 
@@ -83,7 +83,7 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
             gameplaySignals.OnNukeFired.Dispatch();
         }
 
-        private int Comparison(UnitClusterVo x, UnitClusterVo y)
+        private int CompareByUnitCountDescending(UnitClusterVo x, UnitClusterVo y)
         {
             return y.soliders.Count.CompareTo(x.soliders.Count);
         }

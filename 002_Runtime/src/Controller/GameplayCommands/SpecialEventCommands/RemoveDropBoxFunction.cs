@@ -15,10 +15,10 @@ namespace Runtime.Controller.GameplayCommands.SpecialEventCommands
     {
         [Inject] private IRuntimeBuildingModel runtimeBuildingModel { get; set; }
 
-        public override bool Execute(BuildingVo param)
+        public override bool Execute(BuildingVo buildingVo)
         {
-            if (!runtimeBuildingModel.AllBuildings.Contains(param)) return false;
-            runtimeBuildingModel.RemoveBuilding(param);
+            if (!runtimeBuildingModel.AllBuildings.Contains(buildingVo)) return false;
+            runtimeBuildingModel.RemoveBuilding(buildingVo);
             return true;
         }
     }

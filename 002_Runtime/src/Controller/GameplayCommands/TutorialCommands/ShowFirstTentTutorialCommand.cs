@@ -116,67 +116,67 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         /// </summary>
         private void DisableBuildingInteractions()
         {
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Resource])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Resource])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = true;
+                buildingEntry.Value.IsLockedForTutorial.Value = true;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Tent])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Tent])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = true;
+                buildingEntry.Value.IsLockedForTutorial.Value = true;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Manufacture])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Manufacture])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = true;
+                buildingEntry.Value.IsLockedForTutorial.Value = true;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Unit])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Unit])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = true;
+                buildingEntry.Value.IsLockedForTutorial.Value = true;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.MiniGame])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.MiniGame])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = true;
+                buildingEntry.Value.IsLockedForTutorial.Value = true;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.GrandPrize])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.GrandPrize])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = true;
+                buildingEntry.Value.IsLockedForTutorial.Value = true;
             }
         }
 
         private void EnableBuildingInteractions()
         {
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Resource])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Resource])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = false;
+                buildingEntry.Value.IsLockedForTutorial.Value = false;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Tent])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Tent])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = false;
+                buildingEntry.Value.IsLockedForTutorial.Value = false;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Manufacture])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Manufacture])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = false;
+                buildingEntry.Value.IsLockedForTutorial.Value = false;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Unit])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Unit])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = false;
+                buildingEntry.Value.IsLockedForTutorial.Value = false;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.MiniGame])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.MiniGame])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = false;
+                buildingEntry.Value.IsLockedForTutorial.Value = false;
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.GrandPrize])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.GrandPrize])
             {
-                resourceBuilding.Value.IsLockedForTutorial.Value = false;
+                buildingEntry.Value.IsLockedForTutorial.Value = false;
             }
         }
 
@@ -186,42 +186,42 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         /// </summary>
         protected override void OnInit()
         {
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Resource])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Resource])
             {
-                resourceBuilding.Value.Icon.SetActive(false);
-                resourceBuilding.Value.SlotParent.SetActive(false);
+                buildingEntry.Value.Icon.SetActive(false);
+                buildingEntry.Value.SlotParent.SetActive(false);
             }
 
-            foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Tent])
+            foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Tent])
             {
-                resourceBuilding.Value.Icon.SetActive(false);
-                resourceBuilding.Value.SlotParent.SetActive(false);
+                buildingEntry.Value.Icon.SetActive(false);
+                buildingEntry.Value.SlotParent.SetActive(false);
             }
 
             if (tutorialModel.TutorialStates.Value != TutorialStates.Completed)
             {
-                foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Manufacture])
+                foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Manufacture])
                 {
-                    resourceBuilding.Value.Icon.SetActive(false);
-                    resourceBuilding.Value.SlotParent.SetActive(false);
+                    buildingEntry.Value.Icon.SetActive(false);
+                    buildingEntry.Value.SlotParent.SetActive(false);
                 }
 
-                foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.Unit])
+                foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.Unit])
                 {
-                    resourceBuilding.Value.Icon.SetActive(false);
-                    resourceBuilding.Value.SlotParent.SetActive(false);
+                    buildingEntry.Value.Icon.SetActive(false);
+                    buildingEntry.Value.SlotParent.SetActive(false);
                 }
 
-                foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.MiniGame])
+                foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.MiniGame])
                 {
-                    resourceBuilding.Value.Icon.SetActive(false);
-                    resourceBuilding.Value.SlotParent.SetActive(false);
+                    buildingEntry.Value.Icon.SetActive(false);
+                    buildingEntry.Value.SlotParent.SetActive(false);
                 }
 
-                foreach (var resourceBuilding in runtimeHqModel.Buildings[HqBuildingType.GrandPrize])
+                foreach (var buildingEntry in runtimeHqModel.Buildings[HqBuildingType.GrandPrize])
                 {
-                    resourceBuilding.Value.Icon.SetActive(false);
-                    resourceBuilding.Value.SlotParent.SetActive(false);
+                    buildingEntry.Value.Icon.SetActive(false);
+                    buildingEntry.Value.SlotParent.SetActive(false);
                 }
             }
 

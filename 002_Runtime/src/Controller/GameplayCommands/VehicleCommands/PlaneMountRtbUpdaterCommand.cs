@@ -121,7 +121,7 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                 levelManagement.lobbyCameraTransform.transform.parent =
                     levelManagement.lobbyMoveWithPlayerTransform;
 
-                var teenB = levelManagement.lobbyCameraTransform
+                var tweenB = levelManagement.lobbyCameraTransform
                     .DOBlendableLocalMoveBy(Vector3.forward * 30.0f, 1.5f)
                     .SetEase(Ease.InOutSine)
                     .SetUpdate(UpdateType.Fixed)
@@ -161,7 +161,7 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
             modelSignals.OnLevelPurchaseSkinRenderSet.Dispatch(
                 (SkinIDEnum)planeMount.MountPropertyVo.skinID, false);
 
-            var headBoneRotX = PlayerMono.playerMono.headMeshBoneMono.headBone
+            var headBoneRot = PlayerMono.playerMono.headMeshBoneMono.headBone
                 .rotation;
             var characterModelRot =
                 PlayerMono.playerMono.characterModelMono.transform.rotation;
@@ -177,7 +177,7 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                 yield return new WaitForFixedUpdate();
                 PlayerMono.playerMono.headMeshBoneMono.headBone.Rotate(0, 10, 0);
                 PlayerMono.playerMono.characterModelMono.transform.rotation =
-                    Quaternion.Lerp(characterModelRot, headBoneRotX,
+                    Quaternion.Lerp(characterModelRot, headBoneRot,
                         spinCount / spinTime);
             }
             
@@ -190,7 +190,7 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
                 yield return new WaitForFixedUpdate();
                 PlayerMono.playerMono.headMeshBoneMono.headBone.Rotate(0, 10, 0);
                 PlayerMono.playerMono.characterModelMono.transform.rotation =
-                    Quaternion.Lerp(characterModelRot, headBoneRotX,
+                    Quaternion.Lerp(characterModelRot, headBoneRot,
                         spinCount / spinTime);
                 spinCount++;
             }
@@ -302,7 +302,7 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
         private void OnDetachCurrentPlayerMount(BaseMount baseMount)
         {
             // The cast throws if a non-plane mount is detached while subscribed.
-            var pmm = (PlaneMount) baseMount;
+            var detachedPlane = (PlaneMount) baseMount;
             runtimeLevelDataModel.AirstrikeState = true;
             mountSignals.OnDetachCurrentPlayerMount.RemoveListener(OnDetachCurrentPlayerMount);
             PlayerMono.playerMono.transform.position = baseMount.playerMountData.Value.playerTransform.position;
@@ -312,12 +312,12 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
             PlayerMono.playerMono.playerDecisionMakerMono.enabled = true;
             PlayerMono.playerMono.playerPrimaryWeaponSwitcherMono.enabled = true;
             
-            pmm.CameraSmoothFollowMono.GetComponent<CinemachineVirtualCamera
+            detachedPlane.CameraSmoothFollowMono.GetComponent<CinemachineVirtualCamera
                 >().Priority = 0;
-            pmm.playerChoiceInteractionMono.GetComponent<CollisionDetector>().enabled = false;
-            pmm.EndChoiceInteractionCanvasVisualHolderChild.OnDisableChild.Invoke();
-            pmm.CenterMeshRendererHolderChild.OnDisableChild.Invoke();
-            pmm.radarHolderPoolable.poolableEntityMono.DestroyPoolable(0);
+            detachedPlane.playerChoiceInteractionMono.GetComponent<CollisionDetector>().enabled = false;
+            detachedPlane.EndChoiceInteractionCanvasVisualHolderChild.OnDisableChild.Invoke();
+            detachedPlane.CenterMeshRendererHolderChild.OnDisableChild.Invoke();
+            detachedPlane.radarHolderPoolable.poolableEntityMono.DestroyPoolable(0);
         }
 
         private void OnAttachCurrentPlayerMount(BaseMount baseMount)
