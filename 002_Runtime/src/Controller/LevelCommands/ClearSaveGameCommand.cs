@@ -30,20 +30,20 @@ namespace Runtime.Controller.LevelCommands
 
 		public override void Execute()
 		{
-			// Keys are copied to a list so entries can be changed while iterating without altering
+			// Keys are copied first so entries can be changed while iterating without altering
 			// the dictionary being enumerated.
-			var list = runtimeHqModel.RuntimeHqData.Keys.ToList();
-			for (int i = 0; i < list.Count; i++)
+			var hqKeys = runtimeHqModel.RuntimeHqData.Keys.ToList();
+			for (int i = 0; i < hqKeys.Count; i++)
 			{
 				// Every HQ's placements are emptied first; GeneratePlayerFromConfig then refills
 				// only the HQs listed for the level.
-				runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData.Clear();
+				runtimeHqModel.RuntimeHqData[hqKeys[i]].BuildingUnitData.Clear();
 			}
 
-			var list2 = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
-			for (int j = 0; j < list2.Count; j++)
+			var unitKeys = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
+			for (int j = 0; j < unitKeys.Count; j++)
 			{
-				runtimeUnitModel.RuntimeUnitModel[list2[j]].Dispose();
+				runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].Dispose();
 			}
 
 			runtimeUnitModel.RuntimeUnitModel.Clear();
@@ -64,13 +64,13 @@ namespace Runtime.Controller.LevelCommands
 		/// </summary>
 		private void GenerateEnemyDataFromConfig()
 		{
-			var vos = GameData.LevelVo;
-			for (int i = 0; i < vos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData.Count; i++)
+			var levelVos = GameData.LevelVo;
+			for (int i = 0; i < levelVos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData.Count; i++)
 			{
-				for (int j = 0; j < vos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData[i].placements.Count;
+				for (int j = 0; j < levelVos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData[i].placements.Count;
 				     j++)
 				{
-					var placementData = vos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData[i].placements[j];
+					var placementData = levelVos[runtimeLevelDataModel.CurrentLevel].EnemySpawnerData[i].placements[j];
 					// Marks the placement to run its Collect state; this writes into the shared
 					// level configuration object, not a copy.
 					placementData.ExecuteCommand[BuildingStates.Collect] = true;
@@ -108,49 +108,49 @@ namespace Runtime.Controller.LevelCommands
 		private void GeneratePlayerFromConfig()
 		{
 			var levelVo = GameData.LevelVo[runtimeLevelDataModel.CurrentLevel];
-			var list = runtimeHqModel.RuntimeHqData.Keys.ToList();
-			for (int i = 0; i < list.Count; i++)
+			var hqKeys = runtimeHqModel.RuntimeHqData.Keys.ToList();
+			for (int i = 0; i < hqKeys.Count; i++)
 			{
 				// HQs not listed for the level have their placements cleared rather than kept.
-				if (levelVo.HQLevelStates.Contains(list[i]))
+				if (levelVo.HQLevelStates.Contains(hqKeys[i]))
 				{
 					// Assumes every HQ in HQLevelStates has a matching entry in HQBuildingVos; a
 					// missing one makes vo null and the loop throws.
-					var vo = levelVo.HQBuildingVos.Find(vo => vo.BuildingType == list[i]);
+					var vo = levelVo.HQBuildingVos.Find(vo => vo.BuildingType == hqKeys[i]);
 					for (int j = 0; j < vo.PlacementData.Count; j++)
 					{
 						vo.PlacementData[j].ExecuteCommand[BuildingStates.Collect] = true;
 					}
-					// The HQ takes a copy of the configuration's list, so the clearing above on a
+					// The HQ takes a copy of the configuration's placements, so the clearing above on a
 					// later reset leaves the configuration's placements in place.
-					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData = vo.PlacementData.ToList();
+					runtimeHqModel.RuntimeHqData[hqKeys[i]].BuildingUnitData = vo.PlacementData.ToList();
 				}
 				else
 				{
-					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData.Clear();
+					runtimeHqModel.RuntimeHqData[hqKeys[i]].BuildingUnitData.Clear();
 				}
 			}
 
-			var list2 = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
-			for (int j = 0; j < list2.Count; j++)
+			var unitKeys = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
+			for (int j = 0; j < unitKeys.Count; j++)
 			{
-				if (levelVo.UnitModels.Contains(list2[j]))
+				if (levelVo.UnitModels.Contains(unitKeys[j]))
 				{
-					var list3 = runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel.Keys.ToList();
-					for (int i = 0; i < list3.Count; i++)
+					var placementKeys = runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].RuntimePlacementModel.Keys.ToList();
+					for (int i = 0; i < placementKeys.Count; i++)
 					{
 						// Each placement of a unit listed for the level is switched out of Idle
 						// and into Collect.
-						runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel[list3[i]].ExecuteCommand[
+						runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].RuntimePlacementModel[placementKeys[i]].ExecuteCommand[
 							BuildingStates.Idle] = false;
-						runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel[list3[i]].ExecuteCommand[
+						runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].RuntimePlacementModel[placementKeys[i]].ExecuteCommand[
 							BuildingStates.Collect] = true;
 					}
 				}
 				else
 				{
 					// Units not listed for the level keep their entry but lose all placements.
-					runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel.Clear();
+					runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].RuntimePlacementModel.Clear();
 				}
 			}
 		}

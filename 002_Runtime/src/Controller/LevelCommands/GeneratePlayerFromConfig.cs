@@ -44,52 +44,52 @@ namespace Runtime.Controller.LevelCommands
 			modelSignals.OnUnitsLoaded.Dispatch(runtimeUnitModel.AllUnits);
 
 			var levelVo = GameData.LevelRuntimeConfig;
-			var list = runtimeHqModel.RuntimeHqData
+			var hqKeys = runtimeHqModel.RuntimeHqData
 				.Where(state => state.Value.BuildingType != GameConfigs.TEST).Select(model => model.Key).ToList();
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < hqKeys.Count; i++)
 			{
 				// An HQ is loaded when the level lists it or the player can upgrade or purchase
 				// it.
-				if (levelVo.HQLevelStates.Contains(list[i]) || IsAvailableForPlayer(list[i]))
+				if (levelVo.HQLevelStates.Contains(hqKeys[i]) || IsAvailableForPlayer(hqKeys[i]))
 				{
-					if (IsAvailableForPlayer(list[i]))
+					if (IsAvailableForPlayer(hqKeys[i]))
 					{
 						// No duplicate check here, so a building already in PlayerData is added
 						// again each run.
-						playerModel.PlayerData.Add(list[i]);
-						UIController.Instance.SetForceOpenedBtn(list[i]);
+						playerModel.PlayerData.Add(hqKeys[i]);
+						UIController.Instance.SetForceOpenedBtn(hqKeys[i]);
 					}
 
-					var vo = levelVo.HQBuildingVos.Find(vo => vo.BuildingType == list[i]);
+					var vo = levelVo.HQBuildingVos.Find(vo => vo.BuildingType == hqKeys[i]);
 					for (int j = 0; j < vo.PlacementData.Count; j++)
 					{
 						Debug.LogError($"placementData developer id : {vo.PlacementData[j].Developer }\n" +
 						               $"placementData can open : {vo.PlacementData[j].CanOpen }");
 						vo.PlacementData[j].ExecuteCommand[BuildingStates.Collect] = true;
 					}
-					// Assigns a copy of the configuration's list, so clearing it later leaves the
+					// Assigns a copy of the configuration's placements, so clearing it later leaves the
 					// configuration's placements in place.
-					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData = vo.PlacementData.ToList();
+					runtimeHqModel.RuntimeHqData[hqKeys[i]].BuildingUnitData = vo.PlacementData.ToList();
 				}
 				else
 				{
-					runtimeHqModel.RuntimeHqData[list[i]].BuildingUnitData.Clear();
+					runtimeHqModel.RuntimeHqData[hqKeys[i]].BuildingUnitData.Clear();
 				}
 			}
 
-			var list2 = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
-			for (int j = 0; j < list2.Count; j++)
+			var unitKeys = runtimeUnitModel.RuntimeUnitModel.Keys.ToList();
+			for (int j = 0; j < unitKeys.Count; j++)
 			{
 				// Unlike the save-reset version, units not listed for the level keep their
 				// placements untouched.
-				if (levelVo.UnitModels.Contains(list2[j]))
+				if (levelVo.UnitModels.Contains(unitKeys[j]))
 				{
-					var list3 = runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel.Keys.ToList();
-					for (int i = 0; i < list3.Count; i++)
+					var placementKeys = runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].RuntimePlacementModel.Keys.ToList();
+					for (int i = 0; i < placementKeys.Count; i++)
 					{
-						runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel[list3[i]].ExecuteCommand[
+						runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].RuntimePlacementModel[placementKeys[i]].ExecuteCommand[
 							BuildingStates.Idle] = false;
-						runtimeUnitModel.RuntimeUnitModel[list2[j]].RuntimePlacementModel[list3[i]].ExecuteCommand[
+						runtimeUnitModel.RuntimeUnitModel[unitKeys[j]].RuntimePlacementModel[placementKeys[i]].ExecuteCommand[
 							BuildingStates.Collect] = true;
 					}
 				}

@@ -37,10 +37,10 @@ namespace Runtime.Controller.LevelCommands
         public override void Execute()
         {
             _levelVo = levelConfigDataModel.GetLevelCycled(playerModel.currentLevelIndex);
-            string LevelScene = _levelVo.sceneName;
+            string levelScene = _levelVo.sceneName;
             // Additive mode keeps the current scene loaded alongside the level. The lambda ignores
             // the operation and passes the captured scene name.
-            SceneManager.LoadSceneAsync(LevelScene, LoadSceneMode.Additive).completed += (operation) => OnSceneLoaded(LevelScene);
+            SceneManager.LoadSceneAsync(levelScene, LoadSceneMode.Additive).completed += (operation) => OnSceneLoaded(levelScene);
         }
 
         
