@@ -18,7 +18,6 @@ namespace Runtime.Controller
 
 	    [Inject]
 	    public IGameModel GameModel { get; set; }
-	    // Methods
 
 	    public override void Execute()
 		{

@@ -15,7 +15,6 @@ namespace Runtime.Controller
 	    /// </summary>
 	    [Inject]
 	    private int star { get; set; }
-	    // Methods
 
 	    /// <summary>
 	    /// A rating of four or five stars sends the player to the store page, as the SDK's rate popup does.

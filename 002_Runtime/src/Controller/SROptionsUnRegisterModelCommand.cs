@@ -10,8 +10,6 @@ namespace Runtime.Controller
 	    [Inject]
 	    public TModel Model { get; set; }
 
-	    // Methods
-
 	    public override void Execute()
 	    {
 		    SRDebug.Instance.RemoveOptionContainer(Model);

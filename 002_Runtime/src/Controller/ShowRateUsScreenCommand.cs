@@ -14,7 +14,6 @@ namespace Runtime.Controller
         /// </summary>
         [Inject]
         private ScreenSignals screenSignals { get; set; }
-    // Methods
 
     public override void Execute()
 	{
