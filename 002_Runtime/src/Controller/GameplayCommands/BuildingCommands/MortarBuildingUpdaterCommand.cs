@@ -87,7 +87,6 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             {
                 foreach (var vo in mortarHqVos)
                 {
-                    var go = vo.gameObjectRef;
                     // Seeding with the current time delays every mortar's first shot by two
                     // seconds after init.
                     _lastFireTimes.Add(Time.time);

@@ -85,8 +85,6 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
         protected override void OnInit()
         {
-            var mountHqVos = runtimeHqModel.AllHqBuildings.FindAll(b => b.buildingType == BuildingType.MOUNT_BUILDING)
-                .Select(x => x as MountBuildingVo);
         }
     }
 }

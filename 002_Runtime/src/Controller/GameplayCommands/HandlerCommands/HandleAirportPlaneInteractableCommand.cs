@@ -38,7 +38,6 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         private IEnumerator SpawnAndSetupPlane(AirportHqBuildingMono airportHqBuildingMono)
         {
             _isSpawnRoutinePlaying = true;
-            AirportHqBuildingType buildingType = airportHqBuildingMono.AirportHqBuildingType;
             AirportHqBuildingVo airportHqBuildingVo =
                 airportHqBuildingMono.airportHqBuildingVo;
 
