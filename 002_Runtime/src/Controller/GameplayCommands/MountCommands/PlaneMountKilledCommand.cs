@@ -41,7 +41,7 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
                 .FirstOrDefault();
             var mountsStatus = MountManager.Instance.GetMountsStatus(runtimeHqModel, airportBuildingVo);
             // Returns early when a plane of the airport is still usable, or when materials have been
-            // collected and CheckLock reports the stable as not locked.
+            // collected and CheckLock reports the airport as not locked.
             if (mountsStatus.Contains(false)
                 || (airportBuildingVo is {CollectedMaterialVoNumber: {Count: > 0}} &&
                     !MountManager.Instance.CheckLock(airportBuildingVo)))
