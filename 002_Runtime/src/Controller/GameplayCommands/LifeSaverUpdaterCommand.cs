@@ -222,9 +222,7 @@ namespace Runtime.Controller.GameplayCommands
             //wait to animation covers the bullet comes to unit and cover it.
             yield return new WaitForSeconds(0.5f);
 
-            var teleportCameraTarget = wounded;
-
-            cameraSignals.CutToObject.Dispatch(teleportCameraTarget.transform);
+            cameraSignals.CutToObject.Dispatch(wounded.transform);
 
             // Revival restores health to the maximum rather than to any partial amount.
             wounded.SetHealth(wounded.maxHealthPoint);

@@ -74,7 +74,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             // first.
             _airportHqBuildingVos = ((BuildingModelsDataUo)data.Data).buildingModels.Select(vo =>
             {
-                AirportHqBuildingVo newVo = new AirportHqBuildingVo
+                return new AirportHqBuildingVo
                 {
                     buildingType = vo.buildingType,
                     buildingData = vo.buildingData,
@@ -91,8 +91,6 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                     rotation = vo.rotation,
                     scale = vo.scale
                 };
-
-                return newVo;
             }).ToArray();
         }
     }

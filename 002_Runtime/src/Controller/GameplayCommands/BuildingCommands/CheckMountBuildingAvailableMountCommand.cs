@@ -29,14 +29,14 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             {
                 // Uses the first arrow holder across all buildings; with none, arrowHolder is null
                 // and the next line throws.
-                var arrowHolder = runtimeHqModel.AllHqBuildings.SelectMany(vo => vo.gameObjectRef.GetComponentsInChildren<BuildingArrowHolder>()).FirstOrDefault();;
+                var arrowHolder = runtimeHqModel.AllHqBuildings.SelectMany(vo => vo.gameObjectRef.GetComponentsInChildren<BuildingArrowHolder>()).FirstOrDefault();
                 var mountersForLevelOne = arrowHolder.buildingArrowWrappers.ToList().FindAll((wrapper =>
                 {
                     return wrapper.useType == BuildingArrowWrapper.UseTypes.MountOnlyFirstTime;
                 }));
                 
                 // Every first-time mounter is moved to the holder's first building model position.
-                mountersForLevelOne.ForEach((building => building.localPosition = arrowHolder.buildingModels[1 - 1].localPosition));
+                mountersForLevelOne.ForEach((building => building.localPosition = arrowHolder.buildingModels[0].localPosition));
 
                 StepVo stepVo = new StepVo(levelData.StepCount);
                 

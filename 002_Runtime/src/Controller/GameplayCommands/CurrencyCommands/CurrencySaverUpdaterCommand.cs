@@ -28,8 +28,7 @@ namespace Runtime.Controller.GameplayCommands.CurrencyCommands
         /// </summary>
         void CurrencySpawnedToGround(StackableCurrency stackableCurrency)
         {
-            Vector3 pos = stackableCurrency.transform.position;
-            runtimeLevelDataModel.groundedDogTags.AddGroundedTag(pos, stackableCurrency.transform.rotation, stackableCurrency.currencyType, stackableCurrency.gameObject.GetHashCode());
+            runtimeLevelDataModel.groundedDogTags.AddGroundedTag(stackableCurrency.transform.position, stackableCurrency.transform.rotation, stackableCurrency.currencyType, stackableCurrency.gameObject.GetHashCode());
         }
 
         void CurrencyRemovedFromGround(StackableCurrency stackableCurrency)

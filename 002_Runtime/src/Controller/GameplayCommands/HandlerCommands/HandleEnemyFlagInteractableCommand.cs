@@ -53,8 +53,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
         private bool AllEnemyUnitsAreDead()
         {
-            bool result = runtimeLevelDataModel.runtimeLevelDataVo.allEnemyUnitsAreDead;
-            return result;
+            return runtimeLevelDataModel.runtimeLevelDataVo.allEnemyUnitsAreDead;
         }
 
         protected override void OnInit()

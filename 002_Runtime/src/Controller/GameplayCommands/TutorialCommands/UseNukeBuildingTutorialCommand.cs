@@ -20,13 +20,11 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         private IEnumerator TutorialRoutine()
         {
             // Polls each frame until the headquarters' nuke building is unlocked.
-            int nukeDoorType = (int)BuildingType.NUKE_BUILDING;
-
             do
             {
                 yield return null;
             }
-            while (runtimeHqModel.GetBuildingByType((BuildingType)nukeDoorType)?.IsUnlocked != true);
+            while (runtimeHqModel.GetBuildingByType(BuildingType.NUKE_BUILDING)?.IsUnlocked != true);
 
             // The listener is added only after the building exists, so a strike dealt earlier does
             // not complete this step.
