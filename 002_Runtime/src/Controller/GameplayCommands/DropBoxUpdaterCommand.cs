@@ -59,11 +59,11 @@ namespace Runtime.Controller.GameplayCommands
             }
         }
 
-        private void SpawnDropBoxAt(Vector3 position, int count)
+        private void SpawnDropBoxAt(Vector3 position, int buildingIndex)
         {
             var box = BoxFactory.Spawn(position, Quaternion.identity, null);
 
-            box.Init(mvcFunctionBinder, _dropBoxVos[count].Money, runtimeBuildingModel, count);
+            box.Init(mvcFunctionBinder, _dropBoxVos[buildingIndex].Money, runtimeBuildingModel, buildingIndex);
         }
 
         /// <summary>
