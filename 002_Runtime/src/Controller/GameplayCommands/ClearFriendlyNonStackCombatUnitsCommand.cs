@@ -14,13 +14,13 @@ namespace Runtime.Controller.GameplayCommands
 
         public override void Execute()
         {
-            foreach (var unitVo in runtimeUnitModel.AllUnits.Where(Predicate).ToList()) runtimeUnitModel.RemoveUnit(unitVo);
+            foreach (var unitVo in runtimeUnitModel.AllUnits.Where(ShouldBeCleared).ToList()) runtimeUnitModel.RemoveUnit(unitVo);
         }
 
         /// <summary>
         /// Picks friendly non-leader units that are in the stack queue or a kill hole.
         /// </summary>
-        private bool Predicate(UnitVo vo)
+        private bool ShouldBeCleared(UnitVo vo)
         {
             var unit = runtimeUnitModel.FindUnitById(vo.id);
             // Leaders and hostile units are always kept.

@@ -43,14 +43,14 @@ namespace Runtime.Controller.GameplayCommands
             _unitsWaitingToBeRemoved.Clear();
         }
 
-        void OnUnitDied(UnitVo obj)
+        void OnUnitDied(UnitVo unitVo)
         {
-            if (obj.faction != Faction.Player) return;
-            if (obj.reference is not LifeSaverUnit) return;
+            if (unitVo.faction != Faction.Player) return;
+            if (unitVo.reference is not LifeSaverUnit) return;
 
             _unitsWaitingToBeRemoved.Enqueue(new DeadUnitContainer()
             {
-                deadUnit = obj,
+                deadUnit = unitVo,
                 deathTime = Time.time
             });
         }

@@ -54,7 +54,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             SetFriendlyChopperParams(unitVo, FindClosestEnemyCluster(unitVo.reference.transform.position), GetAllEnemyUnits());
         }
 
-        private void OnUnitRemoved(UnitVo obj)
+        private void OnUnitRemoved(UnitVo _)
         {
         }
         
@@ -73,9 +73,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 .OrderBy(enemy => (enemy.transform.position - moveToPoint).sqrMagnitude).FirstOrDefault();
             helicopterUnit.AllowAutonomousCombat(true);
         }
-        void OnEnemyClustersCalculated(List<UnitClusterVo> obj)
+        void OnEnemyClustersCalculated(List<UnitClusterVo> enemyClusters)
         {
-            _enemyClusters = obj;
+            _enemyClusters = enemyClusters;
             FindAlreadyPresentHelicoptersAndSetParams();
         }
 

@@ -54,13 +54,13 @@ namespace Runtime.Controller.GameplayCommands.VehicleCommands
             // Stays true from the start of the camera sweep until the departing plane's tween
             // completes, so the sequence can't restart while one is running.
             if (_isRTBRoutineRunning) return;
-            var planeMounts = runtimeHqModel.HqPurchasedMounts;
+            var purchasedMounts = runtimeHqModel.HqPurchasedMounts;
             var planeMount = (PlaneMount) null;
             var planeMountOnGround = false;
 
             // After the loop, planeMount is the last PlaneMount in the collection.
             // planeMountOnGround is true if any plane met was on the ground.
-            foreach (var pair in planeMounts)
+            foreach (var pair in purchasedMounts)
             {
                 if (pair.Value == null) continue;
                 if (pair.Value is not PlaneMount mount) continue;
