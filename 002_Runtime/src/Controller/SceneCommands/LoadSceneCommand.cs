@@ -26,9 +26,8 @@ namespace Runtime.Controller.SceneCommands
         private IEnumerator LoadScene(string name)
         {
             gameSignals.OnSceneLoadStart.Dispatch(name);
-            AsyncOperation async;
-            async = SceneManager.LoadSceneAsync(name, LoadSceneMode.Additive);
-            while (async!.isDone==false)
+            var async = SceneManager.LoadSceneAsync(name, LoadSceneMode.Additive);
+            while (async.isDone==false)
             {
                 yield return null;
             }
