@@ -100,12 +100,12 @@ namespace Runtime.Controller.LevelCommands
 		/// <summary>
 		/// True when the building can be upgraded or purchased, using a fresh ErrorModel each call.
 		/// </summary>
-		private bool IsAvailableForPlayer(BuildingType vo)
+		private bool IsAvailableForPlayer(BuildingType buildingType)
 		{
 			ErrorModel errorModel = new ErrorModel();
 
-			return errorModel.IsUpgradableBuilding(vo) ||
-			       errorModel.IsPurchasableBuilding(vo);
+			return errorModel.IsUpgradableBuilding(buildingType) ||
+			       errorModel.IsPurchasableBuilding(buildingType);
 		}
 	}
 }
