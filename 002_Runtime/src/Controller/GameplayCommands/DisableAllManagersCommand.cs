@@ -40,24 +40,24 @@ namespace Runtime.Controller.GameplayCommands
 
             // FindObjectsOfType only returns active objects, so anything already disabled is left
             // alone.
-            var allPlayerSoldier = UnityEngine.Object.FindObjectsOfType<PlayerSoldier>();
-            var allProjectileBridge = UnityEngine.Object.FindObjectsOfType<BulletHolder>();
-            var allDropBox = UnityEngine.Object.FindObjectsOfType<Box>();
+            var allPlayerSoldiers = UnityEngine.Object.FindObjectsOfType<PlayerSoldier>();
+            var allBulletHolders = UnityEngine.Object.FindObjectsOfType<BulletHolder>();
+            var allDropBoxes = UnityEngine.Object.FindObjectsOfType<Box>();
 
-            for (int i = 0; i < allPlayerSoldier.Length; i++)
+            for (int i = 0; i < allPlayerSoldiers.Length; i++)
             {
-                allPlayerSoldier[i].gameObject.SetActive(false);
+                allPlayerSoldiers[i].gameObject.SetActive(false);
             }
 
-            for (int i = 0; i < allProjectileBridge.Length; i++)
+            for (int i = 0; i < allBulletHolders.Length; i++)
             {
-                allProjectileBridge[i].gameObject.SetActive(false);
+                allBulletHolders[i].gameObject.SetActive(false);
             }
 
             // Drop boxes go back to the pool while soldiers and projectiles are only deactivated.
-            for (int i = 0; i < allDropBox.Length; i++)
+            for (int i = 0; i < allDropBoxes.Length; i++)
             {
-                allDropBox[i].ReturnToPool();
+                allDropBoxes[i].ReturnToPool();
             }
         }
     }
