@@ -54,10 +54,10 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     var collectables = planeMount.AttachedPlayerCollectableStack.Collectables;
                     foreach (var collectable in collectables)
                     {
-                        var itemData = (PlaneCollectableMono)collectable;
+                        var carriedPlane = (PlaneCollectableMono)collectable;
                         var currentPlaneMount = runtimeUnitModel.PlaneMountVo.Get(x =>
-                            x.IsSpawned && x.PlaneCollectableVo.PlaneType == itemData.PlaneType &&
-                            x.PlaneCollectableVo.PlaneUpgradeLevel == itemData.PlaneLevel);
+                            x.IsSpawned && x.PlaneCollectableVo.PlaneType == carriedPlane.PlaneType &&
+                            x.PlaneCollectableVo.PlaneUpgradeLevel == carriedPlane.PlaneLevel);
                         // A spawned mount of the same type and level is reused as the building's
                         // current plane instead of spawning a duplicate.
                         if (currentPlaneMount != null)
@@ -72,8 +72,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                             // controller is created.
                             var planeMountVo = runtimeUnitModel.PlaneMountVo.GetUnSpawnedVo();
 
-                            planeMountVo.PlaneCollectableVo.PlaneType = itemData.PlaneType;
-                            planeMountVo.PlaneCollectableVo.PlaneUpgradeLevel = itemData.PlaneLevel;
+                            planeMountVo.PlaneCollectableVo.PlaneType = carriedPlane.PlaneType;
+                            planeMountVo.PlaneCollectableVo.PlaneUpgradeLevel = carriedPlane.PlaneLevel;
                             planeMountVo.IsSpawned = true;
                             var mountController = GameObjectFactory.Instantiate<MountController>
                                 (runtimeUnitModel.UnitMonoRefs.MountControllerMono, Vector3.zero, Quaternion.identity);
@@ -101,12 +101,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     IProp = new PropData(firstPlaneItemVo.PlaneType, firstPlaneItemVo.PlaneLevel)
                 };
 
-                var itemDatas =
+                var planeMountVos =
                     runtimeUnitModel.PlaneMountVo.GetList(x =>
                         x.PlaneCollectableVo.PlaneType == tempPlaneItemHolderVo.IProp.Type &&
                         x.PlaneCollectableVo.PlaneUpgradeLevel == tempPlaneItemHolderVo.IProp.UpgradeLevel);
 
-                foreach (var planeMountVo in itemDatas)
+                foreach (var planeMountVo in planeMountVos)
                 {
                     var collectableMono = planeMountVo.CurrentCollectableMono.To<PlaneCollectableMono>();
                     var pointerRemote = itemRequirementVo[x =>

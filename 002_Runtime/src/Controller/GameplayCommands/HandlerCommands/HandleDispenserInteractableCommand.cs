@@ -44,12 +44,12 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             for (var i = length; i >= 0; i--)
             {
                 var building = _currentBuildings.ElementAt(i);
-                var comingSpeed = building.BuildingBreakdownList.Count;
+                var breakdownCount = building.BuildingBreakdownList.Count;
                 var baseAnimationSpeed = playerModel.PlayerUnitMonoRefs.Speed;
                 // Speed falls by 0.4 for each breakdown entry from a base of 4.5 but never goes
                 // below the player's own speed: 5 entries give 2.5.
                 var animationSpeed =
-                    Mathf.Max((-.4f * comingSpeed) + 4.5f, baseAnimationSpeed);
+                    Mathf.Max((-.4f * breakdownCount) + 4.5f, baseAnimationSpeed);
                 
                 if (!building.currencyVo.currencies.Exists(item => item.amount > 0))
                 {
@@ -76,7 +76,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                         building.MaxCurrencyAmount);
                 }
 
-                playerModel.ModelSignals.OnCurrencyHolderBuildingInteracted.Dispatch(building,comingSpeed);
+                playerModel.ModelSignals.OnCurrencyHolderBuildingInteracted.Dispatch(building,breakdownCount);
             }
         }
 
