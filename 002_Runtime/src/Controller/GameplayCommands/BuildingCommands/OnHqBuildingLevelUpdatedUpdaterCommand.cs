@@ -60,10 +60,10 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             // Runs first so the next openable building index advances before any visuals are
             // refreshed for this update.
             UpdateBuildingUpgradeSlotVisibility( runtimeHqModel.AllHqBuildings );
-            UpdateTankStackerCommand(hqBuildingVo);
+            UpdateTankStacker(hqBuildingVo);
             SyncPlayerRank( hqBuildingVo );
             UpdateVisibility( runtimeHqModel.AllHqBuildings );
-            UpdatePlayerMountCommand( hqBuildingVo );
+            UpdatePlayerMount( hqBuildingVo );
             ChangePlayerWeaponUsingAmmoBuilding( hqBuildingVo );
             UpdateUnlockRankVisual( runtimeHqModel.AllHqBuildings );
             SpawnLifeSaverUnits(hqBuildingVo);
@@ -144,7 +144,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             }
         }
 
-        private void UpdateTankStackerCommand(HqBuildingVo hqBuildingVo)
+        private void UpdateTankStacker(HqBuildingVo hqBuildingVo)
         {
             if (!hqBuildingVo.IsUnlocked) return;
             if (hqBuildingVo.buildingType != BuildingType.TANK_STACK) return;
@@ -198,7 +198,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             }
         }
 
-        private void UpdatePlayerMountCommand( HqBuildingVo hqBuildingVo )
+        private void UpdatePlayerMount( HqBuildingVo hqBuildingVo )
         {
             if ( !hqBuildingVo.IsUnlocked ) return;
             if ( hqBuildingVo.buildingType != BuildingType.MOUNT_BUILDING ) return;
