@@ -15,7 +15,7 @@ namespace Runtime.Controller
     public class ContextCompletedCommand : MVCCommand
     {
         /// <summary>
-        /// Zenject fills this private property at injection, before Execute runs.
+        /// The injection binder fills this private property at injection, before Execute runs.
         /// </summary>
         [Inject]
         private GameSignals gameSignals { get; set; }

@@ -11,7 +11,7 @@ namespace Runtime.Controller
     public class InitPoolCommand : MVCCommand
     {
 	    /// <summary>
-	    /// Both models are filled by Zenject when the command is created.
+	    /// Both models are filled by injection when the command is created.
 	    /// </summary>
 	    [Inject]
 	    public IObjectPoolModel PoolModel { get; set; }

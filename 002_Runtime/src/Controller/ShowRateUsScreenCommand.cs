@@ -10,7 +10,7 @@ namespace Runtime.Controller
     public class ShowRateUsScreenCommand : MVCCommand
     {
         /// <summary>
-        /// Zenject injects this private property even without a public setter.
+        /// The injection binder fills this private property even without a public setter.
         /// </summary>
         [Inject]
         private ScreenSignals screenSignals { get; set; }

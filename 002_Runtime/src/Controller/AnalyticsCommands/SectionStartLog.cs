@@ -14,7 +14,7 @@ namespace Runtime.Controller.AnalyticsCommands
 {
     /// <summary>
     /// Its four models are filled by property injection, so they need the private setters; Execute
-    /// does nothing with them.
+    /// logs the section's start with the level and section index.
     /// </summary>
     public class SectionStartLog:MVCCommand
     {

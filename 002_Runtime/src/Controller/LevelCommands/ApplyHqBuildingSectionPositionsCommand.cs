@@ -5,7 +5,7 @@ using Sirenix.OdinInspector;
 namespace Runtime.Controller.LevelCommands
 {
     /// <summary>
-    /// Execute does nothing; the injected headquarters model is not read.
+    /// Puts every HQ building at the transform cached in its value object.
     /// </summary>
     public class ApplyHqBuildingSectionPositionsCommand : MVCCommand
     {
