@@ -24,10 +24,10 @@ namespace BELRARO.MF
 
                 // Moves one step each frame and wraps from last to first, e.g. with 3 objects:
                 // 0,1,2,0.
-                int exc = i < Objects.Length - 1 ? i + 1 : 0;
+                int nextIndex = i < Objects.Length - 1 ? i + 1 : 0;
 
                 Objects[i].SetActive(false);
-                Objects[exc].SetActive(true);
+                Objects[nextIndex].SetActive(true);
 
                 // Stops the object just activated from being advanced again in the same frame.
                 break;
