@@ -64,8 +64,8 @@ namespace Runtime.Data.ValueObject
         /// </summary>
         public override bool Equals(object obj)
         {
-            var enemyVo = obj as BaseGameEntityVo;
-            if (enemyVo != null) return string.Equals(enemyVo.id, id);
+            var entityVo = obj as BaseGameEntityVo;
+            if (entityVo != null) return string.Equals(entityVo.id, id);
 
             Debug.LogError("Obje bu tipe uymuyor => " + obj);
             return false;
