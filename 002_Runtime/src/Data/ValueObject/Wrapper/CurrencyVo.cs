@@ -79,8 +79,8 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// </summary>
         public void SpendCurrency(CurrencyType currencyType, int amount, CurrencySource currencySource)
         {
-            var currencyVo = currencies.Find(_currency => _currency.currencyType == currencyType);
-            currencyVo.amount -= amount;
+            var currencyItemVo = currencies.Find(itemVo => itemVo.currencyType == currencyType);
+            currencyItemVo.amount -= amount;
             
             OnCurrencySpend?.Invoke(this, currencyType, currencySource);
         }
@@ -121,16 +121,16 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// </summary>
         public void AddCurrency(CurrencyType currencyType, int amount, CurrencySource currencySource)
         {
-            var currencyVo = currencies.Find(_currency => _currency.currencyType == currencyType);
-            var currentAmount = currencyVo.amount;
-            currencyVo.amount += amount;
+            var currencyItemVo = currencies.Find(itemVo => itemVo.currencyType == currencyType);
+            var currentAmount = currencyItemVo.amount;
+            currencyItemVo.amount += amount;
             SetCurrency(currencyType, currentAmount + amount);
         }
 
-        public int GetCurrency(CurrencyType currencyType) => currencies.Find(_currency => _currency.currencyType == currencyType).amount;
+        public int GetCurrency(CurrencyType currencyType) => currencies.Find(itemVo => itemVo.currencyType == currencyType).amount;
         public void SetCurrency(CurrencyType currencyType, int amount)
         {
-            currencies.Find(_currency => _currency.currencyType == currencyType).amount = amount;
+            currencies.Find(itemVo => itemVo.currencyType == currencyType).amount = amount;
         }
 
         /// <summary>
