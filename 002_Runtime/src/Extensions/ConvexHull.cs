@@ -16,23 +16,23 @@ namespace Runtime.Extensions
 
             var count = 0;
             // Starts from the point with the lowest z, with ties broken by the lowest x.
-            var point = lowestXCoord(array);
+            var point = lowestZCoord(array);
             int hull;
             do
             {
-                var temp = array[0];
+                var candidate = array[0];
                 hull = count;
                 for (var i = 1; i < array.Count; i++)
                 {
                     if (array[i] == point)
                         hull = count;
-                    else if (!loop && Vector3.Distance(point, array[i]) > Vector3.Distance(point, temp))
+                    else if (!loop && Vector3.Distance(point, array[i]) > Vector3.Distance(point, candidate))
                         continue;
-                    temp = array[i];
+                    candidate = array[i];
                 }
 
                 count = hull;
-                point = temp;
+                point = candidate;
                 // In loop mode nothing is removed, so the loop ends only when hull comes back to
                 // 0.
                 if (loop) continue;
@@ -44,7 +44,7 @@ namespace Runtime.Extensions
             return new List<Vector3>(array);
         }
 
-        private static Vector3 lowestXCoord(List<Vector3> array)
+        private static Vector3 lowestZCoord(List<Vector3> array)
         {
             var leadCoordinate = array[0]; // the coordinate we are trying to update
             foreach (var p in array)
