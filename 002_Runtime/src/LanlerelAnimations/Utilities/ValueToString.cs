@@ -22,22 +22,22 @@ public class ValueToString : MonoBehaviour
 	{
 		// Suffix is joined with a space and only when non-empty; with 2 decimals, 3.14159 and
 		// suffix "m" give "3.14 m".
-		string value2 = value.ToString("F" + FloatDecimals) + (string.IsNullOrEmpty(Suffix) ? "" : (" " + Suffix));
+		string text = value.ToString("F" + FloatDecimals) + (string.IsNullOrEmpty(Suffix) ? "" : (" " + Suffix));
 		if (!string.IsNullOrEmpty(Prefix))
 		{
-			value2 = Prefix + " " + value2;
+			text = Prefix + " " + text;
 		}
-		toString.Invoke(value2);
+		toString.Invoke(text);
 	}
 
 	public virtual void ToString(int value)
 	{
-		string value2 = value.ToString() + (string.IsNullOrEmpty(Suffix) ? "" : (" " + Suffix));
+		string text = value.ToString() + (string.IsNullOrEmpty(Suffix) ? "" : (" " + Suffix));
 		if (!string.IsNullOrEmpty(Prefix))
 		{
-			value2 = Prefix + " " + value2;
+			text = Prefix + " " + text;
 		}
-		toString.Invoke(value2);
+		toString.Invoke(text);
 	}
 
 	public virtual void ToString(bool value)
@@ -64,33 +64,33 @@ public class ValueToString : MonoBehaviour
 	public virtual void ToString(Object value)
 	{
 		// A null value throws here before the event fires.
-		string value2 = value.ToString() + (string.IsNullOrEmpty(Suffix) ? "" : (" " + Suffix));
+		string text = value.ToString() + (string.IsNullOrEmpty(Suffix) ? "" : (" " + Suffix));
 		if (!string.IsNullOrEmpty(Prefix))
 		{
-			value2 = Prefix + " " + value2;
+			text = Prefix + " " + text;
 		}
-		toString.Invoke(value2);
+		toString.Invoke(text);
 	}
 
 	public virtual void ToString(Vector3 value)
 	{
 		// Vectors get the prefix but never the suffix, unlike float, int and Object; with
 		// FloatDecimals 1, (1.234, 5, 0) becomes "(1.2, 5.0, 0.0)".
-		string value2 = value.ToString("F" + FloatDecimals);
+		string text = value.ToString("F" + FloatDecimals);
 		if (!string.IsNullOrEmpty(Prefix))
 		{
-			value2 = Prefix + " " + value2;
+			text = Prefix + " " + text;
 		}
-		toString.Invoke(value2);
+		toString.Invoke(text);
 	}
 
 	public virtual void ToString(Vector2 value)
 	{
-		string value2 = value.ToString("F" + FloatDecimals);
+		string text = value.ToString("F" + FloatDecimals);
 		if (!string.IsNullOrEmpty(Prefix))
 		{
-			value2 = Prefix + " " + value2;
+			text = Prefix + " " + text;
 		}
-		toString.Invoke(value2);
+		toString.Invoke(text);
 	}
 }
