@@ -21,7 +21,7 @@ namespace Runtime.Model.AnalyticsModel
 
         public bool HasSavedProgress
         {
-            get { return EnableSave(); }
+            get { return HasAnySavedKey(); }
         }
 
 
@@ -31,7 +31,7 @@ namespace Runtime.Model.AnalyticsModel
             Load();
         }
 
-        private bool EnableSave()
+        private bool HasAnySavedKey()
         {
             return PlayerPrefs.HasKey(keyInteract) || PlayerPrefs.HasKey(keyUpdate);
         }
@@ -55,15 +55,15 @@ namespace Runtime.Model.AnalyticsModel
             if (PlayerPrefs.HasKey(keyInteract))
             {
                 var data = PlayerPrefs.GetString(keyInteract);
-                var byt = System.Text.Encoding.UTF8.GetBytes(data);
-                _hasInteracted = SerializationUtility.DeserializeValue<HashSet<string>>(byt, DataFormat.JSON);
+                var bytes = System.Text.Encoding.UTF8.GetBytes(data);
+                _hasInteracted = SerializationUtility.DeserializeValue<HashSet<string>>(bytes, DataFormat.JSON);
             }
 
             if (PlayerPrefs.HasKey(keyUpdate))
             {
                 var data = PlayerPrefs.GetString(keyUpdate);
-                var byt = System.Text.Encoding.UTF8.GetBytes(data);
-                _hasUpdated = SerializationUtility.DeserializeValue<HashSet<string>>(byt, DataFormat.JSON);
+                var bytes = System.Text.Encoding.UTF8.GetBytes(data);
+                _hasUpdated = SerializationUtility.DeserializeValue<HashSet<string>>(bytes, DataFormat.JSON);
             }
         }
 
