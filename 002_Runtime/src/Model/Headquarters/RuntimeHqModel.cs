@@ -14,10 +14,10 @@ namespace Runtime.Model.Headquarters
 {
     public class RuntimeHqModel : IRuntimeHqModel, ISaveLoad
     {
-        private List<HqBuildingVo> _building = new List<HqBuildingVo>();
+        private List<HqBuildingVo> _buildings = new List<HqBuildingVo>();
         private CD_PlayerHqConfig _playerHqConfig;
 
-        public List<HqBuildingVo> AllHqBuildings => _building;
+        public List<HqBuildingVo> AllHqBuildings => _buildings;
         public HeadquartersConfigVo GetConfig => _playerHqConfig.headquartersConfigVo;
         public HqData CurrentHqData { get; } = new HqData();
         public Dictionary<BuildingType, HqRuntimeData> RuntimeHqData { get; } = new Dictionary<BuildingType, HqRuntimeData>();
@@ -55,7 +55,7 @@ namespace Runtime.Model.Headquarters
             return unitMoveProvider;
         }
 
-        public List<UnitVo> GetUnitValueList() => _building.SelectMany(building => building.UnitVos).ToList();
+        public List<UnitVo> GetUnitValueList() => _buildings.SelectMany(building => building.UnitVos).ToList();
 
         public void ActivateTankHqUnit()
         {
@@ -81,7 +81,7 @@ namespace Runtime.Model.Headquarters
         public HqBuildingVo GetBuildingById(string id)
         {
             // Null when no building has this id.
-            var hqBuildingVo = _building.FirstOrDefault(vo => vo.id == id);
+            var hqBuildingVo = _buildings.FirstOrDefault(vo => vo.id == id);
             return hqBuildingVo;
         }
 
@@ -91,7 +91,7 @@ namespace Runtime.Model.Headquarters
         public HqBuildingVo GetBuildingByType(BuildingType buildingType)
         {
             // When several buildings share a type, only the first in list order is returned.
-            var hqBuildingVo = _building.FirstOrDefault(vo => vo.buildingType == buildingType);
+            var hqBuildingVo = _buildings.FirstOrDefault(vo => vo.buildingType == buildingType);
             return hqBuildingVo;
         }
 
@@ -118,40 +118,40 @@ namespace Runtime.Model.Headquarters
 
         public void Save()
         {
-            this.SavePlayerPrefs(DataKey.BuildingsData, new HqBuildingListVo { buildings = _building });
+            this.SavePlayerPrefs(DataKey.BuildingsData, new HqBuildingListVo { buildings = _buildings });
         }
 
         public void Load()
         {
             // Fills the same list, so holders of AllHqBuildings see the loaded buildings.
             this.LoadPlayerPrefs(DataKey.BuildingsData, out HqBuildingListVo hqBuildingListVo);
-            _building.Clear();
-            _building.AddRange(hqBuildingListVo.buildings);
+            _buildings.Clear();
+            _buildings.AddRange(hqBuildingListVo.buildings);
         }
 
         public void Clear()
         {
-            _building.Clear();
+            _buildings.Clear();
         }
 
         public void AddBuilding(HqBuildingVo hqBuildingVo)
         {
             if (!hqBuildingVo.HasValidData()) return;
             // Building ids stay unique: a building whose id is already present is ignored.
-            var existBuilding = _building.FirstOrDefault(vo => vo.id == hqBuildingVo.id);
-            if (existBuilding is not null) return;
-            _building.Add(hqBuildingVo);
+            var existingBuilding = _buildings.FirstOrDefault(vo => vo.id == hqBuildingVo.id);
+            if (existingBuilding is not null) return;
+            _buildings.Add(hqBuildingVo);
             Save();
         }
 
         public void RemoveBuilding(HqBuildingVo hqBuildingVo)
         {
             if (hqBuildingVo is null) return;
-            var existBuilding = _building.FirstOrDefault(vo => vo.id == hqBuildingVo.id);
-            if (existBuilding is null) return;
+            var existingBuilding = _buildings.FirstOrDefault(vo => vo.id == hqBuildingVo.id);
+            if (existingBuilding is null) return;
             // Removes the stored instance matched by id, so a different object carrying the same
             // id still works.
-            _building.Remove(existBuilding);
+            _buildings.Remove(existingBuilding);
             Save();
         }
     }
