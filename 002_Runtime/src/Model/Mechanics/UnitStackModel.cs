@@ -59,7 +59,7 @@ namespace Runtime.Model.Mechanics
         public void Clear()
         {
             _stackUnitMap.Clear();
-            PlayerPrefs.DeleteKey(DataKey.PlayerPrefsSaveSlotKey + DataKey.UnitStackData);
+            PlayerPrefs.DeleteKey(unitStackKey);
             PlayerPrefs.Save();
         }
 
@@ -140,14 +140,14 @@ namespace Runtime.Model.Mechanics
 
         public int FindUnitPositionInStack(UnitVo unitVo)
         {
-            var res = FindUnitStack(unitVo);
+            var unitStackId = FindUnitStack(unitVo);
             // -1 covers an invalid unit, an unknown unit and an empty stack alike.
-            if (string.IsNullOrEmpty(res))
+            if (string.IsNullOrEmpty(unitStackId))
                 return -1;
-            var x = _stackUnitMap.GetValueOrDefault(res);
-            if (x.IsNullOrEmpty())
+            var stackUnits = _stackUnitMap.GetValueOrDefault(unitStackId);
+            if (stackUnits.IsNullOrEmpty())
                 return -1;
-            return x!.IndexOf(unitVo);
+            return stackUnits!.IndexOf(unitVo);
         }
     }
 }
