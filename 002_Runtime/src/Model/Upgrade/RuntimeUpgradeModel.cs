@@ -56,9 +56,7 @@ namespace Runtime.Model.Upgrade
             get => PlayerPrefs.GetInt(UpgradeConstants.UPGRADEMODEL_LEVEL_KEY);
             set
             {
-                UpgradeVo upgradeVo = _upgradeVo;
-                upgradeVo.CurrentUpgradeLevelIndex = value;
-                _upgradeVo = upgradeVo;
+                _upgradeVo.CurrentUpgradeLevelIndex = value;
                 PlayerPrefs.SetInt(UpgradeConstants.UPGRADEMODEL_LEVEL_KEY, value);
                 // Flushes the int key to disk; the Save call after it only sets the JSON string.
                 PlayerPrefs.Save();
