@@ -39,7 +39,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// </summary>
         public object Clone()
         {
-            var aiFeaturesVo = new AIFeaturesVo
+            return new AIFeaturesVo
             {
                 aiFlags = aiFlags,
                 destination = destination,
@@ -48,8 +48,6 @@ namespace Runtime.Data.ValueObject.Wrapper
                 allowAutonomousCombat = allowAutonomousCombat,
                 prioritizePlayer = prioritizePlayer
             };
-
-            return aiFeaturesVo;
         }
     }
 }

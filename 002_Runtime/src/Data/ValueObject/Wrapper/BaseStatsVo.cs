@@ -55,7 +55,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// </summary>
         public virtual object Clone()
         {
-            var baseStatsVo = new BaseStatsVo
+            return new BaseStatsVo
             {
                 healthLevels = healthLevels,
                 maxHealth = maxHealth,
@@ -63,8 +63,6 @@ namespace Runtime.Data.ValueObject.Wrapper
 
                 isGod = isGod
             };
-
-            return baseStatsVo;
         }
     }
 }

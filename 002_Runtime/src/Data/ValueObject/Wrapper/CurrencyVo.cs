@@ -139,7 +139,7 @@ namespace Runtime.Data.ValueObject.Wrapper
         /// </summary>
         public object Clone()
         {
-            CurrencyVo clonedVo  = new CurrencyVo()
+            return new CurrencyVo()
             {
                 currencies      =  new List<CurrencyItemVo>(currencies),
                 hasCapacity     =  hasCapacity,
@@ -147,7 +147,6 @@ namespace Runtime.Data.ValueObject.Wrapper
                 OnCurrencyAdd   =  OnCurrencyAdd,
                 OnCurrencySpend =  OnCurrencySpend
             };
-            return clonedVo;
         }
     }
 }
