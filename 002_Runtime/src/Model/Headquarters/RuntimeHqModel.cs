@@ -81,8 +81,7 @@ namespace Runtime.Model.Headquarters
         public HqBuildingVo GetBuildingById(string id)
         {
             // Null when no building has this id.
-            var hqBuildingVo = _buildings.FirstOrDefault(vo => vo.id == id);
-            return hqBuildingVo;
+            return _buildings.FirstOrDefault(vo => vo.id == id);
         }
 
         public List<SpecialItemBuildingVo> SpecialItemBuildingVo { get; } =
@@ -91,8 +90,7 @@ namespace Runtime.Model.Headquarters
         public HqBuildingVo GetBuildingByType(BuildingType buildingType)
         {
             // When several buildings share a type, only the first in list order is returned.
-            var hqBuildingVo = _buildings.FirstOrDefault(vo => vo.buildingType == buildingType);
-            return hqBuildingVo;
+            return _buildings.FirstOrDefault(vo => vo.buildingType == buildingType);
         }
 
         [Inject] private ModelSignals modelSignals { get; set; }
