@@ -1,6 +1,6 @@
 using DG.Tweening;
 using Runtime.Enums;
-using Runtime.Game.Extentions;
+using Runtime.Game.Extensions;
 using Runtime.Model.Player;
 using Runtime.Signals;
 using Runtime.Views.Screens;

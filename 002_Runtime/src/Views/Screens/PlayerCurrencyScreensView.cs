@@ -1,7 +1,7 @@
 using DG.Tweening;
 using MVC.Base.Runtime.Abstract.View;
 using Runtime.Enums;
-using Runtime.Game.Extentions;
+using Runtime.Game.Extensions;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

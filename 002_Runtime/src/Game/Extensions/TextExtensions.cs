@@ -1,9 +1,9 @@
 using DG.Tweening;
 using TMPro;
 
-namespace Runtime.Game.Extentions
+namespace Runtime.Game.Extensions
 {
-    public static class TextExtentions
+    public static class TextExtensions
     {
         /// <summary>
         /// Counts the text from one amount to the other over half a second.
