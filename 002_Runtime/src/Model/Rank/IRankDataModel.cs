@@ -7,8 +7,8 @@ namespace Runtime.Model.Rank
  /// </summary>
  public interface IRankDataModel
  {
-  Texture GetRankTexture(int i);
-  Sprite GetRankSprite(int i);
-  string GetRankName(int i);
+  Texture GetRankTexture(int rankIndex);
+  Sprite GetRankSprite(int rankIndex);
+  string GetRankName(int rankIndex);
  }
 }

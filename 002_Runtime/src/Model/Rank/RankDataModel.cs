@@ -14,13 +14,13 @@ namespace Runtime.Model.Rank
             _ranks = Resources.Load<CD_Ranks>(Paths.CD_RANKS);
         }
 
-        public Texture GetRankTexture(int i) => _ranks.rankTextures[i];
+        public Texture GetRankTexture(int rankIndex) => _ranks.rankTextures[rankIndex];
 
-        public Sprite GetRankSprite(int i) => _ranks.rankSprites[i];
+        public Sprite GetRankSprite(int rankIndex) => _ranks.rankSprites[rankIndex];
 
         /// <summary>
         /// The rank's type name; empty for a rank the asset gives no type.
         /// </summary>
-        public string GetRankName(int i) => _ranks.rankTypes.TryGetValue(i, out var rankType) ? rankType.ToString() : string.Empty;
+        public string GetRankName(int rankIndex) => _ranks.rankTypes.TryGetValue(rankIndex, out var rankType) ? rankType.ToString() : string.Empty;
     }
 }
