@@ -99,7 +99,7 @@ namespace Runtime.Model
         public void Add10Grey()
         {
             // Only collects level 1 enemy units; nothing is added or changed.
-            var greyBalloons = runtimeUnitModel.AllUnits.FindAll(vo =>
+            var enemies = runtimeUnitModel.AllUnits.FindAll(vo =>
             {
                 return vo.unitStatsVo.unitLevel == 1 && IsEnemy(vo);
             });
@@ -108,7 +108,7 @@ namespace Runtime.Model
         [Category("BattleSimulator")]
         public void Add10Yellow()
         {
-            var greyBalloons = runtimeUnitModel.AllUnits.FindAll(vo =>
+            var enemies = runtimeUnitModel.AllUnits.FindAll(vo =>
             {
                 return vo.unitStatsVo.unitLevel == 2 && IsEnemy(vo);
             });
