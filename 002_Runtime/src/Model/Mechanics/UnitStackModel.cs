@@ -111,8 +111,7 @@ namespace Runtime.Model.Mechanics
             if (!unitVo.IsValid())
                 return default!;
             // Both unitId and stackId must match; the result is null when no stack holds the unit.
-            var stackId = _stackUnitMap.FirstOrDefault(x => x.Value.Any(y => unitVo.id == y.id && unitVo.stackId == y.stackId)).Key;
-            return stackId;
+            return _stackUnitMap.FirstOrDefault(x => x.Value.Any(y => unitVo.id == y.id && unitVo.stackId == y.stackId)).Key;
         }
 
         public bool IsLeader(UnitVo unitVo) => unitVo.isLeaderEffect;
