@@ -27,8 +27,7 @@ namespace Runtime.Data.ValueObject
         {
             var localTransform = gameObjectRef.transform;
             cachedPosition = localTransform.localPosition;
-            var localRotation = localTransform.localRotation;
-            cachedRotation = localRotation;
+            cachedRotation = localTransform.localRotation;
             cachedScale = localTransform.localScale;
         }
 
