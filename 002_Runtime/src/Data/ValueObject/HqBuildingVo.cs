@@ -108,9 +108,9 @@ namespace Runtime.Data.ValueObject
         /// </summary>
         public bool TryToGetData<T>(out T result) where T : class
         {
-            if (customDataHolders.TryGetValue(typeof(T).ToString(), out var val))
+            if (customDataHolders.TryGetValue(typeof(T).ToString(), out var storedData))
             {
-                result = val as T;
+                result = storedData as T;
                 return true;
             }
 
