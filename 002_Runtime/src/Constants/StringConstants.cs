@@ -25,6 +25,6 @@ namespace Runtime.Constants
 
     public static class WorldConstants
     {
-        public const int DEFAULT_TAKED_LASER_DAMAGE = 10;
+        public const int DEFAULT_TAKEN_LASER_DAMAGE = 10;
     }
 }

@@ -94,7 +94,7 @@ namespace Runtime.Entity.Units
                     // that single layer bit.
                     if (damageLayer == (1 << LayerConstants.ENEMY_LASER_LAYER))
                     {
-                        baseUnitMono.TakeDamage(WorldConstants.DEFAULT_TAKED_LASER_DAMAGE);
+                        baseUnitMono.TakeDamage(WorldConstants.DEFAULT_TAKEN_LASER_DAMAGE);
                     }
                     else if (damageLayer != (1 << LayerConstants.ENEMY_LAYER))
                     {
