@@ -202,8 +202,8 @@ namespace Example
         private static void RegisterPrefabs()
         {
             Prefab("PlayerPrefab", go => Unit<PlayerSoldier>(go, 0));
-            Prefab("Solider_Rifle_F", go => Unit<FootSolider>(go, 0));
-            Prefab("Solider_Rifle_E", go => Unit<FootSolider>(go, 1));
+            Prefab("Solider_Rifle_F", go => Unit<FootSoldier>(go, 0));
+            Prefab("Solider_Rifle_E", go => Unit<FootSoldier>(go, 1));
             Prefab("Solider_LifeSaver_F", go =>
             {
                 // Two stretcher bearers, front and back, carry the wounded.
@@ -458,7 +458,7 @@ namespace Example
             Set(unit, "unitController", go.AddComponent<Runtime.Entity.Controls.UnitController>());
             Set(unit, "unitAnimation", go.AddComponent<UnitAnimation>());
             Set(unit, "_weaponController", Weapons(go, unit is PlayerSoldier ? WeaponType.FLAMETHROWER : WeaponType.MAUSER_RIFLE));
-            var soldier = (FootSolider)(object)unit;
+            var soldier = (FootSoldier)(object)unit;
             // The merged trigger sphere is the unit's own collider; a second one on a child would enter zones too.
             Object.DestroyImmediate(soldier.mergedTriggerSphereCollider.gameObject);
             soldier.mergedTriggerSphereCollider = soldier._normalCollider;

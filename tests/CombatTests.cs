@@ -29,7 +29,7 @@ namespace Tests
 
         private static void Walk(float x, float z, int frames) => GameRun.Run($"axis {x} {z}", $"step {frames}", "axis 0 0", "step 1");
 
-        private static FootSolider[] Soldiers() => Object.FindObjectsOfType<FootSolider>().Where(u => u.unitVo.team == 0 && !(u is PlayerSoldier)).ToArray();
+        private static FootSoldier[] Soldiers() => Object.FindObjectsOfType<FootSoldier>().Where(u => u.unitVo.team == 0 && !(u is PlayerSoldier)).ToArray();
 
         private static BaseUnitMono[] Enemies() => Object.FindObjectsOfType<BaseUnitMono>().Where(u => u.unitVo.team == 1).ToArray();
 

@@ -238,7 +238,7 @@ namespace Tests
             Start();
             GameRun.Run("step 1200");
 
-            var soldiers = Object.FindObjectsOfType<FootSolider>().Where(s => s.unitVo.team == 0 && !(s is PlayerSoldier)).ToList();
+            var soldiers = Object.FindObjectsOfType<FootSoldier>().Where(s => s.unitVo.team == 0 && !(s is PlayerSoldier)).ToList();
             var stack = Model<IUnitStackModel>().GetAllUnitsIn("HQ_SoliderStack_1");
             var stackMono = (UnitStackingHqBuildingMono)Building("HQ_SoliderStack_1").Mono;
             Assert.Equal(10, soldiers.Count);
@@ -258,7 +258,7 @@ namespace Tests
                 Example.Host.Quit();
                 GameRun.Boot(dataPath);
                 GameRun.Run("step 600");
-                Assert.Equal(10, Object.FindObjectsOfType<FootSolider>().Count(s => s.unitVo.team == 0 && !(s is PlayerSoldier)));
+                Assert.Equal(10, Object.FindObjectsOfType<FootSoldier>().Count(s => s.unitVo.team == 0 && !(s is PlayerSoldier)));
             }
         }
 
@@ -334,7 +334,7 @@ namespace Tests
         public void WarProgressShowsTheShareOfEnemiesKilled()
         {
             Start();
-            var enemy = Object.FindObjectsOfType<FootSolider>().First(s => s.unitVo.team == 1);
+            var enemy = Object.FindObjectsOfType<FootSoldier>().First(s => s.unitVo.team == 1);
             enemy.TakeDamage(1000);
             GameRun.Run("step 60");
 

@@ -45,7 +45,7 @@ namespace Runtime.Controller.GameplayCommands
                 unitStackModel.AddUnitStack(unitVo, medicTent.medicTentVo.id);
                 medicTent.medicTentVo.woundedSoldierList.Add(unitVo.id);
                 unitVo.reference.transform.SetPositionAndRotation(medicTent.GetWoundedSoliderPosition(index), medicTent.GetWoundedSoliderRotation(index));
-                (unitVo.reference as Entity.Units.FootSolider)?.StopMoveTo(true);
+                (unitVo.reference as Entity.Units.FootSoldier)?.StopMoveTo(true);
                 index++;
             }
 

@@ -16,7 +16,7 @@ namespace Runtime.Entity.Units
     /// Player-controlled foot soldier: joystick movement, mount-dependent radii from per-level
     /// data, currency visuals and death or revive visuals.
     /// </summary>
-    public class PlayerSoldier : FootSolider
+    public class PlayerSoldier : FootSoldier
     {
         private static readonly int IsAiming = Animator.StringToHash(StringConstants.ANIMATOR_IS_AIMING_KEY);
         private static readonly int IsWalking = Animator.StringToHash(StringConstants.ANIMATOR_IS_WALKING_KEY);

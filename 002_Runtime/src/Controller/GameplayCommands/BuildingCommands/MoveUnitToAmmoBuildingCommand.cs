@@ -44,13 +44,13 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 		{
 			var ammoBuilding = runtimeHqModel.GetBuildingByType(Enums.BuildingType.AMMO_BUILDING) as AmmoBuildingVo;
 			if (ammoBuilding == null || !ammoBuilding.Mono || ammoBuilding.buildingAmmoCount < ammoBuilding.batchValue
-			    || !(unitVo.reference is FootSolider footSoldier)) return;
+			    || !(unitVo.reference is FootSoldier footSoldier)) return;
 			unitVo.UnitState = Model.Runner.UnitState.Busy;
 			footSoldier.MoveTo(ammoBuilding.Mono.transform.position);
 			updateProvider.StartCoroutine(GrabAmmoOnArrival(ammoBuilding, footSoldier));
 		}
 
-		private System.Collections.IEnumerator GrabAmmoOnArrival(AmmoBuildingVo ammoBuilding, FootSolider footSoldier)
+		private System.Collections.IEnumerator GrabAmmoOnArrival(AmmoBuildingVo ammoBuilding, FootSoldier footSoldier)
 		{
 			while (footSoldier && !footSoldier.isArrivedToDestination) yield return null;
 			unitVo.UnitState = Model.Runner.UnitState.Free;

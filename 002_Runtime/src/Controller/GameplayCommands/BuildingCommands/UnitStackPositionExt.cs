@@ -18,7 +18,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             var stackMono = stackId == null ? null : runtimeHqModel.GetBuildingById(stackId)?.Mono as UnitStackingHqBuildingMono;
             if (stackMono == null) return;
             var standPoint = stackMono.GetWorldStandPointFor(unitStackModel.FindUnitPositionInStack(unitVo));
-            if (unitVo.reference is FootSolider footSoldier) footSoldier.MoveTo(standPoint);
+            if (unitVo.reference is FootSoldier footSoldier) footSoldier.MoveTo(standPoint);
             else if (unitVo.reference is TankUnit tankUnit) tankUnit.MoveTo(standPoint);
         }
     }

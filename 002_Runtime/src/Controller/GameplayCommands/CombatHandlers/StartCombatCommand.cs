@@ -40,7 +40,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
 
         private List<UnitClusterVo> _enemyClusters;
 
-        private List<FootSolider> _playerFootSoldiers;
+        private List<FootSoldier> _playerFootSoldiers;
         private List<TankUnit> _playerTanks;
 
         private int _deadPlayerUnitCount;
@@ -114,11 +114,11 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                                                        !_.isDead), 1));
 
             var soldiersByDistance = _playerFootSoldiers.Where(_ => !_.isDead)
-                .Select(_ => _.GetComponent<FootSolider>())
+                .Select(_ => _.GetComponent<FootSoldier>())
                 .OrderBy(_ => (_.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude)
                 .ToList();
 
-            var stackedFootSoldiers = new List<FootSolider>();
+            var stackedFootSoldiers = new List<FootSoldier>();
             // Every living soldier is in the pool, nearest to the cluster first.
             var stackCount = soldiersByDistance.Count;
             for (var i = 0; i < stackCount; i++)
@@ -250,7 +250,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 unit.OnDead -= OnBaseUnitDead;
         }
 
-        private void MarkUnitsAsInjured(List<FootSolider> footSoldiers, int count)
+        private void MarkUnitsAsInjured(List<FootSoldier> footSoldiers, int count)
         {
             for (var index = 0; index < count; index++)
             {
@@ -259,12 +259,12 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             }
         }
 
-        private List<FootSolider> GetAllPlayerUnits(
+        private List<FootSoldier> GetAllPlayerUnits(
             Dictionary<string, List<UnitVo>> allUnitsInStack)
         {
             // Only the active unit of each stack entry is taken; entries whose active unit is
             // another type are dropped.
-            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.reference).OfType<FootSolider>()
+            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.reference).OfType<FootSoldier>()
                 .ToList();
         }
 
@@ -342,7 +342,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             }
         }
 
-        private void AddOnDeadListeners(List<FootSolider> footSoldiers)
+        private void AddOnDeadListeners(List<FootSoldier> footSoldiers)
         {
             for (var index = 0; index < footSoldiers.Count; index++)
             {

@@ -31,7 +31,7 @@ namespace Runtime.Views.Managers.Player
         /// <summary>
         /// Stays null until a soldier is assigned, so any code reading it has to cope with null.
         /// </summary>
-        private FootSolider _playerSoldier;
+        private FootSoldier _playerSoldier;
 
         /// <summary>
         /// Time of the last vibration, kept so feedback can be spaced out between events.
@@ -41,7 +41,7 @@ namespace Runtime.Views.Managers.Player
         private void OnLevelInitialized()
         {
             RemovePlayerListeners();
-            _playerSoldier = runtimeUnitModel.GetPlayer().gameObjectRef.GetComponent<FootSolider>();
+            _playerSoldier = runtimeUnitModel.GetPlayer().gameObjectRef.GetComponent<FootSoldier>();
             view.SetPlayerMono(_playerSoldier);
             playerModel.PlayerController.PlayerAttachableStackRoot = _playerSoldier.transform;
             playerModel.PlayerUnitMonoRefs.Animator = _playerSoldier.GetComponentInChildren<Animator>();

@@ -57,7 +57,7 @@ namespace Runtime.Views.Managers.Player
         }
 
 
-        public void SetPlayerMono(FootSolider footSoldier)
+        public void SetPlayerMono(FootSoldier footSoldier)
         {
             _playerSoldier = footSoldier as PlayerSoldier;
         }

@@ -20,7 +20,7 @@ namespace Runtime.Entity.Units
     /// Foot unit that follows navmesh move orders, swaps meshes by state and level, and fires at
     /// its current target when aimed and in range.
     /// </summary>
-    public class FootSolider : CombatUnit
+    public class FootSoldier : CombatUnit
     {
         [SerializeField] private int[] unitMeshMapPerLevel;
         [SerializeField] private FootSoldierMeshMap footSoldierMeshMap;
@@ -160,7 +160,7 @@ namespace Runtime.Entity.Units
                     meshData = meshMap.moveMesh;
                     break;
                 default:
-                    Debug.LogError("FootSolider didn't implement this state: " + teamData.unitState);
+                    Debug.LogError("FootSoldier didn't implement this state: " + teamData.unitState);
                     return;
             }
             // All children are destroyed immediately and rebuilt, so any child objects under the
