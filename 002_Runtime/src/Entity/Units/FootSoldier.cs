@@ -38,7 +38,7 @@ namespace Runtime.Entity.Units
         public bool useHighlightEffectOnDamage;
         private float _lastHitTime;
         private bool _hasSetHitEffects;
-        private bool _isLastWayPointProiority;
+        private bool _isLastWayPointPriority;
         [SerializeField] private Transform injuredIcon;
         protected float lastAimRotationTime;
         private bool _hasGivenMoveOrder;
@@ -62,7 +62,7 @@ namespace Runtime.Entity.Units
         {
             var meshRenderers = new List<Renderer>(transform.GetComponentsInChildren<MeshRenderer>(true));
             meshRenderers.AddRange(transform.GetComponentsInChildren<SkinnedMeshRenderer>(true));
-            highlightedRenderers = meshRenderers.FindAll(renderer1 => !renderer1.gameObject.CompareTag(Tags.COMPONENT_IGNORE_COLOR_SWITCH)).ToArray();
+            highlightedRenderers = meshRenderers.FindAll(childRenderer => !childRenderer.gameObject.CompareTag(Tags.COMPONENT_IGNORE_COLOR_SWITCH)).ToArray();
         }
         public override void SetVo(BaseGameEntityVo baseGameEntityVo)
         {
@@ -187,7 +187,7 @@ namespace Runtime.Entity.Units
         }
         public void MoveTo(Vector3 point, Vector3 lookAtUponFinish, bool isPriority = false)
         {
-            _isLastWayPointProiority = isPriority;
+            _isLastWayPointPriority = isPriority;
             teamUnitController.OnOrderReceived();
             // Random phase for aim rotation timing, so units don't turn in lockstep.
             lastAimRotationTime = Random.value;
@@ -196,7 +196,7 @@ namespace Runtime.Entity.Units
         }
         public void MoveTo(Vector3 point)
         {
-            _isLastWayPointProiority = false;
+            _isLastWayPointPriority = false;
             teamUnitController.OnOrderReceived();
             lastAimRotationTime = Random.value;
             unitController.MoveTo(point);
@@ -204,7 +204,7 @@ namespace Runtime.Entity.Units
         }
         public void Move(Vector3 direction)
         {
-            _isLastWayPointProiority = false;
+            _isLastWayPointPriority = false;
             lastAimRotationTime = Random.value;
             unitController.Move(direction);
             _hasGivenMoveOrder = true;

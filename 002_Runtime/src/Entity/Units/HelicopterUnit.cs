@@ -187,7 +187,7 @@ namespace Runtime.Entity.Units
             Vector3 dir = moveToPoint - transform.position;
             // Directions are moved into the parent's space because the lean is applied as a local
             // rotation.
-            Vector3 localdDir = transform.parent.InverseTransformDirection(dir);
+            Vector3 localDir = transform.parent.InverseTransformDirection(dir);
             Vector3 localForward = transform.parent.InverseTransformDirection(transform.forward);
             Vector3 localRight = transform.parent.InverseTransformDirection(transform.right);
 
@@ -198,7 +198,7 @@ namespace Runtime.Entity.Units
 
             // Leans 14 degrees nose-down toward the goal and 21 degrees sideways toward it; only
             // the sign of each dot product decides the direction.
-            Quaternion forwardLeanRotation = Quaternion.AngleAxis(Vector3.Dot(transform.forward, localdDir) >= 0 ? -14 : 14, localRight);
+            Quaternion forwardLeanRotation = Quaternion.AngleAxis(Vector3.Dot(transform.forward, localDir) >= 0 ? -14 : 14, localRight);
             Quaternion rightLeanRotation = Quaternion.AngleAxis(Vector3.Dot(transform.right, dir) >= 0 ? 21 : -21, localForward);
             // Combine the two lean rotations
             Quaternion combinedLeanRotation = forwardLeanRotation * rightLeanRotation;

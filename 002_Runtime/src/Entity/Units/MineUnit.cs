@@ -46,23 +46,23 @@ namespace Runtime.Entity.Units
         private float GetClosestObjectDistance()
         {
             var closestDistance = 10000000f;
-            foreach (var mb in _objectPresentInField)
+            foreach (var trackedUnit in _objectPresentInField)
             {
                 // Destroyed Unity objects compare equal to null but can stay in the set, so they
                 // are skipped here.
-                if (mb == null) continue;
+                if (trackedUnit == null) continue;
                 
-                bool isBaseMount = mb is BaseMount;
+                bool isBaseMount = trackedUnit is BaseMount;
                 // A mount only counts when its rider is also in the set, so an empty vehicle never
                 // sets the mine off.
-                if (isBaseMount && !_objectPresentInField.Contains(((BaseMount) mb).riderSoldier))
+                if (isBaseMount && !_objectPresentInField.Contains(((BaseMount) trackedUnit).riderSoldier))
                 {
                     continue;
                 }
                 
                 // The target point is lowered by 0.6 units, so a unit standing 0.6 above the mine
                 // reads as distance 0.
-                var distance = Vector3.Distance(transform.position, mb.transform.position - new Vector3(0, 0.6f,0));
+                var distance = Vector3.Distance(transform.position, trackedUnit.transform.position - new Vector3(0, 0.6f,0));
 
                 if (distance < closestDistance)
                     closestDistance = distance;

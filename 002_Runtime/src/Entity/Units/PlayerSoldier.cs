@@ -324,15 +324,15 @@ namespace Runtime.Entity.Units
             var visIndex = visualRoots.Length - 1;
             for (var index = 0; index < visualRoots.Length; index++)
             {
-                var o = visualRoots[index];
+                var rootObject = visualRoots[index];
 
                 if (LevelManager.instance.levelData.noCorpseMode == 1)
                 {
-                    o.SetActive(index == 0);
+                    rootObject.SetActive(index == 0);
                     continue;
                 }
 
-                o.SetActive(index != visIndex);
+                rootObject.SetActive(index != visIndex);
             }
         }
 
@@ -376,15 +376,15 @@ namespace Runtime.Entity.Units
             var visIndex = visualRoots.Length - 1;
             for (var index = 0; index < visualRoots.Length; index++)
             {
-                var o = visualRoots[index];
+                var rootObject = visualRoots[index];
 
                 if (LevelManager.instance.levelData.noCorpseMode == 1)
                 {
-                    o.SetActive(index == 0);
+                    rootObject.SetActive(index == 0);
                     continue;
                 }
 
-                o.SetActive(index != visIndex);
+                rootObject.SetActive(index != visIndex);
             }
         }
 
