@@ -221,10 +221,10 @@ namespace Runtime.Entity.Buildings
             press = Instantiate(Resources.Load<GameObject>("FBX/Modular_Barracks_Ammo_Station/RealPress"),
                 this.transform).transform;
             press.localPosition = new Vector3(-0.2673344f, 3.159119f, 0.7256312f);
-            var mecanic = Instantiate(Resources.Load<GameObject>("FBX/Modular_Barracks_Ammo_Station/RealAnim"),
+            var mechanic = Instantiate(Resources.Load<GameObject>("FBX/Modular_Barracks_Ammo_Station/RealAnim"),
                 this.transform).transform;
-            mecanic.localPosition = Vector3.zero;
-            mecanic.localRotation = Quaternion.Euler(-90, 0, 0);
+            mechanic.localPosition = Vector3.zero;
+            mechanic.localRotation = Quaternion.Euler(-90, 0, 0);
             // Press_Stick must exist under this transform once RealAnim is instantiated, or
             // pressStick is null and later tweens fail.
             pressStick = FindChildRecursive(this.transform, "Press_Stick");

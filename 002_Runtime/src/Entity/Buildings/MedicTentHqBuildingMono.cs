@@ -89,10 +89,10 @@ namespace Runtime.Entity.Buildings
                     {
                         // Each entry's parent object is toggled, not the stretcher transform
                         // itself.
-                        Array.ForEach(stretchersLevelMaps[i -1].stretchersRoot, transform1 => transform1.parent.gameObject.SetActive(false));
+                        Array.ForEach(stretchersLevelMaps[i -1].stretchersRoot, stretcherRoot => stretcherRoot.parent.gameObject.SetActive(false));
                     }
                     
-                    Array.ForEach(selectedStretchers, transform1 => transform1.parent.gameObject.SetActive(true));
+                    Array.ForEach(selectedStretchers, stretcherRoot => stretcherRoot.parent.gameObject.SetActive(true));
                     // Stops at the matching level; if the level has no map entry, nothing changes.
                     return;
                 }

@@ -72,14 +72,14 @@ namespace Runtime.Entity.Buildings
         }
 
         /// <summary>
-        /// lenght must not exceed piecesInOrder.Length or the loop throws IndexOutOfRangeException.
+        /// length must not exceed piecesInOrder.Length or the loop throws IndexOutOfRangeException.
         /// A fresh Mesh is assigned on every call.
         /// </summary>
-        private void CombineMeshes(StatueMeshes statueMeshes, int lenght)
+        private void CombineMeshes(StatueMeshes statueMeshes, int length)
         {
             Debug.Log($"compiling: {statueMeshes}");
 
-            var meshesToCombine = new CombineInstance[lenght];
+            var meshesToCombine = new CombineInstance[length];
 
             for (int i = 0; i < meshesToCombine.Length; i++)
             {

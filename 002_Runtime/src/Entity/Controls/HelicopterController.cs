@@ -25,7 +25,7 @@ namespace Runtime.Entity.Controls
         private Vector3 _lastDir;
         private float _lastSpeed;
 
-        private bool _hasFixedLoopRunedOnce;
+        private bool _hasFixedLoopRunOnce;
         private bool _hasGivenCommand;
 
         public bool detectCollisions
@@ -44,9 +44,9 @@ namespace Runtime.Entity.Controls
         {
             // The first physics step only arms the loop, so _prevPos is read once before any
             // velocity is computed.
-            if (!_hasFixedLoopRunedOnce)
+            if (!_hasFixedLoopRunOnce)
             {
-                _hasFixedLoopRunedOnce = true;
+                _hasFixedLoopRunOnce = true;
                 _prevPos = transform.position;
                 return;
             }

@@ -28,7 +28,7 @@ namespace Runtime.Entity.Controls
         private Vector3 _lastDir;
         private float _lastSpeed;
 
-        private bool _hasFixedLoopRunedOnce;
+        private bool _hasFixedLoopRunOnce;
         private bool _hasGivenCommand;
 
         public bool detectCollisions
@@ -47,9 +47,9 @@ namespace Runtime.Entity.Controls
         {
             // The first physics step only arms the loop, so no velocity is computed before
             // _prevPos holds a real position.
-            if (!_hasFixedLoopRunedOnce)
+            if (!_hasFixedLoopRunOnce)
             {
-                _hasFixedLoopRunedOnce = true;
+                _hasFixedLoopRunOnce = true;
                 return;
             }
 

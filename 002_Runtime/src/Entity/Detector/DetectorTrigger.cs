@@ -39,15 +39,15 @@ namespace Runtime.Entity.Detector
             ClearVicinity();
         }
 
-        private void OnExit(Collider obj)
+        private void OnExit(Collider other)
         {
-            var entity = obj.GetComponentInParent<BaseEntityMono>();
+            var entity = other.GetComponentInParent<BaseEntityMono>();
             if (entity) vicinity.Remove(entity);
         }
 
-        private void OnEnter(Collider obj)
+        private void OnEnter(Collider other)
         {
-            var entity = obj.GetComponentInParent<BaseEntityMono>();
+            var entity = other.GetComponentInParent<BaseEntityMono>();
             if (entity) vicinity.Add(entity);
         }
 

@@ -47,16 +47,16 @@ namespace Runtime.Entity.Effectors
         /// <summary>
         /// Units that leave the trigger lose the leader buff.
         /// </summary>
-        private void OnExit(Collider obj)
+        private void OnExit(Collider other)
         {
-            var unit = obj.GetComponentInParent<BaseUnitMono>();
+            var unit = other.GetComponentInParent<BaseUnitMono>();
             if (!unit || !_units.Remove(unit)) return;
             SetBuffed(unit, false);
         }
 
-        private void OnEnter(Collider obj)
+        private void OnEnter(Collider other)
         {
-            var unit = obj.GetComponentInParent<BaseUnitMono>();
+            var unit = other.GetComponentInParent<BaseUnitMono>();
             if (!unit || _units.Contains(unit)) return;
             _units.Add(unit);
             SetBuffed(unit, true);

@@ -113,12 +113,12 @@ namespace Runtime.Entity.Mounts
             }
 
             var position = transform.position;
-            var left = transform.right;
+            var rightAxis = transform.right;
             var playerSoldierTransform = currentDriver.transform;
             playerSoldierTransform.parent = null;
             // Drops the driver 25 units along the mount's right axis and 10 units up, clear of the
             // mount.
-            playerSoldierTransform.position = position + left * 25f + new Vector3(0, 10, 0);
+            playerSoldierTransform.position = position + rightAxis * 25f + new Vector3(0, 10, 0);
             currentDriver = null;
         }
     }

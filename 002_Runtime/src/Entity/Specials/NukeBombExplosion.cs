@@ -20,12 +20,12 @@ namespace Runtime.Entity.Specials
 
         public void NukeGoBrrr()
         {
-            var instantiate = Instantiate(ManagerProvider.Instance.PoolManager.GetPrefab<NukeBombExplosion>(),
+            var explosionInstance = Instantiate(ManagerProvider.Instance.PoolManager.GetPrefab<NukeBombExplosion>(),
                 transform.position, transform.rotation);
-            instantiate.gameObject.SetActive(true);
+            explosionInstance.gameObject.SetActive(true);
             const float fixedDuration = 5;
             // The shake acts on the new instance's camera, not this one's.
-            var multiChannelPerlin = instantiate.nukeCamera
+            var multiChannelPerlin = explosionInstance.nukeCamera
                 .GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>();
             DOSetter<float> setAmplitude = value => multiChannelPerlin.m_AmplitudeGain = value;
             // Amplitude rises 0 to 60 over 2.5 s, then the second tween, delayed 2.5 s, falls back
@@ -35,14 +35,14 @@ namespace Runtime.Entity.Specials
                 .SetDelay(fixedDuration / 2)
                 .OnComplete(() => multiChannelPerlin.m_AmplitudeGain = 0);
             // A duration of 0 or less leaves the particles running, with no stop call.
-            if (instantiate.duration > 0)
+            if (explosionInstance.duration > 0)
             {
-                instantiate._delayTween = DOVirtual.DelayedCall(instantiate.duration,
-                    instantiate.particleRoot.Stop);
+                explosionInstance._delayTween = DOVirtual.DelayedCall(explosionInstance.duration,
+                    explosionInstance.particleRoot.Stop);
             }
             else
             {
-                instantiate._delayTween = null;
+                explosionInstance._delayTween = null;
             }
         }
 

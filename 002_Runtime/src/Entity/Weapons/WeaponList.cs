@@ -24,8 +24,8 @@ namespace Runtime.Entity.Weapons
 
         private void AutoFindWeaponGrabSource()
         {
-            var decal = transform.FindDescendants(x => x.name.Contains("WeaponGrabSource"));
-            weaponGrabSource = decal.FirstOrDefault();
+            var grabSources = transform.FindDescendants(x => x.name.Contains("WeaponGrabSource"));
+            weaponGrabSource = grabSources.FirstOrDefault();
         }
 
         /// <summary>

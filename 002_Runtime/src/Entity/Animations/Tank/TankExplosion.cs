@@ -27,11 +27,11 @@ namespace Runtime.Entity.Animations.Tank
         /// </summary>
         public void Explode(float force, Vector3 explosionCenter, float radius, float upWards)
         {
-            foreach (var rigidbody1 in pieces)
+            foreach (var piece in pieces)
             {
-                rigidbody1.useGravity = true;
-                rigidbody1.isKinematic = false;
-                rigidbody1.AddExplosionForce(force, explosionCenter, radius, upWards, ForceMode.Impulse);
+                piece.useGravity = true;
+                piece.isKinematic = false;
+                piece.AddExplosionForce(force, explosionCenter, radius, upWards, ForceMode.Impulse);
             }
             // Play(true) also starts each system's child particle systems.
             explosionParticles.ForEach(system => system.Play(true));
@@ -42,10 +42,10 @@ namespace Runtime.Entity.Animations.Tank
         /// </summary>
         public void ResetRigidbodies()
         {
-            foreach (var rigidbody1 in pieces)
+            foreach (var piece in pieces)
             {
-                rigidbody1.useGravity = false;
-                rigidbody1.isKinematic = true;
+                piece.useGravity = false;
+                piece.isKinematic = true;
             }
         }
 
