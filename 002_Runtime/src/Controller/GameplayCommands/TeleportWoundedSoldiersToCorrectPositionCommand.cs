@@ -44,7 +44,7 @@ namespace Runtime.Controller.GameplayCommands
                 if (runtimeHqModel.GetBuildingById(unitVo.stackId) is Data.ValueObject.Wrapper.UnitStackBuildingVo stackVo) stackVo.currentCount--;
                 unitStackModel.AddUnitStack(unitVo, medicTent.medicTentVo.id);
                 medicTent.medicTentVo.woundedSoldierList.Add(unitVo.id);
-                unitVo.reference.transform.SetPositionAndRotation(medicTent.GetWoundedSoliderPosition(index), medicTent.GetWoundedSoliderRotation(index));
+                unitVo.reference.transform.SetPositionAndRotation(medicTent.GetWoundedSoldierPosition(index), medicTent.GetWoundedSoldierRotation(index));
                 (unitVo.reference as Entity.Units.FootSoldier)?.StopMoveTo(true);
                 index++;
             }

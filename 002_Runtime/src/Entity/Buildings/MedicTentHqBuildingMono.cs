@@ -52,7 +52,7 @@ namespace Runtime.Entity.Buildings
             }
         }
 
-        public Vector3 GetWoundedSoliderPosition(int index)
+        public Vector3 GetWoundedSoldierPosition(int index)
         {
             // Levels are 0-based, so level 0 reads map entry 0; index must be below that level's
             // stretcher count or the array lookup throws.
@@ -60,7 +60,7 @@ namespace Runtime.Entity.Buildings
             return levelRootTransform.position;
         }
 
-        public Quaternion GetWoundedSoliderRotation(int index)
+        public Quaternion GetWoundedSoldierRotation(int index)
         {
             var levelRootTransform = stretchersLevelMaps[medicTentVo.buildingStatsVo.buildingLevel].stretchersRoot[index];
             return levelRootTransform.rotation;
