@@ -174,7 +174,7 @@ namespace Example
             var trigger = owner.AddComponent<BoxCollider>();
             trigger.isTrigger = true;
             trigger.size = new Vector3(3f, 2f, 3f);
-            var interactable = owner.AddComponent<GenericGameObjectIntractable>();
+            var interactable = owner.AddComponent<GenericGameObjectInteractable>();
             Set(interactable, "_interactableType", type);
             Set(interactable, "referencedGameObject", owner);
         }

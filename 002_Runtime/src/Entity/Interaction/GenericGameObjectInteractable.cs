@@ -5,7 +5,7 @@ namespace Runtime.Entity.Interaction
     /// <summary>
     /// Interactable for any object; GetGameObject returns the referenced object.
     /// </summary>
-    public class GenericGameObjectIntractable : MonoBehaviour, IInteractable
+    public class GenericGameObjectInteractable : MonoBehaviour, IInteractable
     {
         [SerializeField] private Enums.InteractableType _interactableType;
         [SerializeField] private GameObject referencedGameObject;
