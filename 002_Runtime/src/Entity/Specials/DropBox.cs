@@ -26,7 +26,7 @@ namespace Runtime.Entity.Specials
         private Tween _parachuteCloseTween;
 
         private Vector3 _awakeRootPos, _awakeChildPos;
-        private TransformVo[] _awakeCreatePiecePos;
+        private TransformVo[] _awakeCratePiecePos;
 
 
         [SerializeField] private CD_SoundList _cdSoundList;
@@ -40,14 +40,14 @@ namespace Runtime.Entity.Specials
         {
             _awakeRootPos = rootBody.transform.localPosition;
             _awakeChildPos = childBody.transform.localPosition;
-            _awakeCreatePiecePos = new TransformVo[createPieces.Length];
+            _awakeCratePiecePos = new TransformVo[createPieces.Length];
             for (var i = 0; i < createPieces.Length; i++)
             {
-                _awakeCreatePiecePos[i] = new TransformVo(createPieces[i].transform, false);
+                _awakeCratePiecePos[i] = new TransformVo(createPieces[i].transform, false);
             }
         }
 
-        public void OpenCreateAnim(float duration = 0.5f)
+        public void OpenCrateAnim(float duration = 0.5f)
         {
             // Pulls the child body back along the root-to-child line by the parachute's Y scale
             // plus 0.1; a Y scale of 1 moves it 1.1 units.
@@ -58,10 +58,10 @@ namespace Runtime.Entity.Specials
             parachute.gameObject.SetActive(true);
             parachute.transform.DOScale(Vector3.one, duration).SetEase(Ease.OutQuart);
             childBody.DOMove(pos, duration).SetEase(Ease.OutQuart);
-            OpenCreateTween(duration);
+            OpenCrateTween(duration);
         }
 
-        private void OpenCreateTween(float duration)
+        private void OpenCrateTween(float duration)
         {
             // Blend shape 0 goes from 0 to 100 weight, its full range, while the parachute closes.
             var endValue = 100;
@@ -88,15 +88,15 @@ namespace Runtime.Entity.Specials
         }
         /// <summary>
         /// Restores each piece's saved transform except its position, then raises it by its old Y
-        /// scale and flattens Y to 0, ready to grow again in OpenCreateTween.
+        /// scale and flattens Y to 0, ready to grow again in OpenCrateTween.
         /// </summary>
         private void ResetPieces()
         {
-            for (var i = 0; i < _awakeCreatePiecePos.Length; i++)
+            for (var i = 0; i < _awakeCratePiecePos.Length; i++)
             {
                 var localScale = createPieces[i].transform.localScale;
                 // The old scale must be read first, because this restore replaces the scale.
-                _awakeCreatePiecePos[i].ResetWithOutPosWithScale(createPieces[i]);
+                _awakeCratePiecePos[i].ResetWithOutPosWithScale(createPieces[i]);
                 var endPos = createPieces[i].position;
                 endPos.y += localScale.y;
                 createPieces[i].position = endPos;

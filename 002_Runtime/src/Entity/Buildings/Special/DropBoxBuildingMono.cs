@@ -71,6 +71,6 @@ namespace Runtime.Entity.Buildings.Special
         public void PlayDropAnimation() => dropBoxAnimation.DropAnimation();
 
         // RVA: 0x20C7E54 Offset: 0x20C7E54 VA: 0x20C7E54
-        public void PlayOpenAnimation() => dropBoxAnimation.OpenCreateAnim();
+        public void PlayOpenAnimation() => dropBoxAnimation.OpenCrateAnim();
     }
 }
