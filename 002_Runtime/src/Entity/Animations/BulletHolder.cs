@@ -9,9 +9,8 @@ namespace Runtime.Entity.Animations
     public class BulletHolder : MonoBehaviour
     {
         // Fields
-        [SerializeField] protected ParticleSystem hitParticle; // 0x18
+        [SerializeField] protected ParticleSystem hitParticle;
 
-        // RVA: 0xAF0694 Offset: 0xAF0694 VA: 0xAF0694 Slot: 4
         public virtual void PlayHitParticle() => hitParticle.Play();
     }
 }

@@ -11,20 +11,20 @@ namespace Runtime.Entity.Animations
     public class CargoTruck : MonoBehaviour
     {
         // Fields
-        [SerializeField] private AudioSource audioSource; // 0x18
+        [SerializeField] private AudioSource audioSource;
         /// <summary>
         /// Idle and moving clips are looked up in this list by their SoundType.
         /// </summary>
-        [SerializeField] private CD_SoundList soundList; // 0x20
-        [SerializeField] private SoundType idleSound; // 0x28
-        [SerializeField] private SoundType movingSound; // 0x2C
-        private AudioClip _idleClip; // 0x30
-        private AudioClip _movingClip; // 0x38
+        [SerializeField] private CD_SoundList soundList;
+        [SerializeField] private SoundType idleSound;
+        [SerializeField] private SoundType movingSound;
+        private AudioClip _idleClip;
+        private AudioClip _movingClip;
         /// <summary>
         /// Position from the previous frame; comparing it with the current one tells whether the
         /// truck is moving.
         /// </summary>
-        private Vector3 _prevPosition; // 0x40
+        private Vector3 _prevPosition;
 
         public float CargoTruckMoveAnimationDuration = 2f;
 
@@ -38,17 +38,14 @@ namespace Runtime.Entity.Animations
             if (to) transform.DOMove(to.position, CargoTruckMoveAnimationDuration);
         }
 
-        // RVA: 0xA71E54 Offset: 0xA71E54 VA: 0xA71E54
         private void Awake()
         {
             _idleClip = soundList.GetSound(idleSound.ToString());
             _movingClip = soundList.GetSound(movingSound.ToString());
         }
 
-        // RVA: 0xA71F90 Offset: 0xA71F90 VA: 0xA71F90
         private void OnEnable() => _prevPosition = transform.position;
 
-        // RVA: 0xA71FBC Offset: 0xA71FBC VA: 0xA71FBC
         private void Update()
         {
             var clip = transform.position != _prevPosition ? _movingClip : _idleClip;

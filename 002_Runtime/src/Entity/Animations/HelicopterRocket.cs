@@ -8,34 +8,32 @@ namespace Runtime.Entity.Animations
     public class HelicopterRocket : MonoBehaviour
     {
         // Fields
-        private IRocketHitListener _rocketHitListener; // 0x18
-        [SerializeField] private ParticleSystem _particleSystem; // 0x20
+        private IRocketHitListener _rocketHitListener;
+        [SerializeField] private ParticleSystem _particleSystem;
         /// <summary>
         /// Layers the rocket can hit.
         /// </summary>
-        public LayerMask layerMask; // 0x28
+        public LayerMask layerMask;
         /// <summary>
         /// The launcher point the rocket is fired from.
         /// </summary>
         public Transform rocketFireTransformer;
-        private Vector3 _target; // 0x2C
-        private Vector3 _dir; // 0x38
+        private Vector3 _target;
+        private Vector3 _dir;
         /// <summary>
         /// Update does nothing until Fire has set this flag.
         /// </summary>
-        private bool _hasFired; // 0x44
+        private bool _hasFired;
         /// <summary>
         /// When set, the flight direction gets a random spread, so the rocket does not fly in a
         /// perfectly straight line to the target.
         /// </summary>
-        private bool _randomizeDirection; // 0x45
-        private float _speed; // 0x48
-        private float _fireTime; // 0x4C
+        private bool _randomizeDirection;
+        private float _speed;
+        private float _fireTime;
 
-        // RVA: 0xAFC1F4 Offset: 0xAFC1F4 VA: 0xAFC1F4
         private void OnDisable() => _hasFired = false;
 
-        // RVA: 0xAFC1FC Offset: 0xAFC1FC VA: 0xAFC1FC
         public void Fire(Vector3 start, Vector3 targetPoint, float speed, bool randomizeDirection)
         {
             transform.position = start;
@@ -50,10 +48,8 @@ namespace Runtime.Entity.Animations
             _rocketHitListener?.OnRocketStartFire();
         }
 
-        // RVA: 0xAFC350 Offset: 0xAFC350 VA: 0xAFC350
         private void Awake() => _rocketHitListener = GetComponentInParent<IRocketHitListener>();
 
-        // RVA: 0xAFC3AC Offset: 0xAFC3AC VA: 0xAFC3AC
         private void Update()
         {
             if (!_hasFired) return;

@@ -8,17 +8,15 @@ namespace Runtime.Entity.Animations
     public class LookAtPositionDifference : MonoBehaviour
     {
         // Fields
-        private Vector3 _prev; // 0x18
-        public float rotationSpeed; // 0x24
+        private Vector3 _prev;
+        public float rotationSpeed;
         /// <summary>
         /// Forward axis used instead of the transform's own forward.
         /// </summary>
-        public Vector3 overrideForward; // 0x28
+        public Vector3 overrideForward;
 
-        // RVA: 0x20B7434 Offset: 0x20B7434 VA: 0x20B7434
         private void OnEnable() => _prev = transform.position;
 
-        // RVA: 0x20B7470 Offset: 0x20B7470 VA: 0x20B7470
         private void Update()
         {
             var difference = transform.position - _prev;

@@ -6,13 +6,12 @@ namespace Runtime.Entity.Animations
     public class Parachute : MonoBehaviour
     {
         // Fields
-        [SerializeField] private SkinnedMeshRenderer _skinnedMeshRenderer; // 0x18
+        [SerializeField] private SkinnedMeshRenderer _skinnedMeshRenderer;
         /// <summary>
         /// Kept so Open or Close can replace a tween that is still running.
         /// </summary>
-        private Tween _tween; // 0x20
+        private Tween _tween;
 
-        // RVA: 0xAAD938 Offset: 0xAAD938 VA: 0xAAD938
         public void Open(float duration)
         {
             gameObject.SetActive(true);
@@ -20,7 +19,6 @@ namespace Runtime.Entity.Animations
             _tween = DOTween.To(value => _skinnedMeshRenderer.SetBlendShapeWeight(0, value), 100, 0, duration);
         }
 
-        // RVA: 0xAADA2C Offset: 0xAADA2C VA: 0xAADA2C
         public void Close(float duration)
         {
             _tween?.Kill();

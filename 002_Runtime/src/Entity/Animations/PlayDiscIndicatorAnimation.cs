@@ -9,13 +9,12 @@ namespace Runtime.Entity.Animations
     public class PlayDiscIndicatorAnimation : MonoBehaviour
     {
         // Fields
-        [SerializeField] private Disc disc; // 0x18
+        [SerializeField] private Disc disc;
         /// <summary>
         /// Rate of the animation per second.
         /// </summary>
-        public float speed; // 0x20
+        public float speed;
 
-        // RVA: 0xAB2CBC Offset: 0xAB2CBC VA: 0xAB2CBC
         private void Update() { }
     }
 }

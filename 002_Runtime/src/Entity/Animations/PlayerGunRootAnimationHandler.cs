@@ -9,18 +9,17 @@ namespace Runtime.Entity.Animations
     public class PlayerGunRootAnimationHandler : MonoBehaviour
     {
         // Fields
-        private static readonly int IsAiming; // 0x0
-        public Transform pointAim; // 0x18
-        public Transform pointIdle; // 0x20
-        public Transform gunRoot; // 0x28
-        public Animator playerAnimator; // 0x30
-        public IKControl ikControl; // 0x38
+        private static readonly int IsAiming;
+        public Transform pointAim;
+        public Transform pointIdle;
+        public Transform gunRoot;
+        public Animator playerAnimator;
+        public IKControl ikControl;
         /// <summary>
         /// Blend factor from 0 (idle) to 1 (aim).
         /// </summary>
-        private float _currentLerp; // 0x40
+        private float _currentLerp;
 
-        // RVA: 0xAB84BC Offset: 0xAB84BC VA: 0xAB84BC
         private void Update()
         {
             _currentLerp = Mathf.MoveTowards(_currentLerp, playerAnimator.GetBool(IsAiming) ? 1f : 0f, Time.deltaTime * 5f);
@@ -28,7 +27,6 @@ namespace Runtime.Entity.Animations
                 Quaternion.Slerp(pointIdle.rotation, pointAim.rotation, _currentLerp));
         }
 
-        // RVA: 0xAB86C8 Offset: 0xAB86C8 VA: 0xAB86C8
         static PlayerGunRootAnimationHandler() => IsAiming = Animator.StringToHash("IsAiming");
     }
 }
