@@ -17,7 +17,5 @@ namespace Runtime.Entity.Animations
             mortarVisualRoot.gameObject.SetActive(false);
             base.PlayHitParticle();
         }
-
-        public MortarBulletHolder() : base() { }
     }
 }
