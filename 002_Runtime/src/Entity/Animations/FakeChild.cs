@@ -41,12 +41,12 @@ namespace Runtime.Entity.Animations
             _localRot = rotation;
         }
 
-        public void SetFakeParent(Transform fp, UpdateType ut = UpdateType.UPDATE)
+        public void SetFakeParent(Transform newFakeParent, UpdateType newUpdateType = UpdateType.UPDATE)
         {
-            fakeParent = fp;
-            updateType = ut;
+            fakeParent = newFakeParent;
+            updateType = newUpdateType;
             // No parent releases the child where it is.
-            if (fp) RecalculateLocalPosition();
+            if (newFakeParent) RecalculateLocalPosition();
         }
 
         public void ApplyPositionFromParent()

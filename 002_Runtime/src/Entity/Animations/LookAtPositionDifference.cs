@@ -8,19 +8,19 @@ namespace Runtime.Entity.Animations
     public class LookAtPositionDifference : MonoBehaviour
     {
         // Fields
-        private Vector3 _prev;
+        private Vector3 _prevPosition;
         public float rotationSpeed;
         /// <summary>
         /// Forward axis used instead of the transform's own forward.
         /// </summary>
         public Vector3 overrideForward;
 
-        private void OnEnable() => _prev = transform.position;
+        private void OnEnable() => _prevPosition = transform.position;
 
         private void Update()
         {
-            var difference = transform.position - _prev;
-            _prev = transform.position;
+            var difference = transform.position - _prevPosition;
+            _prevPosition = transform.position;
             if (difference == Vector3.zero) return;
             var forward = overrideForward == Vector3.zero ? Vector3.forward : overrideForward;
             var target = Quaternion.LookRotation(difference) * Quaternion.Inverse(Quaternion.LookRotation(forward));

@@ -17,7 +17,7 @@ namespace Runtime.Entity.Cluster
     {
         [SerializeField] private Polygon    polygonShape;
         [SerializeField] private LineRenderer lineRenderer;
-        private List<BaseUnitMono>          _baseUnitMono;
+        private List<BaseUnitMono>          _baseUnits;
         
         /// <summary>
         /// Only this class can assign the center; other code reads it.
@@ -43,8 +43,8 @@ namespace Runtime.Entity.Cluster
         
         public void AddUnit(BaseUnitMono baseUnit)
         {
-            _baseUnitMono ??= new List<BaseUnitMono>();
-            if (!_baseUnitMono.Contains(baseUnit)) _baseUnitMono.Add(baseUnit);
+            _baseUnits ??= new List<BaseUnitMono>();
+            if (!_baseUnits.Contains(baseUnit)) _baseUnits.Add(baseUnit);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Runtime.Entity.Cluster
         private void GeneratePointData()
         {
             _cachedPoints = new List<VectorPointData>();
-            for (var i = 0; i < _baseUnitMono.Count; i++) _cachedPoints.Add(_baseUnitMono[i].transform.position.ConvertToPoint(i));
+            for (var i = 0; i < _baseUnits.Count; i++) _cachedPoints.Add(_baseUnits[i].transform.position.ConvertToPoint(i));
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Runtime.Entity.Cluster
             if (_clusterSet == null) return clusters;
             for (var i = 0; i < _clusterSet.Clusters.Count; i++)
             {
-                var soldiers = _clusterSet.Clusters[i].Objects.Select(point => _baseUnitMono[point.index]).Where(unit => unit && !unit.isDead).ToList();
+                var soldiers = _clusterSet.Clusters[i].Objects.Select(point => _baseUnits[point.index]).Where(unit => unit && !unit.isDead).ToList();
                 if (soldiers.Count == 0) continue;
                 var center = soldiers.Aggregate(Vector3.zero, (sum, unit) => sum + unit.transform.position) / soldiers.Count;
                 clusters.Add(new UnitClusterVo { clusterId = i, clusterCenter = center, soliders = soldiers });
@@ -79,21 +79,21 @@ namespace Runtime.Entity.Cluster
         /// </summary>
         public void CalculateCluster()
         {
-            _baseUnitMono ??= new List<BaseUnitMono>();
+            _baseUnits ??= new List<BaseUnitMono>();
             ClearAllDeadAndNullUnits();
             GeneratePointData();
             _clusterSet = Dbscan.CalculateClusters(_cachedPoints, epsilon, minPointPerCluster);
-            clusterCenter = _baseUnitMono.Count == 0 ? transform.position : _baseUnitMono.Aggregate(Vector3.zero, (sum, unit) => sum + unit.transform.position) / _baseUnitMono.Count;
+            clusterCenter = _baseUnits.Count == 0 ? transform.position : _baseUnits.Aggregate(Vector3.zero, (sum, unit) => sum + unit.transform.position) / _baseUnits.Count;
         }
 
         public void ClearAllDeadAndNullUnits()
         {
-            _baseUnitMono?.RemoveAll(unit => !unit || unit.isDead);
+            _baseUnits?.RemoveAll(unit => !unit || unit.isDead);
         }
         
         public void ClearAll()
         {
-            _baseUnitMono?.Clear();
+            _baseUnits?.Clear();
             _cachedPoints?.Clear();
             _clusterSet = null;
         }

@@ -85,9 +85,9 @@ namespace Runtime.Entity.Mounts
             // The driver's colliders are turned off while riding so they do not collide with the
             // mount.
             Collider[] colliders = playerSoldier.GetComponentsInChildren<Collider>();
-            foreach (var c in colliders)
+            foreach (var driverCollider in colliders)
             {
-                c.enabled = false;
+                driverCollider.enabled = false;
             }
 
             var playerSoldierTransform = playerSoldier.transform;
@@ -107,9 +107,9 @@ namespace Runtime.Entity.Mounts
             }
 
             var colliders = currentDriver.GetComponentsInChildren<Collider>();
-            foreach (var o in colliders)
+            foreach (var driverCollider in colliders)
             {
-                o.enabled = true;
+                driverCollider.enabled = true;
             }
 
             var position = transform.position;

@@ -65,10 +65,10 @@ namespace Runtime.Entity.Specials
         {
             // Blend shape 0 goes from 0 to 100 weight, its full range, while the parachute closes.
             var endValue = 100;
-            var rootRedExtraTrans = redExtra.position;
+            var redExtraPosition = redExtra.position;
             foreach (var piece in createPieces)
             {
-                var dir = piece.transform.position - rootRedExtraTrans;
+                var dir = piece.transform.position - redExtraPosition;
                 dir = dir.normalized;
                 var pos = piece.position;
                 var localScale = piece.transform.localScale;

@@ -40,11 +40,11 @@ namespace Runtime.Entity.UpgradeProgress
 
             var isUnlockRequirementsOpen = entityVo.buildingStatsVo.shouldBeUnlocked;
             // Renderers under the locked root are toggled as well as the root itself.
-            var spriteRendererArray = lockedRoot.GetComponentsInChildren<Renderer>();
-            for (var index = 0; index < spriteRendererArray.Length; index++)
+            var lockedRenderers = lockedRoot.GetComponentsInChildren<Renderer>();
+            for (var index = 0; index < lockedRenderers.Length; index++)
             {
-                var spriteRenderer = spriteRendererArray[index];
-                spriteRenderer.enabled = !isUnlockRequirementsOpen;
+                var lockedRenderer = lockedRenderers[index];
+                lockedRenderer.enabled = !isUnlockRequirementsOpen;
             }
             
             if (isUnlockRequirementsOpen == false)
