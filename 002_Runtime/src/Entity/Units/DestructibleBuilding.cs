@@ -33,7 +33,7 @@ namespace Runtime.Entity.Units
         /// Percentage of phases reached, e.g. _lastDamageIndex 2 of 4 phases gives (2/4)*100 = 50;
         /// the float cast keeps it from truncating to 0.
         /// </summary>
-        public int damageToPhaseIndex => (int)((float)_lastDamageIndex / phases.Length * 100);
+        public int reachedPhasePercentage => (int)((float)_lastDamageIndex / phases.Length * 100);
         [SerializeField] private Material defaultMaterial;
         [SerializeField] private Material hitMaterial;
         private Tween _hitMatTween;

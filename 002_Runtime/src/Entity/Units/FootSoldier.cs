@@ -129,14 +129,14 @@ namespace Runtime.Entity.Units
             {
                 return;
             }
-            var shldSetActive = teamData.playerBuffId > 0;
+            var shouldSetActive = teamData.playerBuffId > 0;
             // Skips SetActive when the state already matches; comparison uses activeInHierarchy,
             // so an inactive parent counts as off.
-            if (buffEffect.activeInHierarchy == shldSetActive)
+            if (buffEffect.activeInHierarchy == shouldSetActive)
             {
                 return;
             }
-            buffEffect.SetActive(shldSetActive);
+            buffEffect.SetActive(shouldSetActive);
         }
         protected virtual void UpdateUnitWithLevel()
         {

@@ -19,9 +19,9 @@ namespace Runtime.Entity.Animations.Vehicles
                 // Only the speed magnitude is used, so every wheel turns the same angle about
                 // localRotationAxis each frame.
                 var velocity = _vehicleController.velocity;
-                var dis = velocity.magnitude * Time.deltaTime;
-                var rad = 1f / wheelRadius;
-                var angle = dis * rad * Mathf.Rad2Deg;
+                var distance = velocity.magnitude * Time.deltaTime;
+                var inverseRadius = 1f / wheelRadius;
+                var angle = distance * inverseRadius * Mathf.Rad2Deg;
             
                 // Rotation builds on the current local rotation, so each wheel's starting pose is
                 // kept.
