@@ -8,7 +8,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class BulletHolder : MonoBehaviour
     {
-        // Fields
         [SerializeField] protected ParticleSystem hitParticle;
 
         public virtual void PlayHitParticle() => hitParticle.Play();

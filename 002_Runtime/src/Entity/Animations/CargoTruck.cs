@@ -10,7 +10,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class CargoTruck : MonoBehaviour
     {
-        // Fields
         [SerializeField] private AudioSource audioSource;
         /// <summary>
         /// Idle and moving clips are looked up in this list by their SoundType.

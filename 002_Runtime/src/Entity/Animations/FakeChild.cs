@@ -7,7 +7,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class FakeChild : MonoBehaviour
     {
-        // Fields
         public UpdateType updateType;
         /// <summary>
         /// Offset stored in the fake parent's local space, so the object keeps its placement when
@@ -16,7 +15,6 @@ namespace Runtime.Entity.Animations
         private Vector3 _localPos;
         private Quaternion _localRot;
 
-        // Properties
         public Transform fakeParent { get; private set; }
         /// <summary>
         /// Stored offset exposed read-only; change it through SetLocalPosRot or
@@ -24,8 +22,6 @@ namespace Runtime.Entity.Animations
         /// </summary>
         public Vector3 localPosition => _localPos;
         public Quaternion localRotation => _localRot;
-
-        // Methods
 
         public void RecalculateLocalPosition()
         {
@@ -60,8 +56,6 @@ namespace Runtime.Entity.Animations
         private void Update() { if (updateType == UpdateType.UPDATE) ApplyPositionFromParent(); }
 
         private void LateUpdate() { if (updateType == UpdateType.LATE) ApplyPositionFromParent(); }
-
-        // Nested Types
 
         public enum UpdateType
         {

@@ -7,7 +7,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class HelicopterRocket : MonoBehaviour
     {
-        // Fields
         private IRocketHitListener _rocketHitListener;
         [SerializeField] private ParticleSystem _particleSystem;
         /// <summary>
@@ -65,8 +64,6 @@ namespace Runtime.Entity.Animations
             _particleSystem.Stop();
             _rocketHitListener?.OnRocketHit(transform.position);
         }
-
-        // Nested Types
 
         public interface IRocketHitListener
         {

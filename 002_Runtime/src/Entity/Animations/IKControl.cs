@@ -8,7 +8,6 @@ namespace Runtime.Entity.Animations
     [RequireComponent(requiredComponent:typeof(Animator))]
     public class IKControl : MonoBehaviour
     {
-        // Fields
         protected Animator animator;
         /// <summary>
         /// IK targets are applied only while this is true.
@@ -28,7 +27,6 @@ namespace Runtime.Entity.Animations
         public bool allowSpineRot;
         public Quaternion spineRotation;
 
-        // Properties
         public Transform spine { get; private set; }
 
         private void Start() => animator = GetComponent<Animator>();

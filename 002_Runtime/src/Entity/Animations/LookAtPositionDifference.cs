@@ -7,7 +7,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class LookAtPositionDifference : MonoBehaviour
     {
-        // Fields
         private Vector3 _prevPosition;
         public float rotationSpeed;
         /// <summary>

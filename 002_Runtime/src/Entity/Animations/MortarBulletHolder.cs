@@ -7,7 +7,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class MortarBulletHolder : BulletHolder
     {
-        // Fields
         [SerializeField] private Transform mortarVisualRoot;
 
         private void OnEnable() => mortarVisualRoot.gameObject.SetActive(true);

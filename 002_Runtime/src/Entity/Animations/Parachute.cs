@@ -5,7 +5,6 @@ namespace Runtime.Entity.Animations
 {
     public class Parachute : MonoBehaviour
     {
-        // Fields
         [SerializeField] private SkinnedMeshRenderer _skinnedMeshRenderer;
         /// <summary>
         /// Kept so Open or Close can replace a tween that is still running.

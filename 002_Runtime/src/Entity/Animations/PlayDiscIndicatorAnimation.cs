@@ -8,7 +8,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class PlayDiscIndicatorAnimation : MonoBehaviour
     {
-        // Fields
         [SerializeField] private Disc disc;
         /// <summary>
         /// Rate of the animation per second.

@@ -8,7 +8,6 @@ namespace Runtime.Entity.Animations
     /// </summary>
     public class PlayerGunRootAnimationHandler : MonoBehaviour
     {
-        // Fields
         private static readonly int IsAiming;
         public Transform pointAim;
         public Transform pointIdle;

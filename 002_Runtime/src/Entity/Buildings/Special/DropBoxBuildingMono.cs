@@ -11,7 +11,6 @@ namespace Runtime.Entity.Buildings.Special
     /// </summary>
     public class DropBoxBuildingMono : BaseBuildingMono
     {
-        // Fields
         [SerializeField] [FormerlySerializedAs(oldName:"a")]
         private DropBoxBuildingVo _dropBoxBuildingVo;
         /// <summary>
@@ -24,15 +23,12 @@ namespace Runtime.Entity.Buildings.Special
         /// </summary>
         public CurrencyStacker.BaseCurrencyStacker baseBaseCurrencyStacker;
 
-        // Properties
         public bool hasDropBoxAnimationCompleted => dropBoxAnimation.hasCompletedDropAnimation;
         public DropBoxBuildingVo dropBoxBuildingVo => _dropBoxBuildingVo;
         /// <summary>
         /// Overridden so the base building logic sees the drop box value object as its entity data.
         /// </summary>
         public override BaseGameEntityVo baseGameEntityVo => _dropBoxBuildingVo;
-
-        // Methods
 
         private void OnEnable() => ResetDropBox();
 
