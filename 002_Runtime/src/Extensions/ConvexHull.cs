@@ -14,32 +14,32 @@ namespace Runtime.Extensions
             // With fewer than three points, the remaining points are returned as they are.
             if (array.Count < 3) return array;
 
-            var count = 0;
+            var pointIndex = 0;
             // Starts from the point with the lowest z, with ties broken by the lowest x.
             var point = lowestZCoord(array);
             int hull;
             do
             {
                 var candidate = array[0];
-                hull = count;
+                hull = pointIndex;
                 for (var i = 1; i < array.Count; i++)
                 {
                     if (array[i] == point)
-                        hull = count;
+                        hull = pointIndex;
                     else if (!loop && Vector3.Distance(point, array[i]) > Vector3.Distance(point, candidate))
                         continue;
                     candidate = array[i];
                 }
 
-                count = hull;
+                pointIndex = hull;
                 point = candidate;
                 // In loop mode nothing is removed, so the loop ends only when hull comes back to
                 // 0.
                 if (loop) continue;
                 // Removes the chosen element so that each pass works on a smaller list.
-                if (count == 0) array.RemoveAt(0);
-                else array.RemoveAt(count);
-            } while (count != 0);
+                if (pointIndex == 0) array.RemoveAt(0);
+                else array.RemoveAt(pointIndex);
+            } while (pointIndex != 0);
 
             return new List<Vector3>(array);
         }
