@@ -133,8 +133,8 @@ namespace Runtime.Extensions
                              s.condition == UnlockConditionEnum.BuildingBuildToVisibleOrVisible))
                 {
                     // Any BuildingBuildToVisibleOrVisible condition makes the building visible
-                    // once some other building passes ShouldBeBuild against this same config.
-                    if (otherBuildings.Any(s => s.ShouldBeBuild(unlockConfig)))
+                    // once some other building passes ShouldBeBuilt against this same config.
+                    if (otherBuildings.Any(s => s.ShouldBeBuilt(unlockConfig)))
                         return true;
                 }
 
@@ -143,7 +143,7 @@ namespace Runtime.Extensions
 
             // Visibility holds if the rank condition, this building's own build condition, or
             // another building's build condition is met.
-            return CheckConditions() || buildingVo.ShouldBeBuild(unlockConfig) || CheckOtherConditions();
+            return CheckConditions() || buildingVo.ShouldBeBuilt(unlockConfig) || CheckOtherConditions();
         }
 
         public static bool ShouldUpgradeSlotsBeVisible(this HqBuildingVo buildingVo,
@@ -213,7 +213,7 @@ namespace Runtime.Extensions
             return Valid<BaseHqBuildingMono>(buildingVo, checkType, out error, out result, logError);
         }
 
-        public static bool ShouldBeBuild(this HqBuildingVo buildingVo, CD_HqUnlockConfig.UnlockConfig unlockConfig)
+        public static bool ShouldBeBuilt(this HqBuildingVo buildingVo, CD_HqUnlockConfig.UnlockConfig unlockConfig)
         {
             return buildingVo.buildingStatsVo.shouldBeUnlocked;
         }
