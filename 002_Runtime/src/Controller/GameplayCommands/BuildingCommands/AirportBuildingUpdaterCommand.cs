@@ -40,7 +40,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             }
 
             // A full load waits; the next bomb starts loading once one is taken.
-            if (airport.bombCount >= airport.GetCurrentLevelMaxBombClamped()) airport.bombNextSpawnRemainingTime = airport.bombSpawnTimePerItem;
+            if (airport.bombCount >= airport.GetCurrentLevelMaxBombs()) airport.bombNextSpawnRemainingTime = airport.bombSpawnTimePerItem;
             else if ((airport.bombNextSpawnRemainingTime -= Time.deltaTime) <= 0f)
             {
                 airport.bombCount++;
@@ -56,7 +56,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
             foreach (var airport in runtimeHqModel.AllHqBuildings.OfType<AirportHqBuildingVo>().Where(vo => vo.UnitVos.Exists(unit => unit.id == unitId)))
             {
                 airport.planeRemainingTimeToRepair = 0f;
-                airport.bombCount = airport.GetCurrentLevelMaxBombClamped();
+                airport.bombCount = airport.GetCurrentLevelMaxBombs();
             }
         }
 

@@ -48,9 +48,9 @@ namespace Runtime.Data.ValueObject.Wrapper
         [NonSerialized] public Runtime.Model.Mount.PlaneCollectableVo CurrentPlaneCollectableVo;
 
         /// <summary>
-        /// Despite the name, there is no clamping: a level at or beyond the array length throws.
+        /// There is no clamping: a level at or beyond the array length throws.
         /// </summary>
-        public int GetCurrentLevelMaxBombClamped()
+        public int GetCurrentLevelMaxBombs()
         {
             return maxBombsPerLevel[buildingStatsVo.buildingLevel];
         }
