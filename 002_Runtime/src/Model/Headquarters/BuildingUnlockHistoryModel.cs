@@ -52,7 +52,7 @@ namespace Runtime.Model.Headquarters
 
         public void Load()
         {
-            _hasUnlocked = this.LoadPlayerPrefs<BuildingUnlockHistoryVo>()!.hasUnlocked;
+            _hasUnlocked = this.LoadPlayerPrefs<BuildingUnlockHistoryVo>().hasUnlocked;
         }
 
         public void Clear()

@@ -36,8 +36,8 @@ namespace Runtime.Model.Level
             );
 
             // Loaded values replace the in-memory ones outright.
-            _runtimeLevelDataVo = loadedLevelData!;
-            _groundedDogTagsVo = loadedGroundedDogTagsVo!;
+            _runtimeLevelDataVo = loadedLevelData;
+            _groundedDogTagsVo = loadedGroundedDogTagsVo;
         }
 
         public void Clear()

@@ -109,7 +109,7 @@ namespace Runtime.Model.Mechanics
         public string FindUnitStack(UnitVo unitVo)
         {
             if (!unitVo.IsValid())
-                return default!;
+                return default;
             // Both unitId and stackId must match; the result is null when no stack holds the unit.
             return _stackUnitMap.FirstOrDefault(x => x.Value.Any(y => unitVo.id == y.id && unitVo.stackId == y.stackId)).Key;
         }
@@ -146,7 +146,7 @@ namespace Runtime.Model.Mechanics
             var stackUnits = _stackUnitMap.GetValueOrDefault(unitStackId);
             if (stackUnits.IsNullOrEmpty())
                 return -1;
-            return stackUnits!.IndexOf(unitVo);
+            return stackUnits.IndexOf(unitVo);
         }
     }
 }
