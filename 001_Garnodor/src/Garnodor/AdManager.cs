@@ -199,11 +199,11 @@ namespace Garnodor
         /// <summary>
         /// Counts the event in PlayerPrefs; an entry whose count is reached sends its Adjust and Firebase tokens.
         /// </summary>
-        private void IncrementAutomaticEvent(string playerPrefsName, List<EventTokenInfo> list)
+        private void IncrementAutomaticEvent(string playerPrefsName, List<EventTokenInfo> eventTokenInfos)
         {
             var count = PlayerPrefs.GetInt(playerPrefsName) + 1;
             PlayerPrefs.SetInt(playerPrefsName, count);
-            foreach (var info in list)
+            foreach (var info in eventTokenInfos)
             {
                 if (info.count != count) continue;
                 Analytics.LogAdjustEvent(info.adjustToken);
