@@ -56,10 +56,10 @@ public class ResolveNotch : MonoBehaviour
         return new Rect(0, y, w, h);
     }
 
-    void ApplySafeArea(Rect r)
+    void ApplySafeArea(Rect safeArea)
     {
-        panel.sizeDelta = r.size;
+        panel.sizeDelta = safeArea.size;
         // Negated so a positive y offset moves the panel down.
-        panel.localPosition = new Vector3(r.position.x, -r.position.y, 0);
+        panel.localPosition = new Vector3(safeArea.position.x, -safeArea.position.y, 0);
     }
 }
