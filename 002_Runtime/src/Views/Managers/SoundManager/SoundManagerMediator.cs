@@ -90,7 +90,7 @@ namespace Runtime.Views.Managers.SoundManager
             view.PlayClipSpatial(SoundType.TAG_COLLECT, pitch: Mathf.Clamp(amount / 100f, 1, 2f));
         }
 
-        private void OnHqBuildingUpdated(HqBuildingVo hqBuildingVo)
+        private void OnHqBuildingUpgraded(HqBuildingVo hqBuildingVo)
         {
             view.PlayClipSpatial(SoundType.BUILDING_UPGRADED, 1);
         }
@@ -152,7 +152,7 @@ namespace Runtime.Views.Managers.SoundManager
             modelSignals.OnPlayerCurrencyMaxCapacity.AddListener(OnPlayerCurrencyMaxCapacity);
             gameplaySignals.OnRankUpgraded.AddListener(OnRankUpgraded);
             gameplaySignals.OnSpawnerBuildingUnitSpawned.AddListener(OnSpawnerBuildingUnitSpawned);
-            modelSignals.OnHqBuildingLevelUpdated.AddListener(OnHqBuildingUpdated);
+            modelSignals.OnHqBuildingLevelUpdated.AddListener(OnHqBuildingUpgraded);
             gameplaySignals.OnPlayerRevived.AddListener(OnPlayerRevived);
             gameplaySignals.OnPlayerDied.AddListener(OnPlayerDied);
             gameplaySignals.OnCombatStarted.AddListener(OnCombatStarted);
@@ -173,7 +173,7 @@ namespace Runtime.Views.Managers.SoundManager
             gameplaySignals.OnRankUpgraded.RemoveListener(OnRankUpgraded);
             modelSignals.OnPlayerCurrencyMaxCapacity.RemoveListener(OnPlayerCurrencyMaxCapacity);
             gameplaySignals.OnSpawnerBuildingUnitSpawned.RemoveListener(OnSpawnerBuildingUnitSpawned);
-            modelSignals.OnHqBuildingLevelUpdated.RemoveListener(OnHqBuildingUpdated);
+            modelSignals.OnHqBuildingLevelUpdated.RemoveListener(OnHqBuildingUpgraded);
             gameplaySignals.OnPlayerRevived.RemoveListener(OnPlayerRevived);
             gameplaySignals.OnPlayerDied.RemoveListener(OnPlayerDied);
             gameplaySignals.OnCombatStarted.RemoveListener(OnCombatStarted);
