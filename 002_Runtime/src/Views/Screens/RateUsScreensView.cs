@@ -24,10 +24,10 @@ namespace Runtime.Views.Screens
         /// </summary>
         protected override void OnEnable()
         {
-            const float SPINNING_TIME = 2;
+            const float GROW_TIME = 2;
         
             transform.localScale = Vector3.zero;
-            transform.DOScale(Vector3.one, SPINNING_TIME).SetEase(Ease.OutQuad);
+            transform.DOScale(Vector3.one, GROW_TIME).SetEase(Ease.OutQuad);
         }
         
         protected override void OnDisable()
