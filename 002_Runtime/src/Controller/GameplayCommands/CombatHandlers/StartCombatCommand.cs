@@ -35,7 +35,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
         /// yields NaN components rather than throwing.
         /// </summary>
         public Vector3 playerSoldiersAverage =>
-            _playerFootSoldiers.Aggregate(Vector3.zero, (allSum, i) => allSum + i.transform.position) /
+            _playerFootSoldiers.Aggregate(Vector3.zero, (allSum, soldier) => allSum + soldier.transform.position) /
             _playerFootSoldiers.Count;
 
         private List<UnitClusterVo> _enemyClusters;
@@ -109,13 +109,13 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // The cluster total and the living count are both ints, so the division truncates
             // before CeilToInt: 10 enemies over 4 living soldiers gives 2, not 3. With no living
             // soldier left (only tanks fight on) the total is divided by one.
-            var footStackedCount = Mathf.CeilToInt(_enemyClusters.Sum(_ => _.soliders.Count) /
-                                                   Math.Max(_playerFootSoldiers.Count(_ =>
-                                                       !_.isDead), 1));
+            var footStackedCount = Mathf.CeilToInt(_enemyClusters.Sum(cluster => cluster.soliders.Count) /
+                                                   Math.Max(_playerFootSoldiers.Count(soldier =>
+                                                       !soldier.isDead), 1));
 
-            var soldiersByDistance = _playerFootSoldiers.Where(_ => !_.isDead)
-                .Select(_ => _.GetComponent<FootSoldier>())
-                .OrderBy(_ => (_.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude)
+            var soldiersByDistance = _playerFootSoldiers.Where(soldier => !soldier.isDead)
+                .Select(soldier => soldier.GetComponent<FootSoldier>())
+                .OrderBy(soldier => (soldier.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude)
                 .ToList();
 
             var stackedFootSoldiers = new List<FootSoldier>();
@@ -130,8 +130,8 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // Counts all tanks, dead included: 7 tanks gives 2 attackers, and fewer than 3 gives
             // none.
             var tankCount = Mathf.FloorToInt(_playerTanks.Count / 3.0f);
-            var unstackedTank = _playerTanks.Where(_ => !_.isDead)
-                .OrderBy(_ => (_.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude).Take(tankCount)
+            var unstackedTank = _playerTanks.Where(tank => !tank.isDead)
+                .OrderBy(tank => (tank.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude).Take(tankCount)
                 .ToList();
 
             var tankIndex = 0;
@@ -142,8 +142,8 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 // Every enemy in the cluster fights back at its nearest living player soldier; with
                 // none left it has no target and finds one itself.
                 enemyClusterUnit.AllowAutonomousCombat(true);
-                enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.Where(_ => !_.isDead).OrderBy(_ =>
-                    (_.transform.position - enemyUnit.transform.position).sqrMagnitude).FirstOrDefault();
+                enemyClusterUnit.currentTargetCombatUnit = _playerFootSoldiers.Where(soldier => !soldier.isDead).OrderBy(soldier =>
+                    (soldier.transform.position - enemyUnit.transform.position).sqrMagnitude).FirstOrDefault();
                 // The first enemies go to the attacking tanks. With fewer enemies than living soldiers
                 // footStackedCount is zero, and every later index counts as stacked.
                 var isStacked = stackCount > 0 && _playerFootSoldiers.Count > 0 &&
@@ -214,7 +214,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // A list of its own: the cluster taken off it stays in the list the other listeners got.
             _enemyClusters = enemyClusters.ToList();
             // Each enemy is hooked once: its start point is kept and its death counted.
-            foreach (var enemy in enemyClusters.SelectMany(_ => _.soliders).OfType<CombatUnit>())
+            foreach (var enemy in enemyClusters.SelectMany(cluster => cluster.soliders).OfType<CombatUnit>())
                 if (_allEnemyStartPosition.TryAdd(enemy, enemy.transform.position)) enemy.OnDead += OnBaseUnitDead;
             // The attack starts once there is a valid cluster to charge at.
             _closestUnitCluster = FindClosestUnitCluster(playerSoldiersAverage);
@@ -228,7 +228,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // The wounded lying in the medic tent stay out of the fight.
             allUnitsInStack.Remove(runtimeHqModel.GetBuildingByType(BuildingType.MEDIC_TENT)?.id ?? "");
 
-            _playerFootSoldiers = GetAllPlayerUnits(allUnitsInStack);
+            _playerFootSoldiers = GetAllPlayerFootSoldiers(allUnitsInStack);
             _playerTanks = GetAllPlayerTanks(allUnitsInStack);
 
             // Fixed at init; the defeat check in OnBaseUnitDead counts deaths against this total.
@@ -259,19 +259,19 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             }
         }
 
-        private List<FootSoldier> GetAllPlayerUnits(
+        private List<FootSoldier> GetAllPlayerFootSoldiers(
             Dictionary<string, List<UnitVo>> allUnitsInStack)
         {
             // Only the active unit of each stack entry is taken; entries whose active unit is
             // another type are dropped.
-            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.reference).OfType<FootSoldier>()
+            return allUnitsInStack.SelectMany(stack => stack.Value).Select(unitVo => unitVo.reference).OfType<FootSoldier>()
                 .ToList();
         }
 
         private List<TankUnit> GetAllPlayerTanks(
             Dictionary<string, List<UnitVo>> allUnitsInStack)
         {
-            return allUnitsInStack.SelectMany(_ => _.Value).Select(_ => _.reference).OfType<TankUnit>().ToList();
+            return allUnitsInStack.SelectMany(stack => stack.Value).Select(unitVo => unitVo.reference).OfType<TankUnit>().ToList();
         }
 
         private void OnCombatComplete(bool hasPlayerWon)
@@ -280,7 +280,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             Remove();
             gameplaySignals.OnPlayerUnitsStoppedAttacking.Dispatch();
             // The foot soldiers lying dead at the end are the wounded the medic tent takes in.
-            var fallenFootSoldiers = _playerFootSoldiers.Where(_ => _.isDead).ToList();
+            var fallenFootSoldiers = _playerFootSoldiers.Where(soldier => soldier.isDead).ToList();
             MarkUnitsAsInjured(fallenFootSoldiers, fallenFootSoldiers.Count);
             gameplaySignals.OnCombatFinishStatistics.Dispatch(new GameplaySignals.CombatStatisticsArgs
             {
