@@ -95,7 +95,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                 // filtered by.
                 var firstPlaneItemVo = itemRequirementVo.ItemVos[0]
                     .To<PlaneCollectableMono>();
-                PlaneItemHolderVo tempPlaneItemHolderVo = new PlaneItemHolderVo
+                PlaneItemHolderVo planeItemHolderVo = new PlaneItemHolderVo
                 {
                     ItemHolderRemote = runtimeUnitModel.RuntimeLevelDataModel.PlaneItemHolderRemoteVo,
                     IProp = new PropData(firstPlaneItemVo.PlaneType, firstPlaneItemVo.PlaneLevel)
@@ -103,8 +103,8 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
 
                 var planeMountVos =
                     runtimeUnitModel.PlaneMountVo.GetList(x =>
-                        x.PlaneCollectableVo.PlaneType == tempPlaneItemHolderVo.IProp.Type &&
-                        x.PlaneCollectableVo.PlaneUpgradeLevel == tempPlaneItemHolderVo.IProp.UpgradeLevel);
+                        x.PlaneCollectableVo.PlaneType == planeItemHolderVo.IProp.Type &&
+                        x.PlaneCollectableVo.PlaneUpgradeLevel == planeItemHolderVo.IProp.UpgradeLevel);
 
                 foreach (var planeMountVo in planeMountVos)
                 {

@@ -59,11 +59,11 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
                     // A multi-combat building stays on, but an empty production stack has nothing to draw.
                     if (!attachedProductionStack.Collectables.HasAny()) return;
 
-                    var anim = attachedProductionStack.DrawStack();
+                    var drawnTag = attachedProductionStack.DrawStack();
 
                     // The attach animation lasts exactly one draw interval, so one draw finishes
                     // as the next begins.
-                    attachedPlayerCollectableStack.AttachWithAnimation(new[]{anim},interval);
+                    attachedPlayerCollectableStack.AttachWithAnimation(new[]{drawnTag},interval);
 
                     // Each drawn ammo item uses up the first item in the player's own attachable
                     // stack, which is then destroyed.

@@ -34,14 +34,14 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
             var time = Time.time;
             if (time - _lastInteractTime < 0.1f) return;
             _lastInteractTime = time;
-            int length = _currentBuildings.Count - 1;
+            int lastIndex = _currentBuildings.Count - 1;
             Vector3 root = playerModel.PlayerController.PlayerAttachableStackRoot.position;
             // The drop point takes its height from the dispenser belt so currency lands at belt
             // level under the player.
             root.y = TempVariables.DispenserBeltDropTransform.position.y;
             // Walks the set backwards so that removing the current building does not shift the
             // indices still left to visit.
-            for (var i = length; i >= 0; i--)
+            for (var i = lastIndex; i >= 0; i--)
             {
                 var building = _currentBuildings.ElementAt(i);
                 var breakdownCount = building.BuildingBreakdownList.Count;
