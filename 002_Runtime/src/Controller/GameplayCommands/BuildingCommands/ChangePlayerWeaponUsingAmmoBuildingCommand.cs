@@ -23,16 +23,16 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                 return vo is AmmoBuildingVo;
             });
             
-            AmmoBuildingVo ammoPackWrapper = hqBuildingVo as AmmoBuildingVo;
-            if (ammoPackWrapper == null) return;
+            AmmoBuildingVo ammoBuildingVo = hqBuildingVo as AmmoBuildingVo;
+            if (ammoBuildingVo == null) return;
             
-            // Looks up WeaponBuilding on the same object as the model, not its children or
+            // Looks up AmmoHqBuildingMono on the same object as the model, not its children or
             // parents.
-            runtimeUnitModel.runtimeUnitData.playerWeaponBuilding = ammoPackWrapper.gameObjectRef.GetComponent<AmmoHqBuildingMono>();
+            runtimeUnitModel.runtimeUnitData.playerWeaponBuilding = ammoBuildingVo.gameObjectRef.GetComponent<AmmoHqBuildingMono>();
 
             // The player takes up the weapon of the building's level, and fires its projectile.
             var player = runtimeUnitModel.GetPlayer();
-            player.weaponType = runtimeUnitModel.runtimeUnitData.playerWeaponBuilding.playerWeaponPerLevel[ammoPackWrapper.HqLevel];
+            player.weaponType = runtimeUnitModel.runtimeUnitData.playerWeaponBuilding.playerWeaponPerLevel[ammoBuildingVo.HqLevel];
             ((Entity.Units.CombatUnit)player.reference).weaponController.EnableWeapon(player.weaponType);
         }
     }

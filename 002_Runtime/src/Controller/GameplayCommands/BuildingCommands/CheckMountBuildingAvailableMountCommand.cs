@@ -36,7 +36,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                 }));
                 
                 // Every first-time mounter is moved to the holder's first building model position.
-                mountersForLevelOne.ForEach((building => building.localPosition = arrowHolder.buildingModels[0].localPosition));
+                mountersForLevelOne.ForEach((wrapper => wrapper.localPosition = arrowHolder.buildingModels[0].localPosition));
 
                 StepVo stepVo = new StepVo(levelData.StepCount);
                 

@@ -51,7 +51,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
 
                 // Every fire-frequency entry is overwritten with the building's single
                 // FireFrequency each frame.
-                mountMono.FireFrequencies.ForEach(i => i.fireRate = mountMono.FireFrequency);
+                mountMono.FireFrequencies.ForEach(fireFrequency => fireFrequency.fireRate = mountMono.FireFrequency);
                 // Damage scales with mount count, so three mounts at 10 base damage each deal 30.
                 mountMono.LocalMountVoList.ForEach(m => (m as MountVo).Damage = mountMono.LocalMountVoList.Count * mountMono.Damage);
             }
