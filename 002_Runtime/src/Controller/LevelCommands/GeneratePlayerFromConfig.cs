@@ -45,7 +45,7 @@ namespace Runtime.Controller.LevelCommands
 
 			var levelVo = GameData.LevelRuntimeConfig;
 			var hqKeys = runtimeHqModel.RuntimeHqData
-				.Where(state => state.Value.BuildingType != GameConfigs.TEST).Select(model => model.Key).ToList();
+				.Where(entry => entry.Value.BuildingType != GameConfigs.TEST).Select(entry => entry.Key).ToList();
 			for (int i = 0; i < hqKeys.Count; i++)
 			{
 				// An HQ is loaded when the level lists it or the player can upgrade or purchase
