@@ -20,10 +20,8 @@ namespace Runtime.Controller.GameplayCommands.PlayerRankCommands
             // Only the rank area's levels are ranks.
             if (!buildingVo.IsRankIncreaser) return;
 
-            var value = buildingVo.buildingStatsVo;
-
             // The rank area's levels past the player's rank, plus the base.
-            var rankLevelsWithBase = value.buildingLevel - playerModel.playerRankIndex + 1;
+            var rankLevelsWithBase = buildingVo.buildingStatsVo.buildingLevel - playerModel.playerRankIndex + 1;
             
             // The increase count is the stored value minus one, rounded. For example, 4 gives 3
             // increases and 2.6 gives RoundToInt(1.6) = 2. A value of 1.5 or less gives none, and
