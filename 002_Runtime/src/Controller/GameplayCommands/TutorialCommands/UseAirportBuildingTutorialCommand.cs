@@ -18,7 +18,7 @@ namespace Runtime.Controller.GameplayCommands.TutorialCommands
         [Inject] private IPlayerModel playerModel { get; set; }
 
         /// <summary>
-        /// Waits until the player boards a mount of type Airport, then completes the tutorial.
+        /// Waits until the player boards a mount of type PLANE, then completes the tutorial.
         /// </summary>
         private IEnumerator TutorialRoutine()
         {
