@@ -22,7 +22,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         {
             // Runs every update. The anonymous object carries this command to the shared storage
             // helper.
-            TryGetResourceToStorage(_storageHqBuildingMono, playerModel.PlayerCurrency, new
+            TryToPutResourceIntoStorage(_storageHqBuildingMono, playerModel.PlayerCurrency, new
             {
                 command = this
             });
@@ -41,7 +41,7 @@ namespace Runtime.Controller.GameplayCommands.HandlerCommands
         /// <summary>
         /// Moves one of the player's items into the storage every tenth of a second, until the storage is full.
         /// </summary>
-        private void TryGetResourceToStorage(StorageHqBuildingMono storage, CurrencyVo playerItems, object arguments)
+        private void TryToPutResourceIntoStorage(StorageHqBuildingMono storage, CurrencyVo playerItems, object arguments)
         {
             if (storage == null || UnityEngine.Time.time - _lastInteractTime < 0.1f) return;
             _lastInteractTime = UnityEngine.Time.time;
