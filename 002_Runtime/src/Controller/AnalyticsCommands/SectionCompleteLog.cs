@@ -9,8 +9,8 @@ namespace Runtime.Controller.AnalyticsCommands
     using Model.Headquarters;
 
     /// <summary>
-    /// Command run when a section is cleared; it is the only one here that also gets runtime level
-    /// data.
+    /// Command run when a section is cleared; it logs the level and the index of the section
+    /// cleared.
     /// </summary>
     public class SectionCompleteLog : MVCCommand
     {
