@@ -10,7 +10,7 @@ namespace Runtime.Controller.GameplayCommands
 {
     /// <summary>
     /// Command for moving wounded soldiers to their positions. It takes the unit and HQ runtime
-    /// models.
+    /// models and the unit stack model.
     /// </summary>
     public class TeleportWoundedSoldiersToCorrectPositionCommand : MVC.Base.Runtime.Concrete.Controller.MVCCommand
     {
@@ -27,7 +27,7 @@ namespace Runtime.Controller.GameplayCommands
         #endregion
         
         /// <summary>
-        /// Both injected models are set before Execute runs.
+        /// The injected models are set before Execute runs.
         /// </summary>
         public override void Execute()
         {

@@ -8,8 +8,8 @@ using Runtime.Managers;
 namespace Runtime.Controller.GameplayCommands.MountCommands
 {
     /// <summary>
-    /// Takes no parameter and depends only on the runtime unit model, so which mount it clears is
-    /// decided from that model alone.
+    /// Takes no parameter, so which mount it clears is decided from the runtime unit model alone;
+    /// the HQ model only gives the mount building, which then sells again.
     /// </summary>
     public class ClearAnyMountIfPresentCommand : MVCCommand
     {

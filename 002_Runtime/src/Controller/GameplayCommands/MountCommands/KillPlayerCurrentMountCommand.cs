@@ -20,7 +20,7 @@ namespace Runtime.Controller.GameplayCommands.MountCommands
 
         [Inject] private MountSignals mountSignals { get; set; }
         /// <summary>
-        /// The headquarters runtime model is injected here and in none of the other mount commands.
+        /// The headquarters runtime model is injected here but not read.
         /// </summary>
         [Inject] private IRuntimeHqModel runtimeHqModel { get; set; }
 
