@@ -37,8 +37,7 @@ namespace Runtime.Controller.GameplayCommands.BuildingCommands
                     // Near-grey colours (s below 0.06) get the hue shifted by 64/255; others have
                     // the hue replaced by 64/255. A negative s or v is passed on unclamped.
                     h += s < 0.06f ? 64f / 255f : -h + 64f / 255f;
-                    Color newColor = Color.HSVToRGB(h, s, v);
-                    activeLevelRenderer.SetColor(newColor);
+                    activeLevelRenderer.SetColor(Color.HSVToRGB(h, s, v));
                 }
             }
         }
