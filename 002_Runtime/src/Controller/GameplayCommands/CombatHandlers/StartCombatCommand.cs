@@ -130,7 +130,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
             // Counts all tanks, dead included: 7 tanks gives 2 attackers, and fewer than 3 gives
             // none.
             var tankCount = Mathf.FloorToInt(_playerTanks.Count / 3.0f);
-            var unstackedTank = _playerTanks.Where(tank => !tank.isDead)
+            var unstackedTanks = _playerTanks.Where(tank => !tank.isDead)
                 .OrderBy(tank => (tank.transform.position - _closestUnitCluster.clusterCenter).sqrMagnitude).Take(tankCount)
                 .ToList();
 
@@ -147,7 +147,7 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                 // The first enemies go to the attacking tanks. With fewer enemies than living soldiers
                 // footStackedCount is zero, and every later index counts as stacked.
                 var isStacked = stackCount > 0 && _playerFootSoldiers.Count > 0 &&
-                                index % Math.Max(footStackedCount, 1) == 0 && index >= unstackedTank.Count;
+                                index % Math.Max(footStackedCount, 1) == 0 && index >= unstackedTanks.Count;
                 if (isStacked)
                 {
                     // Needs a soldier left in the pool, and stackCount is decremented only when the
@@ -158,9 +158,9 @@ namespace Runtime.Controller.GameplayCommands.CombatHandlers
                     selectedFootSoldier.MoveTo(enemyClusterUnit.transform.position);
                     selectedFootSoldier.currentTargetCombatUnit = enemyClusterUnit;
                 }
-                else if (tankIndex < unstackedTank.Count)
+                else if (tankIndex < unstackedTanks.Count)
                 {
-                    var selectedTankUnit = unstackedTank[tankIndex++];
+                    var selectedTankUnit = unstackedTanks[tankIndex++];
                     selectedTankUnit.AllowAutonomousCombat(true);
                     selectedTankUnit.currentTargetCombatUnit = enemyClusterUnit;
                     selectedTankUnit.aimAt = enemyClusterUnit.transform;
