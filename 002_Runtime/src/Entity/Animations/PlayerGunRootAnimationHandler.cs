@@ -1,3 +1,4 @@
+using Runtime.Constants;
 using UnityEngine;
 
 namespace Runtime.Entity.Animations
@@ -26,6 +27,6 @@ namespace Runtime.Entity.Animations
                 Quaternion.Slerp(pointIdle.rotation, pointAim.rotation, _currentLerp));
         }
 
-        static PlayerGunRootAnimationHandler() => IsAiming = Animator.StringToHash("IsAiming");
+        static PlayerGunRootAnimationHandler() => IsAiming = Animator.StringToHash(StringConstants.ANIMATOR_IS_AIMING_KEY);
     }
 }

@@ -1,4 +1,5 @@
 using DG.Tweening;
+using Runtime.Constants;
 using Runtime.Entity.Animations.Vehicles;
 using Runtime.Entity.Weapons;
 using UnityEngine;
@@ -16,7 +17,7 @@ namespace Runtime.Entity.Animations
         /// <summary>
         /// Hashed once, so Animator parameter lookups skip string hashing on each call.
         /// </summary>
-        static readonly int IsAiming = Animator.StringToHash("IsAiming");
+        static readonly int IsAiming = Animator.StringToHash(StringConstants.ANIMATOR_IS_AIMING_KEY);
         private Tween _fireTween;
         [SerializeField] private WeaponList weaponList;
 
