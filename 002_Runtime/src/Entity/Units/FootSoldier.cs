@@ -176,8 +176,7 @@ namespace Runtime.Entity.Units
                 // Rotated -90 on x to stand upright.
                 meshTr.localRotation = Quaternion.Euler(-90, 0, 0);
                 var meshRenderer = meshTr.gameObject.AddComponent<MeshRenderer>();
-                var m = footSoldierMeshMap.GetRandomMaterial();
-                meshRenderer.material = m;
+                meshRenderer.material = footSoldierMeshMap.GetRandomMaterial();
                 meshTr.SetParent(transform, false);
                 meshTr.localPosition = Vector3.zero;
                 meshTr.localScale = new Vector3(1, 1, 1);
