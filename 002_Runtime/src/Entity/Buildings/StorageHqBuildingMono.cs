@@ -54,12 +54,12 @@ namespace Runtime.Entity.Buildings
                 $"{currentUsage} / {storageHqBuildingVo.maxCapacity[storageHqBuildingVo.buildingStatsVo.buildingLevel]}";
         }
 
-        private void OnCurrencySpend(CurrencyVo arg0, CurrencyType arg1, CurrencySource currencySource)
+        private void OnCurrencySpend(CurrencyVo currencyVo, CurrencyType currencyType, CurrencySource currencySource)
         {
             UpdateText();
         }
 
-        private void OnCurrencyAdd(CurrencyVo arg0, CurrencyType arg1, TransformVo arg2, CurrencySource arg3)
+        private void OnCurrencyAdd(CurrencyVo currencyVo, CurrencyType currencyType, TransformVo transformVo, CurrencySource currencySource)
         {
             UpdateText();
         }

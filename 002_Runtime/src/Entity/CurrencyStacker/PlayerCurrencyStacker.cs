@@ -86,7 +86,7 @@ namespace Runtime.Entity.CurrencyStacker
 
         public override GameObject GetNextCurrencySource(CurrencyType currencyType) { return nextCurrencySource; }
 
-        private void OnCurrencyAdd(CurrencyVo vo, CurrencyType currencyType, TransformVo source, CurrencySource arg3)
+        private void OnCurrencyAdd(CurrencyVo vo, CurrencyType currencyType, TransformVo source, CurrencySource currencySource)
         {
             _lastAddedCurrencySource = source;
             RequestNewCurrencyVis.Invoke(this, currencyType);

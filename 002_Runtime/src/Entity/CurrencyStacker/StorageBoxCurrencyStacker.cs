@@ -57,11 +57,11 @@ namespace Runtime.Entity.CurrencyStacker
         public override void ResetStacker() => _lastAddedCurrencySource = TransformVo.Empty;
 
         /// <summary>
-        /// Parameters are only named argN; the order must still match the event that calls it.
+        /// The parameters must stay in the order of the event that calls it.
         /// </summary>
-        private void OnCurrencySpend(CurrencyVo arg0, CurrencyType arg1, CurrencySource currencySource) => UpdateVisualRepresentation();
+        private void OnCurrencySpend(CurrencyVo currencyVo, CurrencyType currencyType, CurrencySource currencySource) => UpdateVisualRepresentation();
 
-        private void OnCurrencyAdd(CurrencyVo currencyVo, CurrencyType currencyType, TransformVo source, CurrencySource arg3)
+        private void OnCurrencyAdd(CurrencyVo currencyVo, CurrencyType currencyType, TransformVo source, CurrencySource currencySource)
         {
             _lastAddedCurrencySource = source;
             RequestNewCurrencyVis.Invoke(this, currencyType);

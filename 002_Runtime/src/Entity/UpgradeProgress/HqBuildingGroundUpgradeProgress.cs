@@ -79,8 +79,8 @@ namespace Runtime.Entity.UpgradeProgress
         /// Unused parameters follow the currency event signature so the method can serve as a
         /// handler.
         /// </summary>
-        private void OnCurrencyAdd(Data.ValueObject.Wrapper.CurrencyVo a, CurrencyType __,
-            Data.ValueObject.Wrapper.TransformVo ___, CurrencySource arg3)
+        private void OnCurrencyAdd(Data.ValueObject.Wrapper.CurrencyVo currencyVo, CurrencyType currencyType,
+            Data.ValueObject.Wrapper.TransformVo transformVo, CurrencySource currencySource)
         {
             UpdateProgress();
         }

@@ -93,8 +93,8 @@ namespace Runtime.Entity.UpgradeProgress
             _hasInited = false;
         }
 
-        private void OnCurrencyAdd(CurrencyVo arg0, CurrencyType arg1,
-            TransformVo arg2, CurrencySource arg3)
+        private void OnCurrencyAdd(CurrencyVo currencyVo, CurrencyType currencyType,
+            TransformVo transformVo, CurrencySource currencySource)
         {
             HandleUpdate();
         }
