@@ -26,7 +26,7 @@ namespace Runtime.Entity.Buildings
         /// <summary>
         /// Each ammo visual's scale before its first move, which every move puts back.
         /// </summary>
-        private readonly Dictionary<MeshRenderer, Vector3> ammoOrjScales = new Dictionary<MeshRenderer, Vector3>();
+        private readonly Dictionary<MeshRenderer, Vector3> ammoOriginalScales = new Dictionary<MeshRenderer, Vector3>();
         [SerializeField] private Material[] ammoMaterials;
         [SerializeField] private GameObject variablesRoot;
         [SerializeField] private TextMeshPro countText;
@@ -174,20 +174,20 @@ namespace Runtime.Entity.Buildings
             ammo.gameObject.SetActive(true);
             // The original position is captured before the move so the pooled visual can be put
             // back after reaching the press.
-            var ammoOrjPos = ammo.transform.position;
-            if (!ammoOrjScales.TryGetValue(ammo, out var ammoOrjScale)) ammoOrjScales[ammo] = ammoOrjScale = ammo.transform.localScale;
+            var ammoOriginalPos = ammo.transform.position;
+            if (!ammoOriginalScales.TryGetValue(ammo, out var ammoOriginalScale)) ammoOriginalScales[ammo] = ammoOriginalScale = ammo.transform.localScale;
             ammo.transform.DOScale(ammo.transform.localScale * 0.62f, 0.1f);
             ammo.transform.DOMove(press.position, 0.5f).SetDelay(0.5f).OnComplete(() =>
             {
-                ammo.transform.position = ammoOrjPos;
+                ammo.transform.position = ammoOriginalPos;
                 // Back to the size it had before its first move, also when a move still running shrank it.
-                ammo.transform.DOScale(ammoOrjScale, 0.1f);
+                ammo.transform.DOScale(ammoOriginalScale, 0.1f);
                 ammo.gameObject.SetActive(false);
-                var textOrjScale = countText.transform.localScale;
+                var textOriginalScale = countText.transform.localScale;
                 countText.transform.DOScale(1.3f, 0.2f).SetEase(Ease.OutSine).OnComplete(()=>
                 {
                     UpdateAmmoVisuals();
-                    countText.transform.DOScale(textOrjScale,0.2f).SetEase(Ease.OutSine);
+                    countText.transform.DOScale(textOriginalScale,0.2f).SetEase(Ease.OutSine);
                 });
             });
             // The stick swings to zero after 0.4 s and snaps back to -90 in 0.1 s, finishing near
@@ -285,13 +285,13 @@ namespace Runtime.Entity.Buildings
             currency.gameObject.SetActive(true);
             // Position is captured before moving to fromPos so the copy is back at its spawn point
             // as it goes.
-            var orjPos = currency.transform.position;
+            var originalPos = currency.transform.position;
             currency.transform.position = fromPos;
             currency.transform.DOMove(target, duration).onComplete += () =>
             {
                 AddGreyTag(new TransformVo(target, transform.rotation, Vector3.one));
                 Destroy(currency.gameObject);
-                currency.transform.position = orjPos;
+                currency.transform.position = originalPos;
             };
         }
 

@@ -110,10 +110,10 @@ namespace Runtime.Entity.Mounts
                 return;
             }
 
-            var damagePercentage = GetHealth() / (float)GetMaxHealth() * 100f;
+            var healthPercentage = GetHealth() / (float)GetMaxHealth() * 100f;
             // The stage count follows remaining health: with 4 stages, 60% health gives ceil(60 /
             // 25) = 3 stages shown, and 0% shows none.
-            var damageStage = Mathf.CeilToInt(damagePercentage / ((float)100 / damageStages.Length));
+            var damageStage = Mathf.CeilToInt(healthPercentage / ((float)100 / damageStages.Length));
             for (var i = 0; i < damageStages.Length; i++)
             {
                 damageStages[i].SetActive(i + 1 <= damageStage);

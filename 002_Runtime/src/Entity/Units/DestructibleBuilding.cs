@@ -176,7 +176,7 @@ namespace Runtime.Entity.Units
         {
             var childCount = transforms.Count;
             var phaseRootCount = (childCount + 1) / 2;
-            var phaseRootIndx = 0;
+            var phaseRootIndex = 0;
             phases = new DestructionPhase[phaseRootCount];
             for (int i = 0; i < childCount; i++)
             {
@@ -185,7 +185,7 @@ namespace Runtime.Entity.Units
                 {
                     var phase = new DestructionPhase();
                     phase.phaseRoot = t;
-                    phases[phaseRootIndx++] = phase;
+                    phases[phaseRootIndex++] = phase;
                 }
                 if (i + 1 < childCount)
                 {
@@ -198,13 +198,13 @@ namespace Runtime.Entity.Units
                 // Includes inactive children, since most pieces are hidden when this runs.
                 var rbs = phases[i].phaseRigidbodies = phases[i].phaseRoot.GetComponentsInChildren<Rigidbody>(true);
                 phases[i].phaseParticleSystems = phases[i].phaseRoot.GetComponentsInChildren<ParticleSystem>(true);
-                var boneTransforms = new TransformVo[rbs.Length];
+                var piecePoses = new TransformVo[rbs.Length];
                 for (var j = 0; j < rbs.Length; j++)
                 {
                     var rb = rbs[j];
-                    boneTransforms[j] = new TransformVo(rb.transform, false);
+                    piecePoses[j] = new TransformVo(rb.transform, false);
                 }
-                phases[i].phaseRigidbodiesOrjLocation = boneTransforms;
+                phases[i].phaseRigidbodiesOrjLocation = piecePoses;
             }
         }
         protected override void OnUnitVoSet(BaseGameEntityVo baseGameEntityVo)
@@ -234,10 +234,10 @@ namespace Runtime.Entity.Units
                     rb.isKinematic = true;
                     var t = rb.transform;
                     t.parent = phaseRoot;
-                    var jointTr = phase.phaseRigidbodiesOrjLocation[j];
-                    t.localScale = jointTr.scale;
-                    t.localPosition = jointTr.position;
-                    t.localRotation = jointTr.rotation;
+                    var piecePose = phase.phaseRigidbodiesOrjLocation[j];
+                    t.localScale = piecePose.scale;
+                    t.localPosition = piecePose.position;
+                    t.localRotation = piecePose.rotation;
                 }
                 var phaseRigidbodiesParts = phase.phaseRigidbodies;
                 for (var j = 0; j < phaseRigidbodiesParts.Length; j++)

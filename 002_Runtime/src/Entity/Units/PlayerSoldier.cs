@@ -57,7 +57,7 @@ namespace Runtime.Entity.Units
         public HealthController healthController = new HealthController();
         public ActionState actionState;
 
-        private bool[] _orjCurrencyRendererStatus;
+        private bool[] _originalCurrencyRendererStatus;
         private bool _lastAttachMountIsPlane;
         private float _defaultPlayerCapsuleColliderRadius;
 
@@ -205,18 +205,18 @@ namespace Runtime.Entity.Units
                     {
                         forceDisableInteraction = false;
 
-                        if (_orjCurrencyRendererStatus != null)
+                        if (_originalCurrencyRendererStatus != null)
                         {
                             for (var index = 0; index < playerCurrencyVisuals.Length; index++)
                             {
                                 var playerCurrencyVisual = playerCurrencyVisuals[index];
-                                playerCurrencyVisual.enabled = _orjCurrencyRendererStatus[index];
+                                playerCurrencyVisual.enabled = _originalCurrencyRendererStatus[index];
                             }
                         }
                     }
                     else
                     {
-                        if (_orjCurrencyRendererStatus != null)
+                        if (_originalCurrencyRendererStatus != null)
                         {
                             for (var index = 0; index < playerCurrencyVisuals.Length; index++)
                             {
@@ -233,25 +233,25 @@ namespace Runtime.Entity.Units
                         forceDisableInteraction = false;
                         // The renderer states are captured once, while interaction is allowed, and
                         // restored from then on.
-                        if (_orjCurrencyRendererStatus == null)
+                        if (_originalCurrencyRendererStatus == null)
                         {
-                            _orjCurrencyRendererStatus = new bool[playerCurrencyVisuals.Length];
+                            _originalCurrencyRendererStatus = new bool[playerCurrencyVisuals.Length];
                             for (var index = 0; index < playerCurrencyVisuals.Length; index++)
                             {
                                 var playerCurrencyVisual = playerCurrencyVisuals[index];
-                                _orjCurrencyRendererStatus[index] = playerCurrencyVisual.enabled;
+                                _originalCurrencyRendererStatus[index] = playerCurrencyVisual.enabled;
                             }
                         }
                     }
                     else
                     {
-                        if (_orjCurrencyRendererStatus == null)
+                        if (_originalCurrencyRendererStatus == null)
                         {
-                            _orjCurrencyRendererStatus = new bool[playerCurrencyVisuals.Length];
+                            _originalCurrencyRendererStatus = new bool[playerCurrencyVisuals.Length];
                             for (var index = 0; index < playerCurrencyVisuals.Length; index++)
                             {
                                 var playerCurrencyVisual = playerCurrencyVisuals[index];
-                                _orjCurrencyRendererStatus[index] = playerCurrencyVisual.enabled;
+                                _originalCurrencyRendererStatus[index] = playerCurrencyVisual.enabled;
                             }
                         }
                     }
@@ -265,18 +265,18 @@ namespace Runtime.Entity.Units
                     {
                         forceDisableInteraction = false;
 
-                        if (_orjCurrencyRendererStatus != null)
+                        if (_originalCurrencyRendererStatus != null)
                         {
                             for (var index = 0; index < playerCurrencyVisuals.Length; index++)
                             {
                                 var playerCurrencyVisual = playerCurrencyVisuals[index];
-                                playerCurrencyVisual.enabled = _orjCurrencyRendererStatus[index];
+                                playerCurrencyVisual.enabled = _originalCurrencyRendererStatus[index];
                             }
                         }
                     }
                     else
                     {
-                        if (_orjCurrencyRendererStatus != null)
+                        if (_originalCurrencyRendererStatus != null)
                         {
                             for (var index = 0; index < playerCurrencyVisuals.Length; index++)
                             {

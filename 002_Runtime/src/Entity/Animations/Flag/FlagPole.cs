@@ -86,9 +86,9 @@ namespace Runtime.Entity.Animations.Flag
             }
         }
 
-        public void FlagPoleAnimationUpdate(float mult)
+        public void FlagPoleAnimationUpdate(float targetProgress)
         {
-            var clampedVal = Mathf.Clamp01(mult);
+            var clampedVal = Mathf.Clamp01(targetProgress);
             // Progress moves at most 20 units per second toward the clamped target, so at 60 fps
             // one frame covers about 0.33 and the full 0-to-1 swing takes three frames.
             _animationProgress = Mathf.MoveTowards(_animationProgress, clampedVal,
