@@ -36,10 +36,10 @@ namespace Runtime.Entity.Mounts
             }
 
             // Finds a target within 30; point is only used when a target is found.
-            var isTarget = ManagerProvider.Instance.TargetManager.TryToTarget(gameObject, 30, out var point);
+            var hasTarget = ManagerProvider.Instance.TargetManager.TryToTarget(gameObject, 30, out var point);
             if (doCombat)
             {
-                if (isTarget)
+                if (hasTarget)
                 {
                     // NewTarget and NoTarget fire only when the target state changes, not every
                     // frame.
@@ -56,7 +56,7 @@ namespace Runtime.Entity.Mounts
                 }
             }
 
-            if (doCombat && isTarget)
+            if (doCombat && hasTarget)
             {
                 AimAt(point);
                 // Weapons are told to fire every frame a target exists, and OnFired runs once per

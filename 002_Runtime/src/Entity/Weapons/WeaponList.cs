@@ -20,7 +20,7 @@ namespace Runtime.Entity.Weapons
         [SerializeField]
         private Transform weaponGrabSource;
 
-        private int _lastSelectedWeapon;
+        private int _lastSelectedWeaponIndex;
 
         private void AutoFindWeaponGrabSource()
         {
@@ -89,7 +89,7 @@ namespace Runtime.Entity.Weapons
             var selectedWeapon = weaponMaps[index];
             
             this.currentSelectedWeapon = selectedWeapon.baseWeapon;
-            _lastSelectedWeapon = index;
+            _lastSelectedWeaponIndex = index;
 
             var weaponObject = selectedWeapon.baseWeapon == null ? null : selectedWeapon.baseWeapon.gameObject;
             
