@@ -28,17 +28,17 @@ namespace Runtime.Entity.Units
         [SerializeField][Header("set to matResistantToDamage & Add: EntityRegisterer,DynamicNavMeshObstacle ")]
         private BoxCollider destructionBoxCollider;
         public LayerMask destructionCastLayer;
-        private int _lastDamageIndex;
+        private int _reachedPhaseCount;
         /// <summary>
-        /// Percentage of phases reached, e.g. _lastDamageIndex 2 of 4 phases gives (2/4)*100 = 50;
+        /// Percentage of phases reached, e.g. _reachedPhaseCount 2 of 4 phases gives (2/4)*100 = 50;
         /// the float cast keeps it from truncating to 0.
         /// </summary>
-        public int reachedPhasePercentage => (int)((float)_lastDamageIndex / phases.Length * 100);
+        public int reachedPhasePercentage => (int)((float)_reachedPhaseCount / phases.Length * 100);
         [SerializeField] private Material defaultMaterial;
         [SerializeField] private Material hitMaterial;
         private Tween _hitMatTween;
         private List<RaycastHit> _allRaycastHits = new List<RaycastHit>();
-        private void SelfDamage(int damage)
+        private void DamageNearbyBuildings(int damage)
         {
             // Reads the hits kept from the box cast in OnUnitDied.
             for (var i = 0; i < _allRaycastHits.Count; i++)
@@ -80,7 +80,7 @@ namespace Runtime.Entity.Units
             // Every phase whose threshold health has reached is activated on each hit, not just
             // the newest. With maxHealthPoint 100 and 4 phases the thresholds are 25, 50, 75, 100,
             // so health 60 activates phases 2 to 4.
-            _lastDamageIndex = 0;
+            _reachedPhaseCount = 0;
             for (var i = 0; i < phases.Length; i++)
             {
                 // Integer division: with maxHealthPoint 10 and 4 phases the step is 2, so the
@@ -89,7 +89,7 @@ namespace Runtime.Entity.Units
                 {
                     continue;
                 }
-                _lastDamageIndex++;
+                _reachedPhaseCount++;
                 ActivatePhaseInstant(i + 1);
             }
         }
@@ -150,7 +150,7 @@ namespace Runtime.Entity.Units
             var size = Physics.BoxCastNonAlloc(destructionCenter, destructionExtend, -tr.up, raycastHits, rot, float.MaxValue, destructionCastLayer);
             _allRaycastHits = new List<RaycastHit>(raycastHits).GetRange(0, size);
             // 999 is meant to finish any neighbouring building in one call.
-            SelfDamage(999);
+            DamageNearbyBuildings(999);
             // explode all buildings
             var unitMask = LayerMasks.unitMask;
             var boxHits = Physics.OverlapBox(destructionCenter, destructionExtend, rot, unitMask);
