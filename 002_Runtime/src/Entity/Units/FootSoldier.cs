@@ -51,8 +51,8 @@ namespace Runtime.Entity.Units
         /// Levels are 1-based. Out-of-range levels clamp to the first or last entry, e.g. level 0
         /// uses 0, and level 9 with 3 materials uses 2.
         /// </summary>
-        protected int clampedDefaultMatIndx => Mathf.Clamp(level - 1, 0, defaultMaterials.Length - 1);
-        protected int clampedHitMatIndx => Mathf.Clamp(level - 1, 0, hitMaterials.Length - 1);
+        protected int clampedDefaultMatIndex => Mathf.Clamp(level - 1, 0, defaultMaterials.Length - 1);
+        protected int clampedHitMatIndex => Mathf.Clamp(level - 1, 0, hitMaterials.Length - 1);
         public Vector3 moveToPoint { get => unitController.moveToPoint; set => unitController.moveToPoint = value; }
         public Vector3 lookAtTheDest { get => unitController.lookAtTheDest; set => unitController.lookAtTheDest = value; }
         public bool isAimed => !aimAt || unitController.isAimed;
@@ -145,7 +145,7 @@ namespace Runtime.Entity.Units
         {
             // Mesh set is chosen by the clamped level index, the same index as the default
             // material.
-            var meshMap = footSoldierMeshMap.meshMaps[clampedDefaultMatIndx];
+            var meshMap = footSoldierMeshMap.meshMaps[clampedDefaultMatIndex];
             MeshData meshData;
             switch (teamData.unitState)
             {
@@ -377,7 +377,7 @@ namespace Runtime.Entity.Units
         private void SetHitEffects(bool isHit)
         {
             foreach (var highlightedRenderer in highlightedRenderers)
-                highlightedRenderer.sharedMaterial = isHit ? hitMaterials[clampedHitMatIndx] : defaultMaterials[clampedDefaultMatIndx];
+                highlightedRenderer.sharedMaterial = isHit ? hitMaterials[clampedHitMatIndex] : defaultMaterials[clampedDefaultMatIndex];
         }
         public void ResetSelf()
         {
